@@ -1,0 +1,644 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
+{
+    public struct ArtifactBoostData<T> where T : struct
+    {
+        public T boostType;
+        public int amount;
+    }
+
+    public enum ArtifactStatSource
+    {
+        Artifact
+    }
+
+    public const int DEFAULT_NUM_SLOTS = 3;
+
+    public const int MAX_NUM_SLOTS = 10;
+
+    public const int MAX_ARTIFACT_COUNT = 100;
+
+    public ArtifactDisplayData[] artifactDisplayData;
+
+    private List<ArtifactData> m_artifacts = new List<ArtifactData>();
+
+    private float m_lastTrashTime;
+
+    private Dictionary<AbilityController.OriginSlot, bool> AdditionalSlotsUnlocked = new Dictionary<AbilityController.OriginSlot, bool>();
+
+    private Dictionary<int, int> m_artifactUpgradeCosts = new Dictionary<int, int>();
+
+    private Dictionary<int, int> m_artifactRerollCosts = new Dictionary<int, int>();
+
+    private Dictionary<int, int> m_artifactTrashGains = new Dictionary<int, int>();
+
+    public int artifactSlotsUnlocked { get; private set; }
+
+    public bool hasNewArtifact { get; private set; }
+
+    /// <summary>
+    /// The literal 3 matches DEFAULT_NUM_SLOTS. Only special slots with a true value count.
+    /// </summary>
+    public int numArtifactSlots => 3 + artifactSlotsUnlocked + GetNumSpecialSlotsUnlocked();
+
+    public event System.Action OnArtifactChange;
+
+    public event System.Action OnArtifactNewChange;
+
+    protected override void OnInstanceInit()
+    {
+        base.OnInstanceInit();
+        artifactSlotsUnlocked = 0;
+        // Any equip, unequip or scrap reapplies boosts through this subscription.
+        OnArtifactChange += RefreshAffectedStats;
+    }
+
+    public void _debugAddArtifact()
+    {
+        ArtifactData p_data = GenerateNewArtifact(1);
+        AddNewArtifact(p_data);
+    }
+
+    public ArtifactData GenerateNewArtifact(int p_powerlevel)
+    {
+        ArtifactData artifactData = new ArtifactData();
+        artifactData.SetBasePowerLevel(p_powerlevel);
+        artifactData.RollArtifactStats(Random.Range(0, int.MaxValue));
+        artifactData.isNew = true;
+        return artifactData;
+    }
+
+    public void AddNewArtifact(ArtifactData p_data)
+    {
+        // Artifacts beyond 100 are silently dropped; the cap is a literal that matches
+        // MAX_ARTIFACT_COUNT.
+        if (m_artifacts.Count >= 100)
+        {
+            return;
+        }
+
+        m_artifacts.Add(p_data);
+        CheckForNewStatus();
+    }
+
+    public void CheckForNewStatus()
+    {
+        // The event fires only when the flag changes, never on every call.
+        bool flag = hasNewArtifact;
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            if (m_artifacts[i].isNew)
+            {
+                hasNewArtifact = true;
+                if (!flag && this.OnArtifactNewChange != null)
+                {
+                    this.OnArtifactNewChange();
+                }
+
+                return;
+            }
+        }
+
+        hasNewArtifact = false;
+        if (hasNewArtifact != flag && this.OnArtifactNewChange != null)
+        {
+            this.OnArtifactNewChange();
+        }
+    }
+
+    public void SortArtifacts()
+    {
+        // Each index is recorded before sorting so the comparer can break ties on prior position.
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            m_artifacts[i].originalListIndex = i;
+        }
+
+        // Order: equipped first, then new, then higher base power; ties keep the opposite of their
+        // earlier list order, so the later item comes first.
+        m_artifacts.Sort((ArtifactData x, ArtifactData y) =>
+        {
+            bool flag = x.currState == 1;
+            bool flag2 = y.currState == 1;
+            if (flag != flag2)
+            {
+                if (!flag2)
+                {
+                    return -1;
+                }
+
+                return 1;
+            }
+
+            if (x.isNew && !y.isNew)
+            {
+                return -1;
+            }
+
+            if (y.isNew && !x.isNew)
+            {
+                return 1;
+            }
+
+            if (x.basePowerLevel != y.basePowerLevel)
+            {
+                if (x.basePowerLevel <= y.basePowerLevel)
+                {
+                    return 1;
+                }
+
+                return -1;
+            }
+
+            if (x.originalListIndex <= y.originalListIndex)
+            {
+                return 1;
+            }
+
+            return -1;
+        });
+    }
+
+    public List<ArtifactData> GetAllArtifacts()
+    {
+        return m_artifacts;
+    }
+
+    public List<ArtifactData> GetActiveArtifacts()
+    {
+        return m_artifacts.Where((ArtifactData artifact) => artifact.currState == 1).ToList();
+    }
+
+    public List<ArtifactData> GetInactiveArtifacts()
+    {
+        return m_artifacts.Where((ArtifactData artifact) => artifact.currState == 0).ToList();
+    }
+
+    /// <summary>
+    /// Fails when already equipped or when every slot is filled.
+    /// </summary>
+    public bool EquipArtifact(ArtifactData p_data)
+    {
+        if (p_data.currState == 1)
+        {
+            return false;
+        }
+
+        if (GetActiveArtifacts().Count < numArtifactSlots)
+        {
+            p_data.currState = 1;
+            if (OnArtifactChange != null)
+            {
+                OnArtifactChange();
+            }
+
+            return true;
+        }
+
+        return false;
+    }
+
+    public bool UnequipArtifact(ArtifactData p_data)
+    {
+        if (p_data.currState == 0)
+        {
+            return false;
+        }
+
+        p_data.currState = 0;
+        if (OnArtifactChange != null)
+        {
+            OnArtifactChange();
+        }
+
+        return true;
+    }
+
+    public bool TrashArtifact(ArtifactData p_data, bool supressCallback = false)
+    {
+        if (m_artifacts.Contains(p_data))
+        {
+            m_artifacts.Remove(p_data);
+            // Bulk scrapping suppresses this and raises the change event once at the end.
+            if (!supressCallback)
+            {
+                if (this.OnArtifactChange != null)
+                {
+                    this.OnArtifactChange();
+                }
+            }
+
+            bool isDuped = false;
+            if (StatController.CalculatedStats[Stat.ArtifactTrashDupeChance] > 0.0)
+            {
+                // The stat is a percentage; 25 gives a 0.25 chance of double dust.
+                double num = StatController.CalculatedStats[Stat.ArtifactTrashDupeChance] / 100.0;
+                if (ResourceManager.rand.NextDouble() <= num)
+                {
+                    isDuped = true;
+                }
+            }
+
+            ArtifactDust.Award(isDuped ? (p_data.TrashDustGain * 2) : p_data.TrashDustGain);
+            if (isDuped)
+            {
+                RecordsController.IncrementRecord(Record.ArtifactTrashDupes);
+                // Sound and icon play at most once per second of unscaled time, so scrapping many
+                // artifacts does not stack effects.
+                if (Time.unscaledTime - m_lastTrashTime > 1f)
+                {
+                    m_lastTrashTime = Time.unscaledTime;
+                    AudioManager.Play(ResourceManager.AudioLabel.FurnaceDupe);
+                    ResourceManager.imagePulse.ShowIndicatorSprite(SkillController.GetSkillData(SkillType.ArtifactTrashDuping).skillIcon);
+                }
+            }
+
+            return true;
+        }
+
+        return false;
+    }
+
+    public void TrashAllUnlocked()
+    {
+        // Candidates are gathered first because TrashArtifact removes from the list being scanned.
+        // Locked and equipped artifacts are kept.
+        List<ArtifactData> list = new List<ArtifactData>();
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            if (!m_artifacts[i].isLocked && m_artifacts[i].currState != 1)
+            {
+                list.Add(m_artifacts[i]);
+            }
+        }
+
+        foreach (ArtifactData item in list)
+        {
+            TrashArtifact(item, supressCallback: true);
+        }
+
+        CheckForNewStatus();
+        if (this.OnArtifactChange != null)
+        {
+            this.OnArtifactChange();
+        }
+    }
+
+    public void RefreshAffectedStats()
+    {
+        // All artifact boosts are zeroed first so the totals below replace earlier ones rather
+        // than adding to them.
+        foreach (KeyValuePair<AbilityType, Ability> item in AbilityController.AbilityCollection)
+        {
+            item.Value.BoostedLevel = 0;
+        }
+
+        // Assumes SkillType values run from 0 with no gaps, since each index is cast back to the
+        // enum.
+        int length = System.Enum.GetValues(typeof(SkillType)).Length;
+        for (int i = 0; i < length; i++)
+        {
+            SkillController.Instance.ModifySkillBoost((SkillType)i, 0);
+        }
+
+        StatController.RemoveAllStatModifiersForOrigin(ArtifactStatSource.Artifact);
+        // Nothing fills this dictionary, so the stat loop below applies no modifiers.
+        Dictionary<Stat, int> dictionary = new Dictionary<Stat, int>();
+        Dictionary<AbilityType, int> dictionary2 = new Dictionary<AbilityType, int>();
+        Dictionary<SkillType, int> dictionary3 = new Dictionary<SkillType, int>();
+        int num2 = 0;
+        for (int k = 0; k < m_artifacts.Count; k++)
+        {
+            ArtifactData artifactData = m_artifacts[k];
+            if (artifactData.currState == 1)
+            {
+                AggregateDict(dictionary2, artifactData.abilityBoost);
+                AggregateDict(dictionary3, artifactData.skillBoostDict);
+                num2 += artifactData.basePowerLevel;
+            }
+        }
+
+        // Total of all skill and ability boosts across equipped artifacts; it may not exceed their
+        // summed base power level. Two equipped artifacts of power 3 and 4 allow at most 7 boost
+        // points.
+        int num4 = 0;
+        foreach (SkillType key2 in dictionary3.Keys)
+        {
+            num4 += dictionary3[key2];
+        }
+
+        foreach (AbilityType key4 in dictionary2.Keys)
+        {
+            num4 += dictionary2[key4];
+        }
+
+        // Returning here leaves every boost at the zero set above, so no equipped artifact has any
+        // effect.
+        if (num4 > num2)
+        {
+            FentetixCheatCore.OnHackingDetected("");
+            return;
+        }
+
+        foreach (KeyValuePair<SkillType, int> item2 in dictionary3)
+        {
+            SkillController.Instance.ModifySkillBoost(item2.Key, item2.Value);
+        }
+
+        // Skill boosts are applied first and the skills refreshed before stats and abilities are
+        // set.
+        SkillController.Instance.FullSkillRefresh();
+        foreach (KeyValuePair<Stat, int> item4 in dictionary)
+        {
+            StatController.UpdatePlayerStat(item4.Key, ArtifactStatSource.Artifact, item4.Value);
+        }
+
+        foreach (KeyValuePair<AbilityType, int> item5 in dictionary2)
+        {
+            if (AbilityController.AbilityCollection.ContainsKey(item5.Key))
+            {
+                AbilityController.AbilityCollection[item5.Key].BoostedLevel = item5.Value;
+            }
+        }
+
+        GameData.updatePPS();
+    }
+
+    public void AddArtifactSlot(AbilityController.OriginSlot originSlot, bool shouldUpdateUI = true)
+    {
+        if (!AdditionalSlotsUnlocked.ContainsKey(originSlot))
+        {
+            AdditionalSlotsUnlocked.Add(originSlot, value: true);
+        }
+    }
+
+    public void RemoveArtifactSlot(AbilityController.OriginSlot originSlot, bool shouldUpdateUI = true)
+    {
+        if (AdditionalSlotsUnlocked.ContainsKey(originSlot))
+        {
+            AdditionalSlotsUnlocked.Remove(originSlot);
+        }
+    }
+
+    public void ResetArtifactSlots()
+    {
+        AdditionalSlotsUnlocked.Clear();
+    }
+
+    public bool IsSpecialSlotUnlocked(AbilityController.OriginSlot originSlot)
+    {
+        if (AdditionalSlotsUnlocked.ContainsKey(originSlot) && AdditionalSlotsUnlocked[originSlot])
+        {
+            return true;
+        }
+
+        return false;
+    }
+
+    public int GetNumSpecialSlotsUnlocked()
+    {
+        int num = 0;
+        foreach (bool value in AdditionalSlotsUnlocked.Values)
+        {
+            if (value)
+            {
+                num++;
+            }
+        }
+
+        return num;
+    }
+
+    public void ResetAll()
+    {
+        m_artifacts.Clear();
+        artifactSlotsUnlocked = 0;
+        ResetArtifactSlots();
+    }
+
+    public void RestoreArtifactSlots(int numSlots)
+    {
+        // At most 7 bought slots, so with 3 default slots the total stays at 10 before special
+        // slots.
+        int num = Mathf.Min(numSlots, 7);
+        artifactSlotsUnlocked = num;
+    }
+
+    /// <summary>
+    /// The Serialize methods return parallel arrays in list order, and Deserialize reads them back
+    /// by index, so sorting between them would mismatch the rows.
+    /// </summary>
+    public int[] SerializeArtifactSeeds()
+    {
+        List<int> list = new List<int>();
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            ArtifactData artifactData = m_artifacts[i];
+            list.Add(artifactData.randomSeedValue);
+        }
+
+        return list.ToArray();
+    }
+
+    public int[] SerializeArtifactStates()
+    {
+        List<int> list = new List<int>();
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            ArtifactData artifactData = m_artifacts[i];
+            list.Add(artifactData.currState);
+        }
+
+        return list.ToArray();
+    }
+
+    public int[] SerializeArtifactPowerLevels()
+    {
+        List<int> list = new List<int>();
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            ArtifactData artifactData = m_artifacts[i];
+            list.Add(artifactData.basePowerLevel);
+        }
+
+        return list.ToArray();
+    }
+
+    public int[] SerializeArtifactRollVersions()
+    {
+        List<int> list = new List<int>();
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            ArtifactData artifactData = m_artifacts[i];
+            list.Add(artifactData.creationVersion);
+        }
+
+        return list.ToArray();
+    }
+
+    public bool[] SerializeArtifactNew()
+    {
+        bool[] array = new bool[m_artifacts.Count];
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            array[i] = m_artifacts[i].isNew;
+        }
+
+        return array;
+    }
+
+    public bool[] SerializeArtifactLocked()
+    {
+        bool[] array = new bool[m_artifacts.Count];
+        for (int i = 0; i < m_artifacts.Count; i++)
+        {
+            array[i] = m_artifacts[i].isLocked;
+        }
+
+        return array;
+    }
+
+    public void Deserialize(int[] powers, int[] states, int[] seeds, int numSlots, List<AbilitySlotStruct> additionalSlots, bool[] newArr, int[] createVersions, bool[] lockedArr)
+    {
+        // Taken as stored, without the cap of 7 that RestoreArtifactSlots applies.
+        artifactSlotsUnlocked = numSlots;
+        if (additionalSlots != null)
+        {
+            for (int i = 0; i < additionalSlots.Count; i++)
+            {
+                if (additionalSlots[i].IsUnlocked)
+                {
+                    AddArtifactSlot(additionalSlots[i].originSlot, shouldUpdateUI: false);
+                }
+            }
+        }
+        // Rows are rebuilt up to the longest saved array, so a shorter array never drops
+        // artifacts; missing entries fall back to power 1, unequipped, creation version 7, a fresh
+        // random seed, not new and not locked. For example, 5 powers and 3 seeds give 5 artifacts,
+        // the last two with newly rolled stats.
+        int num3 = (new List<int>
+        {
+            powers.Length,
+            states.Length,
+            seeds.Length,
+            newArr.Length,
+            createVersions.Length,
+            lockedArr.Length
+        }).Max();
+        m_artifacts.Clear();
+        for (int j = 0; j < num3; j++)
+        {
+            ArtifactData artifactData = new ArtifactData();
+            artifactData.SetBasePowerLevel((j < powers.Length) ? powers[j] : 1);
+            artifactData.currState = ((j < states.Length) ? states[j] : 0);
+            artifactData.SetCreationVersion((j < createVersions.Length) ? createVersions[j] : 7);
+            // Stats come only from the seed, so the creation version must be set before rolling
+            // for a saved seed to reproduce the same artifact.
+            artifactData.RollArtifactStats((j < seeds.Length) ? seeds[j] : Random.Range(0, int.MaxValue));
+            artifactData.isNew = ((j < newArr.Length) ? newArr[j] : false);
+            artifactData.isLocked = ((j < lockedArr.Length) ? lockedArr[j] : false);
+            m_artifacts.Add(artifactData);
+        }
+
+        // Boosts are applied later, once SkillController exists and the main scene is loaded,
+        // since RefreshAffectedStats calls into those controllers.
+        StartCoroutine(WaitControllersInit(powers, states, seeds, newArr, createVersions));
+    }
+
+    public List<AbilitySlotStruct> SerializeArtifactSlots()
+    {
+        List<AbilitySlotStruct> list = new List<AbilitySlotStruct>();
+        foreach (KeyValuePair<AbilityController.OriginSlot, bool> val in AdditionalSlotsUnlocked)
+        {
+            AbilitySlotStruct abilitySlotStruct = new AbilitySlotStruct();
+            abilitySlotStruct.originSlot = val.Key;
+            abilitySlotStruct.IsUnlocked = val.Value;
+            list.Add(abilitySlotStruct);
+        }
+
+        return list;
+    }
+
+    public int GetRerollDustCost(int level)
+    {
+        if (!m_artifactRerollCosts.ContainsKey(level))
+        {
+            // Result is floor(scalar * (level + offset)^exp), at least 1 and at most the cap,
+            // cached per level. With scalar 2, offset 1, exponent 2 and level 3, the cost is 32.
+            m_artifactRerollCosts[level] = System.Math.Min(GameBalance.gameBalance.ArtifactRerollCap, System.Math.Max(1, (int)System.Math.Floor(GameBalance.gameBalance.ArtifactRerollScalar * System.Math.Pow((double)level + GameBalance.gameBalance.ArtifactRerollOffset, GameBalance.gameBalance.ArtifactRerollExp))));
+        }
+
+        return m_artifactRerollCosts[level];
+    }
+
+    public int GetUpgradeDustCost(int level)
+    {
+        if (!m_artifactUpgradeCosts.ContainsKey(level))
+        {
+            m_artifactUpgradeCosts[level] = System.Math.Min(GameBalance.gameBalance.ArtifactUpgradeCap, System.Math.Max(1, (int)System.Math.Floor(GameBalance.gameBalance.ArtifactUpgradeScalar * System.Math.Pow((double)level + GameBalance.gameBalance.ArtifactUpgradeOffset, GameBalance.gameBalance.ArtifactUpgradeExp))));
+        }
+
+        return m_artifactUpgradeCosts[level];
+    }
+
+    public int GetTrashDustGain(int level)
+    {
+        if (!m_artifactTrashGains.ContainsKey(level))
+        {
+            m_artifactTrashGains[level] = System.Math.Min(GameBalance.gameBalance.ArtifactTrashCap, System.Math.Max(1, (int)System.Math.Floor(GameBalance.gameBalance.ArtifactTrashScalar * System.Math.Pow((double)level + GameBalance.gameBalance.ArtifactTrashOffset, GameBalance.gameBalance.ArtifactTrashExp))));
+        }
+
+        return m_artifactTrashGains[level];
+    }
+
+    /// <summary>
+    /// Must be called after balance values change, or old cached results remain.
+    /// </summary>
+    public void ClearArtifactCostCache()
+    {
+        m_artifactRerollCosts.Clear();
+        m_artifactUpgradeCosts.Clear();
+        m_artifactTrashGains.Clear();
+    }
+
+    /// <summary>
+    /// Adds values for matching keys and inserts new keys, so boosts from several artifacts add up.
+    /// </summary>
+    private void AggregateDict<T>(Dictionary<T, int> p_base, Dictionary<T, int> p_addValue) where T : struct
+    {
+        foreach (KeyValuePair<T, int> item in p_addValue)
+        {
+            if (p_base.ContainsKey(item.Key))
+            {
+                int num = p_base[item.Key];
+                p_base[item.Key] = num + item.Value;
+            }
+            else
+            {
+                p_base.Add(item.Key, item.Value);
+            }
+        }
+    }
+
+    private IEnumerator<object> WaitControllersInit(int[] powers, int[] states, int[] seeds, bool[] newArr, int[] createVersions)
+    {
+        // Waits one frame at a time, first for the skill controller and then for the main scene,
+        // plus one extra frame before applying boosts.
+        while ((Object)null == (Object)SkillController.Instance)
+        {
+            yield return null;
+        }
+
+        while (!SceneController.IsMainScene())
+        {
+            yield return null;
+        }
+
+        yield return null;
+        RefreshAffectedStats();
+        CheckForNewStatus();
+    }
+}

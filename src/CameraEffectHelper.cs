@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+
+public class CameraEffectHelper : MonoBehaviour
+{
+    public System.Action pendingAction;
+
+    public void DoStaticEffect(float duration)
+    {
+        CameraEffect.Instance.SetVoidGlitchEffect(true);
+        StartCoroutine(delayStartEffect(duration, () =>
+        {
+            CameraEffect.Instance.SetVoidGlitchEffect(false);
+        }));
+    }
+
+    System.Collections.IEnumerator delayStartEffect(float seconds, System.Action callback)
+    {
+        // Only the latest callback is held; a second call replaces it.
+        pendingAction = callback;
+        yield return new WaitForSeconds(seconds);
+        if (pendingAction != null)
+        {
+            pendingAction();
+        }
+    }
+
+    /// <summary>
+    /// Runs the pending callback and turns the glitch off, so the effect cannot stay on when the
+    /// object is destroyed mid-wait.
+    /// </summary>
+    void OnDestroy()
+    {
+        if (pendingAction != null)
+        {
+            pendingAction();
+        }
+        CameraEffect.Instance.SetVoidGlitchEffect(false);
+    }
+}

@@ -1,0 +1,7 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+
+[System.Serializable]
+public class Item
+{
+    public string itemName;
+}

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PlayFab.ClientModels;
+using TMPro;
+using UnityEngine;
+
+public class LeaderboardHelper : MonoBehaviour
+{
+    public List<UILeaderboardHolder> LeaderboardHolders = new List<UILeaderboardHolder>();
+    private Queue<UILeaderboardHolder> CurrentQueue = new Queue<UILeaderboardHolder>();
+
+    private bool IsRequestInProgress = false;
+
+    public GetLeaderboardResult lastResultProgressBarData;
+    public GetLeaderboardAroundPlayerResult lastResultPersonalData;
+
+    /// <summary>
+    /// Static, so every LeaderboardHelper shares the 30 second cooldown.
+    /// </summary>
+    static DateTime lastCheckedTime;
+
+    void Start()
+    {
+        foreach (UILeaderboardHolder UILeaderboardHolder in LeaderboardHolders)
+        {
+            if (UILeaderboardHolder.TeamProgressBars != null)
+            {
+                foreach (TeamProgressBar teamProgressBar in UILeaderboardHolder.TeamProgressBars)
+                {
+                    teamProgressBar.TeamStar.gameObject.SetActive(false);
+                }
+            }
+        }
+
+        // Refreshes every 60 s after the first call, which happens right away.
+        InvokeRepeating("UpdateStats", 60, 60);
+        UpdateStats();
+    }
+
+    public void UpdateStats()
+    {
+        // Within 30 s of the last request, cached results are redrawn instead of fetching again.
+        // Both caches must be set first.
+        if (((DateTime.UtcNow - lastCheckedTime).TotalSeconds <= 30) && (lastResultProgressBarData != null) && (lastResultPersonalData != null))
+        {
+            foreach (UILeaderboardHolder UILeaderboardHolder in LeaderboardHolders)
+            {
+                if (UILeaderboardHolder.LeaderboardRequestType == LeaderboardRequestType.GetLeaderboard)
+                {
+                    UpdateProgressBarLeaderboardEntriesWithResult(lastResultProgressBarData, UILeaderboardHolder);
+                } else {
+                    UpdatePersonalRankWithResult(lastResultPersonalData, UILeaderboardHolder);
+                }
+            }
+        } else {
+            lastCheckedTime = DateTime.UtcNow;
+            // Each refresh queues every holder again and walks the queue one request at a time.
+            CurrentQueue = new Queue<UILeaderboardHolder>(LeaderboardHolders);
+            StartCoroutine(updateStats());
+        }
+    }
+
+    public void UpdatePersonalRankWithResult(GetLeaderboardAroundPlayerResult GetLeaderboardAroundPlayerResult, UILeaderboardHolder leaderboardHolder)
+    {
+        if ((GetLeaderboardAroundPlayerResult != null) && (GetLeaderboardAroundPlayerResult.Leaderboard != null) && (GetLeaderboardAroundPlayerResult.Leaderboard.Count > 0))
+        {
+            // An entry at position 0 with value 0 counts as no ranking, and the texts are left as
+            // they are.
+            if (!((GetLeaderboardAroundPlayerResult.Leaderboard[0].Position == 0) && (GetLeaderboardAroundPlayerResult.Leaderboard[0].StatValue == 0)))
+            {
+                if (leaderboardHolder.RankText != null)
+                {
+                    // Position is zero-based; displays as rank position + 1.
+                    leaderboardHolder.RankText.text = (GetLeaderboardAroundPlayerResult.Leaderboard[0].Position + 1).ToString();
+                }
+                if (leaderboardHolder.ValueText != null)
+                {
+                    leaderboardHolder.ValueText.text = GetLeaderboardAroundPlayerResult.Leaderboard[0].StatValue.ToString();
+                }
+            }
+        }
+
+        // This runs even when the result is null.
+        if (leaderboardHolder.TimeRemainingComponent != null)
+        {
+            leaderboardHolder.TimeRemainingComponent.SetTimeRemaining(GetLeaderboardAroundPlayerResult.NextReset);
+        }
+    }
+
+    public void UpdateProgressBarLeaderboardEntriesWithResult(GetLeaderboardResult GetLeaderboardResult, UILeaderboardHolder leaderboardHolder)
+    {
+        if ((GetLeaderboardResult != null) && (GetLeaderboardResult.Leaderboard != null) && (GetLeaderboardResult.Leaderboard.Count > 0))
+        {
+            if ((leaderboardHolder.TeamProgressBars != null) && (leaderboardHolder.TeamProgressBars.Count > 0))
+            {
+                float totalScore = 0;
+
+                // Add throws when two leaderboard entries match the same team's player ID.
+                var insertionDic = new Dictionary<TeamProgressBar, int>();
+
+                foreach (var item in leaderboardHolder.TeamProgressBars)
+                {
+                    TeamDefinition teamDef = Fentetix.ScriptableSingleton<EventTeamConfigScriptableObject>.Instance.GetTeamForID(item.TeamID);
+                    foreach (PlayerLeaderboardEntry playerLeaderboardEntry in GetLeaderboardResult.Leaderboard)
+                    {
+                        if (playerLeaderboardEntry.PlayFabId == teamDef.GetPlayerIDForEnvironment())
+                        {
+                            totalScore += playerLeaderboardEntry.StatValue;
+                            insertionDic.Add(item, playerLeaderboardEntry.StatValue);
+                            // The star shows only on the team the player last chose.
+                            item.TeamStar.gameObject.SetActive(TeamManager.TeamSelectedSaveData.lastTeamSelected == item.TeamID);
+                        }
+                    }
+                }
+
+                // Teams are reordered by score, highest first, and each bar gets its share of the
+                // total. With scores 30 and 10 the bars show 0.75 and 0.25.
+                var orderedDic = from entry in insertionDic orderby entry.Value descending select entry;
+                int count = 0;
+                foreach (var item in orderedDic)
+                {
+                    item.Key.transform.SetSiblingIndex(count++);
+                    // When every matched score is 0, totalScore is 0 and the share is NaN.
+                    item.Key.UpdateProgress(item.Value / totalScore);
+                }
+            }
+
+            if (leaderboardHolder.TimeRemainingComponent != null)
+            {
+                leaderboardHolder.TimeRemainingComponent.SetTimeRemaining(GetLeaderboardResult.NextReset);
+            }
+        }
+    }
+
+    private System.Collections.IEnumerator updateStats()
+    {
+        while (CurrentQueue.Count > 0)
+        {
+            // This waits only one frame, then goes on even while a request is still open.
+            if (IsRequestInProgress)
+            {
+                yield return null;
+            }
+
+            // Guards the Dequeue in case the queue emptied while waiting.
+            if (CurrentQueue.Count == 0)
+            {
+                yield break;
+            }
+
+            IsRequestInProgress = true;
+            UILeaderboardHolder leaderboardHolder = CurrentQueue.Dequeue();
+
+
+            if (leaderboardHolder.LeaderboardRequestType == LeaderboardRequestType.GetLeaderboardAroundPlayer)
+            {
+                // Fetches only the player's own entry (1 result).
+                PFLeaderboard.GetLeaderboardAroundPlayer(leaderboardHolder.LeaderboardID, 1, false, delegate (GetLeaderboardAroundPlayerResult GetLeaderboardAroundPlayerResult)
+                {
+                    lastResultPersonalData = GetLeaderboardAroundPlayerResult;
+                    UpdatePersonalRankWithResult(GetLeaderboardAroundPlayerResult, leaderboardHolder);
+                    IsRequestInProgress = false;
+                });
+            }
+            else if (leaderboardHolder.LeaderboardRequestType == LeaderboardRequestType.GetLeaderboard)
+            {
+                // Requests the top 10 entries from position 0.
+                PFLeaderboard.GetLeaderboard(leaderboardHolder.LeaderboardID, 0, 10, false, delegate (GetLeaderboardResult GetLeaderboardResult)
+                {
+                    lastResultProgressBarData = GetLeaderboardResult;
+                    UpdateProgressBarLeaderboardEntriesWithResult(GetLeaderboardResult, leaderboardHolder);
+                    IsRequestInProgress = false;
+                });
+            }
+        }
+    }
+}
+
+[Serializable]
+public class UILeaderboardHolder
+{
+    public string LeaderboardID;
+    public LeaderboardRequestType LeaderboardRequestType;
+    public TextMeshProUGUI RankText;
+    public TextMeshProUGUI ValueText;
+    public List<TeamProgressBar> TeamProgressBars = new List<TeamProgressBar>();
+    public UITextCountdownHelper TimeRemainingComponent;
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// GetLeaderboardAroundPlayer is 0 and the default request type.
+/// </summary>
+[Serializable]
+public enum LeaderboardRequestType
+{
+    GetLeaderboardAroundPlayer,
+    GetLeaderboard
+}
