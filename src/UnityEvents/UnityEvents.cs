@@ -6,6 +6,7 @@ using UnityEngine.Events;
 
 namespace UnityEvents
 {
+    [Serializable] public class I : UnityEvent<int> { public I() { } }
     [Serializable] public class IIB : UnityEvent<int, int, bool> { public IIB() { } }
     /// <summary>
     /// The object argument is passed as given, so listeners must expect null and must cast or test

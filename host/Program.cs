@@ -1,0 +1,145 @@
+// The start: does what the engine would do and no more. It builds the scene's root objects, runs
+// the frame loop and reads commands from standard input until it ends:
+//   tap                          a touch on the tap area (OnTap, then OffTap)
+//   wait <seconds>               runs that many seconds of frames
+//   call <Type>.<Method> [args]  what a button's persistent listener does
+//   get <Type>.<Member>          prints a static or singleton value
+//   quit                         Application.Quit: the game saves, the program ends
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+static class Program
+{
+    const float FrameTime = 1f / 30f;
+    static bool quitting;
+
+    static int Main()
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Application.QuitHandler = () => quitting = true;
+        BuildScene();
+        StandInPlayer.Tick(FrameTime);
+        string line;
+        while (!quitting && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            try { Run(line); }
+            catch (Exception e) { Console.WriteLine("error: " + (e is TargetInvocationException t ? t.InnerException : e).Message); }
+            if (!quitting) StandInPlayer.Tick(FrameTime);
+        }
+        return 0;
+    }
+
+    /// <summary>The scene's root objects that nothing in the game creates.</summary>
+    static void BuildScene()
+    {
+        new GameObject("GameLogic").AddComponent<GameLogic>();
+        Type tapArea = GameType("TapClickArea");
+        if (tapArea != null) new GameObject("TapClickArea", typeof(RectTransform)).AddComponent(tapArea);
+    }
+
+    static void Run(string line)
+    {
+        string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        switch (words[0])
+        {
+            case "tap": Tap(); break;
+            case "wait": StandInPlayer.Advance(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+            case "call": Call(words[1], words.Skip(2).ToArray()); break;
+            case "get": Get(words[1]); break;
+            case "quit": Application.Quit(); break;
+            default: Console.WriteLine("unknown command: " + words[0] + " (tap, wait, call, get, quit)"); break;
+        }
+    }
+
+    static void Tap()
+    {
+        Type type = GameType("TapClickArea");
+        UnityEngine.Object area = type == null ? null : UnityEngine.Object.FindObjectOfType(type);
+        if (area == null)
+        {
+            Console.WriteLine("The scene has no tap area.");
+            return;
+        }
+        Invoke(area, type.GetMethod("OnTap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), new string[0]);
+        StandInPlayer.Tick(FrameTime);
+        Invoke(area, type.GetMethod("OffTap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), new string[0]);
+    }
+
+    static void Call(string target, string[] args)
+    {
+        (Type type, string name) = Split(target);
+        MethodInfo[] methods = type.GetMethods(BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            .Where(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length)
+            .ToArray();
+        if (methods.Length == 0) throw new MissingMethodException(type.Name + " has no method " + name + " taking " + args.Length + " argument(s)");
+        MethodInfo method = methods.OrderBy(m => m.GetParameters().Length).First();
+        object result = Invoke(method.IsStatic ? null : Singleton(type), method, args);
+        if (method.ReturnType != typeof(void)) Console.WriteLine(Show(result));
+    }
+
+    static object Invoke(object instance, MethodInfo method, string[] args)
+    {
+        ParameterInfo[] ps = method.GetParameters();
+        object[] values = ps.Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+        return method.Invoke(instance, values);
+    }
+
+    static void Get(string target)
+    {
+        (Type type, string name) = Split(target);
+        const BindingFlags all = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        MemberInfo member = (MemberInfo)type.GetProperty(name, all) ?? type.GetField(name, all);
+        if (member == null) throw new MissingMemberException(type.Name + " has no member " + name);
+        bool isStatic = member is PropertyInfo p ? p.GetGetMethod(true).IsStatic : ((FieldInfo)member).IsStatic;
+        object instance = isStatic ? null : Singleton(type);
+        object value = member is PropertyInfo prop ? prop.GetValue(instance) : ((FieldInfo)member).GetValue(instance);
+        Console.WriteLine(Show(value));
+    }
+
+    /// <summary>The type's Instance/instance, else the scene's object of that type.</summary>
+    static object Singleton(Type type)
+    {
+        const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+        foreach (string n in new[] { "Instance", "instance" })
+        {
+            object value = type.GetProperty(n, flags)?.GetValue(null) ?? type.GetField(n, flags)?.GetValue(null);
+            if (value != null && !value.Equals(null)) return value;
+        }
+        UnityEngine.Object found = typeof(UnityEngine.Object).IsAssignableFrom(type) ? UnityEngine.Object.FindObjectOfType(type) : null;
+        if (found == null) throw new InvalidOperationException("the scene has no " + type.Name);
+        return found;
+    }
+
+    static (Type, string) Split(string target)
+    {
+        int dot = target.LastIndexOf('.');
+        if (dot <= 0) throw new ArgumentException("expected <Type>.<Member>, got " + target);
+        string typeName = target.Substring(0, dot);
+        Type type = GameType(typeName) ?? typeof(UnityEngine.Object).Assembly.GetType(typeName)
+                    ?? typeof(UnityEngine.Object).Assembly.GetType("UnityEngine." + typeName);
+        if (type == null) throw new TypeLoadException("no type " + typeName);
+        return (type, target.Substring(dot + 1));
+    }
+
+    static Type GameType(string name) { return typeof(GameLogic).Assembly.GetType(name); }
+
+    static object Parse(string text, Type type)
+    {
+        if (type == typeof(string)) return text;
+        if (type.IsEnum) return Enum.Parse(type, text, true);
+        return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+    }
+
+    static string Show(object value)
+    {
+        if (value == null) return "null";
+        if (value is IFormattable f) return f.ToString(null, CultureInfo.InvariantCulture);
+        return value.ToString();
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Tests that touch the frame loop and static game state run one at a time.</summary>
+    [CollectionDefinition("Scene", DisableParallelization = true)]
+    public class SceneCollection { }
+
+    /// <summary>A fresh scene and a fresh GAME_DATA_DIR for each test.</summary>
+    [Collection("Scene")]
+    public abstract class SceneTest : IDisposable
+    {
+        protected readonly string DataDir;
+
+        protected SceneTest()
+        {
+            StandInPlayer.Reset();
+            DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+            PlayerPrefs.Reload();
+        }
+
+        protected static T Add<T>(string name = null) where T : Component
+        {
+            return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
+        }
+
+        public void Dispose()
+        {
+            StandInPlayer.Reset();
+            if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
+        }
+    }
+}
