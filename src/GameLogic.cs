@@ -22,6 +22,7 @@ public class GameLogic : MonoBehaviour
 
     void Start()
     {
+        StartCoroutine(TimerController.Run());
     }
 
     /// <summary>Runs the action once that many seconds of game time have passed.</summary>

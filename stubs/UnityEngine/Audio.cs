@@ -25,16 +25,24 @@ namespace UnityEngine
         public float time { get; set; }
         public float spatialBlend { get; set; }
         public int priority { get; set; } = 128;
-        public bool isPlaying { get; private set; }
+        // Nothing is heard: a clip "plays" from its start time until its length has passed.
+        bool playing;
+        float endTime;
+        public bool isPlaying { get { return playing && (loop || Time.time < endTime); } }
         public AudioClip lastPlayedOneShot { get; private set; }
-        public void Play() { isPlaying = clip != null; time = 0f; }
-        public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
+        public void Play() { PlayDelayed(0f); }
+        public void Play(ulong delay) { PlayDelayed(delay / 44100f); }
+        public void PlayDelayed(float delay)
+        {
+            playing = clip != null;
+            time = 0f;
+            endTime = Time.time + delay + (clip != null ? clip.length : 0f);
+        }
         public void PlayOneShot(AudioClip clip) { lastPlayedOneShot = clip; }
         public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayedOneShot = clip; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void UnPause() { isPlaying = clip != null; }
+        public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
+        public void UnPause() { PlayDelayed(0f); }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }

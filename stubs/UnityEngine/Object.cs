@@ -115,14 +115,38 @@ namespace UnityEngine
         {
             if (from is Behaviour fb) ((Behaviour)to).enabledValue = fb.enabled;
             for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-            {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    object v = f.GetValue(from);
-                    if (v is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object mapped)) v = mapped;
-                    f.SetValue(to, v);
-                }
+                    f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
+        }
+
+        // As the engine's serializer does: references into the copied hierarchy point at the
+        // copies, collections and [Serializable] objects are copied, and an event keeps no
+        // listener that was added at run time.
+        static object CopyValue(object value, Dictionary<Object, Object> map, int depth)
+        {
+            if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum) return value;
+            if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
+            if (depth > 7) return value;
+            Type type = value.GetType();
+            if (value is Events.UnityEventBase) return Activator.CreateInstance(type, true);
+            if (value is Array array)
+            {
+                var copy = Array.CreateInstance(type.GetElementType(), array.Length);
+                for (int i = 0; i < array.Length; i++) copy.SetValue(CopyValue(array.GetValue(i), map, depth + 1), i);
+                return copy;
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in (System.Collections.IList)value) list.Add(CopyValue(item, map, depth + 1));
+                return list;
+            }
+            if (!type.IsDefined(typeof(SerializableAttribute), false) || typeof(Delegate).IsAssignableFrom(type)) return value;
+            object clone = type.IsValueType ? value : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    f.SetValue(clone, CopyValue(f.GetValue(value), map, depth + 1));
+            return clone;
         }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }

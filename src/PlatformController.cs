@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>What the game needs to know about the device it runs on.</summary>
+public static class PlatformController
+{
+    // Devices with less memory than this get the lighter graphics (one light, fewer effects).
+    const int LowEndMemoryMegabytes = 2048;
+
+    public static bool IsLowEndGraphicsDevice()
+    {
+        return SystemInfo.systemMemorySize < LowEndMemoryMegabytes;
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Shared things the game's scripts reach for: the random generator, the scene objects that
+/// register themselves here (the main light, the image pulse) and the labels of the common sounds.
+/// </summary>
+public static class ResourceManager
+{
+    /// <summary>The game's common sounds, played by label through AudioManager.</summary>
+    public enum AudioLabel
+    {
+        CheeseFinding,
+        ChestItemSpecial,
+        CritActivate,
+        FurnaceDupe,
+        GUISlam,
+        GenericError,
+        IAPBuy,
+        InsufficientFunds,
+        RunicSFX,
+        SkillPointUnlock,
+        TabClick,
+        TabSmallClick,
+        Tutorial
+    }
+
+    public static System.Random rand = new System.Random();
+
+    /// <summary>The light that is lit now (the shadow or the non-shadow light).</summary>
+    public static Light MainLight { get; set; }
+    public static UIImagePulse imagePulse { get; set; }
+
+    /// <summary>True with the given probability: 0 never, 1 (or more) always.</summary>
+    public static bool RollForChance(double chance)
+    {
+        return rand.NextDouble() < chance;
+    }
+}
