@@ -19,6 +19,7 @@ public class UIMainCanvas : MonoBehaviour
 		if(null != s_instance)
 		{
 			Destroy(this);
+			return;
 		}
 		s_instance = this;
 	}

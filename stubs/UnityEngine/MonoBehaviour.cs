@@ -174,17 +174,14 @@ namespace UnityEngine
         public override bool keepWaiting { get { return predicate(); } }
     }
 
+    /// <summary>An asynchronous load: it is done from the frame after the one it was started in.</summary>
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
+        readonly int startFrame = Time.frameCount;
+        public bool isDone { get { return Time.frameCount > startFrame; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
         public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
-        public event Action<AsyncOperation> completed
-        {
-            add { value(this); }
-            remove { }
-        }
     }
 
     public sealed class Coroutine : YieldInstruction

@@ -12,35 +12,35 @@ namespace UnityEngine
     public enum ParticleSystemScalingMode { Hierarchy, Local, Shape }
     public enum ParticleSystemShapeType { Sphere = 0, Hemisphere = 2, Cone = 4, Box = 5, Mesh = 6, Circle = 10, Edge = 12 }
 
-    [Serializable]
-    public struct MinMaxCurve
-    {
-        public ParticleSystemCurveMode mode;
-        public float constant, constantMin, constantMax, curveMultiplier;
-        public AnimationCurve curve;
-        public MinMaxCurve(float constant) { mode = ParticleSystemCurveMode.Constant; this.constant = constantMin = constantMax = constant; curveMultiplier = 1f; curve = null; }
-        public MinMaxCurve(float min, float max) { mode = ParticleSystemCurveMode.TwoConstants; constant = max; constantMin = min; constantMax = max; curveMultiplier = 1f; curve = null; }
-        public MinMaxCurve(float multiplier, AnimationCurve curve) { mode = ParticleSystemCurveMode.Curve; constant = constantMin = constantMax = 0f; curveMultiplier = multiplier; this.curve = curve; }
-        public float Evaluate(float time) { return mode == ParticleSystemCurveMode.Curve && curve != null ? curve.Evaluate(time) * curveMultiplier : constant; }
-        public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
-    }
-
-    [Serializable]
-    public struct MinMaxGradient
-    {
-        public ParticleSystemGradientMode mode;
-        public Color color, colorMin, colorMax;
-        public Gradient gradient, gradientMin, gradientMax;
-        public MinMaxGradient(Color color) { mode = ParticleSystemGradientMode.Color; this.color = colorMin = colorMax = color; gradient = gradientMin = gradientMax = null; }
-        public MinMaxGradient(Color min, Color max) { mode = ParticleSystemGradientMode.TwoColors; color = max; colorMin = min; colorMax = max; gradient = gradientMin = gradientMax = null; }
-        public MinMaxGradient(Gradient gradient) { mode = ParticleSystemGradientMode.Gradient; color = colorMin = colorMax = Color.white; this.gradient = gradient; gradientMin = gradientMax = null; }
-        public Color Evaluate(float time) { return mode == ParticleSystemGradientMode.Gradient && gradient != null ? gradient.Evaluate(time) : color; }
-        public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
-        public static implicit operator MinMaxGradient(Gradient gradient) { return new MinMaxGradient(gradient); }
-    }
-
     public class ParticleSystem : Component
     {
+        [Serializable]
+        public struct MinMaxCurve
+        {
+            public ParticleSystemCurveMode mode;
+            public float constant, constantMin, constantMax, curveMultiplier;
+            public AnimationCurve curve;
+            public MinMaxCurve(float constant) { mode = ParticleSystemCurveMode.Constant; this.constant = constantMin = constantMax = constant; curveMultiplier = 1f; curve = null; }
+            public MinMaxCurve(float min, float max) { mode = ParticleSystemCurveMode.TwoConstants; constant = max; constantMin = min; constantMax = max; curveMultiplier = 1f; curve = null; }
+            public MinMaxCurve(float multiplier, AnimationCurve curve) { mode = ParticleSystemCurveMode.Curve; constant = constantMin = constantMax = 0f; curveMultiplier = multiplier; this.curve = curve; }
+            public float Evaluate(float time) { return mode == ParticleSystemCurveMode.Curve && curve != null ? curve.Evaluate(time) * curveMultiplier : constant; }
+            public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
+        }
+
+        [Serializable]
+        public struct MinMaxGradient
+        {
+            public ParticleSystemGradientMode mode;
+            public Color color, colorMin, colorMax;
+            public Gradient gradient, gradientMin, gradientMax;
+            public MinMaxGradient(Color color) { mode = ParticleSystemGradientMode.Color; this.color = colorMin = colorMax = color; gradient = gradientMin = gradientMax = null; }
+            public MinMaxGradient(Color min, Color max) { mode = ParticleSystemGradientMode.TwoColors; color = max; colorMin = min; colorMax = max; gradient = gradientMin = gradientMax = null; }
+            public MinMaxGradient(Gradient gradient) { mode = ParticleSystemGradientMode.Gradient; color = colorMin = colorMax = Color.white; this.gradient = gradient; gradientMin = gradientMax = null; }
+            public Color Evaluate(float time) { return mode == ParticleSystemGradientMode.Gradient && gradient != null ? gradient.Evaluate(time) : color; }
+            public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
+            public static implicit operator MinMaxGradient(Gradient gradient) { return new MinMaxGradient(gradient); }
+        }
+
         public struct Burst
         {
             public float time;
