@@ -867,7 +867,7 @@ public class GameBalance {
 	#region BiomeDef
 	//Holds static block definitions
 	public Dictionary<Biomes, Dictionary<BlockIndex, Block>> BiomeDef = new Dictionary<Biomes, Dictionary<BlockIndex, Block>> {
-		{ Biomes.Desert,
+		{ Biomes.Plain,
 			new Dictionary<BlockIndex, Block>()
 			{
 				{ BlockIndex.Dirt,
@@ -903,7 +903,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Snow,
+			{ Biomes.Desert,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Sand,
 					new Block() {
@@ -938,7 +938,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Cave,
+			{ Biomes.Snow,
 			new Dictionary<BlockIndex, Block> {
 				{ BlockIndex.Snow,
 					new Block() {
@@ -973,7 +973,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Nether,
+			{ Biomes.Cave,
 			new Dictionary<BlockIndex, Block> {
 				{ BlockIndex.Bedrock,
 					new Block() {
@@ -1064,7 +1064,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Mesa,
+			{ Biomes.Nether,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Netherquartz,
 					new Block() {
@@ -1115,7 +1115,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Jungle,
+			{ Biomes.Mesa,
 			new Dictionary<BlockIndex, Block> {
 				{ BlockIndex.Redsand,
 					new Block() {
@@ -1158,7 +1158,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Ocean,
+			{ Biomes.Jungle,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Coffeebeans,
 					new Block() {
@@ -1209,7 +1209,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Moon,
+			{ Biomes.Ocean,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Sponge,
 					new Block() {
@@ -1260,7 +1260,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Mars,
+			{ Biomes.Moon,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Moonrock,
 					new Block() {
@@ -1311,7 +1311,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Volcano,
+			{ Biomes.Mars,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Opal,
 					new Block() {
@@ -1362,7 +1362,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.TwilightForest,
+			{ Biomes.Volcano,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Rhyolite,
 					new Block() {
@@ -1421,7 +1421,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.TheEnd,
+			{ Biomes.TwilightForest,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Amber,
 					new Block() {
@@ -1496,7 +1496,7 @@ public class GameBalance {
 					}
 				}
 			} },
-			{ Biomes.Sun,
+			{ Biomes.TheEnd,
 			new Dictionary<BlockIndex, Block>() {
 				{ BlockIndex.Purpur,
 					new Block() {

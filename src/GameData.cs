@@ -8,6 +8,15 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public static class GameData
 {
     static readonly int BlockCount = Enum.GetValues(typeof(BlockIndex)).Length;
+    static readonly int BiomeCount = Enum.GetValues(typeof(Biomes)).Length;
+    static readonly int PickaxeCount = Enum.GetValues(typeof(Pickaxe)).Length;
+
+    /// <summary>
+    /// Raised for a tap's hit, and SwingPickEvent for an extra hit: the picks earned, their text,
+    /// whether it was a critical hit and the damage done to the block.
+    /// </summary>
+    public static event Action<double, string, bool, double> TouchPickEvent;
+    public static event Action<double, string, bool, double> SwingPickEvent;
 
     /// <summary>Raised with the block and the quantity whenever blocks are added to the inventory.</summary>
     public static event Action<BlockIndex, int> BlockAddedEvent;
@@ -23,6 +32,20 @@ public static class GameData
 
     public static double currentPicks;
 
+    /// <summary>Unlocked biomes by Biomes value; the Plain is open from the start.</summary>
+    public static ObscuredBool[] biomesUnlocked = NewBiomeFlags();
+    public static ObscuredBool[] biomesUnlockedFirstTime = NewBiomeFlags();
+    /// <summary>Pickaxe levels and unlocks by Pickaxe value; the wooden pickaxe is in hand from the start.</summary>
+    public static ObscuredInt[] pickaxeLevels = NewPickaxeLevels();
+    public static ObscuredBool[] pickaxesUnlocked = NewPickaxeFlags();
+    /// <summary>Skill levels by SkillType value.</summary>
+    public static ObscuredInt[] skillLevels = new ObscuredInt[Enum.GetValues(typeof(SkillType)).Length];
+
+    /// <summary>While set, hits do not break blocks (a cut scene runs).</summary>
+    public static bool isBlockBreakDisabled;
+    /// <summary>While set, a tap does not swing the pickaxe.</summary>
+    public static bool isPickSwingDisabled;
+
     static int gfxQuality = 2;
 
     /// <summary>0 low, 1 medium, 2 high; setting it raises QualityChange.</summary>
@@ -35,6 +58,51 @@ public static class GameData
             if (QualityChange != null)
                 QualityChange();
         }
+    }
+
+    static ObscuredBool[] NewBiomeFlags()
+    {
+        var flags = new ObscuredBool[BiomeCount];
+        flags[(int)Biomes.Plain] = true;
+        return flags;
+    }
+
+    static ObscuredInt[] NewPickaxeLevels()
+    {
+        var levels = new ObscuredInt[PickaxeCount];
+        levels[(int)Pickaxe.Wood] = 1;
+        return levels;
+    }
+
+    static ObscuredBool[] NewPickaxeFlags()
+    {
+        var flags = new ObscuredBool[PickaxeCount];
+        flags[(int)Pickaxe.Wood] = true;
+        return flags;
+    }
+
+    /// <summary>
+    /// A hit on the current block with the pickaxe in hand: its damage, raised by extraDamage (a
+    /// fraction) and the ActiveDamage stat, doubled on a critical hit. The picks earned equal the
+    /// damage done. An extra hit (isExtra) raises SwingPickEvent, a tap's hit TouchPickEvent. While
+    /// the pickaxe power is on the hit breaks its block outright.
+    /// </summary>
+    public static void touchPick(float extraDamage, bool isExtra = false)
+    {
+        double damage = Damage.CurrentDamage * (1d + extraDamage) + StatController.CalculatedStats[Stat.ActiveDamage];
+        bool critical = ResourceManager.rand.NextDouble() < Damage.CurrentCritChance;
+        if (critical)
+        {
+            damage *= Damage.CritMultiplier;
+            AudioManager.Play(ResourceManager.AudioLabel.CritActivate);
+        }
+        double picks = double.IsInfinity(damage) ? Damage.CurrentDamage : damage;
+        EarnPicks(picks);
+        Action<double, string, bool, double> hitEvent = isExtra ? SwingPickEvent : TouchPickEvent;
+        if (hitEvent != null)
+            hitEvent(picks, picks.ToString("N0"), critical, damage);
+        PickaxePowerController.AddCharge();
+        BlockLevelManager.Instance.BlockLevelHit(PickaxePowerController.InstantBlockBreakEnabled ? -1d : damage);
     }
 
     /// <summary>

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The pickaxes: which one is in hand, which are unlocked and their levels. A pickaxe is
+/// unlocked, and levelled up, by paying its block cost (GameBalance.PickaxeDef) in its purchase
+/// block; its damage and crit chance come from its blueprint and level (see Damage).
+/// </summary>
+public static class PickaxeController
+{
+    /// <summary>A pickaxe's balance: damage, crit chance, block cost and chest drop tier.</summary>
+    public class PickaxeBlueprint
+    {
+        public Pickaxe pickaxe;
+        public double baseDamage;
+        public float critChance;
+        public int blockCost;
+        public int dropTier;
+
+        public PickaxeBlueprint(Pickaxe pickaxe)
+        {
+            this.pickaxe = pickaxe;
+        }
+    }
+
+    // The purchase block of a pickaxe whose name is not a block's name.
+    static readonly Dictionary<Pickaxe, BlockIndex> PurchaseBlocks = new Dictionary<Pickaxe, BlockIndex>
+    {
+        { Pickaxe.Flower, BlockIndex.Orchid },
+        { Pickaxe.Trident, BlockIndex.Prismarine },
+        { Pickaxe.Moon, BlockIndex.Moonrock },
+        { Pickaxe.Asteroid, BlockIndex.Asteroidshard },
+        { Pickaxe.Alien, BlockIndex.Alienooze },
+        { Pickaxe.Martian, BlockIndex.MartianSoil },
+        { Pickaxe.Molten, BlockIndex.MagmaBlock },
+        { Pickaxe.Mushroom, BlockIndex.RedMushroom },
+        { Pickaxe.Chorus, BlockIndex.ChorusPlant },
+        { Pickaxe.ChronosLair, BlockIndex.ChronosBook }
+    };
+
+    public static event Action PickaxeUpgraded;
+    public static event Action PickaxeSwitched;
+
+    public static Pickaxe ActivePickaxe { get; private set; } = Pickaxe.Wood;
+
+    public static int GetLevel(Pickaxe pickaxe)
+    {
+        return GameData.pickaxeLevels[(int)pickaxe];
+    }
+
+    public static bool IsUnlocked(Pickaxe pickaxe)
+    {
+        return GameData.pickaxesUnlocked[(int)pickaxe];
+    }
+
+    /// <summary>The block a pickaxe is bought and levelled with: the block of its name, else its material's block.</summary>
+    public static BlockIndex GetPurchaseBlock(Pickaxe pickaxe)
+    {
+        BlockIndex block;
+        if (PurchaseBlocks.TryGetValue(pickaxe, out block) || Enum.TryParse(pickaxe.ToString(), out block))
+            return block;
+        return BlockIndex.Runic;
+    }
+
+    /// <summary>What the next level (the unlock being level 1) costs: the block cost times that level.</summary>
+    public static ItemCost GetUpgradeCost(Pickaxe pickaxe)
+    {
+        return new ItemCost(GetPurchaseBlock(pickaxe), GetBlockCost(pickaxe) * (GetLevel(pickaxe) + 1), true);
+    }
+
+    public static int GetBlockCost(Pickaxe pickaxe)
+    {
+        PickaxeBlueprint blueprint;
+        return GameBalance.gameBalance.PickaxeDef.TryGetValue(pickaxe, out blueprint) ? blueprint.blockCost : 0;
+    }
+
+    /// <summary>
+    /// Unlocks the pickaxe at level 1; free (a reward) or by paying its block cost. False when it
+    /// is unlocked already or the blocks are missing.
+    /// </summary>
+    public static bool UnlockPickaxe(Pickaxe pickaxe, bool free)
+    {
+        if (IsUnlocked(pickaxe) || (!free && !GameData.AttemptToSpendCurrency(GetUpgradeCost(pickaxe), "pickaxe_" + pickaxe)))
+            return false;
+        GameData.pickaxesUnlocked[(int)pickaxe] = true;
+        GameData.pickaxeLevels[(int)pickaxe] = Math.Max(1, GetLevel(pickaxe));
+        return true;
+    }
+
+    /// <summary>Raises an unlocked pickaxe one level for its next level's cost; false without the blocks.</summary>
+    public static bool UpgradePickaxe(Pickaxe pickaxe)
+    {
+        if (!IsUnlocked(pickaxe) || !GameData.AttemptToSpendCurrency(GetUpgradeCost(pickaxe), "pickaxe_" + pickaxe))
+            return false;
+        GameData.pickaxeLevels[(int)pickaxe] += 1;
+        UpdatePickaxeStats();
+        if (PickaxeUpgraded != null)
+            PickaxeUpgraded();
+        return true;
+    }
+
+    /// <summary>Takes an unlocked pickaxe in hand; false for a locked one.</summary>
+    public static bool SwitchPickaxe(Pickaxe pickaxe)
+    {
+        if (!IsUnlocked(pickaxe))
+            return false;
+        ActivePickaxe = pickaxe;
+        UpdatePickaxeStats();
+        if (PickaxeSwitched != null)
+            PickaxeSwitched();
+        return true;
+    }
+
+    public static void UpdatePickaxeStats()
+    {
+        Damage.UpdateCurrentStats();
+    }
+}

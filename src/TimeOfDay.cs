@@ -1,0 +1,6 @@
+/// <summary>The day and night cycle of the biomes.</summary>
+public enum TimeOfDay
+{
+    Day,
+    Night
+}
