@@ -1,8 +1,80 @@
-/// <summary>The skill tree: a skill is unlocked once it has a level.</summary>
-public class SkillController
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The skill tree: a skill is unlocked once it has a level. A skill's stat (SkillData) is its
+/// level plus the levels artifacts add (ModifySkillBoost) times its value per level, applied
+/// under the skill's name by FullSkillRefresh. A scene object; Instance is the live one.
+/// </summary>
+public class SkillController : MonoBehaviour
 {
+    static SkillController s_instance;
+
+    readonly Dictionary<SkillType, int> m_skillBoosts = new Dictionary<SkillType, int>();
+
+    /// <summary>The scene's skill controller; null until one has woken.</summary>
+    public static SkillController Instance
+    {
+        get { return s_instance; }
+    }
+
+    void Awake()
+    {
+        s_instance = this;
+    }
+
     public static bool IsSkillUnlocked(SkillType skill)
     {
         return GameData.skillLevels[(int)skill] > 0;
+    }
+
+    /// <summary>The skill's data (its stat and its icon); null when the data has no entry for it.</summary>
+    public static SkillData GetSkillData(SkillType skill)
+    {
+        return SkillControllerData.Instance.GetSkillData(skill);
+    }
+
+    /// <summary>
+    /// Sets the levels artifacts add to the skill (replacing the earlier boost) and applies the
+    /// skill's stat with it at once, so a boost set back to 0 takes effect even when no
+    /// FullSkillRefresh follows.
+    /// </summary>
+    public void ModifySkillBoost(SkillType skill, int boost)
+    {
+        m_skillBoosts[skill] = boost;
+        RefreshSkill(skill);
+    }
+
+    public int GetSkillBoost(SkillType skill)
+    {
+        int boost;
+        return m_skillBoosts.TryGetValue(skill, out boost) ? boost : 0;
+    }
+
+    /// <summary>The skill's level with its boost.</summary>
+    public int GetSkillLevel(SkillType skill)
+    {
+        return GameData.skillLevels[(int)skill] + GetSkillBoost(skill);
+    }
+
+    /// <summary>Applies every skill's stat from its level and boost; a skill at level 0 gives none.</summary>
+    public void FullSkillRefresh()
+    {
+        foreach (SkillType skill in Enum.GetValues(typeof(SkillType)))
+            RefreshSkill(skill);
+    }
+
+    void RefreshSkill(SkillType skill)
+    {
+        SkillData data = GetSkillData(skill);
+        if (data == null || !data.givesStat)
+            return;
+
+        int level = GetSkillLevel(skill);
+        if (level > 0)
+            StatController.UpdatePlayerStat(data.stat, skill, level * data.statPerLevel);
+        else
+            StatController.RemoveStatModifier(data.stat, skill);
     }
 }

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// The player's abilities: every ability by type (AbilityCollection), the ones equipped in the
+/// HUD's slots (AbilitiesEquipped, null for an empty slot), how many slots are open (three, plus
+/// the special slots unlocked) and the last abilities used. The abilities are made when the
+/// class is first used, so a new game has them all, locked and ready.
+/// </summary>
+public static class AbilityController
+{
+    /// <summary>Where a special slot (an ability or an artifact slot beyond the default ones) comes from.</summary>
+    public enum OriginSlot
+    {
+        EnderPearls,
+        RunicSubscription
+    }
+
+    public const int DEFAULT_ABILITY_SLOTS = 3;
+
+    public const int MAX_ABILITY_SLOTS = 5;
+
+    /// <summary>Potion cooldown in seconds.</summary>
+    const int PPS_POTION_COOLDOWN = 300;
+
+    /// <summary>Raised when the number of open slots changes.</summary>
+    public static event Action OnAbilitySlotChange;
+
+    /// <summary>Raised after the abilities' saved progress has been taken back.</summary>
+    public static event Action OnAbilityControllerDeserialize;
+
+    public static Dictionary<AbilityType, Ability> AbilityCollection = CreateAbilities();
+
+    public static Ability[] AbilitiesEquipped = new Ability[MAX_ABILITY_SLOTS];
+
+    public static Ability LastAbilityUsed;
+
+    static readonly List<AbilityType> lastAbilitiesUsed = new List<AbilityType>();
+
+    static readonly Dictionary<OriginSlot, bool> AdditionalSlotsUnlocked = new Dictionary<OriginSlot, bool>();
+
+    /// <summary>The default slots plus the unlocked special ones, at most MAX_ABILITY_SLOTS.</summary>
+    public static int CurrentAbilitySlotsUnlocked
+    {
+        get { return Math.Min(MAX_ABILITY_SLOTS, DEFAULT_ABILITY_SLOTS + AdditionalSlotsUnlocked.Count(pair => pair.Value)); }
+    }
+
+    static Dictionary<AbilityType, Ability> CreateAbilities()
+    {
+        var abilities = new Dictionary<AbilityType, Ability>();
+        Ability potion = new PPSBoostAbility(PPS_POTION_COOLDOWN, AbilityType.PPSBoostPotion);
+        abilities.Add(potion.CurrentAbility, potion);
+        return abilities;
+    }
+
+    /// <summary>A new game: every ability made again (locked, ready), no slot filled, no special slot.</summary>
+    public static void ResetAll()
+    {
+        foreach (Ability ability in AbilityCollection.Values)
+            ability.StopTimers();
+
+        AbilityCollection = CreateAbilities();
+        for (int i = 0; i < AbilitiesEquipped.Length; i++)
+            AbilitiesEquipped[i] = null;
+
+        LastAbilityUsed = null;
+        lastAbilitiesUsed.Clear();
+        AdditionalSlotsUnlocked.Clear();
+        if (OnAbilitySlotChange != null)
+            OnAbilitySlotChange();
+    }
+
+    /// <summary>
+    /// Uses the ability in the slot (an open slot holding one); a use that goes through becomes
+    /// the last ability used.
+    /// </summary>
+    public static void ActivateAbility(int slotIndex, bool force)
+    {
+        if (slotIndex < 0 || slotIndex >= AbilitiesEquipped.Length || slotIndex >= CurrentAbilitySlotsUnlocked)
+            return;
+
+        Ability ability = AbilitiesEquipped[slotIndex];
+        if (ability == null)
+            return;
+
+        if (ability.ActivateAbility(force))
+        {
+            LastAbilityUsed = ability;
+            // Most recent first, each ability once.
+            lastAbilitiesUsed.Remove(ability.CurrentAbility);
+            lastAbilitiesUsed.Insert(0, ability.CurrentAbility);
+            if (lastAbilitiesUsed.Count > MAX_ABILITY_SLOTS)
+                lastAbilitiesUsed.RemoveAt(lastAbilitiesUsed.Count - 1);
+        }
+    }
+
+    /// <summary>Every ability in use goes on cooldown now.</summary>
+    public static void EndAbilityDurations()
+    {
+        foreach (Ability ability in AbilityCollection.Values)
+            ability.EndAbilityDuration();
+    }
+
+    /// <summary>Every ability on cooldown is ready now.</summary>
+    public static void RefreshAllCooldowns()
+    {
+        foreach (Ability ability in AbilityCollection.Values)
+            ability.RefreshCooldown();
+    }
+
+    public static void AddAbilitySlot(OriginSlot originSlot)
+    {
+        if (AdditionalSlotsUnlocked.ContainsKey(originSlot) && AdditionalSlotsUnlocked[originSlot])
+            return;
+
+        AdditionalSlotsUnlocked[originSlot] = true;
+        if (OnAbilitySlotChange != null)
+            OnAbilitySlotChange();
+    }
+
+    public static void RemoveAbilitySlot(OriginSlot originSlot)
+    {
+        if (!AdditionalSlotsUnlocked.Remove(originSlot))
+            return;
+
+        if (OnAbilitySlotChange != null)
+            OnAbilitySlotChange();
+    }
+
+    /// <summary>The abilities used, most recent first, for the save.</summary>
+    public static List<AbilityType> lastAbilitiesSerialize()
+    {
+        return new List<AbilityType>(lastAbilitiesUsed);
+    }
+
+    /// <summary>Every ability's progress, in ability order, for the save.</summary>
+    public static List<AbilityContainerStruct> SerializeAbilityContainers()
+    {
+        return AbilityCollection.OrderBy(pair => pair.Key).Select(pair => pair.Value.ToContainer()).ToList();
+    }
+
+    /// <summary>The special ability slots, for the save.</summary>
+    public static List<AbilitySlotStruct> SerializeAbilitySlots()
+    {
+        List<AbilitySlotStruct> list = new List<AbilitySlotStruct>();
+        foreach (KeyValuePair<OriginSlot, bool> pair in AdditionalSlotsUnlocked)
+        {
+            AbilitySlotStruct slot = new AbilitySlotStruct();
+            slot.originSlot = pair.Key;
+            slot.IsUnlocked = pair.Value;
+            list.Add(slot);
+        }
+
+        return list;
+    }
+
+    /// <summary>
+    /// Takes back the saved progress and special slots; containers of abilities this build does
+    /// not have are skipped.
+    /// </summary>
+    public static void DeserializeAbilities(List<AbilityContainerStruct> containers, List<AbilitySlotStruct> slots)
+    {
+        if (containers != null)
+        {
+            foreach (AbilityContainerStruct container in containers)
+            {
+                Ability ability;
+                if (AbilityCollection.TryGetValue(container.abilityType, out ability))
+                    ability.RestoreFromContainer(container);
+            }
+        }
+
+        AdditionalSlotsUnlocked.Clear();
+        if (slots != null)
+        {
+            foreach (AbilitySlotStruct slot in slots)
+            {
+                if (slot.IsUnlocked)
+                    AdditionalSlotsUnlocked[slot.originSlot] = true;
+            }
+        }
+
+        if (OnAbilitySlotChange != null)
+            OnAbilitySlotChange();
+
+        if (OnAbilityControllerDeserialize != null)
+            OnAbilityControllerDeserialize();
+    }
+}
