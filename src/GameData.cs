@@ -78,4 +78,36 @@ public static class GameData
     {
         currentPicks -= picks;
     }
+
+    // ---- Accounts, services and the subscriber's state (the services issue) ----
+
+    const string CustomIDKey = "CustomID";
+
+    /// <summary>
+    /// The custom ID this device logs in to the game's server with; empty until the device has
+    /// one. It is kept in PlayerPrefs (saved with them), so the next start logs into the same account.
+    /// </summary>
+    public static string CustomID
+    {
+        get { return UnityEngine.PlayerPrefs.GetString(CustomIDKey, ""); }
+        set { UnityEngine.PlayerPrefs.SetString(CustomIDKey, value ?? ""); }
+    }
+
+    /// <summary>The account the game is logged into on the server; empty before the first login.</summary>
+    public static string playfabID = "";
+    /// <summary>The player's own ID, given to the ad network.</summary>
+    public static string userID = "";
+    /// <summary>True while the account is synced with a social login.</summary>
+    public static bool accountSyncedFB;
+    /// <summary>True while an e-mail login is linked to the account.</summary>
+    public static bool accountLinkedEmail;
+
+    /// <summary>True once the player answered the achievements sign-in prompt.</summary>
+    public static bool AchievementPopUpReply;
+    /// <summary>Whether the player allows the platform's achievements; a "no" to the prompt turns it off.</summary>
+    public static bool UserAchievementAuth = true;
+
+    /// <summary>The day of the year of the last runic machine watch, and the watches on that day.</summary>
+    public static int runicMachineLastDay;
+    public static int runicMachineWatchCount;
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using PlayFab;
+using PlayFab.ClientModels;
 using UnityEngine;
 
 /// <summary>
@@ -23,6 +25,7 @@ public class GameLogic : MonoBehaviour
     void Start()
     {
         StartCoroutine(TimerController.Run());
+        StartServices();
     }
 
     /// <summary>Runs the action once that many seconds of game time have passed.</summary>
@@ -71,5 +74,50 @@ public class GameLogic : MonoBehaviour
     void Save()
     {
         PlayerPrefs.Save();
+    }
+
+    // ---- Services: the app store and the login to the game's server (the services issue) ----
+
+    /// <summary>
+    /// Starts the app store and logs in to the game's server. A device that has no custom ID yet
+    /// and no platform sign-in (no Steam user) first gets an account of its own under a new
+    /// custom ID; every later start logs in with that ID.
+    /// </summary>
+    void StartServices()
+    {
+        IAPController.Initialize();
+        if (string.IsNullOrEmpty(GameData.CustomID) && Fentetix.Common.IsAllZeros(PlatformController.DeviceID()))
+            CreateDeviceAccount();
+        else
+            PFAuthController.PlayFabAuth(false, null, OnLoginFailed);
+    }
+
+    /// <summary>
+    /// Creates the device's account under a new custom ID, keeps the ID, and then logs in with it
+    /// through PFAuthController.
+    /// </summary>
+    static void CreateDeviceAccount()
+    {
+        string customId = Guid.NewGuid().ToString();
+        PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest
+        {
+            TitleId = PlayFabSettings.TitleId,
+            CustomId = customId,
+            CreateAccount = true
+        }, delegate(LoginResult result)
+        {
+            GameData.CustomID = customId;
+            PlayerPrefs.Save();
+            PFAuthController.PlayFabAuth(true, null, OnLoginFailed);
+        }, delegate(PlayFabError error)
+        {
+            Analytics.LogPFError("Auth-NewCustomID", error);
+            OnLoginFailed();
+        });
+    }
+
+    static void OnLoginFailed()
+    {
+        Debug.LogWarning("Login failed: the game goes on offline.");
     }
 }

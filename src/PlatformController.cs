@@ -10,4 +10,13 @@ public static class PlatformController
     {
         return SystemInfo.systemMemorySize < LowEndMemoryMegabytes;
     }
+
+    /// <summary>
+    /// The device's own sign-in: the signed-in Steam user's ID, all zeros when no Steam user is
+    /// signed in (PFAuthController then has no device login to use).
+    /// </summary>
+    public static string DeviceID()
+    {
+        return SteamWrapper.Instance.steamID;
+    }
 }

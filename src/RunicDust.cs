@@ -12,7 +12,9 @@ public static class RunicDust
         BossRushEvent,
         EventBadge,
         Offerwall,
-        SocialCTAs
+        SocialCTAs,
+        RunicMachine,
+        EliteSubscription
     }
 
     public static event Action CurrencyUpdated;

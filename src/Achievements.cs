@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// The platform's achievements (Steam here). Work is asked for as a WorkerTask; it needs the
+/// player's consent (GameData.UserAchievementAuth) and a signed-in platform user.
+/// </summary>
+public static class Achievements
+{
+    /// <summary>What the achievements worker is asked to do.</summary>
+    public enum WorkerTask
+    {
+        /// <summary>Sign the player in to the platform's achievements.</summary>
+        SignIn
+    }
+
+    /// <summary>
+    /// Runs the task for the player, who asked for it: achievements are allowed from now on. With
+    /// no platform user signed in, nothing more happens.
+    /// </summary>
+    public static void View(WorkerTask task)
+    {
+        GameData.UserAchievementAuth = true;
+        if (!SteamWrapper.Instance.IsSignedIn)
+        {
+            Debug.Log("Achievements: no platform user is signed in.");
+            return;
+        }
+        switch (task)
+        {
+            case WorkerTask.SignIn:
+                Debug.Log("Achievements: signed in as " + SteamWrapper.Instance.steamID);
+                break;
+        }
+    }
+}
