@@ -110,4 +110,7 @@ public static class GameData
     /// <summary>The day of the year of the last runic machine watch, and the watches on that day.</summary>
     public static int runicMachineLastDay;
     public static int runicMachineWatchCount;
+
+    /// <summary>True when the game's server no longer accepts this app version.</summary>
+    public static bool updateRequired;
 }
