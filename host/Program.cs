@@ -39,8 +39,9 @@ static class Program
     static void BuildScene()
     {
         new GameObject("GameLogic").AddComponent<GameLogic>();
-        Type tapArea = GameType("TapClickArea");
-        if (tapArea != null) new GameObject("TapClickArea", typeof(RectTransform)).AddComponent(tapArea);
+        new GameObject("TapClickArea", typeof(RectTransform)).AddComponent<TapClickArea>();
+        new GameObject("Pickaxe").AddComponent<PickaxeScript>();
+        new GameObject("SkillController").AddComponent<SkillController>();
     }
 
     static void Run(string line)
@@ -59,16 +60,9 @@ static class Program
 
     static void Tap()
     {
-        Type type = GameType("TapClickArea");
-        UnityEngine.Object area = type == null ? null : UnityEngine.Object.FindObjectOfType(type);
-        if (area == null)
-        {
-            Console.WriteLine("The scene has no tap area.");
-            return;
-        }
-        Invoke(area, type.GetMethod("OnTap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), new string[0]);
+        TapClickArea.Instance.OnTap();
         StandInPlayer.Tick(FrameTime);
-        Invoke(area, type.GetMethod("OffTap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), new string[0]);
+        TapClickArea.Instance.OffTap();
     }
 
     static void Call(string target, string[] args)

@@ -37,17 +37,21 @@ public class BiomeInstance
         Dictionary<BlockIndex, Block> defined;
         blocks = GameBalance.gameBalance.BiomeDef.TryGetValue(biomeLocation, out defined) ? defined : new Dictionary<BlockIndex, Block>();
         foreach (Block block in blocks.Values)
-        {
-            BlockScriptableObject resource = BlockLevelManager.Instance.GetBlockResource(block.BlockType);
-            block.BlockBreakType = resource.BlockBreakType;
-            block.BlockWallMaterial = resource.BlockWallMaterial.Count > 0 ? resource.BlockWallMaterial : new List<Material> { new Material((Shader)null) };
-            block.BlockBreakMaterial = resource.BlockBreakMaterial.Count > 0 ? resource.BlockBreakMaterial : block.BlockWallMaterial;
-            block.BlockWallMaterialBlacklist = resource.BlackListBlockMaterial;
-            block.BlockMesh = resource.BlockBreakMesh;
-            block.materialOffsetRate = resource.materialOffsetRate;
-        }
+            SetArt(block);
         if (currentBlock != null && blocks.ContainsKey(currentBlock.BlockType))
             currentBlock = blocks[currentBlock.BlockType];
+    }
+
+    /// <summary>Gives the block the art of its resource (a blank material where it has none).</summary>
+    public static void SetArt(Block block)
+    {
+        BlockScriptableObject resource = BlockLevelManager.Instance.GetBlockResource(block.BlockType);
+        block.BlockBreakType = resource.BlockBreakType;
+        block.BlockWallMaterial = resource.BlockWallMaterial.Count > 0 ? resource.BlockWallMaterial : new List<Material> { new Material((Shader)null) };
+        block.BlockBreakMaterial = resource.BlockBreakMaterial.Count > 0 ? resource.BlockBreakMaterial : block.BlockWallMaterial;
+        block.BlockWallMaterialBlacklist = resource.BlackListBlockMaterial;
+        block.BlockMesh = resource.BlockBreakMesh;
+        block.materialOffsetRate = resource.materialOffsetRate;
     }
 
     public bool HasBlocks

@@ -130,13 +130,16 @@ public class BlockLevelManager
         {
             BlockIndex queued = blockStack[0].BlockType;
             blockStack.RemoveAt(0);
-            biome.currentBlock = new Block { BlockType = queued, BlockBaseHealth = biome.AverageBlockHealth, BlockBaseWeight = 0 };
+            biome.currentBlock = new Block { BlockType = queued, BlockBaseHealth = biome.AverageBlockHealth };
+            BiomeInstance.SetArt(biome.currentBlock);
         }
         else
         {
             biome.currentBlock = biome.DrawBlock(ResourceManager.rand);
         }
         ResetCrack();
+        if (ActiveQuadManager.Instance != null)
+            ActiveQuadManager.ChangeBlockWallMaterial(biome.currentBlock);
         if (BlockChange != null)
             BlockChange();
     }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
 
 /// <summary>
 /// The player's state: picks, the block inventory and the settings, with the events that tell
@@ -7,6 +9,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public static class GameData
 {
+    const float NormalGravity = 9.8f;
     static readonly int BlockCount = Enum.GetValues(typeof(BlockIndex)).Length;
     static readonly int BiomeCount = Enum.GetValues(typeof(Biomes)).Length;
     static readonly int PickaxeCount = Enum.GetValues(typeof(Pickaxe)).Length;
@@ -22,6 +25,8 @@ public static class GameData
     public static event Action<BlockIndex, int> BlockAddedEvent;
     /// <summary>Raised whenever blocks are taken from the inventory.</summary>
     public static event Action OnBlockSpentEvent;
+    /// <summary>Raised when the gravity changes.</summary>
+    public static event Action GravityChanged;
     /// <summary>Raised when the graphics quality setting changes.</summary>
     public static event Action QualityChange;
 
@@ -38,8 +43,29 @@ public static class GameData
     /// <summary>Pickaxe levels and unlocks by Pickaxe value; the wooden pickaxe is in hand from the start.</summary>
     public static ObscuredInt[] pickaxeLevels = NewPickaxeLevels();
     public static ObscuredBool[] pickaxesUnlocked = NewPickaxeFlags();
+    /// <summary>Skill points bought so far.</summary>
+    public static int skillPointsEarned;
     /// <summary>Skill levels by SkillType value.</summary>
     public static ObscuredInt[] skillLevels = new ObscuredInt[Enum.GetValues(typeof(SkillType)).Length];
+
+    /// <summary>Levels owned of the picks-per-second items, by item id.</summary>
+    public static Dictionary<string, int> ppsItemLevels = new Dictionary<string, int>();
+    /// <summary>Biome items collected, by BiomeItem value.</summary>
+    public static ObscuredInt[] biomeItems = new ObscuredInt[Enum.GetValues(typeof(BiomeItem)).Length];
+    /// <summary>Picks per second, as last worked out by updatePPS.</summary>
+    public static double rawPPS;
+
+    /// <summary>The folder of the save and the downloaded data.</summary>
+    public static string StoragePath
+    {
+        get { return Application.persistentDataPath; }
+    }
+
+    /// <summary>The gravity of the current biome and of the pickaxe in hand (9.8 is the normal pull).</summary>
+    public static float CurrentBiomeGravity = NormalGravity;
+    public static float CurrentPickaxeGravity = NormalGravity;
+    /// <summary>The gravity the falling blocks feel: the biome's, scaled by the pickaxe's.</summary>
+    public static float CurrentGravity { get; private set; } = NormalGravity;
 
     /// <summary>While set, hits do not break blocks (a cut scene runs).</summary>
     public static bool isBlockBreakDisabled;
@@ -58,6 +84,15 @@ public static class GameData
             if (QualityChange != null)
                 QualityChange();
         }
+    }
+
+    /// <summary>Combines the biome's and the pickaxe's gravity and tells the listeners.</summary>
+    public static void UpdateGravity()
+    {
+        CurrentGravity = CurrentBiomeGravity * CurrentPickaxeGravity / NormalGravity;
+        Physics.gravity = new Vector3(0f, -CurrentGravity, 0f);
+        if (GravityChanged != null)
+            GravityChanged();
     }
 
     static ObscuredBool[] NewBiomeFlags()
@@ -134,6 +169,22 @@ public static class GameData
     public static bool AttemptToSpendCurrency(ItemCost cost, string source)
     {
         return cost.AttemptPurchase();
+    }
+
+    /// <summary>
+    /// Works out the picks per second: the owned equipment items and the biome items collected,
+    /// raised by the OverallPPSPercent stat.
+    /// </summary>
+    public static void updatePPS()
+    {
+        double pps = 0d;
+        foreach (PPSEquipmentData equipment in Fentetix.ScriptableSingleton<PPSEquipmentManagerData>.Instance.ppsEquipmentDataCollection)
+            foreach (PPSItem item in equipment.ppsEquipments)
+                if (ppsItemLevels.ContainsKey(item.itemId))
+                    pps += PPSGear.GetPPSrateForItem(item, ppsItemLevels[item.itemId]);
+        foreach (BiomeItem item in Enum.GetValues(typeof(BiomeItem)))
+            pps += PPSBiomeItems.GetPPSrateForItem(item, biomeItems[(int)item]);
+        rawPPS = pps * (1d + StatController.CalculatedStats[Stat.OverallPPSPercent] / 100d);
     }
 
     public static void EarnPicks(double picks)

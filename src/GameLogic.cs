@@ -16,6 +16,7 @@ public class GameLogic : MonoBehaviour
     // hand the screen back in another orientation a moment after it reports closed.
     const int OrientationCheckPasses = 3;
     const float OrientationCheckSpacing = 0.5f;
+    const string IdleIncomeTimer = "IdleIncome";
 
     void Awake()
     {
@@ -25,7 +26,24 @@ public class GameLogic : MonoBehaviour
     void Start()
     {
         StartCoroutine(TimerController.Run());
+        GameBalance.CheckLocalBalance();
+        BiomeController.SetBiome(Biomes.Plain);
+        GameData.updatePPS();
+        TimerController.AddStartTimer(IdleIncomeTimer, 1f, 1f, true, EarnIdleIncome);
         StartServices();
+    }
+
+    /// <summary>Each second: the picks per second, and the idle hit on the block.</summary>
+    void EarnIdleIncome()
+    {
+        GameData.EarnPicks(GameData.rawPPS);
+        if (IdleDamageController.currentIdleHitDamage > 0d)
+            BlockLevelManager.Instance.BlockLevelHit(IdleDamageController.currentIdleHitDamage);
+    }
+
+    void Update()
+    {
+        GUIextensions.CheckScreenSize();
     }
 
     /// <summary>Runs the action once that many seconds of game time have passed.</summary>

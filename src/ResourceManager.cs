@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shared things the game's scripts reach for: the random generator, the scene objects that
-/// register themselves here (the main light, the image pulse) and the labels of the common sounds.
+/// register themselves here (the main light, the image pulse, the camera animation) and the labels
+/// of the common sounds.
 /// </summary>
 public static class ResourceManager
 {
@@ -29,6 +30,7 @@ public static class ResourceManager
     /// <summary>The light that is lit now (the shadow or the non-shadow light).</summary>
     public static Light MainLight { get; set; }
     public static UIImagePulse imagePulse { get; set; }
+    public static cameraAnimation camAnimation { get; set; }
 
     /// <summary>True with the given probability: 0 never, 1 (or more) always.</summary>
     public static bool RollForChance(double chance)

@@ -22,6 +22,27 @@ public class SkillController : MonoBehaviour
     void Awake()
     {
         s_instance = this;
+        RefreshSkillPointCost();
+    }
+
+    /// <summary>The picks the next skill point costs (see RefreshSkillPointCost).</summary>
+    public double NextSkillPointCost { get; private set; }
+
+    /// <summary>
+    /// Works out the next skill point's cost from the balance: the n-th point costs
+    /// EarlyScalar·n^EarlyExp + EarlyOffset up to EarlyGameCrossover, n^MidExp + MidOffset up to
+    /// LateGameCrossover, and n^LateExp + LateOffset after that.
+    /// </summary>
+    public void RefreshSkillPointCost()
+    {
+        GameBalance balance = GameBalance.gameBalance;
+        int n = GameData.skillPointsEarned + 1;
+        if (n <= balance.EarlyGameCrossover)
+            NextSkillPointCost = balance.EarlyScalar * Math.Pow(n, balance.EarlyExp) + balance.EarlyOffset;
+        else if (n <= balance.LateGameCrossover)
+            NextSkillPointCost = Math.Pow(n, balance.MidExp) + balance.MidOffset;
+        else
+            NextSkillPointCost = Math.Pow(n, balance.LateExp) + balance.LateOffset;
     }
 
     public static bool IsSkillUnlocked(SkillType skill)
