@@ -116,4 +116,31 @@ public static class PickaxeController
     {
         Damage.UpdateCurrentStats();
     }
+
+    // Pickaxe looks (issue 5): the model's level textures repeat every GlowLevels levels; from the
+    // second round on the pickaxe glows in the colour of its round's tier.
+    public const int GlowLevels = 5;
+
+    /// <summary>The level within the current round of level textures, 1 to GlowLevels.</summary>
+    public static int GetWrapAroundLevelForGlow(int level)
+    {
+        return (Math.Max(1, level) - 1) % GlowLevels + 1;
+    }
+
+    public static bool HasGlow(Pickaxe pickaxe)
+    {
+        return GetLevel(pickaxe) > GlowLevels;
+    }
+
+    /// <summary>The colour of the tier of the pickaxe's round of levels.</summary>
+    public static Color GetGlowColor(Pickaxe pickaxe)
+    {
+        return ItemTiers.GetTierColor((Math.Max(1, GetLevel(pickaxe)) - 1) / GlowLevels);
+    }
+
+    /// <summary>The texture of the pickaxe's model.</summary>
+    public static Texture2D GetModelImage(Pickaxe pickaxe)
+    {
+        return Resources.Load<Texture2D>("Model/Pickaxes/" + pickaxe);
+    }
 }

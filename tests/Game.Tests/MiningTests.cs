@@ -219,6 +219,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePickaxeLooksFollowItsLevelRoundByRound()
+        {
+            StartGame();
+            var objects = Add<PickaxeLevelGameObjectHelper>();
+            var first = new GameObject("level1");
+            var second = new GameObject("level2");
+            objects.LevelGameObjectDefinitions.Add(new PickaxeLevelGameObjectHelper.LevelToGameObject { Level = 1, GameObjectInstance = first });
+            objects.LevelGameObjectDefinitions.Add(new PickaxeLevelGameObjectHelper.LevelToGameObject { Level = 2, GameObjectInstance = second });
+            var textures = Add<PickaxeLevelMaterialHelper>();
+            textures.MaterialInstance = new Material((Shader)null);
+            textures.LevelTextures.Add(new Texture2D(1, 1) { name = "t1" });
+            textures.LevelTextures.Add(new Texture2D(1, 1) { name = "t2" });
+            StandInPlayer.Tick(0.01f);
+            Assert.True(first.activeSelf && !second.activeSelf);
+            Assert.False(PickaxeController.HasGlow(Pickaxe.Wood));
+
+            GameData.AddBlockToInventory(BlockIndex.Wood, 100000);
+            for (int level = 1; level < PickaxeController.GlowLevels + 2; level++) Assert.True(PickaxeController.UpgradePickaxe(Pickaxe.Wood));
+
+            Assert.True(second.activeSelf && !first.activeSelf);
+            Assert.Equal("t2", textures.MaterialInstance.mainTexture.name);
+            Assert.True(PickaxeController.HasGlow(Pickaxe.Wood));
+            GameData.pickaxeLevels[(int)Pickaxe.Wood] = 1;
+        }
+
+        [Fact]
         public void ALocalBalanceIsTakenOnlyWhenItsHashAndVersionHold()
         {
             GameBalance builtIn = GameBalance.gameBalance;
