@@ -4,8 +4,9 @@ using TMPro;
 using UnityEngine;
 
 /// <summary>
-/// Asks the player to confirm spending runic on something (the accept callback does the
-/// purchase), or tells that there is not enough runic and offers the store.
+/// Asks the player to confirm spending runic on something, or tells that there is not enough
+/// runic and offers the store. On accept the popup pays the runic itself when asked to
+/// (spendOnAccept); otherwise the accept callback does the purchase.
 /// </summary>
 public class UISpendRunicPopup : UIScreenManager.UIScreen
 {
@@ -18,19 +19,23 @@ public class UISpendRunicPopup : UIScreenManager.UIScreen
 
     Action onAccept;
     Action onDecline;
-    bool closeOnAccept;
+    int cost;
+    string purchase;
+    bool spendOnAccept;
     bool stayOpenOnDecline;
     bool opensStore;
 
     /// <summary>The confirmation of a runic spend; the body's {[NUM]} is the cost, {[ITEM]} the item.</summary>
-    public static void CreateModal(string titleTerm, string bodyTerm, string purchaseId, int runicCost, Action onAccept, string itemName = null, bool closeOnAccept = true, bool stayOpenOnDecline = false, Action onDecline = null)
+    public static void CreateModal(string titleTerm, string bodyTerm, string purchaseId, int runicCost, Action onAccept, string itemName = null, bool spendOnAccept = false, bool stayOpenOnDecline = false, Action onDecline = null)
     {
         UISpendRunicPopup popup = Open(titleTerm, bodyTerm, runicCost, itemName);
         if (popup == null)
             return;
         popup.onAccept = onAccept;
         popup.onDecline = onDecline;
-        popup.closeOnAccept = closeOnAccept;
+        popup.cost = runicCost;
+        popup.purchase = purchaseId;
+        popup.spendOnAccept = spendOnAccept;
         popup.stayOpenOnDecline = stayOpenOnDecline;
         popup.opensStore = false;
     }
@@ -43,7 +48,7 @@ public class UISpendRunicPopup : UIScreenManager.UIScreen
             return;
         popup.onAccept = null;
         popup.onDecline = null;
-        popup.closeOnAccept = true;
+        popup.spendOnAccept = false;
         popup.stayOpenOnDecline = stayOpenOnDecline;
         popup.opensStore = true;
     }
@@ -64,14 +69,18 @@ public class UISpendRunicPopup : UIScreenManager.UIScreen
         return popup;
     }
 
-    /// <summary>The accept button.</summary>
+    /// <summary>The accept button; when the popup pays and the runic is short, it offers more instead.</summary>
     public void Accept()
     {
         Action accepted = onAccept;
-        if (closeOnAccept)
-            RemoveSelf();
+        RemoveSelf();
         if (opensStore)
             UIScreenManager.Instance.Show(StoreScreenName);
+        if (spendOnAccept && !RunicDust.Spend(cost, purchase))
+        {
+            CreateBuyMorePopup(cost, false);
+            return;
+        }
         if (accepted != null)
             accepted();
     }
