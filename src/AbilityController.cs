@@ -27,6 +27,9 @@ public static class AbilityController
     /// <summary>Raised when the number of open slots changes.</summary>
     public static event Action OnAbilitySlotChange;
 
+    /// <summary>Raised with the old and the new ability of a slot whose ability changed.</summary>
+    public static event Action<Ability, Ability> OnAbilityChange;
+
     /// <summary>Raised after the abilities' saved progress has been taken back.</summary>
     public static event Action OnAbilityControllerDeserialize;
 
@@ -51,6 +54,11 @@ public static class AbilityController
         var abilities = new Dictionary<AbilityType, Ability>();
         Ability potion = new PPSBoostAbility(PPS_POTION_COOLDOWN, AbilityType.PPSBoostPotion);
         abilities.Add(potion.CurrentAbility, potion);
+        // The beast's main ability is had only from five of its secondary abilities at once
+        // (TheBeastSecondaryAbility); its use is the beast's own tap, so it has no cooldown.
+        Ability beast = new Ability(0, AbilityType.TheBeastMainAbility);
+        beast.HideInUIUntilOwned = true;
+        abilities.Add(beast.CurrentAbility, beast);
         return abilities;
     }
 
@@ -186,5 +194,55 @@ public static class AbilityController
 
         if (OnAbilityControllerDeserialize != null)
             OnAbilityControllerDeserialize();
+    }
+
+    /// <summary>True when some ability has the copies for its next level.</summary>
+    public static bool HasAbilityUpgrade()
+    {
+        return AbilityCollection.Values.Any(ability => ability.CanUpgrade());
+    }
+
+    /// <summary>
+    /// Equips newAbility in the open slot of replacedAbility (None: the first empty open slot).
+    /// When newAbility was already in a slot, the replaced ability takes that slot (a swap);
+    /// otherwise the replaced ability leaves the slots. A locked ability cannot be equipped, and
+    /// unless forced neither ability may be in use or cooling down. Raises OnAbilityChange for
+    /// each slot changed; false when nothing changed.
+    /// </summary>
+    public static bool EquipAbility(AbilityType newAbilityType, AbilityType replacedAbilityType, bool force)
+    {
+        Ability newAbility;
+        if (!AbilityCollection.TryGetValue(newAbilityType, out newAbility) || !newAbility.IsUnlocked())
+            return false;
+
+        Ability replacedAbility = null;
+        if (replacedAbilityType != AbilityType.None && !AbilityCollection.TryGetValue(replacedAbilityType, out replacedAbility))
+            return false;
+
+        if (replacedAbility == newAbility)
+            return false;
+
+        if (!force && (newAbility.CurrentAbilityState != Ability.AbilityState.Ready
+            || (replacedAbility != null && replacedAbility.CurrentAbilityState != Ability.AbilityState.Ready)))
+            return false;
+
+        int openSlots = Math.Min(CurrentAbilitySlotsUnlocked, AbilitiesEquipped.Length);
+        int targetSlot = Array.IndexOf(AbilitiesEquipped, replacedAbility, 0, openSlots);
+        if (targetSlot < 0)
+            return false;
+
+        int originSlot = Array.IndexOf(AbilitiesEquipped, newAbility);
+        AbilitiesEquipped[targetSlot] = newAbility;
+        if (originSlot >= 0)
+            AbilitiesEquipped[originSlot] = replacedAbility;
+
+        if (OnAbilityChange != null)
+        {
+            OnAbilityChange(replacedAbility, newAbility);
+            if (originSlot >= 0)
+                OnAbilityChange(newAbility, replacedAbility);
+        }
+
+        return true;
     }
 }
