@@ -37,4 +37,8 @@ public static class ResourceManager
     {
         return rand.NextDouble() < chance;
     }
+
+    // Ability HUD (issue 7)
+    /// <summary>The HUD's floating texts (the scene's UIPointsHUD).</summary>
+    public static UIPointsHUD GUI_pointsHUD { get; set; }
 }

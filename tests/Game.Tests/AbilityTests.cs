@@ -1,0 +1,296 @@
+using System.Linq;
+using TMPro;
+using Trisibo;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Abilities from the HUD and the ability menu, and status effects.</summary>
+    public class AbilityTests : SceneTest
+    {
+        readonly UIScreenManager screens;
+
+        public AbilityTests()
+        {
+            Add<GameLogic>();
+            screens = Add<UIScreenManager>();
+            AbilityController.ResetAll();
+            StatusEffectController.ResetAll();
+            StandInPlayer.Tick(0.01f);
+        }
+
+        static Ability Potion
+        {
+            get { return AbilityController.AbilityCollection[AbilityType.PPSBoostPotion]; }
+        }
+
+        static Ability Beast
+        {
+            get { return AbilityController.AbilityCollection[AbilityType.TheBeastMainAbility]; }
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            return Child(parent, name).AddComponent<T>();
+        }
+
+        /// <summary>A screen of the manager made from a scene child of that name.</summary>
+        T Screen<T>(string name) where T : Component
+        {
+            GameObject screen = Child(screens.gameObject, name);
+            screen.SetActive(false);
+            return screen.AddComponent<T>();
+        }
+
+        static UIAbilityCooldownView CooldownView(GameObject parent)
+        {
+            UIAbilityCooldownView view = Child<UIAbilityCooldownView>(parent, "Cooldown");
+            view.cooldownRoot = Child(parent, "CooldownRoot");
+            view.cooldownText = Child<TextMeshProUGUI>(parent, "CooldownText");
+            return view;
+        }
+
+        /// <summary>A HUD slot button wired as the scene wires it, enabled after its fields are set.</summary>
+        static UIAbilityButton HudButton(int index)
+        {
+            GameObject root = new GameObject("AbilityButton" + index);
+            root.SetActive(false);
+            UIAbilityButton button = root.AddComponent<UIAbilityButton>();
+            button.abilityIndex = index;
+            button.stackRoot = Child(root, "Stack");
+            button.topStackRoot = Child(root, "TopStack");
+            button.lockRoot = Child(root, "Lock");
+            button.emptyRoot = Child(root, "Empty");
+            button.activeRoot = Child(root, "Active");
+            button.percentFillRoot = Child(root, "Percent");
+            button.abilityIcon = Child<Image>(root, "Icon");
+            button.stackableText = Child<TextMeshProUGUI>(root, "StackText");
+            button.topStackableText = Child<TextMeshProUGUI>(root, "TopStackText");
+            button.percentText = Child<TextMeshProUGUI>(root, "PercentText");
+            button.percentBar = Child<Image>(root, "PercentBar");
+            button.cooldownView = CooldownView(root);
+            root.SetActive(true);
+            return button;
+        }
+
+        [Fact]
+        public void TheHudButtonUsesTheSlotsAbilityThenItCoolsDownAndIsReadyAgain()
+        {
+            UIPointsHUD hud = Add<UIPointsHUD>();
+            Potion.Quantity = 1;
+            AbilityController.AbilitiesEquipped[0] = Potion;
+            UIAbilityButton button = HudButton(0);
+            float pps = StatController.CalculatedStats[Stat.OverallPPSPercent];
+
+            button.Activate();
+
+            Assert.Equal(Ability.AbilityState.InUse, Potion.CurrentAbilityState);
+            Assert.Equal(pps + 5f, StatController.CalculatedStats[Stat.OverallPPSPercent]);
+            Assert.True(button.cooldownView.cooldownRoot.activeSelf);
+            StandInPlayer.Advance(30.1f);
+            Assert.Equal(Ability.AbilityState.OnCoolDown, Potion.CurrentAbilityState);
+            Assert.Equal(pps, StatController.CalculatedStats[Stat.OverallPPSPercent]);
+            Assert.Equal("300s", button.cooldownView.cooldownText.text);
+
+            // A use while cooling down is refused and the reason floats over the HUD.
+            button.Activate();
+            Assert.Equal(Ability.AbilityState.OnCoolDown, Potion.CurrentAbilityState);
+            Assert.Contains(hud.GetComponentsInChildren<TextMeshProUGUI>(), t => t.text == I2.Loc.ScriptLocalization.Get(Ability.FAIL_ON_COOLDOWN_TERM));
+            StandInPlayer.Advance(2.1f);
+            Assert.Empty(hud.GetComponentsInChildren<TextMeshProUGUI>());
+
+            StandInPlayer.Advance(298f);
+            Assert.Equal(Ability.AbilityState.Ready, Potion.CurrentAbilityState);
+            Assert.False(button.cooldownView.cooldownRoot.activeSelf);
+            Assert.Same(Potion, AbilityController.LastAbilityUsed);
+        }
+
+        [Fact]
+        public void AnEmptyHudSlotOffersTheEquipMenuOrTheChests()
+        {
+            UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
+            popup.titleText = Child<TextMeshProUGUI>(popup.gameObject, "Title");
+            UIAbilityButton button = HudButton(1);
+            Assert.True(button.emptyRoot.activeSelf);
+
+            button.Activate();
+
+            Assert.Equal(UISimplePopup.PrefabScreenName, screens.GetActiveScreenName());
+            Assert.Equal(I2.Loc.ScriptLocalization.Get("UI_POPUP/ABILITY_EMPTY_TITLE"), popup.titleText.text);
+            popup.OnRightButton();
+            Assert.Equal("ChestScreen", screens.GetActiveScreenName());
+        }
+
+        /// <summary>The ability menu with its info popup, as the player menu holds them.</summary>
+        UIAbilityTab AbilityMenu(out UIAbilityInfoPopup info)
+        {
+            info = Screen<UIAbilityInfoPopup>(UIAbilityInfoPopup.PrefabScreenName);
+            GameObject prototype = new GameObject("AbilityButtonV3");
+            prototype.SetActive(false);
+            UIAbilityButtonv3 v3 = prototype.AddComponent<UIAbilityButtonv3>();
+            v3.icon = Child<Image>(prototype, "Icon");
+            v3.upgradeAmountText = Child<TextMeshProUGUI>(prototype, "Amount");
+            v3.fillRoot = Child(prototype, "Fill");
+            v3.fillbarImage = Child<Image>(prototype, "FillBar");
+            v3.lockRoot = Child(prototype, "Lock");
+            v3.comingSoonRoot = Child(prototype, "ComingSoon");
+            v3.newMessageRoot = new[] { Child(prototype, "New") };
+            v3.cooldownView = CooldownView(prototype);
+            v3.OnButtonReplaceTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+            v3.OnDisableTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+            v3.OnNormalizeTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+            v3.OnWobbleTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+            v3.OnForceNormalState = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+
+            GameObject tabObject = new GameObject("AbilityTab");
+            tabObject.SetActive(false);
+            UIAbilityTab tab = tabObject.AddComponent<UIAbilityTab>();
+            tab.abilityButtonPrototype = prototype;
+            tab.equippedAbilityLayout = Child<HorizontalLayoutGroup>(tabObject, "Equipped");
+            tab.scrollviewLayout = Child<VerticalLayoutGroup>(tabObject, "Scroll");
+            tab.SetActiveState(true);
+            return tab;
+        }
+
+        static UIAbilityButtonv3[] Buttons(LayoutGroup layout)
+        {
+            return layout.GetComponentsInChildren<UIAbilityButtonv3>(true);
+        }
+
+        [Fact]
+        public void TheMenuEquipsTheChosenAbilityIntoAnOpenSlot()
+        {
+            Potion.Quantity = 1;
+            UIAbilityInfoPopup info;
+            UIAbilityTab tab = AbilityMenu(out info);
+            UIAbilityButtonv3[] slots = Buttons(tab.equippedAbilityLayout);
+            Assert.Equal(AbilityController.MAX_ABILITY_SLOTS, slots.Length);
+            Assert.Equal(new[] { true, true, true, false, false }, slots.Select(s => s.gameObject.activeSelf));
+            // The beast's ability stays out of the list until it is owned.
+            UIAbilityButtonv3 potionButton = Buttons(tab.scrollviewLayout).Single(b => b.gameObject.activeSelf);
+            Assert.Same(Potion, potionButton.targetAbility);
+
+            potionButton.OnButtonClick();
+            Assert.Same(Potion, info.targetAbility);
+            Assert.False(Potion.IsNew);
+            info.OnEquipClick();
+            Assert.Equal(UIAbilityTab.AbilityTabState.Replacing, tab.state);
+            slots[1].OnButtonClick();
+
+            Assert.Same(Potion, AbilityController.AbilitiesEquipped[0]);
+            Assert.Equal(UIAbilityTab.AbilityTabState.Normal, tab.state);
+            Assert.Same(Potion, slots[1].targetAbility);
+        }
+
+        [Fact]
+        public void AnAbilityCoolingDownInItsSlotCannotBeSwappedOut()
+        {
+            Potion.Quantity = 1;
+            Beast.UnlockAbility();
+            AbilityController.AbilitiesEquipped[0] = Potion;
+            AbilityController.ActivateAbility(0, false);
+            UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
+            UIAbilityInfoPopup info;
+            UIAbilityTab tab = AbilityMenu(out info);
+            UIAbilityButtonv3 beastButton = Buttons(tab.scrollviewLayout).Single(b => b.gameObject.activeSelf);
+            Assert.Same(Beast, beastButton.targetAbility);
+
+            beastButton.OnButtonClick();
+            info.OnEquipClick();
+            Buttons(tab.equippedAbilityLayout)[0].OnButtonClick();
+
+            Assert.Equal(UISimplePopup.PrefabScreenName, screens.GetActiveScreenName());
+            Assert.Same(Potion, AbilityController.AbilitiesEquipped[0]);
+            Assert.Null(AbilityController.AbilitiesEquipped[1]);
+
+            // Once ready, the same choice swaps them.
+            AbilityController.EndAbilityDurations();
+            AbilityController.RefreshAllCooldowns();
+            Assert.True(AbilityController.EquipAbility(AbilityType.TheBeastMainAbility, AbilityType.PPSBoostPotion, false));
+            Assert.Same(Beast, AbilityController.AbilitiesEquipped[0]);
+        }
+
+        [Fact]
+        public void AnAbilityWithEnoughCopiesLevelsUpFromItsPopup()
+        {
+            Potion.Quantity = 1;
+            UIAbilityInfoPopup info;
+            UIAbilityTab tab = AbilityMenu(out info);
+            info.upgradeButtonRoot = Child(info.gameObject, "Upgrade");
+            info.quantityText = Child<TextMeshProUGUI>(info.gameObject, "Quantity");
+            Buttons(tab.scrollviewLayout).Single(b => b.gameObject.activeSelf).OnButtonClick();
+            Assert.False(info.upgradeButtonRoot.activeSelf);
+            Assert.False(AbilityController.HasAbilityUpgrade());
+
+            Potion.Quantity = 3;
+            info.UpdateView();
+            Assert.True(AbilityController.HasAbilityUpgrade());
+            Assert.True(info.upgradeButtonRoot.activeSelf);
+            info.OnUpgradeClick();
+
+            Assert.Equal(2, Potion.Level);
+            Assert.Equal(10f, Potion.GetAbilityStatTypeValue(AbilityStatType.PPSBoostPercent));
+            Assert.Equal("1/4", info.quantityText.text);
+            info.OnUpgradeClick();
+            Assert.Equal(2, Potion.Level);
+        }
+
+        [Fact]
+        public void TheOcelotsTimedStatusEndsAndItsStatusObjectGoesWithIt()
+        {
+            Add<AssetManager>();
+            GameObject controllerObject = new GameObject("PersistentGameObjects");
+            controllerObject.SetActive(false);
+            PersistentGameObjectController.Instance = null;
+            PersistentGameObjectController controller = controllerObject.AddComponent<PersistentGameObjectController>();
+            var holder = new PersistentGameObjectController.StatusToGameObjectHolder();
+            holder.statusSource = StatusSource.OcelotCritBuff;
+            holder.gameObjectPrefabForStatus = new DelayedAsset("Mobs/Ocelot/OcelotCritEffect", typeof(GameObject));
+            controller.statusGameObjectList.Add(holder);
+            controllerObject.SetActive(true);
+            GameObject ocelot = new GameObject("Ocelot");
+            ocelot.AddComponent<OcelotActivated>();
+
+            StandInPlayer.Advance(1.1f);
+            Assert.True(StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff));
+            Assert.NotNull(holder.gameObjectInstance);
+            GameObject spawned = holder.gameObjectInstance;
+
+            StandInPlayer.Advance(14.5f);
+            Assert.False(StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff));
+            Assert.True(ocelot == null);
+            StandInPlayer.Advance(1.1f);
+            Assert.Null(holder.gameObjectInstance);
+            Assert.True(spawned == null);
+        }
+
+        [Fact]
+        public void APermanentStatusLastsUntilItIsRemoved()
+        {
+            StatusEffectHelper helper = Add<StatusEffectHelper>();
+            helper.statusSource = StatusSource.OcelotCritBuff;
+
+            helper.SetPermanentStatusEffect();
+            StandInPlayer.Advance(60f);
+            Assert.True(StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff));
+            Assert.Empty(StatusEffectController.statusEffectsBeingCountedDown);
+            helper.RemovePermanentStatusEffect();
+            Assert.False(StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff));
+
+            helper.ApplyStatus(3);
+            StandInPlayer.Advance(2.5f);
+            Assert.True(StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff));
+            StandInPlayer.Advance(1f);
+            Assert.False(StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff));
+        }
+    }
+}
