@@ -52,8 +52,13 @@ public static class GameData
     public static Dictionary<string, int> ppsItemLevels = new Dictionary<string, int>();
     /// <summary>Biome items collected, by BiomeItem value.</summary>
     public static ObscuredInt[] biomeItems = new ObscuredInt[Enum.GetValues(typeof(BiomeItem)).Length];
-    /// <summary>Picks per second, as last worked out by updatePPS.</summary>
-    public static double rawPPS;
+    /// <summary>Picks per second: what the items produce (worked out by updatePPS), raised by the OverallPPSPercent stat as it is now.</summary>
+    public static double rawPPS
+    {
+        get { return producedPPS * (1d + StatController.CalculatedStats[Stat.OverallPPSPercent] / 100d); }
+    }
+
+    static double producedPPS;
 
     /// <summary>The folder of the save and the downloaded data.</summary>
     public static string StoragePath
@@ -171,10 +176,7 @@ public static class GameData
         return cost.AttemptPurchase();
     }
 
-    /// <summary>
-    /// Works out the picks per second: the owned equipment items and the biome items collected,
-    /// raised by the OverallPPSPercent stat.
-    /// </summary>
+    /// <summary>Works out what the owned equipment items and the biome items collected produce per second.</summary>
     public static void updatePPS()
     {
         double pps = 0d;
@@ -184,7 +186,7 @@ public static class GameData
                     pps += PPSGear.GetPPSrateForItem(item, ppsItemLevels[item.itemId]);
         foreach (BiomeItem item in Enum.GetValues(typeof(BiomeItem)))
             pps += PPSBiomeItems.GetPPSrateForItem(item, biomeItems[(int)item]);
-        rawPPS = pps * (1d + StatController.CalculatedStats[Stat.OverallPPSPercent] / 100d);
+        producedPPS = pps;
     }
 
     public static void EarnPicks(double picks)
