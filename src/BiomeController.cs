@@ -134,4 +134,24 @@ public class BiomeController : M8.SingletonBehaviour<BiomeController>
         BiomeData data;
         return ScriptableSingleton<BiomeManagerData>.Instance.allBiomeDictionary.TryGetValue(biome, out data) ? data : null;
     }
+
+    // Prestige requirement (issue 8)
+
+    /// <summary>
+    /// The biome a prestige asks to have reached: the furthest prestige biome the prestige level
+    /// has opened (the highest PrestigeRequiredToUnlock not above the level), else The End.
+    /// </summary>
+    public static BiomeData GetPrestigeRequirement()
+    {
+        BiomeData requirement = null;
+        foreach (BiomeData data in ScriptableSingleton<BiomeManagerData>.Instance.allBiomeDictionary.Values)
+            if (data.IsPrestigeBiome && data.PrestigeRequiredToUnlock <= PrestigeController.Level
+                && (requirement == null || data.PrestigeRequiredToUnlock > requirement.PrestigeRequiredToUnlock))
+                requirement = data;
+        if (requirement != null)
+            return requirement;
+        BiomeData theEnd;
+        ScriptableSingleton<BiomeManagerData>.Instance.allBiomeDictionary.TryGetValue(Biomes.TheEnd, out theEnd);
+        return theEnd;
+    }
 }

@@ -9,4 +9,16 @@ public class BiomeData : ScriptableObject
     public int BiomeUIIndex;
     public bool IsPrestigeBiome;
     public int PrestigeRequiredToUnlock;
+
+    // Biome select and prestige (issue 8)
+    /// <summary>Left out of the biome list, unless it is shown as coming soon.</summary>
+    public bool IsBiomeDisabled;
+    public bool IsComingSoon;
+    /// <summary>The prestige level from which a prestige biome is shown in the biome list.</summary>
+    public int PrestigeToTeaseInUI;
+    /// <summary>The pickaxe a prestige from this biome asks for; Cardboard means none of its own.</summary>
+    public Pickaxe PrestigePickaxeRequired = Pickaxe.Cardboard;
+    /// <summary>The term of the prestige tab's text about this biome; empty for none.</summary>
+    public string PrestigeInfoLocKey = "";
+    public Color biomeColor = Color.white;
 }

@@ -232,4 +232,24 @@ public static class GameData
 
     /// <summary>True when the game's server no longer accepts this app version.</summary>
     public static bool updateRequired;
+    // ---- Progression: skills, prestige, quests (issue 8) ----
+
+    /// <summary>Skill points bought and not yet spent on a skill.</summary>
+    public static ObscuredInt skillPointsPending;
+    /// <summary>Skill points bought with runic rather than picks.</summary>
+    public static ObscuredInt skillPointsPremiumPurchase;
+    /// <summary>The prestige (transcend) level of each skill tree, by SkillTree value.</summary>
+    public static ObscuredInt[] skillTreePrestigeLevels = new ObscuredInt[Enum.GetValues(typeof(SkillTree)).Length];
+    /// <summary>Which quests the HUD tracks: 0 chest, 1 boss, 2 seasonal boss.</summary>
+    public static bool[] tempQuestTrackingList = new[] { true, true, false };
+    /// <summary>The boss season last seen: whether it runs, its boss's name and its end (unix seconds, -1 none).</summary>
+    public static bool lastSeasonalBossActive;
+    public static string lastSeasonalBossName = "";
+    public static long lastBossSeasonEndTime = -1;
+
+    /// <summary>The support site the about screen's contact button opens.</summary>
+    public static string SupportURL()
+    {
+        return "https://helpdesk.example/support";
+    }
 }

@@ -19,4 +19,11 @@ public static class PlatformController
     {
         return SteamWrapper.Instance.steamID;
     }
+
+    // About screen (issue 8)
+    /// <summary>The app's build number as the platform gives it (the application version here).</summary>
+    public static string GetAppBuildNumber()
+    {
+        return UnityEngine.Application.version;
+    }
 }

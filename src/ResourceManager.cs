@@ -37,4 +37,8 @@ public static class ResourceManager
     {
         return rand.NextDouble() < chance;
     }
+
+    // Popups (issue 8)
+    /// <summary>Shows the flyby popups.</summary>
+    public static PopupViewController PopupViewController = new PopupViewController();
 }

@@ -28,6 +28,72 @@ public class SkillController : MonoBehaviour
     /// <summary>The picks the next skill point costs (see RefreshSkillPointCost).</summary>
     public double NextSkillPointCost { get; private set; }
 
+    /// <summary>Raised when skill points are bought, spent on a skill or given back by a reset.</summary>
+    public event Action SkillPointsChanged;
+
+    /// <summary>NextSkillPointCost in the short picks form.</summary>
+    public string NextSkillPointCostString
+    {
+        get { return UIPickCount.CreateShortPicksString(NextSkillPointCost); }
+    }
+
+    /// <summary>True when the player has the picks for the next skill point.</summary>
+    public bool CanPurchaseSkillPoint()
+    {
+        return GameData.currentPicks >= NextSkillPointCost;
+    }
+
+    /// <summary>
+    /// Buys a skill point with NextSkillPointCost picks: it is earned and waits to be spent, and the
+    /// next point costs more. Without the picks nothing changes and false is returned.
+    /// </summary>
+    public bool PurchaseSkillPoint()
+    {
+        if (!CanPurchaseSkillPoint())
+            return false;
+        GameData.SpendPicks(NextSkillPointCost);
+        GameData.skillPointsEarned++;
+        GameData.skillPointsPending++;
+        RefreshSkillPointCost();
+        RaiseSkillPointsChanged();
+        return true;
+    }
+
+    /// <summary>
+    /// Spends a pending skill point on the skill: one level more, applied at once. Without a
+    /// pending point nothing changes and false is returned.
+    /// </summary>
+    public bool UpgradeSkill(SkillType skill)
+    {
+        if (GameData.skillPointsPending <= 0)
+            return false;
+        GameData.skillPointsPending--;
+        GameData.skillLevels[(int)skill]++;
+        RefreshSkill(skill);
+        RaiseSkillPointsChanged();
+        return true;
+    }
+
+    /// <summary>Resets the tree: every level spent on a skill comes back as a pending point.</summary>
+    public void ResetSkillTree()
+    {
+        int refund = 0;
+        for (int i = 0; i < GameData.skillLevels.Length; i++)
+        {
+            refund += GameData.skillLevels[i];
+            GameData.skillLevels[i] = 0;
+        }
+        GameData.skillPointsPending += refund;
+        FullSkillRefresh();
+        RaiseSkillPointsChanged();
+    }
+
+    void RaiseSkillPointsChanged()
+    {
+        if (SkillPointsChanged != null)
+            SkillPointsChanged();
+    }
+
     /// <summary>
     /// Works out the next skill point's cost from the balance: the n-th point costs
     /// EarlyScalar·n^EarlyExp + EarlyOffset up to EarlyGameCrossover, n^MidExp + MidOffset up to

@@ -9,6 +9,12 @@ public class UISubcanvas : MonoBehaviour
     bool activatedOnce;
     bool isActive;
 
+    /// <summary>True while the tab is switched on.</summary>
+    protected bool isActivated
+    {
+        get { return isActive; }
+    }
+
     protected virtual void Awake()
     {
     }
