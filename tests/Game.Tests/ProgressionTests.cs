@@ -1,0 +1,255 @@
+using System;
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ProgressionTests : SceneTest, IDisposable
+    {
+        void IDisposable.Dispose()
+        {
+            // The skill levels, their stats and the prestige level stay static: leave them as found.
+            GameData.skillLevels = new ObscuredInt[GameData.skillLevels.Length];
+            if (SkillController.Instance != null) SkillController.Instance.FullSkillRefresh();
+            GameData.skillPointsEarned = 0;
+            GameData.skillPointsPending = 0;
+            PrestigeController.Level = 0;
+            BiomeCosts.ClearData();
+            PrestigeController.UpdatePrestigeCost();
+            Dispose();
+        }
+
+        public ProgressionTests()
+        {
+            GameData.currentPicks = 0;
+            GameData.skillPointsEarned = 0;
+            GameData.skillPointsPending = 0;
+            GameData.skillLevels = new ObscuredInt[GameData.skillLevels.Length];
+            GameData.biomesUnlocked = new ObscuredBool[GameData.biomesUnlocked.Length];
+            GameData.biomesUnlocked[(int)Biomes.Plain] = true;
+            GameData.ppsItemLevels.Clear();
+            PrestigeController.Level = 0;
+            PickaxeController.SwitchPickaxe(Pickaxe.Wood);
+            foreach (string timer in new[] { "IdleIncome", "PickaxePower" }) TimerController.Stop(timer);
+        }
+
+        static void StartGame()
+        {
+            Add<SkillController>();
+            Add<GameLogic>();
+            Add<TapClickArea>();
+            Add<PickaxeScript>();
+            StandInPlayer.Tick(0.01f);
+        }
+
+        static T Part<T>(Component parent) where T : Component
+        {
+            var part = new GameObject(typeof(T).Name);
+            part.transform.SetParent(parent.transform);
+            return part.AddComponent<T>();
+        }
+
+        static UISkillTab SkillTab()
+        {
+            var tab = Add<UISkillTab>();
+            tab.ResetButtonRoot = new GameObject("Reset");
+            tab.SkillPointProgPercentRoot = new GameObject("Percent");
+            tab.unlockButtonCG = Part<CanvasGroup>(tab);
+            tab.SkillPointProgressBar = Part<UIBarFill>(tab);
+            tab.skillPointsCountPopAni = Part<UIPopColorAnimation>(tab);
+            tab.SkillPointCount = Part<TextMeshProUGUI>(tab);
+            tab.SkillPointCost = Part<TextMeshProUGUI>(tab);
+            tab.SkillPointProgPercent = Part<TextMeshProUGUI>(tab);
+            tab.trees = new[] { Part<UISkillTree>(tab) };
+            tab.SetActiveState(true);
+            return tab;
+        }
+
+        [Fact]
+        public void BuyingASkillPointSpendsItsCostAndWithoutPicksNothing()
+        {
+            StartGame();
+            var tab = SkillTab();
+            double cost = SkillController.Instance.NextSkillPointCost;
+            Assert.False(tab.unlockButtonCG.gameObject.activeSelf);
+
+            tab.UnlockSkillPointClick();
+            Assert.Equal(0, (int)GameData.skillPointsPending);
+
+            GameData.currentPicks = cost + 5;
+            StandInPlayer.Tick(0.01f);
+            Assert.Equal(1f, tab.SkillPointProgressBar.FillPercent);
+            tab.UnlockSkillPointClick();
+            Assert.Equal(1, (int)GameData.skillPointsPending);
+            Assert.Equal(1, GameData.skillPointsEarned);
+            Assert.Equal(5d, GameData.currentPicks, 6);
+            Assert.True(SkillController.Instance.NextSkillPointCost > cost);
+            Assert.Equal("1", tab.SkillPointCount.text);
+            Assert.False(tab.unlockButtonCG.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ResetWithNothingInvestedShowsTheFlybyEveryThirdPressElseOpensItsPopup()
+        {
+            StartGame();
+            var manager = Add<UIScreenManager>();
+            var tab = SkillTab();
+            int shown = ResourceManager.PopupViewController.ShownCount;
+            tab.ResetButtonClicked();
+            tab.ResetButtonClicked();
+            Assert.Equal(shown, ResourceManager.PopupViewController.ShownCount);
+            tab.ResetButtonClicked();
+            Assert.Equal(shown + 1, ResourceManager.PopupViewController.ShownCount);
+
+            GameData.skillPointsPending = 1;
+            Assert.True(SkillController.Instance.UpgradeSkill(SkillType.BlockAdder));
+            tab.ResetButtonClicked();
+            Assert.Equal("SkillTreeResetPopup", manager.GetActiveScreenName());
+            SkillController.Instance.ResetSkillTree();
+            Assert.Equal(0, (int)GameData.skillLevels[(int)SkillType.BlockAdder]);
+            Assert.Equal(1, (int)GameData.skillPointsPending);
+        }
+
+        [Fact]
+        public void HoldingTheTapAreaMinesOncePerAutoPickTimeWithTheSkill()
+        {
+            StartGame();
+            int hits = 0;
+            Action<double, string, bool, double> count = (p, s, c, d) => hits++;
+            GameData.TouchPickEvent += count;
+            try
+            {
+                float interval = GameBalance.gameBalance.AutoPickTime;
+                TapClickArea.Instance.OnTap();
+                StandInPlayer.Advance(interval * 3);
+                Assert.Equal(1, hits);
+                TapClickArea.Instance.OffTap();
+
+                GameData.skillLevels[(int)SkillType.TapAndHoldEnable] = 1;
+                hits = 0;
+                TapClickArea.Instance.OnTap();
+                StandInPlayer.Advance(interval * 3 + 0.2f);
+                int plain = hits - 1;
+                Assert.InRange(plain, 2, 3);
+                TapClickArea.Instance.OffTap();
+
+                StatController.UpdatePlayerStat(Stat.TapAndHoldRate, SkillType.ArtifactTrashDuping, 50);
+                hits = 0;
+                TapClickArea.Instance.OnTap();
+                StandInPlayer.Advance(interval * 3 + 0.2f);
+                TapClickArea.Instance.OffTap();
+                Assert.True(hits - 1 > plain);
+            }
+            finally
+            {
+                GameData.TouchPickEvent -= count;
+                StatController.RemoveStatModifier(Stat.TapAndHoldRate, SkillType.ArtifactTrashDuping);
+            }
+        }
+
+        [Fact]
+        public void PrestigeNeedsTheEndAndEndstoneThenResetsAndRaisesItsEvent()
+        {
+            StartGame();
+            string term;
+            Assert.False(PrestigeController.CanPrestige(out term));
+            Assert.Equal(PrestigeController.TermBiome, term);
+            GameData.biomesUnlocked[(int)Biomes.TheEnd] = true;
+            GameData.biomesUnlocked[(int)Biomes.Desert] = true;
+            Assert.False(PrestigeController.CanPrestige(out term));
+            Assert.Equal(PrestigeController.TermPickaxe, term);
+            PickaxeController.UnlockPickaxe(Pickaxe.Endstone, true);
+            Assert.True(PrestigeController.CanPrestige(out term));
+
+            int raised = 0;
+            Action onPrestige = () => raised++;
+            PrestigeController.PrestigeEvent += onPrestige;
+            try
+            {
+                GameData.currentPicks = 1e12;
+                GameData.ppsItemLevels["x"] = 3;
+                PrestigeController.ExecutePrestige();
+            }
+            finally
+            {
+                PrestigeController.PrestigeEvent -= onPrestige;
+            }
+            Assert.Equal(1, PrestigeController.Level);
+            Assert.Equal(1, raised);
+            Assert.Equal(0d, GameData.currentPicks);
+            Assert.Empty(GameData.ppsItemLevels);
+            Assert.False(BiomeController.IsBiomeUnlocked(Biomes.Desert));
+            Assert.True(BiomeController.IsBiomeUnlocked(Biomes.Plain));
+            Assert.Equal(Biomes.Plain, BiomeController.CurrentBiome.biomeLocation);
+            // After the first prestige the requirement moves on to the first prestige biome.
+            Assert.Equal(Biomes.Void, BiomeController.GetPrestigeRequirement().biomeType);
+        }
+
+        [Fact]
+        public void BiomeSelectListsMainBiomesPrestigeOnesAfterAPrestigeAndSwitches()
+        {
+            StartGame();
+            var screen = Add<UIBiomeSelectScreen>();
+            screen.buttonParent = screen.transform;
+            screen.buttons = new[] { Part<UIBiomeButton>(screen) };
+            screen.SetActiveState(true);
+            int main = screen.buttons.Count(b => b.gameObject.activeSelf);
+            Assert.Equal(13, main);
+            Assert.DoesNotContain(screen.buttons.Where(b => b.gameObject.activeSelf), b => b.biomeIndex == Biomes.Void);
+
+            screen.SetActiveState(false);
+            PrestigeController.Level = 1;
+            screen.SetActiveState(true);
+            Assert.Equal(main + 1, screen.buttons.Count(b => b.gameObject.activeSelf));
+
+            GameData.biomesUnlocked[(int)Biomes.Desert] = true;
+            screen.buttons.First(b => b.biomeIndex == Biomes.Snow).OnClick();
+            Assert.Equal(Biomes.Plain, BiomeController.CurrentBiome.biomeLocation);
+            screen.buttons.First(b => b.biomeIndex == Biomes.Desert).OnClick();
+            Assert.Equal(Biomes.Desert, BiomeController.CurrentBiome.biomeLocation);
+        }
+
+        [Fact]
+        public void TabbedWindowShowsOnlyTheChosenTab()
+        {
+            var window = Add<UITabbedWindow>();
+            window.arrowController = Part<UITabArrowIndicator>(window);
+            var tabs = new[] { new GameObject("A"), new GameObject("B"), new GameObject("C") };
+            window.arrowController.tabTargetData = tabs.Select(t => new UITabArrowIndicator.TabTargetData { moveTarget = new GameObject(t.name + "Button").AddComponent<RectTransform>() }).ToArray();
+            window.tabChildren = tabs;
+            window.Show();
+            Assert.Equal(new[] { true, false, false }, tabs.Select(t => t.activeSelf));
+
+            window.ShowTabIndex(2);
+            Assert.Equal(new[] { false, false, true }, tabs.Select(t => t.activeSelf));
+            window.ShowTabIndex(7);
+            Assert.Equal(new[] { false, false, true }, tabs.Select(t => t.activeSelf));
+            window.m_lastIndex = 2;
+            window.HandleTouchSwipe(1);
+            Assert.Equal(new[] { false, false, true }, tabs.Select(t => t.activeSelf));
+            window.HandleTouchSwipe(-1);
+            Assert.Equal(new[] { false, true, false }, tabs.Select(t => t.activeSelf));
+        }
+
+        [Fact]
+        public void StatisticsLinesShowCurrentValues()
+        {
+            var view = new StatisticsScrollView(new Rect(), 0);
+            view.updateData();
+            var lineView = Add<StatsLineView>();
+            lineView.titleText = Part<TextMeshProUGUI>(lineView);
+            lineView.valueText = Part<TextMeshProUGUI>(lineView);
+            lineView.statLine = view.statLines.First(l => l.Title == "Skill points earned");
+            lineView.Init();
+            Assert.Equal("0", lineView.valueText.text);
+            GameData.skillPointsEarned = 4;
+            view.updateStatsData();
+            Assert.Equal("4", lineView.valueText.text);
+            Assert.False(view.statLines.Last().Enabled);
+        }
+    }
+}
