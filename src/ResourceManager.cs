@@ -41,4 +41,7 @@ public static class ResourceManager
     // Ability HUD (issue 7)
     /// <summary>The HUD's floating texts (the scene's UIPointsHUD).</summary>
     public static UIPointsHUD GUI_pointsHUD { get; set; }
+    // Popups (issue 8)
+    /// <summary>Shows the flyby popups.</summary>
+    public static PopupViewController PopupViewController = new PopupViewController();
 }

@@ -2,35 +2,35 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The arrow under a tabbed window's tab buttons: it points at the selected tab (moves to that
-/// tab's moveTarget). Written here only as far as UITabbedWindow calls it.
+/// The arrow under a window's tab buttons: it moves to the selected tab's button
+/// (tabTargetData[i].moveTarget).
 /// </summary>
 public class UITabArrowIndicator : MonoBehaviour
 {
     [Serializable]
     public class TabTargetData
     {
-        public Transform moveTarget;
+        public RectTransform moveTarget;
     }
 
-    public Transform arrow;
+    public RectTransform arrow;
     public TabTargetData[] tabTargetData = new TabTargetData[0];
 
-    int m_selectedIndex;
+    /// <summary>The tab the arrow points at.</summary>
+    public int SelectedIndex { get; private set; }
 
-    /// <summary>Points the arrow at the tab selected last (the first one at the start).</summary>
+    /// <summary>Puts the arrow back on the tab it points at (the window has just been shown).</summary>
     public void Init()
     {
-        SelectTargetIndex(m_selectedIndex);
+        SelectTargetIndex(SelectedIndex);
     }
 
-    /// <summary>Points the arrow at the tab of that index; an index out of range leaves it where it is.</summary>
+    /// <summary>Moves the arrow to the tab; an index with no target leaves it where it is.</summary>
     public void SelectTargetIndex(int index)
     {
         if (index < 0 || index >= tabTargetData.Length || tabTargetData[index] == null || tabTargetData[index].moveTarget == null)
             return;
-
-        m_selectedIndex = index;
+        SelectedIndex = index;
         if (arrow != null)
             arrow.position = new Vector3(tabTargetData[index].moveTarget.position.x, arrow.position.y, arrow.position.z);
     }
