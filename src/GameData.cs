@@ -232,4 +232,15 @@ public static class GameData
 
     /// <summary>True when the game's server no longer accepts this app version.</summary>
     public static bool updateRequired;
+
+    // Store, gear and the pick store (issue 13)
+
+    /// <summary>The picks per second the player earns: the rate updatePPS worked out.</summary>
+    public static double picksPS
+    {
+        get { return rawPPS; }
+    }
+
+    /// <summary>Completed tutorials, by TutorialType value.</summary>
+    public static bool[] tutorialsCompleted = new bool[Enum.GetValues(typeof(TutorialType)).Length];
 }

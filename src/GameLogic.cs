@@ -30,6 +30,7 @@ public class GameLogic : MonoBehaviour
         BiomeController.SetBiome(Biomes.Plain);
         GameData.updatePPS();
         TimerController.AddStartTimer(IdleIncomeTimer, 1f, 1f, true, EarnIdleIncome);
+        TimerController.AddStartTimer("PickStore", 1f, 1f, true, PickSyncController.UpdateController);
         StartServices();
     }
 

@@ -112,7 +112,7 @@ public class PickSyncController
     {
         // During the pick store tutorial in Forest at prestige 0, the chest needs the tutorial
         // block count.
-        if (BiomeController.CurrentBiome.getBiomeType() == Biomes.Forest && PrestigeController.Level == 0 && TutorialController.IsTutorialEnabled(TutorialType.FTE6_pickstore))
+        if (BiomeController.CurrentBiome.getBiomeType() == Biomes.Plain && PrestigeController.Level == 0 && TutorialController.IsTutorialEnabled(TutorialType.FTE6_pickstore))
         {
             return GameBalance.gameBalance.tutBlocksRequiredForChest;
         }
@@ -221,7 +221,7 @@ public class PickSyncController
     private static double GetBlockCost(Biomes b, int prestigeLevel)
     {
         // Forest at prestige 0 uses the fixed tutorial price instead of the PPS formula.
-        if (b == Biomes.Forest && prestigeLevel == 0)
+        if (b == Biomes.Plain && prestigeLevel == 0)
         {
             return GameBalance.gameBalance.tutPickCountBuyBlock;
         }
