@@ -153,5 +153,42 @@ namespace Game.Tests
             Assert.False(PickSyncController.IsPickStoreClosed());
             Assert.Equal(10, GameData.currentPicks, 6);
         }
+            [Fact]
+        public void StoreScreenKeepsOneButtonPerActiveOfferAndDropsEndedOnes()
+        {
+            var manager = Add<UIScreenManager>();
+            var screenObject = new GameObject("UIStoreScreen");
+            screenObject.transform.SetParent(manager.transform);
+            var store = screenObject.AddComponent<UIStoreScreen>();
+            var content = new GameObject("Content").AddComponent<RectTransform>();
+            content.transform.SetParent(screenObject.transform);
+            store.contentRootRect = content;
+            store.specialsHeader = new GameObject("Specials").AddComponent<UIRunicStoreHeader>();
+            store.specialsHeader.transform.SetParent(content.transform);
+            store.eventOfferPrefab = new GameObject("OfferPrefab").AddComponent<UIRunicStoreEventOffer>();
+            screenObject.SetActive(false);
+
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            var offers = SpecialOfferController.instance;
+            offers.eventOffers.Add(new SpecialOfferData { iap_id = "spring", startTimeUnix = now - 60, endTimeUnix = now + 3600 });
+            offers.eventOffers.Add(new SpecialOfferData { iap_id = "summer", startTimeUnix = now - 60, endTimeUnix = now + 3600 });
+            offers.eventOffers.Add(new SpecialOfferData { iap_id = "winter", startTimeUnix = now - 7200, endTimeUnix = now - 60 });
+
+            manager.Show("UIStoreScreen");
+            var buttons = screenObject.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
+            Assert.Equal(new[] { "summer", "spring" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
+            Assert.All(buttons, b => Assert.True(b.IsActive));
+            Assert.Equal(2, store.specialsHeader.eventButtons.Count);
+
+            // The spring offer ends: the next Show removes its button and keeps the other.
+            offers.eventOffers[0].endTimeUnix = now - 1;
+            manager.BackToRoot();
+            Assert.All(buttons, b => Assert.False(b.IsActive));
+            manager.Show("UIStoreScreen");
+            StandInPlayer.Tick(0.01f);
+            buttons = screenObject.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
+            Assert.Equal(new[] { "summer" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
+            Assert.Empty(store.specialsHeader.eventButtons);
+        }
     }
 }

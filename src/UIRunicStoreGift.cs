@@ -1,0 +1,4 @@
+/// <summary>The store's free runic button.</summary>
+public class UIRunicStoreGift : UIRunicStoreButton
+{
+}
