@@ -2384,19 +2384,19 @@ public class GameBalance {
 	#region Mythic system
 	public Dictionary<MythicalPPSItemType, MythicalBalanceStruct> mythicItemBalance = new Dictionary<MythicalPPSItemType, MythicalBalanceStruct>() {
 		{
-			MythicalPPSItemType.Pearl, new MythicalBalanceStruct(){BlockCostType=BlockIndex.FableOfPearls, BlockCost=25, PPSPercentPrestige= 0.035d}
+			MythicalPPSItemType.LegendaryContraptionOfTheEnd, new MythicalBalanceStruct(){BlockCostType=BlockIndex.FableOfPearls, BlockCost=25, PPSPercentPrestige= 0.035d}
 		},
 		{
-			MythicalPPSItemType.Ice, new MythicalBalanceStruct(){BlockCostType=BlockIndex.TearsOfFrost, BlockCost=25, PPSPercentPrestige= 0.05d}
+			MythicalPPSItemType.MythicalMachineOfFrost, new MythicalBalanceStruct(){BlockCostType=BlockIndex.TearsOfFrost, BlockCost=25, PPSPercentPrestige= 0.05d}
 		},
 		{
-			MythicalPPSItemType.Iron, new MythicalBalanceStruct(){BlockCostType=BlockIndex.StrengthOfIron, BlockCost=25, PPSPercentPrestige= 0.04d}
+			MythicalPPSItemType.DominatingDeviceOfIron, new MythicalBalanceStruct(){BlockCostType=BlockIndex.StrengthOfIron, BlockCost=25, PPSPercentPrestige= 0.04d}
 		},
 		{
-			MythicalPPSItemType.FireHammer, new MythicalBalanceStruct(){BlockCostType=BlockIndex.BlowsOfFire, BlockCost=25, PPSPercentPrestige= 0.05d}
+			MythicalPPSItemType.FabledGuantletOfFire, new MythicalBalanceStruct(){BlockCostType=BlockIndex.BlowsOfFire, BlockCost=25, PPSPercentPrestige= 0.05d}
 		},
 		{
-			MythicalPPSItemType.EmeraldStaff, new MythicalBalanceStruct(){BlockCostType=BlockIndex.EmeraldsOfChaos, BlockCost=25, PPSPercentPrestige= 0.075d}
+			MythicalPPSItemType.DaringDoodadOfDiscovery, new MythicalBalanceStruct(){BlockCostType=BlockIndex.EmeraldsOfChaos, BlockCost=25, PPSPercentPrestige= 0.075d}
 		}
 	};
 

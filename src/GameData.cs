@@ -232,4 +232,12 @@ public static class GameData
 
     /// <summary>True when the game's server no longer accepts this app version.</summary>
     public static bool updateRequired;
+
+    // Furnace, fishing, snowmon (issue 15)
+    /// <summary>The fishing rod's part levels, by AquaticController.FishRodPart value.</summary>
+    public static int[] fishRodLevelArray = new int[Enum.GetValues(typeof(AquaticController.FishRodPart)).Length];
+    /// <summary>Seconds until the snowmon can be built again; 0 or less when it is ready.</summary>
+    public static float snowmonVisitTimer;
+    /// <summary>The blocks chosen for the snowmon being built.</summary>
+    public static List<BlockIndex> snowmonBlockList = new List<BlockIndex>();
 }

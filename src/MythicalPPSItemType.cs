@@ -1,14 +1,13 @@
-/// <summary>The mythical machines and items that the mythical blocks build.</summary>
+/// <summary>
+/// The mythical machines that the mythical blocks build, one value each, in the balance's order
+/// (GameBalance.mythicItemBalance is keyed by these). The values run 0 to 4 without gaps, as
+/// MythicalBlockController.Reset and the store rows count through them by number.
+/// </summary>
 public enum MythicalPPSItemType
 {
-    Pearl,
-    Ice,
-    Iron,
-    FireHammer,
-    EmeraldStaff,
-    DaringDoodadOfDiscovery,
+    LegendaryContraptionOfTheEnd,
+    MythicalMachineOfFrost,
     DominatingDeviceOfIron,
     FabledGuantletOfFire,
-    LegendaryContraptionOfTheEnd,
-    MythicalMachineOfFrost
+    DaringDoodadOfDiscovery
 }

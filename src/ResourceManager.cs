@@ -37,4 +37,10 @@ public static class ResourceManager
     {
         return rand.NextDouble() < chance;
     }
+
+    // Furnace (issue 15)
+    /// <summary>The colour of a discounted cost.</summary>
+    public static Color skillBlue = new Color(0.2f, 0.6f, 1f);
+    /// <summary>The colour of a cost the player cannot pay.</summary>
+    public static Color darkred = new Color(0.6f, 0f, 0f);
 }
