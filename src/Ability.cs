@@ -475,4 +475,8 @@ public class Ability
 
         return new AbilityLevelStruct(stats, row.AmountToUpgrade);
     }
+
+    // Gas compressor (issue 15)
+    /// <summary>The gas block a progress-bar ability's tank is being filled with.</summary>
+    protected BlockIndex currentBlockFilledWith;
 }
