@@ -232,4 +232,23 @@ public static class GameData
 
     /// <summary>True when the game's server no longer accepts this app version.</summary>
     public static bool updateRequired;
+
+    // Chests (issue 12)
+
+    /// <summary>Chests opened, by ChestSize.</summary>
+    public static int[] chestsOpened = new int[Enum.GetValues(typeof(ChestSize)).Length];
+
+    /// <summary>Chests granted (rewards, purchases, items) that wait to be opened one after another.</summary>
+    public static Queue<ChestSize> chestPendingOpenQueue = new Queue<ChestSize>();
+
+    /// <summary>
+    /// Opens the next queued chest unless one is opening now; each opening, once played, opens
+    /// the next, until the queue is empty.
+    /// </summary>
+    public static void ProcessChestPendingQueue()
+    {
+        if (chestPendingOpenQueue.Count == 0 || ChestController.instance.IsOpening)
+            return;
+        ChestController.instance.StartChestOpen(chestPendingOpenQueue.Dequeue(), false, false);
+    }
 }

@@ -116,4 +116,15 @@ public static class PickaxeController
     {
         Damage.UpdateCurrentStats();
     }
+
+    // Chests (issue 12)
+
+    /// <summary>True once every pickaxe that chests can drop is unlocked.</summary>
+    public static bool AllDroppablePickaxesUnlocked()
+    {
+        foreach (Pickaxe pickaxe in ChestController.GetDroppablePickaxes())
+            if (!IsUnlocked(pickaxe))
+                return false;
+        return true;
+    }
 }

@@ -14,7 +14,8 @@ public static class RunicDust
         Offerwall,
         SocialCTAs,
         RunicMachine,
-        EliteSubscription
+        EliteSubscription,
+        Chest
     }
 
     public static event Action CurrencyUpdated;
