@@ -20,7 +20,7 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
         public ChestSize chestSize;
         public ChestState chestState = ChestState.closed;
         /// <summary>Seconds until a locked chest unlocks.</summary>
-        public float timeRemaining;
+        public double timeRemaining;
     }
 
     /// <summary>
@@ -82,9 +82,9 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
             if (chest.chestState != ChestState.locked)
                 continue;
             chest.timeRemaining -= Time.deltaTime;
-            if (chest.timeRemaining <= 0f)
+            if (chest.timeRemaining <= 0d)
             {
-                chest.timeRemaining = 0f;
+                chest.timeRemaining = 0d;
                 chest.chestState = ChestState.unlocked;
                 changed = true;
             }
@@ -175,7 +175,7 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
             return null;
         Chest chest = chests[slotIndex];
         chest.chestState = ChestState.closed;
-        chest.timeRemaining = 0f;
+        chest.timeRemaining = 0d;
         RaiseChestsChanged();
         return StartChestOpen(chest.chestSize, true, false);
     }
@@ -232,7 +232,7 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
 
     public int[] GetSerializedTimerData()
     {
-        return chests.Select(c => Mathf.CeilToInt(c.timeRemaining)).ToArray();
+        return chests.Select(c => (int)Math.Ceiling(c.timeRemaining)).ToArray();
     }
 
     public int[] GetSerializedFreeTimerData()

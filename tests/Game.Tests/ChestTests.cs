@@ -1,0 +1,170 @@
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
+using PickCrafter.ItemSystem;
+using PickCrafter.ItemSystem.Behaviors;
+using PickCrafter.ItemSystem.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ChestTests : SceneTest
+    {
+        public ChestTests()
+        {
+            GameData.activeBlockInventory = new ObscuredInt[GameData.activeBlockInventory.Length];
+            GameData.chestPendingOpenQueue.Clear();
+            GameData.chestsOpened = new int[GameData.chestsOpened.Length];
+            GameData.currentPicks = 0;
+            foreach (Pickaxe pickaxe in ChestController.GetDroppablePickaxes())
+                GameData.pickaxesUnlocked[(int)pickaxe] = false;
+            ChestMemory.instance.counts = new int[ChestMemory.instance.counts.Length];
+            ResourceManager.rand = new System.Random(5);
+        }
+
+        static UIScreenManager ScreensWith<T>(string screenName) where T : Component
+        {
+            UIScreenManager screens = Add<UIScreenManager>();
+            GameObject screen = new GameObject(screenName);
+            screen.transform.SetParent(screens.transform);
+            screen.AddComponent<T>();
+            screen.SetActive(false);
+            return screens;
+        }
+
+        [Fact]
+        public void FoundChestsFillFreeSlotsAndAreRefusedWhenNoneIsFree()
+        {
+            ChestController chests = Add<ChestController>();
+            StandInPlayer.Tick(0.01f);
+            for (int i = 0; i < ChestController.ChestSlotCount; i++)
+                Assert.True(chests.TryAddChest(chests.DiscoverNextChest()));
+            Assert.All(chests.chests, c => Assert.Equal(ChestState.locked, c.chestState));
+            Assert.False(chests.TryAddChest(ChestSize.iron));
+            Assert.Equal(ChestController.ChestSlotCount, chests.chestDiscoverIndex);
+        }
+
+        [Fact]
+        public void TheFoundChestBagFollowsTheBalanceWeightsAndStartsOverWithANewSeed()
+        {
+            ChestController chests = Add<ChestController>();
+            StandInPlayer.Tick(0.01f);
+            int seed = chests.chestShuffleSeed;
+            var bag = Enumerable.Range(0, 143).Select(i => chests.DiscoverNextChest()).ToList();
+            Assert.Equal(120, bag.Count(s => s == ChestSize.iron));
+            Assert.Equal(18, bag.Count(s => s == ChestSize.silver));
+            Assert.Equal(1, bag.Count(s => s == ChestSize.diamond));
+            chests.DiscoverNextChest();
+            Assert.NotEqual(seed, chests.chestShuffleSeed);
+            Assert.Equal(1, chests.chestDiscoverIndex);
+        }
+
+        [Fact]
+        public void ACreepChestMobAddsAChestAndShowsTheDiscoverScreen()
+        {
+            ScreensWith<UIChestDiscoverAnimation>(UIChestDiscoverAnimation.PrefabScreenName);
+            ChestController chests = Add<ChestController>();
+            Add<CreepChestMobItemRoll>();
+            StandInPlayer.Tick(0.01f);
+
+            ChestController.Chest found = chests.chests.Single(c => c.chestState != ChestState.closed);
+            UIChestDiscoverAnimation screen = UIScreenManager.Instance.GetScreenComponent<UIChestDiscoverAnimation>();
+            Assert.True(screen.gameObject.activeSelf);
+            Assert.Equal(found.chestSize, screen.chestSize);
+            Assert.Equal(UIChestDiscoverAnimation.PrefabScreenName, UIScreenManager.Instance.GetActiveScreenName());
+        }
+
+        [Fact]
+        public void ALockedChestUnlocksOnTheFrameLoopAndOpeningGivesItsDrops()
+        {
+            ChestController chests = Add<ChestController>();
+            StandInPlayer.Tick(0.01f);
+            ChestController.ChestOpenAnimation opened = null;
+            System.Action<ChestController.ChestOpenAnimation> seen = o => opened = o;
+            ChestController.OnChestOpened += seen;
+            try
+            {
+                Assert.True(chests.TryAddChest(ChestSize.iron));
+                Assert.Null(chests.OpenChestInSlot(0));
+                StandInPlayer.Advance(GameBalance.gameBalance.ChestDef.ChestDropsBySize[ChestSize.iron].UNLOCK_SECONDS - 10);
+                Assert.Equal(ChestState.locked, chests.chests[0].chestState);
+                StandInPlayer.Advance(11);
+                Assert.Equal(ChestState.unlocked, chests.chests[0].chestState);
+
+                Assert.NotNull(chests.OpenChestInSlot(0));
+            }
+            finally
+            {
+                ChestController.OnChestOpened -= seen;
+            }
+            Assert.Equal(ChestState.closed, chests.chests[0].chestState);
+            Assert.Equal(ChestSize.iron, opened.chestSize);
+            Assert.NotEmpty(opened.blocks);
+            foreach (var drop in opened.blocks)
+                Assert.Equal(drop.Value, (int)GameData.activeBlockInventory[(int)drop.Key]);
+            Assert.Equal(1, GameData.chestsOpened[(int)ChestSize.iron]);
+        }
+
+        [Fact]
+        public void AFreeChestOpensAtOnceAndTheChestMemoryGuaranteesAPickaxe()
+        {
+            ChestController chests = Add<ChestController>();
+            StandInPlayer.Tick(0.01f);
+            Assert.True(chests.TryAddChest(ChestSize.free));
+            Assert.Equal(ChestState.unlocked, chests.chests[0].chestState);
+
+            ChestMemory.instance.counts[(int)ChestMemoryIndex.PickaxeOrganic] = GameBalance.gameBalance.ChestMemoryOrganicPickaxe - 1;
+            ChestController.ChestOpenAnimation opened = chests.OpenChestInSlot(0);
+            Assert.True(opened.hasPickaxe);
+            Assert.True(PickaxeController.IsUnlocked(opened.pickaxe));
+            Assert.Equal(0, ChestMemory.instance.counts[(int)ChestMemoryIndex.PickaxeOrganic]);
+        }
+
+        [Fact]
+        public void QueuedChestsOpenOneAfterAnotherAndRunTheCallback()
+        {
+            ChestController chests = Add<ChestController>();
+            StandInPlayer.Tick(0.01f);
+            bool called = false;
+            ChestController.ChestOpenAnimation first = chests.StartChestOpen(ChestSize.supermagical_premium, false, false);
+            first.Callback = () => called = true;
+            GameData.chestPendingOpenQueue.Enqueue(ChestSize.iron);
+            GameData.chestPendingOpenQueue.Enqueue(ChestSize.iron);
+            GameData.ProcessChestPendingQueue();
+            Assert.Equal(2, GameData.chestPendingOpenQueue.Count);
+            StandInPlayer.Tick(0.01f);
+            Assert.True(called);
+            StandInPlayer.Tick(0.01f);
+            StandInPlayer.Tick(0.01f);
+            Assert.Empty(GameData.chestPendingOpenQueue);
+            Assert.Equal(2, GameData.chestsOpened[(int)ChestSize.iron]);
+        }
+
+        [Fact]
+        public void GrantedGiftPicksShowTheAwardScreenAndAPickaxeChestIsUpgradedOnceAllPickaxesAreUnlocked()
+        {
+            ScreensWith<UIScreenAwardItem>("UIScreenAwardItem");
+            Add<ChestController>();
+            PickCrafterInventoryHandler handler = Add<PickCrafterInventoryHandler>();
+            StandInPlayer.Tick(0.01f);
+
+            var gift = new GiftPicksItem { itemId = "gift" };
+            gift.data["picks"] = 500;
+            handler.GrantItem(gift, 1, "test");
+            Assert.Equal(500, GameData.currentPicks);
+            Assert.Same(gift, UIScreenManager.Instance.GetActiveScreenComponent<UIScreenAwardItem>().item);
+
+            var empty = new GiftPicksItem { itemId = "empty" };
+            handler.GrantItem(empty, 1, "test");
+            Assert.Equal(500, GameData.currentPicks);
+
+            foreach (Pickaxe pickaxe in ChestController.GetDroppablePickaxes())
+                GameData.pickaxesUnlocked[(int)pickaxe] = true;
+            var chest = new ItemDefinition { itemId = "pickaxechest", IsChest = true, chestSize = ChestSize.pickaxechest };
+            handler.GrantItem(chest, 3, "test");
+            Assert.Equal(1, GameData.chestsOpened[(int)ChestSize.supermagical_premium]);
+            Assert.Equal(new[] { ChestSize.supermagical_premium, ChestSize.supermagical_premium }, GameData.chestPendingOpenQueue.ToArray());
+            Assert.Equal(0, GameData.chestsOpened[(int)ChestSize.pickaxechest]);
+        }
+    }
+}
