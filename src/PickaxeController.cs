@@ -143,4 +143,15 @@ public static class PickaxeController
     {
         return Resources.Load<Texture2D>("Model/Pickaxes/" + pickaxe);
     }
+
+    // Chests (issue 12)
+
+    /// <summary>True once every pickaxe that chests can drop is unlocked.</summary>
+    public static bool AllDroppablePickaxesUnlocked()
+    {
+        foreach (Pickaxe pickaxe in ChestController.GetDroppablePickaxes())
+            if (!IsUnlocked(pickaxe))
+                return false;
+        return true;
+    }
 }
