@@ -42,6 +42,7 @@ static class Program
         new GameObject("TapClickArea", typeof(RectTransform)).AddComponent<TapClickArea>();
         new GameObject("Pickaxe").AddComponent<PickaxeScript>();
         new GameObject("SkillController").AddComponent<SkillController>();
+        new GameObject("BossController").AddComponent<BossControllerNew>();
     }
 
     static void Run(string line)

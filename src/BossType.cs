@@ -5,4 +5,4 @@ using System;
 /// integer values.
 /// </summary>
 [Serializable]
-public enum BossType { Bunny, Witch, Meatloaf, Riptide, QPID, BoleMole, GORG, Doggo, Paper, Chronos, Sono, BdayMeatloaf, SpookyWitch, FrankPie, QPIDHeart, RipTideLucky, DoggoSnow, PaperScroll }
+public enum BossType { Bunny, Witch, Meatloaf, Riptide, QPID, BoleMole, GORG, Doggo, Paper, Chronos, Sono, BdayMeatloaf, SpookyWitch, FrankPie, QPIDHeart, RipTideLucky, DoggoSnow, PaperScroll, Rabbit }

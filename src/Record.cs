@@ -29,5 +29,9 @@ public enum Record
     RunicOfferwallLastTotal,
     AquaticRodPartsUpgraded,
     ArtifactTrashDupes,
-    GiftOfConquerorCollects
+    GiftOfConquerorCollects,
+    // Bosses (issue 11)
+    MeatloafBossWins,
+    WitchBossWins,
+    DoggoBossWins
 }
