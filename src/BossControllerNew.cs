@@ -43,9 +43,12 @@ public class BossControllerNew : MonoBehaviour
     BossScript currentBoss;
     float secondFraction;
 
+    /// <summary>A new scene starts with no boss fighting.</summary>
     void Awake()
     {
         Instance = this;
+        BossActive = false;
+        wasReady = false;
     }
 
     void Start()
