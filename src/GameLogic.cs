@@ -31,6 +31,7 @@ public class GameLogic : MonoBehaviour
         GameData.updatePPS();
         TimerController.AddStartTimer(IdleIncomeTimer, 1f, 1f, true, EarnIdleIncome);
         StartServices();
+        StartEvents();
     }
 
     /// <summary>Each second: the picks per second, and the idle hit on the block.</summary>
@@ -137,5 +138,24 @@ public class GameLogic : MonoBehaviour
     static void OnLoginFailed()
     {
         Debug.LogWarning("Login failed: the game goes on offline.");
+    }
+
+    // Seasonal events and buffs (issue 14)
+
+    /// <summary>
+    /// Reads the server's event data at every login and checks the season each minute; the buff
+    /// season's controller counts its buff down.
+    /// </summary>
+    void StartEvents()
+    {
+        PFAuthController.OnLoginEvent -= LoadServerEvents;
+        PFAuthController.OnLoginEvent += LoadServerEvents;
+        EventController.Initialize();
+        BuffEventController buffs = BuffEventController.instance; // the instance is made on first use
+    }
+
+    static void LoadServerEvents()
+    {
+        EventController.LoadServerEvents();
     }
 }

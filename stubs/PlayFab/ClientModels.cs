@@ -230,6 +230,26 @@ namespace PlayFab.ClientModels
         public int? Count;
     }
 
+    public class RedeemCouponRequest : PlayFabRequestCommon
+    {
+        public string CatalogVersion;
+        public string CharacterId;
+        public string CouponCode;
+    }
+
+    public class RedeemCouponResult : PlayFabResultCommon
+    {
+        public List<ItemInstance> GrantedItems;
+    }
+
+    public class ItemInstance
+    {
+        public string ItemId;
+        public string ItemInstanceId;
+        public string ItemClass;
+        public string DisplayName;
+    }
+
     public class GetTitleNewsResult : PlayFabResultCommon
     {
         public List<TitleNewsItem> News;

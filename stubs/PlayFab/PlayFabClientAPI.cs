@@ -261,6 +261,24 @@ namespace PlayFab
             }, resultCallback, errorCallback, customData);
         }
 
+        /// <summary>
+        /// Redeems a promo code once: a code the server knows (only one a test added) grants its
+        /// items and is used up; any other code fails with CouponCodeNotFound.
+        /// </summary>
+        public static void RedeemCoupon(RedeemCouponRequest request, Action<RedeemCouponResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
+        {
+            StandInServer.Answer("RedeemCoupon", request, () =>
+            {
+                string code = request.CouponCode ?? "";
+                List<string> items;
+                if (!StandInServer.Coupons.TryGetValue(code, out items))
+                    throw StandInServer.Fail(PlayFabErrorCode.CouponCodeNotFound, "Coupon code not found");
+                StandInServer.Coupons.Remove(code);
+                StandInServer.Save();
+                return new RedeemCouponResult { GrantedItems = items.Select(i => new ItemInstance { ItemId = i, ItemInstanceId = Guid.NewGuid().ToString("N") }).ToList() };
+            }, resultCallback, errorCallback, customData);
+        }
+
         /// <summary>The newest first, at most Count (default 10), from Resources/PlayFabTitleNews.json when present.</summary>
         public static void GetTitleNews(GetTitleNewsRequest request, Action<GetTitleNewsResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
         {
@@ -299,6 +317,20 @@ namespace PlayFab
             return StandInServer.Accounts.FirstOrDefault(a => a.CustomId == customId)?.PlayFabId;
         }
 
+        /// <summary>Sets a title data value on the server, over the one from Resources/PlayFabTitleData.json.</summary>
+        public static void SetTitleData(string key, string value)
+        {
+            StandInServer.TitleDataOverrides[key] = value;
+            StandInServer.Save();
+        }
+
+        /// <summary>Adds a promo code the server will redeem once, granting these catalog items.</summary>
+        public static void AddCoupon(string code, params string[] itemIds)
+        {
+            StandInServer.Coupons[code] = new List<string>(itemIds);
+            StandInServer.Save();
+        }
+
         /// <summary>The file the server state lives in.</summary>
         public static string StatePath { get { return StandInServer.FilePath; } }
     }
@@ -334,6 +366,8 @@ namespace PlayFab
         sealed class State
         {
             public List<Account> Accounts = new List<Account>();
+            public Dictionary<string, string> TitleData = new Dictionary<string, string>();
+            public Dictionary<string, List<string>> Coupons = new Dictionary<string, List<string>>();
         }
 
         sealed class Failure : Exception
@@ -364,6 +398,8 @@ namespace PlayFab
         }
 
         internal static List<Account> Accounts { get { return Loaded.Accounts; } }
+        internal static Dictionary<string, string> TitleDataOverrides { get { return Loaded.TitleData; } }
+        internal static Dictionary<string, List<string>> Coupons { get { return Loaded.Coupons; } }
 
         internal static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Loaded, Formatting.Indented)); }
 
@@ -416,8 +452,11 @@ namespace PlayFab
         internal static Dictionary<string, string> TitleData()
         {
             string text = Resources.Load<TextAsset>("PlayFabTitleData")?.text;
-            if (string.IsNullOrWhiteSpace(text)) return new Dictionary<string, string>();
-            return JsonConvert.DeserializeObject<Dictionary<string, string>>(text) ?? new Dictionary<string, string>();
+            Dictionary<string, string> data = string.IsNullOrWhiteSpace(text) ? null : JsonConvert.DeserializeObject<Dictionary<string, string>>(text);
+            data = data ?? new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> pair in TitleDataOverrides)
+                data[pair.Key] = pair.Value;
+            return data;
         }
 
         internal static List<TitleNewsItem> TitleNews()

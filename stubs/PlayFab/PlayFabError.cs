@@ -25,6 +25,7 @@ namespace PlayFab
         InvalidSteamTicket,
         CustomIdNotLinked,
         StatisticNotFound,
+        CouponCodeNotFound,
     }
 
     public class PlayFabError
