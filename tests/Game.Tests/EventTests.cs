@@ -166,5 +166,111 @@ namespace Game.Tests
 
             Assert.Null(new BuffEventControllerData().GetRandomBuff(false));
         }
+    
+
+        static T Part<T>(Component owner) where T : Component
+        {
+            var part = new GameObject(typeof(T).Name);
+            part.transform.SetParent(owner.transform);
+            return part.AddComponent<T>();
+        }
+
+        [Fact]
+        public void SetTeamStoresThePickSendsTheStatisticAndAWinPaysOnce()
+        {
+            PlayFab.StandIn.SetTitleData("teamHistoryWinnings",
+                "{\"resultSummary\":[{\"leaderboardVersion\":0,\"winningTeamId\":2},{\"leaderboardVersion\":7,\"winningTeamId\":1}]}");
+            StartGame();
+            TeamManager teams = Add<TeamManager>();
+            StandInPlayer.Advance(0.1f);
+
+            teams.SetTeam(2);
+            Assert.Equal(2, TeamManager.TeamSelectedSaveData.lastTeamSelected);
+            StandInPlayer.Advance(0.5f);
+            int stat = -1;
+            PFUserData.GetStatistic(PFUserData.TeamStatName, v => stat = v);
+            StandInPlayer.Advance(0.2f);
+            Assert.Equal(2, stat);
+
+            // The win of the season the pick was made in pays its prize once, and the record goes.
+            Assert.Equal(1, InventoryController.UnclaimedItems["heartlargeprize_disdain"]);
+            Assert.Empty(TeamManager.teamTrackSaveDataList);
+            StandInPlayer.Advance(25f);
+            Assert.Equal(1, InventoryController.UnclaimedItems["heartlargeprize_disdain"]);
+            Assert.False(InventoryController.UnclaimedItems.ContainsKey("heartlargeprize_amour"));
+
+            TeamDefinition selected = null;
+            teams.GetSelectedTeam(t => selected = t);
+            Assert.Equal("TEAMS/DISDAIN", selected.term);
+        }
+
+        [Fact]
+        public void TheTeamLeaderboardRanksTeamsAndThePlayerFromStoredStatistics()
+        {
+            StartGame();
+            Add<TeamManager>();
+            TeamManager.TeamSelectedSaveData = new TeamSaveData { lastTeamSelected = 3, lastTeamSelectedUTCTicks = DateTime.UtcNow.Ticks };
+            PlayFab.StandIn.SetStatistic("TEAMAMOUR", "teamContributions", 30);
+            PlayFab.StandIn.SetStatistic("TEAMDISDAIN", "teamContributions", 10);
+            PlayFab.StandIn.SetStatistic("TEAMZEAL", "teamContributions", 60);
+            PlayFab.StandIn.SetStatistic(GameData.playfabID, "teamContributions", 20);
+
+            var board = new GameObject("Board");
+            var helper = board.AddComponent<LeaderboardHelper>();
+            var teamsHolder = new UILeaderboardHolder { LeaderboardID = "teamContributions", LeaderboardRequestType = LeaderboardRequestType.GetLeaderboard };
+            var bars = new Dictionary<int, TeamProgressBar>();
+            for (int id = 1; id <= 3; id++)
+            {
+                var bar = new GameObject("Team" + id).AddComponent<TeamProgressBar>();
+                bar.transform.SetParent(board.transform);
+                bar.TeamID = id;
+                bar.TeamStar = Part<UnityEngine.UI.Image>(bar);
+                bar.FillImage = Part<UnityEngine.UI.Image>(bar);
+                teamsHolder.TeamProgressBars.Add(bar);
+                bars[id] = bar;
+            }
+            var mine = new UILeaderboardHolder
+            {
+                LeaderboardID = "teamContributions",
+                LeaderboardRequestType = LeaderboardRequestType.GetLeaderboardAroundPlayer,
+                RankText = Part<TMPro.TextMeshProUGUI>(helper),
+                ValueText = Part<TMPro.TextMeshProUGUI>(helper),
+                TeamProgressBars = null
+            };
+            helper.LeaderboardHolders.Add(teamsHolder);
+            helper.LeaderboardHolders.Add(mine);
+            StandInPlayer.Advance(0.5f);
+
+            Assert.Equal("3", mine.RankText.text);
+            Assert.Equal("20", mine.ValueText.text);
+            Assert.Equal(0.6f, bars[3].FillImage.fillAmount, 3);
+            Assert.Equal(0.3f, bars[1].FillImage.fillAmount, 3);
+            Assert.Equal(0.1f, bars[2].FillImage.fillAmount, 3);
+            Assert.Equal(0, bars[3].transform.GetSiblingIndex());
+            Assert.Equal(2, bars[2].transform.GetSiblingIndex());
+            Assert.True(bars[3].TeamStar.gameObject.activeSelf);
+            Assert.False(bars[1].TeamStar.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ABadgeCellShowsItsLevelsIconAndHidesLevelZero()
+        {
+            var cell = Add<SeasonalBadgeScrollItem>();
+            cell.icon = Part<UnityEngine.UI.Image>(cell);
+            cell.iconHider = Part<UnityEngine.UI.Image>(cell);
+            cell.quantityText = Part<TMPro.TextMeshProUGUI>(cell);
+
+            cell.SetData(new UISeasonalBadgeStackWidget { specialEvent = SpecialEvent.Winter, level = 2, quantity = 3 });
+            Assert.Equal("Winter2", cell.icon.sprite.name);
+            Assert.False(cell.iconHider.enabled);
+            Assert.Equal("x3", cell.quantityText.text);
+
+            // A level past the last shows the top icon; level 0 is hidden; one badge shows no count.
+            cell.SetData(new UISeasonalBadgeStackWidget { specialEvent = SpecialEvent.Winter, level = 9, quantity = 1 });
+            Assert.Equal("Winter3", cell.icon.sprite.name);
+            Assert.Equal("", cell.quantityText.text);
+            cell.SetData(new UISeasonalBadgeStackWidget { specialEvent = SpecialEvent.Winter, level = 0, quantity = 1 });
+            Assert.True(cell.iconHider.enabled);
+        }
     }
 }
