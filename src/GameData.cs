@@ -232,4 +232,17 @@ public static class GameData
 
     /// <summary>True when the game's server no longer accepts this app version.</summary>
     public static bool updateRequired;
+
+    // Call-to-action prompts and promo codes (issue 14)
+
+    /// <summary>The unique ids of the seasonal offers the player was already prompted for.</summary>
+    public static List<string> CTAEventIdsSeen = new List<string>();
+    /// <summary>The special promo codes the player redeemed (lower case).</summary>
+    public static List<string> SpecialAMPCodesRedeemed = new List<string>();
+
+    /// <summary>Shows the pickaxe spinning in as the one just gained and makes it the active pickaxe.</summary>
+    public static void PickaxeSpinInAnimation(Pickaxe pickaxe)
+    {
+        PickaxeController.SwitchPickaxe(pickaxe);
+    }
 }

@@ -173,7 +173,7 @@ public class UICTAController : MonoBehaviour
         // First list is social / email, appearing based on progress, generally only one spawns per activation until the pool is exhausted
         if (!ctaSpawned &&
             !CTAData[ConditionalCTA.SocialTwitter].completed &&
-            BiomeController.TopBiomeUnlocked() >= Biome.Mall &&
+            BiomeController.TopBiomeUnlocked() >= Biomes.Desert &&
             RecordsController.GetIntRecord(Record.ChestsOpened) >= 15)
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.SocialTwitter);
@@ -181,7 +181,7 @@ public class UICTAController : MonoBehaviour
 
         if (!ctaSpawned &&
             !CTAData[ConditionalCTA.SocialInstagram].completed &&
-            BiomeController.TopBiomeUnlocked() >= Biome.Cafe &&
+            BiomeController.TopBiomeUnlocked() >= Biomes.Snow &&
             RecordsController.GetIntRecord(Record.ChestsOpened) >= 30)
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.SocialInstagram);
@@ -189,28 +189,28 @@ public class UICTAController : MonoBehaviour
 
         if (!ctaSpawned &&
             !CTAData[ConditionalCTA.SocialFacebook].completed &&
-            BiomeController.TopBiomeUnlocked() >= Biome.Office &&
+            BiomeController.TopBiomeUnlocked() >= Biomes.Cave &&
             RecordsController.GetIntRecord(Record.ChestsOpened) >= 50)
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.SocialFacebook);
         }
 
         if (!ctaSpawned && !CTAData[ConditionalCTA.SocialDiscord].completed &&
-            BiomeController.TopBiomeUnlocked() >= Biome.Museum && RecordsController.GetIntRecord(Record.ChestsOpened) >= 60)
+            BiomeController.TopBiomeUnlocked() >= Biomes.Nether && RecordsController.GetIntRecord(Record.ChestsOpened) >= 60)
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.SocialDiscord);
         }
 
         // Unlike the earlier social prompts, this one needs no minimum chest count.
         if (!ctaSpawned && !CTAData[ConditionalCTA.SocialReddit].completed &&
-            BiomeController.TopBiomeUnlocked() >= Biome.Treasury)
+            BiomeController.TopBiomeUnlocked() >= Biomes.Mesa)
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.SocialReddit);
         }
 
         if (!ctaSpawned && 
             !CTAData[ConditionalCTA.SocialCoffeeCraze].completed &&
-            BiomeController.TopBiomeUnlocked() >= Biome.Office &&
+            BiomeController.TopBiomeUnlocked() >= Biomes.Cave &&
             !GameData.SpecialAMPCodesRedeemed.Contains("crazyforcoffee"))
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.SocialCoffeeCraze);
@@ -218,7 +218,7 @@ public class UICTAController : MonoBehaviour
 
         if ( !ctaSpawned &&
              !CTAData[ConditionalCTA.SocialMergeCrafter].completed &&
-             BiomeController.TopBiomeUnlocked() >= Biome.Office &&
+             BiomeController.TopBiomeUnlocked() >= Biomes.Cave &&
              !PickaxeController.IsUnlocked(Pickaxe.MergeCrafter) )
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.SocialMergeCrafter);
@@ -226,7 +226,7 @@ public class UICTAController : MonoBehaviour
 
         if ( !ctaSpawned &&
              !CTAData[ConditionalCTA.SocialNimrodsWishlist].completed &&
-             BiomeController.TopBiomeUnlocked() >= Biome.Office)
+             BiomeController.TopBiomeUnlocked() >= Biomes.Cave)
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.SocialNimrodsWishlist);
         }
@@ -238,7 +238,7 @@ public class UICTAController : MonoBehaviour
         }
 
         if (!ctaSpawned && !CTAData[ConditionalCTA.EmailLink].completed &&
-            BiomeController.TopBiomeUnlocked() >= Biome.Office)
+            BiomeController.TopBiomeUnlocked() >= Biomes.Cave)
         {
             ctaSpawned = SpawnCTA(ConditionalCTA.EmailLink);
         }
@@ -246,7 +246,7 @@ public class UICTAController : MonoBehaviour
         // The seasonal offer has no completed flag; it is gated on whether the active event's
         // unique ID has already been seen.
         if (!ctaSpawned &&
-            BiomeController.TopBiomeUnlocked() >= Biome.Mall &&
+            BiomeController.TopBiomeUnlocked() >= Biomes.Desert &&
             EventController.ACTIVE_SEASON != EventType.NONE && EventController.ActiveSeasonPayload != null)
         {
             string eventIDString = EventController.ActiveSeasonPayload.GetUniqueID();

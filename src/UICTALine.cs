@@ -184,7 +184,7 @@ public class UICTALine : MonoBehaviour {
                 break;
 
             case ConditionalCTA.SocialDoggo:
-                Analytics.LogEvent(PickCrafterAnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
+                Analytics.LogEvent(AnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
                     { "content", "Doggo" },
                     { "type", "cta"},
                 });
@@ -192,7 +192,7 @@ public class UICTALine : MonoBehaviour {
                 URLController.OpenURL(SocialInvitesController.DoggoURL);
                 break;
             case ConditionalCTA.SocialCoffeeCraze:
-                Analytics.LogEvent(PickCrafterAnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
+                Analytics.LogEvent(AnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
                     { "content", "Coffee" },
                     { "type", "cta"},
                 });
@@ -201,7 +201,7 @@ public class UICTALine : MonoBehaviour {
 
                 break;
             case ConditionalCTA.SocialMergeCrafter:
-                Analytics.LogEvent(PickCrafterAnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
+                Analytics.LogEvent(AnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
                     { "content", "MergeCrafter" },
                     { "type", "cta"},
                 });
@@ -215,7 +215,7 @@ public class UICTALine : MonoBehaviour {
                 break;
 
             case ConditionalCTA.SocialMergeCrafterPreReg:
-                Analytics.LogEvent(PickCrafterAnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
+                Analytics.LogEvent(AnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
                     { "content", "MergeCrafterPreReg" },
                     { "type", "cta"},
                 });
@@ -224,7 +224,7 @@ public class UICTALine : MonoBehaviour {
 
                 break;
             case ConditionalCTA.SocialMergeCrafterWishlist:
-                Analytics.LogEvent(PickCrafterAnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
+                Analytics.LogEvent(AnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
                     { "content", "MergeCrafterWishList" },
                     { "type", "cta"},
                 });
@@ -233,7 +233,7 @@ public class UICTALine : MonoBehaviour {
 
                 break;
             case ConditionalCTA.SocialMergeCrafterSteamReview:
-                Analytics.LogEvent(PickCrafterAnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
+                Analytics.LogEvent(AnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
                     { "content", "MergeCrafterSteamReview" },
                     { "type", "cta"},
                 });
@@ -242,7 +242,7 @@ public class UICTALine : MonoBehaviour {
 
                 break;
             case ConditionalCTA.SocialNimrodsWishlist:
-                Analytics.LogEvent(PickCrafterAnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
+                Analytics.LogEvent(AnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
                     { "content", "NimrodsSteamWishlist" },
                     { "type", "cta"},
                 });
@@ -251,7 +251,7 @@ public class UICTALine : MonoBehaviour {
 
                 break;
             case ConditionalCTA.MeatloafGiveaway:
-                Analytics.LogEvent(PickCrafterAnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
+                Analytics.LogEvent(AnalyticsEvent.CTAEvent, new Dictionary<string, object>() {
                     { "content", "MeatloafGiveaway" },
                     { "type", "cta"},
                 });

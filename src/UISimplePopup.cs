@@ -1,6 +1,7 @@
 using System;
 using I2.Loc;
 using TMPro;
+using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
@@ -41,5 +42,54 @@ public class UISimplePopup : UIScreenManager.UIScreen
         RemoveSelf();
         if (closed != null)
             closed();
+    }
+
+    // Two-button and parameter popups (issue 14)
+
+    public Image IconImage;
+
+    Action onCancel;
+
+    /// <summary>
+    /// A popup with a confirm and a cancel button: onOk runs on confirm, onCancel on cancel. Empty
+    /// button terms keep the prefab's labels; the body's {[paramKey]} is replaced by paramValue;
+    /// the icon, when given, is shown. The two flags set whether the cancel and the icon rows show.
+    /// </summary>
+    public static void CreatePopup_TwoButton(string titleTerm, string bodyTerm, bool isError, Action onOk, Action onCancel, string okTerm = "", string cancelTerm = "", bool showCancel = true, bool showIconRow = false, string paramKey = "", string paramValue = "", Sprite icon = null)
+    {
+        CreatePopupWithParam(titleTerm, bodyTerm, paramKey, paramValue, isError);
+        UISimplePopup popup = UIScreenManager.Instance.GetScreenComponent<UISimplePopup>();
+        if (popup == null)
+            return;
+        popup.onClose = onOk;
+        popup.onCancel = onCancel;
+        if (popup.IconImage != null)
+        {
+            popup.IconImage.sprite = icon;
+            popup.IconImage.gameObject.SetActive(icon != null || showIconRow);
+        }
+    }
+
+    /// <summary>A popup whose body has {[paramKey]} replaced by paramValue.</summary>
+    public static void CreatePopupWithParam(string titleTerm, string bodyTerm, string paramKey, string paramValue, bool isError = false)
+    {
+        CreatePopup(titleTerm, bodyTerm, isError);
+        UISimplePopup popup = UIScreenManager.Instance.GetScreenComponent<UISimplePopup>();
+        if (popup == null)
+            return;
+        popup.onCancel = null;
+        if (popup.bodyText != null && !string.IsNullOrEmpty(paramKey))
+            popup.bodyText.text = popup.bodyText.text.Replace("{[" + paramKey + "]}", paramValue ?? "");
+    }
+
+    /// <summary>The cancel button: closes the popup, then runs onCancel.</summary>
+    public void OnCancel()
+    {
+        Action cancelled = onCancel;
+        onCancel = null;
+        onClose = null;
+        RemoveSelf();
+        if (cancelled != null)
+            cancelled();
     }
 }

@@ -143,7 +143,7 @@ public class UISocialTab : UISubcanvas
     }
     
     public void DoggoAction() {
-        PickCrafterAnalyticsEvent cta = PickCrafterAnalyticsEvent.CTAEvent;
+        AnalyticsEvent cta = AnalyticsEvent.CTAEvent;
 
         Dictionary<string, object> evCTAOptions = new Dictionary<string, object>();
         evCTAOptions.Add("content",   "Doggo");
