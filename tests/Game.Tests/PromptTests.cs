@@ -1,0 +1,218 @@
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Call-to-action prompts and promo codes.</summary>
+    public class PromptTests : SceneTest
+    {
+        public PromptTests()
+        {
+            PlayFab.StandIn.Restart();
+            GameData.playfabID = "";
+            TimerController.Stop("CTATIMER");
+            UICTAController.saveDataListCTA = new List<UICTAController.ConditionalCTAData>();
+            for (int i = 0; i < GameData.biomesUnlocked.Length; i++)
+                GameData.biomesUnlocked[i] = i == 0;
+            RecordsController.SetRecord(Record.ChestsOpened, 0);
+            InventoryController.UnclaimedItems.Clear();
+        }
+
+        static void StartGame()
+        {
+            Add<GameLogic>();
+            StandInPlayer.Advance(1f);
+        }
+
+        static T AddScreen<T>(UIScreenManager manager, string name) where T : Component
+        {
+            var screen = new GameObject(name);
+            screen.transform.SetParent(manager.transform);
+            screen.SetActive(false);
+            return screen.AddComponent<T>();
+        }
+
+        static T Part<T>(Component owner) where T : Component
+        {
+            var part = new GameObject(typeof(T).Name);
+            part.transform.SetParent(owner.transform);
+            return part.AddComponent<T>();
+        }
+
+        /// <summary>The controller as the scene wires it: its background, root, line prefab and definitions.</summary>
+        static UICTAController WireCTAController(UIScreenManager manager)
+        {
+            var go = new GameObject("CTAController");
+            go.SetActive(false);
+            var controller = go.AddComponent<UICTAController>();
+            controller.ButtonBackground = Part<Image>(controller);
+            controller.RootTransform = new GameObject("Root", typeof(RectTransform)).GetComponent<RectTransform>();
+            var prefab = new GameObject("CTALine");
+            var line = prefab.AddComponent<UICTALine>();
+            line.icon = Part<Image>(line);
+            line.runicSpinRoot = new GameObject("Spin");
+            line.runicSpinRoot.transform.SetParent(prefab.transform);
+            prefab.SetActive(false);
+            controller.CTALinePrefab = prefab;
+            var definitions = new List<UICTAController.ConditionalCTADefinition>();
+            foreach (ConditionalCTA cta in System.Enum.GetValues(typeof(ConditionalCTA)))
+                definitions.Add(new UICTAController.ConditionalCTADefinition { ctaType = cta, popupTitleKey = "CTA/" + cta, popupBodyKey = "CTA/BODY" });
+            typeof(UICTAController).GetField("CTADefinitions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(controller, definitions);
+            go.SetActive(true);
+            return controller;
+        }
+
+        static UIScreenManager AddScreens()
+        {
+            var manager = Add<UIScreenManager>();
+            var popup = AddScreen<UISimplePopup>(manager, UISimplePopup.PrefabScreenName);
+            popup.titleText = Part<TextMeshProUGUI>(popup);
+            popup.bodyText = Part<TextMeshProUGUI>(popup);
+            popup.OkayButtonImage = Part<Image>(popup);
+            AddScreen<UIRunicRewardAnimation>(manager, UIRunicRewardAnimation.PrefabScreenName);
+            return manager;
+        }
+
+        [Fact]
+        public void TheTimerSpawnsAPromptWhoseGatePassesAndConfirmingCompletesIt()
+        {
+            var manager = AddScreens();
+            StartGame();
+            var controller = WireCTAController(manager);
+            GameData.biomesUnlocked[(int)Biomes.Desert] = true;
+            RecordsController.SetRecord(Record.ChestsOpened, 15);
+            int runic = RunicDust.GetCount();
+
+            StandInPlayer.Advance(16f);
+            Assert.Equal(new[] { ConditionalCTA.SocialTwitter }, new List<ConditionalCTA>(controller.CTALines.Keys).ToArray());
+            Assert.True(controller.ButtonBackground.enabled);
+
+            UICTALine line = controller.CTALines[ConditionalCTA.SocialTwitter];
+            line.CTAClick();
+            var popup = manager.GetActiveScreenComponent<UISimplePopup>();
+            Assert.Equal(Color.cyan, popup.OkayButtonImage.color);
+            popup.OnOkay();
+            StandInPlayer.Advance(0.1f);
+
+            Assert.True(UICTAController.CTAData[ConditionalCTA.SocialTwitter].completed);
+            Assert.Equal(runic + GameBalance.gameBalance.CTARunicRewards[ConditionalCTA.SocialTwitter], RunicDust.GetCount());
+            Assert.Empty(controller.CTALines);
+            Assert.False(controller.ButtonBackground.enabled);
+            Assert.False(line);
+
+            // A completed prompt is not offered again, and confirming twice pays once.
+            UICTAController.MarkCTAComplete(ConditionalCTA.SocialTwitter);
+            Assert.Equal(runic + GameBalance.gameBalance.CTARunicRewards[ConditionalCTA.SocialTwitter], RunicDust.GetCount());
+            StandInPlayer.Advance(61f);
+            Assert.Empty(controller.CTALines);
+        }
+
+        [Fact]
+        public void NotNowSuspendsThePromptAndTheStateIsSavedAndLoaded()
+        {
+            var manager = AddScreens();
+            StartGame();
+            var controller = WireCTAController(manager);
+            GameData.biomesUnlocked[(int)Biomes.Desert] = true;
+            GameData.biomesUnlocked[(int)Biomes.Snow] = true;
+            RecordsController.SetRecord(Record.ChestsOpened, 30);
+            UICTAController.CTAData[ConditionalCTA.SocialTwitter].completed = true;
+
+            StandInPlayer.Advance(16f);
+            UICTALine line = controller.CTALines[ConditionalCTA.SocialInstagram];
+            line.CTAClick();
+            manager.GetActiveScreenComponent<UISimplePopup>().OnCancel();
+            StandInPlayer.Advance(0.1f);
+
+            UICTAController.ConditionalCTAData data = UICTAController.CTAData[ConditionalCTA.SocialInstagram];
+            Assert.True(data.snoozing);
+            Assert.False(data.completed);
+            Assert.Equal(1, data.currentSnoozeMapIndex);
+            Assert.Empty(controller.CTALines);
+            // Suspended for its days: the next checks today do not bring it back.
+            StandInPlayer.Advance(61f);
+            Assert.Empty(controller.CTALines);
+
+            List<UICTAController.ConditionalCTAData> saved = UICTAController.Serialize();
+            string hash = UICTAController.GetHashString(saved);
+            controller.ResetData();
+            Assert.False(UICTAController.CTAData[ConditionalCTA.SocialTwitter].completed);
+            UICTAController.Deserialize(saved);
+            Assert.True(UICTAController.CTAData[ConditionalCTA.SocialTwitter].completed);
+            Assert.True(UICTAController.CTAData[ConditionalCTA.SocialInstagram].snoozing);
+            Assert.Equal(hash, UICTAController.GetHashString(UICTAController.Serialize()));
+        }
+
+        static UIRedeemCodePopup AddRedeemPopup(UIScreenManager manager)
+        {
+            var popup = AddScreen<UIRedeemCodePopup>(manager, "UIRedeemCodePopup");
+            popup.backgroundGraphic = Part<Image>(popup);
+            popup.inputFieldGraphic = Part<Image>(popup);
+            popup.cancelButtonGraphic = Part<Image>(popup);
+            popup.submitButtonGraphic = Part<Image>(popup);
+            popup.enterCodeButtonGraphic = Part<Image>(popup);
+            popup.dotsText = Part<TextMeshProUGUI>(popup);
+            popup.titleTextLoc = Part<I2.Loc.Localize>(popup);
+            popup.codeInput = Part<InputField>(popup);
+            popup.submitButton = Part<Button>(popup);
+            manager.Show("UIRedeemCodePopup");
+            popup.EnterCodeAction();
+            return popup;
+        }
+
+        [Fact]
+        public void AnEmptyCodePlaysTheErrorSoundAndSendsNothing()
+        {
+            var manager = AddScreens();
+            StartGame();
+            var popup = AddRedeemPopup(manager);
+            popup.codeInput.text = "";
+            popup.SubmitCodeAction();
+            StandInPlayer.Advance(0.5f);
+            Assert.False(popup.dotsText.gameObject.activeSelf);
+            Assert.Equal("UIRedeemCodePopup", manager.GetActiveScreenName());
+            Assert.False(popup.submitButton.interactable);
+        }
+
+        [Fact]
+        public void AnUnknownCodeFailsAndClosesBackToRoot()
+        {
+            var manager = AddScreens();
+            StartGame();
+            var popup = AddRedeemPopup(manager);
+            popup.codeInput.text = "NOSUCHCODE";
+            popup.SubmitCodeAction();
+            Assert.True(popup.dotsText.gameObject.activeSelf);
+            StandInPlayer.Advance(0.5f);
+            Assert.Equal("X_X", popup.dotsText.text);
+            Assert.Equal(UIScreenManager.RootScreenName, manager.GetActiveScreenName());
+            Assert.Empty(InventoryController.UnclaimedItems);
+        }
+
+        [Fact]
+        public void ACodeTheServerKnowsRedeemsOnceAndReturnsToRoot()
+        {
+            PlayFab.StandIn.AddCoupon("SPRING24", "chest_large");
+            var manager = AddScreens();
+            StartGame();
+            var popup = AddRedeemPopup(manager);
+            popup.codeInput.text = "SPRING24";
+            popup.SubmitCodeAction();
+            StandInPlayer.Advance(0.5f);
+            Assert.Equal("UI_POPUP/NET_STATUS_SUCCESS", popup.dotsText.text);
+            Assert.Equal(1, InventoryController.UnclaimedItems["chest_large"]);
+            Assert.Equal("UIRedeemCodePopup", manager.GetActiveScreenName());
+            StandInPlayer.Advance(2.25f);
+            Assert.Equal(UIScreenManager.RootScreenName, manager.GetActiveScreenName());
+
+            // The code is used up.
+            bool? again = null;
+            AMPCodes.RedeemCode("SPRING24", ok => again = ok, null);
+            StandInPlayer.Advance(0.2f);
+            Assert.False(again);
+        }
+    }
+}
