@@ -34,4 +34,15 @@ public class UIHUDController : MonoBehaviour
         else
             m_disabled.Remove(menu);
     }
+
+    public const string SettingsScreenName = "SettingsScreen";
+
+    /// <summary>Opens the settings window, or closes it back to the root when it is open.</summary>
+    public void ToggleSettings()
+    {
+        if (UIScreenManager.Instance.GetActiveScreenName() == SettingsScreenName)
+            UIScreenManager.Instance.BackToRoot();
+        else
+            UIScreenManager.Instance.Show(SettingsScreenName);
+    }
 }

@@ -1,6 +1,7 @@
 using System;
 using I2.Loc;
 using TMPro;
+using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
@@ -43,65 +44,58 @@ public class UISimplePopup : UIScreenManager.UIScreen
             closed();
     }
 
-    // Two-button popup (issue 7)
-    static readonly UnityEngine.Color HighlightButtonColor = UnityEngine.Color.green;
-    static readonly UnityEngine.Color PlainButtonColor = UnityEngine.Color.gray;
+    // Two-button and parameter popups (issue 14)
 
-    public UnityEngine.GameObject twoButtonRoot;
-    public TextMeshProUGUI leftButtonText;
-    public TextMeshProUGUI rightButtonText;
-    public Image leftButtonImage;
-    public Image rightButtonImage;
+    public Image IconImage;
+    public TextMeshProUGUI okButtonText;
+    public TextMeshProUGUI cancelButtonText;
 
-    Action onLeft;
-    Action onRight;
+    Action onCancel;
 
     /// <summary>
-    /// Shows the popup with two buttons instead of the okay button: each closes it and runs its
-    /// action. An empty button term keeps the button's own text; a highlighted button is drawn
-    /// in the highlight colour, the other one plain.
+    /// A popup with a confirm and a cancel button: onOk runs on confirm, onCancel on cancel. Empty
+    /// button terms keep the prefab's labels, others label the buttons; the body's {[paramKey]} is replaced by paramValue;
+    /// the icon, when given, is shown. The two flags set whether the cancel and the icon rows show.
     /// </summary>
-    public static void CreatePopup_TwoButton(string titleTerm, string bodyTerm, bool isError, Action onLeftButton, Action onRightButton = null,
-        string leftButtonTerm = "", string rightButtonTerm = "", bool highlightLeft = true, bool highlightRight = false)
+    public static void CreatePopup_TwoButton(string titleTerm, string bodyTerm, bool isError, Action onOk, Action onCancel, string okTerm = "", string cancelTerm = "", bool showCancel = true, bool showIconRow = false, string paramKey = "", string paramValue = "", Sprite icon = null)
+    {
+        CreatePopupWithParam(titleTerm, bodyTerm, paramKey, paramValue, isError);
+        UISimplePopup popup = UIScreenManager.Instance.GetScreenComponent<UISimplePopup>();
+        if (popup == null)
+            return;
+        popup.onClose = onOk;
+        popup.onCancel = onCancel;
+        if (popup.okButtonText != null && !string.IsNullOrEmpty(okTerm))
+            popup.okButtonText.text = ScriptLocalization.Get(okTerm);
+        if (popup.cancelButtonText != null && !string.IsNullOrEmpty(cancelTerm))
+            popup.cancelButtonText.text = ScriptLocalization.Get(cancelTerm);
+        if (popup.IconImage != null)
+        {
+            popup.IconImage.sprite = icon;
+            popup.IconImage.gameObject.SetActive(icon != null || showIconRow);
+        }
+    }
+
+    /// <summary>A popup whose body has {[paramKey]} replaced by paramValue.</summary>
+    public static void CreatePopupWithParam(string titleTerm, string bodyTerm, string paramKey, string paramValue, bool isError = false)
     {
         CreatePopup(titleTerm, bodyTerm, isError);
         UISimplePopup popup = UIScreenManager.Instance.GetScreenComponent<UISimplePopup>();
         if (popup == null)
             return;
-        popup.onLeft = onLeftButton;
-        popup.onRight = onRightButton;
-        if (popup.twoButtonRoot != null)
-            popup.twoButtonRoot.SetActive(true);
-        if (popup.OkayButtonImage != null)
-            popup.OkayButtonImage.gameObject.SetActive(false);
-        if (popup.leftButtonText != null && !string.IsNullOrEmpty(leftButtonTerm))
-            popup.leftButtonText.text = ScriptLocalization.Get(leftButtonTerm);
-        if (popup.rightButtonText != null && !string.IsNullOrEmpty(rightButtonTerm))
-            popup.rightButtonText.text = ScriptLocalization.Get(rightButtonTerm);
-        if (popup.leftButtonImage != null)
-            popup.leftButtonImage.color = highlightLeft ? HighlightButtonColor : PlainButtonColor;
-        if (popup.rightButtonImage != null)
-            popup.rightButtonImage.color = highlightRight ? HighlightButtonColor : PlainButtonColor;
+        popup.onCancel = null;
+        if (popup.bodyText != null && !string.IsNullOrEmpty(paramKey))
+            popup.bodyText.text = popup.bodyText.text.Replace("{[" + paramKey + "]}", paramValue ?? "");
     }
 
-    /// <summary>The left button of a two-button popup.</summary>
-    public void OnLeftButton()
+    /// <summary>The cancel button: closes the popup, then runs onCancel.</summary>
+    public void OnCancel()
     {
-        CloseWith(onLeft);
-    }
-
-    /// <summary>The right button of a two-button popup.</summary>
-    public void OnRightButton()
-    {
-        CloseWith(onRight);
-    }
-
-    void CloseWith(Action action)
-    {
-        onLeft = null;
-        onRight = null;
+        Action cancelled = onCancel;
+        onCancel = null;
+        onClose = null;
         RemoveSelf();
-        if (action != null)
-            action();
+        if (cancelled != null)
+            cancelled();
     }
 }

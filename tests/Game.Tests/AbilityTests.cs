@@ -126,7 +126,7 @@ namespace Game.Tests
 
             Assert.Equal(UISimplePopup.PrefabScreenName, screens.GetActiveScreenName());
             Assert.Equal(I2.Loc.ScriptLocalization.Get("UI_POPUP/ABILITY_EMPTY_TITLE"), popup.titleText.text);
-            popup.OnRightButton();
+            popup.OnCancel();
             Assert.Equal("ChestScreen", screens.GetActiveScreenName());
         }
 
