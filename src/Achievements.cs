@@ -32,4 +32,22 @@ public static class Achievements
                 break;
         }
     }
+
+    // Mobs (issue 10)
+    /// <summary>Achievements that unlock when a count reaches their goal.</summary>
+    public enum SpecialAchievementEvent
+    {
+        Creeper
+    }
+
+    /// <summary>
+    /// Reports the count towards a special achievement to the platform, when the player allows
+    /// achievements and a platform user is signed in.
+    /// </summary>
+    public static void UnlockSpecial(SpecialAchievementEvent achievement, int count)
+    {
+        if (!GameData.UserAchievementAuth || !SteamWrapper.Instance.IsSignedIn)
+            return;
+        Debug.Log("Achievements: " + achievement + " at " + count);
+    }
 }

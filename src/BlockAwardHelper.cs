@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PickaxeCrafters.Events;
 using UnityEngine;
 
 public class BlockAwardHelper : MonoBehaviour

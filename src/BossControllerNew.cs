@@ -11,4 +11,22 @@ public class BossControllerNew : MonoBehaviour
     {
         bossRotation = new List<BossType>(GameBalance.gameBalance.BossRotationDefault);
     }
+
+    // Mobs (issue 10)
+    /// <summary>True while a boss fight runs; no mob is summoned then.</summary>
+    public static bool BossActive;
+    public static BossControllerNew Instance;
+    /// <summary>The boss on screen, null when none.</summary>
+    public GameObject currentBoss;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>The boss on screen, null when none.</summary>
+    public GameObject GetCurrentBoss()
+    {
+        return currentBoss;
+    }
 }

@@ -232,4 +232,10 @@ public static class GameData
 
     /// <summary>True when the game's server no longer accepts this app version.</summary>
     public static bool updateRequired;
+
+    // Mobs (issue 10)
+    /// <summary>Whether the device vibrates when a creep appears.</summary>
+    public static bool vibrateCreepEnabled = true;
+    /// <summary>Mobs of each season defeated, indexed by the SpecialEvent's value.</summary>
+    public static int[] eventMobsDefeated = new int[System.Enum.GetValues(typeof(SpecialEvent)).Length];
 }

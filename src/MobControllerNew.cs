@@ -1,4 +1,3 @@
-using Better;
 using Fentetix;
 using System;
 using System.Collections;

@@ -37,4 +37,12 @@ public static class ResourceManager
     {
         return rand.NextDouble() < chance;
     }
+
+    // Mobs (issue 10)
+    /// <summary>The main HUD, registered by itself.</summary>
+    public static mainGUI mainGUI { get; set; }
+    /// <summary>The holder of the fly-by popups, registered by itself.</summary>
+    public static PopupViewController PopupViewController { get; set; }
+    /// <summary>The flying block icons, registered by itself.</summary>
+    public static UIInventoryPop inventoryPop { get; set; }
 }
