@@ -21,4 +21,11 @@ public class BiomeData : ScriptableObject
     /// <summary>The term of the prestige tab's text about this biome; empty for none.</summary>
     public string PrestigeInfoLocKey = "";
     public Color biomeColor = Color.white;
+
+    /// <summary>True when the balance defines blocks for this biome, so mining (or mobs) can give them.</summary>
+    public bool CanGetBlocksFromIt()
+    {
+        System.Collections.Generic.Dictionary<BlockIndex, Block> blocks;
+        return GameBalance.gameBalance.BiomeDef.TryGetValue(biomeType, out blocks) && blocks.Count > 0;
+    }
 }

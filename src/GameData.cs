@@ -305,4 +305,10 @@ public static class GameData
     {
         PickaxeController.SwitchPickaxe(pickaxe);
     }
+
+    // Mobs (issue 10)
+    /// <summary>Whether the device vibrates when a creep appears.</summary>
+    public static bool vibrateCreepEnabled = true;
+    /// <summary>Mobs of each season defeated, indexed by the SpecialEvent's value.</summary>
+    public static int[] eventMobsDefeated = new int[System.Enum.GetValues(typeof(SpecialEvent)).Length];
 }

@@ -49,4 +49,9 @@ public static class ResourceManager
     public static Color skillBlue = new Color(0.2f, 0.6f, 1f);
     /// <summary>The colour of a cost the player cannot pay.</summary>
     public static Color darkred = new Color(0.6f, 0f, 0f);
+    // Mobs (issue 10)
+    /// <summary>The main HUD, registered by itself.</summary>
+    public static mainGUI mainGUI { get; set; }
+    /// <summary>The flying block icons, registered by itself.</summary>
+    public static UIInventoryPop inventoryPop { get; set; }
 }
