@@ -57,7 +57,7 @@ public class UISimplePopup : UIScreenManager.UIScreen
     /// button terms keep the prefab's labels, others label the buttons; the body's {[paramKey]} is replaced by paramValue;
     /// the icon, when given, is shown. The two flags set whether the cancel and the icon rows show.
     /// </summary>
-    public static void CreatePopup_TwoButton(string titleTerm, string bodyTerm, bool isError, Action onOk, Action onCancel, string okTerm = "", string cancelTerm = "", bool showCancel = true, bool showIconRow = false, string paramKey = "", string paramValue = "", Sprite icon = null)
+    public static void CreatePopup_TwoButton(string titleTerm, string bodyTerm, bool isError, Action onOk, Action onCancel = null, string okTerm = "", string cancelTerm = "", bool showCancel = true, bool showIconRow = false, string paramKey = "", string paramValue = "", Sprite icon = null)
     {
         CreatePopupWithParam(titleTerm, bodyTerm, paramKey, paramValue, isError);
         UISimplePopup popup = UIScreenManager.Instance.GetScreenComponent<UISimplePopup>();
