@@ -29,7 +29,7 @@ public class RunicMachineAvailablePip : MonoBehaviour
 
         // All three conditions must hold for the available sprite. Any other combination shows the
         // unavailable one.
-        if (noNetwork && hasAd && len)
+        if (!noNetwork && hasAd && len)
         {
             runicImagePip.sprite = availSprite;
         }

@@ -287,5 +287,21 @@ namespace Game.Tests
             Assert.True(GameData.UserAchievementAuth);
             Assert.False(yes);
         }
+
+        [Fact]
+        public void TheRunicMachinePipShowsAvailableOnlyWithAReadyAdAndWatchesLeft()
+        {
+            var pip = Add<RunicMachineAvailablePip>();
+            pip.runicImagePip = pip.gameObject.AddComponent<UnityEngine.UI.Image>();
+            pip.availSprite = new UnityEngine.Sprite { name = "available" };
+            pip.unavailSprite = new UnityEngine.Sprite { name = "unavailable" };
+            GameData.AddBlockToInventory(BlockIndex.Dirt, 100);
+
+            pip.CheckForEnable();
+            Assert.Equal("unavailable", pip.runicImagePip.sprite.name);
+            IronSource.StandIn.MakeRewardedVideoReady();
+            pip.CheckForEnable();
+            Assert.Equal("available", pip.runicImagePip.sprite.name);
+        }
     }
 }
