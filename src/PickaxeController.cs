@@ -154,4 +154,11 @@ public static class PickaxeController
                 return false;
         return true;
     }
+
+    // Menus (issue 14)
+    /// <summary>The pickaxe's name in the player's language.</summary>
+    public static string GetName(Pickaxe pickaxe)
+    {
+        return Localizer.GetLocalString(pickaxe);
+    }
 }

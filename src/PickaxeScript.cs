@@ -40,4 +40,25 @@ public class PickaxeScript : MonoBehaviour
         if (TextureUpdateEvent != null)
             TextureUpdateEvent();
     }
+
+    // Prestige (issue 8)
+    const string PrestigeSpinAnimation = "PickaxePrestigeSpin";
+
+    /// <summary>How long the prestige spin lasts, in seconds.</summary>
+    public const float PrestigeSpinDuration = 1.5f;
+
+    /// <summary>Spins the pickaxe for the prestige, then calls onDone (on the frame loop).</summary>
+    public void PrestigeSpin(Action onDone)
+    {
+        if (swingAnimation != null)
+            swingAnimation.Play(PrestigeSpinAnimation, PlayMode.StopAll);
+        StartCoroutine(PrestigeSpinRoutine(onDone));
+    }
+
+    System.Collections.IEnumerator PrestigeSpinRoutine(Action onDone)
+    {
+        yield return new WaitForSeconds(PrestigeSpinDuration);
+        if (onDone != null)
+            onDone();
+    }
 }

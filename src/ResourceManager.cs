@@ -54,4 +54,31 @@ public static class ResourceManager
     public static mainGUI mainGUI { get; set; }
     /// <summary>The flying block icons, registered by itself.</summary>
     public static UIInventoryPop inventoryPop { get; set; }
+    // Menus: rarity and chance colours (issue 8, 12, 14)
+    /// <summary>The orange of skill and prestige highlights, as put into a &lt;color=...&gt; tag.</summary>
+    public static string skillOrangeHex = "#FF9A1F";
+    /// <summary>The colours of a chest drop's chance label, from the lowest chance to the highest (rich-text form).</summary>
+    public static string chanceLow = "#FF5A4F";
+    public static string chanceMid = "#FFA531";
+    public static string chanceMid2 = "#FFE335";
+    public static string chanceHigh = "#7DE84A";
+    public static string chanceHighest = "#3FE6FF";
+
+    /// <summary>The colour a rarity is shown in: grey, green, blue, purple and orange from common to legendary.</summary>
+    public static Color GetColorForRarity(Rarity rarity)
+    {
+        switch (rarity)
+        {
+            case Rarity.Uncommon:
+                return new Color(0.3f, 0.85f, 0.3f);
+            case Rarity.Rare:
+                return new Color(0.25f, 0.55f, 1f);
+            case Rarity.Epic:
+                return new Color(0.7f, 0.3f, 1f);
+            case Rarity.Legendary:
+                return new Color(1f, 0.6f, 0.1f);
+            default:
+                return new Color(0.8f, 0.8f, 0.8f);
+        }
+    }
 }

@@ -146,7 +146,7 @@ public class UIArtifactTab : UISubcanvas
 			// (2 + 3) = 250.
 			int price = GameBalance.gameBalance.ArtifactSlotRunicCost * (ArtifactController.instance.artifactSlotsUnlocked + 3);
 
-            UISpendRunicPopup.CreateModal( "UI_POPUP/SPENDRUNIC_ART_SLOT_TITLE", "UI_POPUP/SPENDRUNIC_ART_SLOT_BODY", "AddArtifactSlot", price, IncreaseSlots );
+            UISpendRunicPopup.CreateModal( "UI_POPUP/SPENDRUNIC_ART_SLOT_TITLE", "UI_POPUP/SPENDRUNIC_ART_SLOT_BODY", "AddArtifactSlot", price, IncreaseSlots, null, true );
 		}
         else
         {

@@ -34,4 +34,13 @@ public class UITabArrowIndicator : MonoBehaviour
         if (arrow != null)
             arrow.position = new Vector3(tabTargetData[index].moveTarget.position.x, arrow.position.y, arrow.position.z);
     }
+
+    // Menus (issue 8)
+    /// <summary>Shows the tab's button (its move target), hidden until the tab is unlocked.</summary>
+    public void EnableButton(int index)
+    {
+        if (index < 0 || index >= tabTargetData.Length || tabTargetData[index] == null || tabTargetData[index].moveTarget == null)
+            return;
+        tabTargetData[index].moveTarget.gameObject.SetActive(true);
+    }
 }
