@@ -1,0 +1,276 @@
+using System.Collections.Generic;
+using I2.Loc;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The menu tabs and screens: the artifact tab's slots, the social tab, the snowmon screen, sharing and the buff display.</summary>
+    public class MenuTests : SceneTest
+    {
+        readonly UIScreenManager screens;
+
+        public MenuTests()
+        {
+            Add<GameLogic>();
+            screens = Add<UIScreenManager>();
+            StandInPlayer.Advance(1f);
+            ArtifactController.instance.ResetAll();
+            RunicDust.Spend(RunicDust.GetCount(), "test");
+            for (int i = 0; i < GameData.tutorialsCompleted.Length; i++)
+                GameData.tutorialsCompleted[i] = false;
+            GameData.playfabID = "";
+            GameData.snowmonVisitTimer = 0;
+            GameData.activeBlockInventory[126] = 0;
+            EventController.ACTIVE_SEASON = SpecialEvent.None;
+            BuffEventController.currentBuffStatusEffect = null;
+            StatController.RemoveAllStatModifiersForOrigin(StatAdderHelper.StatAdderHelperSources.BuffStat);
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            return Child(parent, name).AddComponent<T>();
+        }
+
+        /// <summary>A screen of the manager made from a scene child of that name.</summary>
+        T Screen<T>(string name) where T : Component
+        {
+            GameObject screen = Child(screens.gameObject, name);
+            screen.SetActive(false);
+            return screen.AddComponent<T>();
+        }
+
+        static UIArtifactTab ArtifactTab()
+        {
+            UIArtifactTab tab = Add<UIArtifactTab>();
+            GameObject go = tab.gameObject;
+            tab.artifactLayout = Child<VerticalLayoutGroup>(go, "Layout");
+            tab.widgetPrototype = Child(go, "ArtifactWidget");
+            tab.widgetPrototype.AddComponent<UIArtifactWidget>();
+            tab.widgetPrototype.SetActive(false);
+            tab.numArtifactTextRow = Child(go, "CountRow");
+            tab.dividerTransform = Child(go, "Divider").transform;
+            tab.addSlotButtonTransform = Child(go, "AddSlot").transform;
+            tab.numEquipTextParam = Child<LocalizationParamsManager>(go, "EquipCount");
+            tab.numArtifactTextParam = Child<LocalizationParamsManager>(go, "ArtifactCount");
+            tab.tabController = Child<UITabArrowIndicator>(go, "Tabs");
+            return tab;
+        }
+
+        [Fact]
+        public void BuyingAnArtifactSlotSpendsTheRunicAndAddsTheSlot()
+        {
+            UIArtifactTab tab = ArtifactTab();
+            UISpendRunicPopup popup = Screen<UISpendRunicPopup>(UISpendRunicPopup.PrefabScreenName);
+            popup.costText = Child<TextMeshProUGUI>(popup.gameObject, "Cost");
+            int price = GameBalance.gameBalance.ArtifactSlotRunicCost * 3;
+            RunicDust.Award(price + 5, RunicDust.RunicRewardOrigins.Offerwall);
+
+            tab.OnAddSlotButton();
+            Assert.Equal(UISpendRunicPopup.PrefabScreenName, screens.GetActiveScreenName());
+            Assert.Equal(price.ToString(), popup.costText.text);
+            popup.Accept();
+
+            Assert.Equal(5, RunicDust.GetCount());
+            Assert.Equal(1, ArtifactController.instance.artifactSlotsUnlocked);
+            Assert.Equal(4, ArtifactController.instance.numArtifactSlots);
+
+            // The next slot costs more than is left: nothing is given, the popup offers more runic.
+            tab.OnAddSlotButton();
+            Assert.Equal((GameBalance.gameBalance.ArtifactSlotRunicCost * 4).ToString(), popup.costText.text);
+            popup.Accept();
+            Assert.Equal(5, RunicDust.GetCount());
+            Assert.Equal(1, ArtifactController.instance.artifactSlotsUnlocked);
+            Assert.Equal(UISpendRunicPopup.PrefabScreenName, screens.GetActiveScreenName());
+        }
+
+        [Fact]
+        public void WithTenSlotsBoughtThePopupSaysTheMaximumIsReached()
+        {
+            UIArtifactTab tab = ArtifactTab();
+            UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
+            popup.titleText = Child<TextMeshProUGUI>(popup.gameObject, "Title");
+            Screen<UISpendRunicPopup>(UISpendRunicPopup.PrefabScreenName);
+            RunicDust.Award(100000, RunicDust.RunicRewardOrigins.Offerwall);
+            ArtifactController.instance.Deserialize(new int[0], new int[0], new int[0], 10, null, new bool[0], new int[0], new bool[0]);
+
+            tab.OnAddSlotButton();
+
+            Assert.Equal(UISimplePopup.PrefabScreenName, screens.GetActiveScreenName());
+            Assert.Equal(ScriptLocalization.Get("UI_POPUP/MAX_ARTIFACTS_REACHED_TITLE"), popup.titleText.text);
+            Assert.Equal(100000, RunicDust.GetCount());
+        }
+
+        [Fact]
+        public void TheArtifactTabAppearsWithTheFirstArtifactAndStaysAfterwards()
+        {
+            UIArtifactTab tab = ArtifactTab();
+            GameObject tabButton = Child(tab.gameObject, "ArtifactTabButton");
+            tab.tabController.tabTargetData = new[]
+            {
+                new UITabArrowIndicator.TabTargetData(),
+                new UITabArrowIndicator.TabTargetData(),
+                new UITabArrowIndicator.TabTargetData { moveTarget = tabButton.AddComponent<RectTransform>() }
+            };
+            tabButton.SetActive(false);
+
+            Assert.False(tab.CheckFTEVisible());
+            Assert.False(tabButton.activeSelf);
+
+            ArtifactController.instance.AddNewArtifact(ArtifactController.instance.GenerateNewArtifact(2));
+            Assert.True(tab.CheckFTEVisible());
+            Assert.True(tabButton.activeSelf);
+            Assert.False(TutorialController.IsTutorialEnabled(TutorialType.ArtifactMenuSeen));
+
+            ArtifactController.instance.ResetAll();
+            Assert.True(tab.CheckFTEVisible());
+        }
+
+        UISocialTab SocialTab()
+        {
+            UISocialTab tab = Add<UISocialTab>();
+            GameObject go = tab.gameObject;
+            tab.SeasonalButton = Child(go, "Seasonal");
+            tab.DailyButton = Child(go, "Daily");
+            tab.seasonalIcons = new Image[0];
+            tab.seasonalButtonLabel = Child<Localize>(go, "SeasonalLabel");
+            tab.PlayerIDFieldToSet = Child<TextMeshProUGUI>(go, "PlayerID");
+            tab.PlayerIDGameObjectParent = Child(go, "PlayerIDRow");
+            return tab;
+        }
+
+        [Fact]
+        public void TheDailyRewardOpensOnlyOnceTheTutorialAllowsIt()
+        {
+            UISocialTab tab = SocialTab();
+            Screen<UIDailyRewards>(UIDailyRewards.PrefabScreenName);
+            int shown = ResourceManager.PopupViewController.ShownCount;
+
+            tab.SetActiveState(true);
+            Assert.False(tab.DailyButton.activeSelf);
+            Assert.False(tab.PlayerIDGameObjectParent.activeSelf);
+            Assert.False(tab.SeasonalButton.activeSelf);
+
+            tab.DailyAction();
+            Assert.Equal(shown + 1, ResourceManager.PopupViewController.ShownCount);
+            Assert.Equal(ScriptLocalization.Get("UI_POPUP/TUT_NO_DAILY_TITLE"), ResourceManager.PopupViewController.CurrentPopup.title);
+            Assert.Equal(UIScreenManager.RootScreenName, screens.GetActiveScreenName());
+
+            TutorialController.MarkTutorialComplete(TutorialType.FTE6_pickstore);
+            GameData.playfabID = "ABC123";
+            tab.SetActiveState(false);
+            tab.SetActiveState(true);
+            Assert.True(tab.DailyButton.activeSelf);
+            Assert.True(tab.PlayerIDGameObjectParent.activeSelf);
+            Assert.Equal("ABC123", tab.PlayerIDFieldToSet.text);
+
+            screens.Show("NewsScreen");
+            tab.DailyAction();
+            Assert.Equal(UIDailyRewards.PrefabScreenName, screens.GetActiveScreenName());
+            Assert.Equal(shown + 1, ResourceManager.PopupViewController.ShownCount);
+        }
+
+        [Fact]
+        public void TheSnowmonScreenOpensBlockSelectWhenReadyAndHintsOnEveryFifthFailedPress()
+        {
+            UISnowmonBuildScreen screen = Screen<UISnowmonBuildScreen>("SnowmonBuild");
+            GameObject go = screen.gameObject;
+            screen.buttonText = Child<TextMeshProUGUI>(go, "Button");
+            screen.timerText = Child<TextMeshProUGUI>(go, "Timer");
+            screen.returnTipText = Child<TextMeshProUGUI>(go, "Tip");
+            screen.badgeCountText = Child<TextMeshProUGUI>(go, "Badges");
+            screen.readyRoot = new[] { Child(go, "Ready") };
+            screen.notReadyRoot = new[] { Child(go, "NotReady") };
+            screen.loc = Child<Localize>(go, "Hint");
+            screen.timerLocParams = Child<LocalizationParamsManager>(go, "TimerParams");
+            screen.hintTextTerms = new[] { "SNOWMON/HINT" };
+            GameData.activeBlockInventory[126] = 4;
+            screens.Show("SnowmonBuild");
+            Assert.Equal("4/10", screen.badgeCountText.text);
+            int shown = ResourceManager.PopupViewController.ShownCount;
+
+            for (int i = 0; i < 4; i++)
+                screen.OnButtonPress();
+            Assert.Equal(shown, ResourceManager.PopupViewController.ShownCount);
+            screen.OnButtonPress();
+            Assert.Equal(shown + 1, ResourceManager.PopupViewController.ShownCount);
+            FlybyPopup hint = ResourceManager.PopupViewController.CurrentPopup;
+            Assert.Equal(Localizer.GetLocalString(BlockIndex.PapaKlawzBadge), hint.title);
+            Assert.Equal(ScriptLocalization.Get(Localizer.GetTermKey(BlockIndex.PapaKlawzBadge) + "_DESC"), hint.body);
+
+            GameData.activeBlockInventory[126] = 10;
+            GameData.snowmonBlockList.Add(BlockIndex.PapaKlawzBadge);
+            screen.OnButtonPress();
+            Assert.Empty(GameData.snowmonBlockList);
+            Assert.Equal("SnoMonBlockSelect", screens.GetActiveScreenName());
+        }
+
+        [Fact]
+        public void TheShareCaptionAndTheShareCallbackPopups()
+        {
+            UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
+            popup.titleText = Child<TextMeshProUGUI>(popup.gameObject, "Title");
+            popup.bodyText = Child<TextMeshProUGUI>(popup.gameObject, "Body");
+            RecordsController.IncrementRecord(Record.LifetimePicks, 12345 - RecordsController.GetDoubleRecord(Record.LifetimePicks));
+
+            string caption = SocialEvent.shareCaption();
+            Assert.StartsWith("I have mined 12.3 K picks, equipped with the " + Localizer.GetLocalString(PickaxeController.ActivePickaxe) + "!", caption);
+
+            SocialEvent.shareCallBackSuccess(SocialEvent.shareType.Facebook);
+            Assert.Equal(ScriptLocalization.Get("UI_POPUP/SHARE_THANKS"), popup.bodyText.text);
+            popup.OnOkay();
+
+            SocialEvent.shareCallBackSuccess(SocialEvent.shareType.Twitter);
+            Assert.Equal(ScriptLocalization.Get("UI_POPUP/SHARE_PLATFORM_TITLE"), popup.titleText.text);
+            Assert.Equal(ScriptLocalization.Get("UI_POPUP/SHARE_PLATFORM_BODY").Replace("{[" + Localizer.PLATFORM_KEY + "]}", "Twitter"), popup.bodyText.text);
+        }
+
+        [Fact]
+        public void TheBuffDisplayShowsTheBuffInItsRarityColourAndCountsDown()
+        {
+            BuffDisplay display = Add<BuffDisplay>();
+            GameObject go = display.gameObject;
+            display.buffImage = Child<Image>(go, "Icon");
+            display.sunburstBackgroundImage = Child<Image>(go, "Sunburst");
+            display.buffName = Child<Localize>(go, "Name");
+            display.buffRarityName = Child<Localize>(go, "RarityName");
+            display.buffAmount = Child<TextMeshProUGUI>(go, "Amount");
+            display.buffRarityText = Child<TextMeshProUGUI>(go, "RarityText");
+            GameObject countdownObject = new GameObject("Countdown");
+            countdownObject.SetActive(false);
+            BuffDisplayCountdown countdown = countdownObject.AddComponent<BuffDisplayCountdown>();
+            countdown.buffDisplay = display;
+            countdown.timerCountdownText = Child<TextMeshProUGUI>(countdownObject, "Timer");
+            countdownObject.SetActive(true);
+            Assert.Equal("", countdown.timerCountdownText.text);
+
+            EventController.ACTIVE_SEASON = SpecialEvent.Buff;
+            WeightedBuffStatusEffect luck = BuffEventControllerData.Instance.weightedStatusEffects[1];
+            BuffEventController.instance.SetBuffEffect(luck);
+
+            Assert.Equal(ResourceManager.GetColorForRarity(Rarity.Epic), display.sunburstBackgroundImage.color);
+            Assert.Equal(ResourceManager.GetColorForRarity(Rarity.Epic), display.buffRarityText.color);
+            Assert.NotEqual(ResourceManager.GetColorForRarity(Rarity.Rare), display.buffRarityText.color);
+            long left = BuffEventController.currentBuffStatusEffect.remainingTimeToBeActive;
+            Assert.Equal(GUIUtil.SecondsToMinutesPrettyString((int)left), countdown.timerCountdownText.text);
+
+            StandInPlayer.Advance(1.05f);
+            Assert.Equal(GUIUtil.SecondsToMinutesPrettyString((int)BuffEventController.currentBuffStatusEffect.remainingTimeToBeActive), countdown.timerCountdownText.text);
+            Assert.True(BuffEventController.currentBuffStatusEffect.remainingTimeToBeActive < left);
+
+            EventController.ACTIVE_SEASON = SpecialEvent.None;
+            StandInPlayer.Advance(1.05f);
+            Assert.Null(BuffEventController.currentBuffStatusEffect);
+            Assert.Equal("", countdown.timerCountdownText.text);
+        }
+    }
+}
