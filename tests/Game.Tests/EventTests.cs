@@ -168,13 +168,6 @@ namespace Game.Tests
         }
     
 
-        static T Part<T>(Component owner) where T : Component
-        {
-            var part = new GameObject(typeof(T).Name);
-            part.transform.SetParent(owner.transform);
-            return part.AddComponent<T>();
-        }
-
         [Fact]
         public void SetTeamStoresThePickSendsTheStatisticAndAWinPaysOnce()
         {

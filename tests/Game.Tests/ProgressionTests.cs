@@ -46,13 +46,6 @@ namespace Game.Tests
             StandInPlayer.Tick(0.01f);
         }
 
-        static T Part<T>(Component parent) where T : Component
-        {
-            var part = new GameObject(typeof(T).Name);
-            part.transform.SetParent(parent.transform);
-            return part.AddComponent<T>();
-        }
-
         static UISkillTab SkillTab()
         {
             var tab = Add<UISkillTab>();

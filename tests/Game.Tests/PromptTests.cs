@@ -27,21 +27,6 @@ namespace Game.Tests
             StandInPlayer.Advance(1f);
         }
 
-        static T AddScreen<T>(UIScreenManager manager, string name) where T : Component
-        {
-            var screen = new GameObject(name);
-            screen.transform.SetParent(manager.transform);
-            screen.SetActive(false);
-            return screen.AddComponent<T>();
-        }
-
-        static T Part<T>(Component owner) where T : Component
-        {
-            var part = new GameObject(typeof(T).Name);
-            part.transform.SetParent(owner.transform);
-            return part.AddComponent<T>();
-        }
-
         /// <summary>The controller as the scene wires it: its background, root, line prefab and definitions.</summary>
         static UICTAController WireCTAController(UIScreenManager manager)
         {

@@ -28,6 +28,23 @@ namespace Game.Tests
             return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
         }
 
+        /// <summary>A screen of the manager: its scene child of that name, inactive until shown.</summary>
+        protected static T AddScreen<T>(UIScreenManager manager, string name) where T : Component
+        {
+            var screen = new GameObject(name);
+            screen.transform.SetParent(manager.transform);
+            screen.SetActive(false);
+            return screen.AddComponent<T>();
+        }
+
+        /// <summary>A part of a screen or widget: a child object holding the component.</summary>
+        protected static T Part<T>(Component owner) where T : Component
+        {
+            var part = new GameObject(typeof(T).Name);
+            part.transform.SetParent(owner.transform);
+            return part.AddComponent<T>();
+        }
+
         public void Dispose()
         {
             StandInPlayer.Reset();

@@ -26,21 +26,6 @@ namespace Game.Tests
             StandInPlayer.Advance(1f);
         }
 
-        static T AddScreen<T>(UIScreenManager manager, string name) where T : Component
-        {
-            var screen = new GameObject(name);
-            screen.transform.SetParent(manager.transform);
-            screen.SetActive(false);
-            return screen.AddComponent<T>();
-        }
-
-        static T Part<T>(Component screen) where T : Component
-        {
-            var part = new GameObject(typeof(T).Name);
-            part.transform.SetParent(screen.transform);
-            return part.AddComponent<T>();
-        }
-
         /// <summary>The screen manager with the simple popup, whose title text is returned.</summary>
         static TextMeshProUGUI AddPopup(out UIScreenManager manager)
         {
