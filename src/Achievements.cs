@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -37,7 +38,8 @@ public static class Achievements
     /// <summary>Achievements that unlock when a count reaches their goal.</summary>
     public enum SpecialAchievementEvent
     {
-        Creeper
+        Creeper,
+        GlassPickBreak
     }
 
     /// <summary>
@@ -49,5 +51,31 @@ public static class Achievements
         if (!GameData.UserAchievementAuth || !SteamWrapper.Instance.IsSignedIn)
             return;
         Debug.Log("Achievements: " + achievement + " at " + count);
+    }
+    // World effects (issue 5)
+    /// <summary>Achievements that are unlocked once, by their own event.</summary>
+    public enum AcIds
+    {
+        FindCheese
+    }
+
+    static readonly HashSet<AcIds> unlocked = new HashSet<AcIds>();
+
+    /// <summary>Unlocks a one-time achievement; false when it was unlocked already.</summary>
+    public static bool Unlock(AcIds achievement)
+    {
+        return unlocked.Add(achievement);
+    }
+
+    /// <summary>True once the achievement has been unlocked.</summary>
+    public static bool AlreadyUnlocked(AcIds achievement)
+    {
+        return unlocked.Contains(achievement);
+    }
+
+    /// <summary>Reports a special achievement reached by a single event.</summary>
+    public static void UnlockSpecial(SpecialAchievementEvent achievement)
+    {
+        UnlockSpecial(achievement, 1);
     }
 }

@@ -67,4 +67,14 @@ public static class AudioManager
                 return source;
         return pool.AddComponent<AudioSource>();
     }
+    // Audio pool (issue 17)
+    /// <summary>Raised with the pitch every game sound takes from now on.</summary>
+    public static event System.Action<float> PitchChange;
+
+    /// <summary>Sets the pitch of the game's sounds (the pool's sources follow PitchChange).</summary>
+    public static void SetPitch(float pitch)
+    {
+        if (PitchChange != null)
+            PitchChange(pitch);
+    }
 }

@@ -143,4 +143,17 @@ public class BlockLevelManager
         if (BlockChange != null)
             BlockChange();
     }
+    // Block tracker (issue 5)
+    /// <summary>
+    /// Takes up to that many of a block of the biome out of the inventory (a scene tracker that
+    /// counts those blocks off). A block that the biome does not have is left alone.
+    /// </summary>
+    public static void RemoveBlockFromBiomeForBlockTracker(Biomes biome, BlockIndex block, int amount)
+    {
+        Dictionary<BlockIndex, Block> blocks;
+        if (!GameBalance.gameBalance.BiomeDef.TryGetValue(biome, out blocks) || !blocks.ContainsKey(block))
+            return;
+        int held = GameData.activeBlockInventory[(int)block];
+        GameData.RemoveBlockFromInventory(block, Math.Min(amount, held));
+    }
 }

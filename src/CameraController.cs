@@ -29,4 +29,10 @@ public static class CameraController
         }
         return camera;
     }
+    // Scene helpers (issue 17)
+    /// <summary>Switches the camera of that role on or off.</summary>
+    public static void SetCameraState(CameraType type, bool state)
+    {
+        GetCameraOfType(type).enabled = state;
+    }
 }

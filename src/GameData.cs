@@ -311,4 +311,7 @@ public static class GameData
     public static bool vibrateCreepEnabled = true;
     /// <summary>Mobs of each season defeated, indexed by the SpecialEvent's value.</summary>
     public static int[] eventMobsDefeated = new int[System.Enum.GetValues(typeof(SpecialEvent)).Length];
+    // Block sparkle (issue 5)
+    /// <summary>True once the save has been read without a fault; until then no sparkle shows.</summary>
+    public static bool loadSucceeded;
 }

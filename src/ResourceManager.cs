@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -54,4 +55,11 @@ public static class ResourceManager
     public static mainGUI mainGUI { get; set; }
     /// <summary>The flying block icons, registered by itself.</summary>
     public static UIInventoryPop inventoryPop { get; set; }
+    // World effects (issue 5)
+    /// <summary>The ocean biome's effect once made; it is made only once and then reused.</summary>
+    public static GameObject OceanBiomeEffect { get; set; }
+    /// <summary>The block break effects that have finished and wait to be used again.</summary>
+    public static List<GameObject> BlockExplosionPool = new List<GameObject>();
+    /// <summary>The scene's rain effects, switched on by the alien pickaxe.</summary>
+    public static Behaviour[] rainEffects = new Behaviour[0];
 }

@@ -36,4 +36,31 @@ public class UIInventoryPop : MonoBehaviour
             onComplete?.Invoke();
         });
     }
+    // World effects (issue 5)
+    /// <summary>How long a kill-feed line stays before it goes.</summary>
+    const float KillFeedSeconds = 3f;
+    /// <summary>The size of a popped icon.</summary>
+    static readonly Vector2 PopSize = new Vector2(64f, 64f);
+
+    /// <summary>
+    /// Adds a kill-feed line for blocks gained at once ("+count" with the block's icon); it rises
+    /// and goes after a few seconds.
+    /// </summary>
+    public void TweenKillFeedPopCanvas(BlockIndex block, int count)
+    {
+        GameObject line = new GameObject(block + " +" + count);
+        line.transform.SetParent(transform, false);
+        LeanTween.move(line, line.transform.position + Vector3.up * 50f, KillFeedSeconds).setOnComplete(() => Destroy(line));
+    }
+
+    /// <summary>
+    /// Pops an icon (count of it) into the inventory counter, from a random point of the screen
+    /// when randomStart is set, else from the screen's centre.
+    /// </summary>
+    public void AddPopCanvas(Sprite icon, int count, bool randomStart)
+    {
+        Vector2 from = randomStart ? new Vector2(UnityEngine.Random.Range(0f, Screen.width), UnityEngine.Random.Range(0f, Screen.height)) : new Vector2(Screen.width / 2f, Screen.height / 2f);
+        for (int i = 0; i < count; i++)
+            FlyIcon(icon, from, Vector2.zero, PopSize, 0.5f, 0f, LeanTweenType.easeInQuad, null);
+    }
 }

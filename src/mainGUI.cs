@@ -34,4 +34,15 @@ public class mainGUI : MonoBehaviour
     {
         return statesOn.Count == 0;
     }
+    // Pickaxe glow (issue 5)
+    /// <summary>
+    /// The strength of the glowing pickaxes, pulsing between 0 and 1 once a second so that every
+    /// glowing surface pulses in step.
+    /// </summary>
+    public float GlowAlphaLerp { get; private set; }
+
+    void Update()
+    {
+        GlowAlphaLerp = Mathf.PingPong(Time.time, 1f);
+    }
 }

@@ -30,5 +30,16 @@ namespace FentetixNew
                 parts.Add(showSeconds ? "0s" : "0m");
             return string.Join(" ", parts);
         }
+
+        // Scene helpers (issue 17)
+        /// <summary>
+        /// True while the UI takes the input: a screen other than the main one is open or a click
+        /// blocker is up.
+        /// </summary>
+        public static bool IsUIElementActive()
+        {
+            UIScreenManager manager = UIScreenManager.Instance;
+            return manager != null && (manager.HasActiveNonRootScreen() || manager.ClickBlockerActive());
+        }
     }
 }

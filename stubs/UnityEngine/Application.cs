@@ -186,6 +186,7 @@ namespace UnityEngine
         public static int graphicsMemorySize { get { return 1024; } }
         public static int processorCount { get { return Environment.ProcessorCount; } }
         public static string graphicsDeviceName { get { return "StandIn"; } }
+        public static bool supportsGyroscope { get { return false; } }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
