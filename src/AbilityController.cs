@@ -245,4 +245,29 @@ public static class AbilityController
 
         return true;
     }
+
+    // Mythical machines (issue 15)
+    /// <summary>True when an equipped ability in an unlocked slot is cooling down.</summary>
+    public static bool AnyAbilityOnCooldown()
+    {
+        return SlotsOnCooldown().Count > 0;
+    }
+
+    /// <summary>The slot of an equipped ability that is cooling down, drawn at random; -1 when none is.</summary>
+    public static int GetRandomAbilityOnCooldown()
+    {
+        List<int> slots = SlotsOnCooldown();
+        return slots.Count == 0 ? -1 : slots[ResourceManager.rand.Next(0, slots.Count)];
+    }
+
+    static List<int> SlotsOnCooldown()
+    {
+        List<int> slots = new List<int>();
+        for (int i = 0; i < CurrentAbilitySlotsUnlocked && i < AbilitiesEquipped.Length; i++)
+        {
+            if (AbilitiesEquipped[i] != null && AbilitiesEquipped[i].CurrentAbilityState == Ability.AbilityState.OnCoolDown)
+                slots.Add(i);
+        }
+        return slots;
+    }
 }

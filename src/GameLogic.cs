@@ -33,6 +33,7 @@ public class GameLogic : MonoBehaviour
         TimerController.AddStartTimer("PickStore", 1f, 1f, true, PickSyncController.UpdateController);
         StartServices();
         StartEvents();
+        SceneController.MainSceneStarted();
     }
 
     /// <summary>Each second: the picks per second, and the idle hit on the block.</summary>

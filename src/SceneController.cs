@@ -8,4 +8,15 @@ public static class SceneController
     {
         return GameLogic.Instance != null;
     }
+
+    // Mythical machines (issue 15)
+    /// <summary>Raised once the main scene has started (GameLogic's start has run).</summary>
+    public static event System.Action OnMainSceneStart;
+
+    /// <summary>Tells the listeners that the main scene has started.</summary>
+    public static void MainSceneStarted()
+    {
+        if (OnMainSceneStart != null)
+            OnMainSceneStart();
+    }
 }
