@@ -186,6 +186,8 @@ public static class GameData
                     pps += PPSGear.GetPPSrateForItem(item, ppsItemLevels[item.itemId]);
         foreach (BiomeItem item in Enum.GetValues(typeof(BiomeItem)))
             pps += PPSBiomeItems.GetPPSrateForItem(item, biomeItems[(int)item]);
+        if (MythicalBlockController.MythicalItemDefinitions != null)
+            pps += MythicalBlockController.GetTotalMythicalPPSItemValues();
         producedPPS = pps;
     }
 
