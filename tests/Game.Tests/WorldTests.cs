@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The world effects and scene helpers: explosions, the glass pickaxe, pools, helpers, mythical machines.</summary>
-    public class WorldTests : SceneTest
+    public class WorldTests : SceneTest, System.IDisposable
     {
         public WorldTests()
         {
@@ -23,6 +23,28 @@ namespace Game.Tests
             MythicalBlockController.MythicalItemDefinitions = null;
             PrestigeController.Level = 0;
             BiomeController.SetBiome(Biomes.Plain);
+        }
+
+        /// <summary>
+        /// The scene's objects are destroyed (so their static event handlers go) and the static
+        /// state these tests change is put back before the next test.
+        /// </summary>
+        void System.IDisposable.Dispose()
+        {
+            foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>(true))
+                Object.Destroy(behaviour.gameObject);
+            StandInPlayer.Tick(0.01f);
+            // The glass test ends the power without the timer that would cool it down.
+            typeof(PickaxePowerController).GetProperty("CurrentCooldown").SetValue(null, 0f);
+            PickaxePowerController.SetState(PickaxePowerController.PowerState.Charging);
+            TimerController.Stop("PickaxePower");
+            MythicalBlockController.MythicalItemDefinitions = null;
+            PrestigeController.Level = 0;
+            ResourceManager.rainEffects = new Behaviour[0];
+            GameData.gfxQualitySetting = 0;
+            GameData.loadSucceeded = false;
+            PickaxeController.SwitchPickaxe(Pickaxe.Wood);
+            Dispose();
         }
 
         static UIInventoryPop Pops()
