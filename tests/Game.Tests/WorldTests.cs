@@ -43,6 +43,7 @@ namespace Game.Tests
             ResourceManager.rainEffects = new Behaviour[0];
             GameData.gfxQualitySetting = 0;
             GameData.loadSucceeded = false;
+            HoverOverHelper.hoverOverPrefabSpawned = null;
             PickaxeController.SwitchPickaxe(Pickaxe.Wood);
             Dispose();
         }
@@ -354,6 +355,40 @@ namespace Game.Tests
             Assert.True(GameData.rawPPS > ppsBefore);
             EnderPearls.GetCountAndHash(out int pearlsAfter, out unused);
             Assert.Equal(pearlsBefore + 1, pearlsAfter);
+        }
+    
+
+        [Fact]
+        public void HoverHelperShowsTheSharedTooltipWithItsTermAndHidesIt()
+        {
+            HoverOverHelper.hoverOverPrefabSpawned = null;
+            Add<UIMainCanvas>();
+            GameObject prefab = new GameObject("HoverOver", typeof(RectTransform));
+            prefab.SetActive(false);
+            HoverOver hover = prefab.AddComponent<HoverOver>();
+            hover.textMesh = prefab.AddComponent<TMPro.TextMeshProUGUI>();
+            hover.text = prefab.AddComponent<I2.Loc.Localize>();
+            hover.rectTransform = (RectTransform)prefab.transform;
+            hover.defaultSizeDelta = new Vector2(100f, 40f);
+            hover.defaultFontSize = 20f;
+            HoverOverHelper first = Add<HoverOverHelper>();
+            first.hoverOverPrefab = prefab;
+            first.TermID = "BiomeRequirements.Desert";
+            HoverOverHelper second = Add<HoverOverHelper>();
+            second.hoverOverPrefab = prefab;
+            second.TermID = "BiomeRequirements.Snow";
+            StandInPlayer.Tick(0.01f);
+            HoverOver shared = HoverOverHelper.hoverOverPrefabSpawned;
+            Assert.NotSame(hover, shared);
+            Assert.False(shared.gameObject.activeSelf);
+
+            second.SetHover(true);
+            Assert.True(shared.gameObject.activeSelf);
+            Assert.Equal("BiomeRequirements.Snow", shared.text.Term);
+            Assert.Same(shared, HoverOverHelper.hoverOverPrefabSpawned);
+
+            second.SetHover(false);
+            Assert.False(shared.gameObject.activeSelf);
         }
     }
 }
