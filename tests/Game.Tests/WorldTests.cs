@@ -390,5 +390,24 @@ namespace Game.Tests
             second.SetHover(false);
             Assert.False(shared.gameObject.activeSelf);
         }
+    
+
+        [Fact]
+        public void GiftOfConquerorOpensThePremiumChestThenTheEnderChest()
+        {
+            Add<ChestController>();
+            StandInPlayer.Tick(0.01f);
+            int premium = GameData.chestsOpened[(int)ChestSize.supermagical_premium];
+            int ender = GameData.chestsOpened[(int)ChestSize.ender];
+            MythicalBlockController.GiftOfConquerorPending = true;
+
+            MythicalBlockController.AwardChestsForGiftOfConqueror();
+            Assert.False(MythicalBlockController.GiftOfConquerorPending);
+            Assert.Equal(premium + 1, GameData.chestsOpened[(int)ChestSize.supermagical_premium]);
+            Assert.Equal(ender, GameData.chestsOpened[(int)ChestSize.ender]);
+
+            StandInPlayer.Tick(0.01f);
+            Assert.Equal(ender + 1, GameData.chestsOpened[(int)ChestSize.ender]);
+        }
     }
 }
