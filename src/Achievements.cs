@@ -52,6 +52,7 @@ public static class Achievements
             return;
         Debug.Log("Achievements: " + achievement + " at " + count);
     }
+
     // World effects (issue 5)
     /// <summary>Achievements that are unlocked once, by their own event.</summary>
     public enum AcIds

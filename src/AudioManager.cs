@@ -67,6 +67,7 @@ public static class AudioManager
                 return source;
         return pool.AddComponent<AudioSource>();
     }
+
     // Audio pool (issue 17)
     /// <summary>Raised with the pitch every game sound takes from now on.</summary>
     public static event System.Action<float> PitchChange;

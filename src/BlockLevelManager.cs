@@ -143,6 +143,7 @@ public class BlockLevelManager
         if (BlockChange != null)
             BlockChange();
     }
+
     // Block tracker (issue 5)
     /// <summary>
     /// Takes up to that many of a block of the biome out of the inventory (a scene tracker that

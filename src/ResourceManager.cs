@@ -55,6 +55,7 @@ public static class ResourceManager
     public static mainGUI mainGUI { get; set; }
     /// <summary>The flying block icons, registered by itself.</summary>
     public static UIInventoryPop inventoryPop { get; set; }
+
     // World effects (issue 5)
     /// <summary>The ocean biome's effect once made; it is made only once and then reused.</summary>
     public static GameObject OceanBiomeEffect { get; set; }

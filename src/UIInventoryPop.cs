@@ -36,6 +36,7 @@ public class UIInventoryPop : MonoBehaviour
             onComplete?.Invoke();
         });
     }
+
     // World effects (issue 5)
     /// <summary>How long a kill-feed line stays before it goes.</summary>
     const float KillFeedSeconds = 3f;
