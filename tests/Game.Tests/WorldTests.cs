@@ -160,11 +160,17 @@ namespace Game.Tests
             sparkle.particleSystemSparkle = new GameObject("Sparkle").AddComponent<ParticleSystem>();
             sparkle.glowParticleSystemSparkle = new GameObject("Glow").AddComponent<ParticleSystem>();
             StandInPlayer.Tick(0.01f);
+            // A rare block (its resource has no sparkle colours, so a shown sparkle stays as it is).
+            BiomeController.CurrentBiome.currentBlock = new Block { BlockType = BlockIndex.Pumpkin };
             GameData.loadSucceeded = false;
 
             BiomeController.SignalBlockMaterialUpdate();
-
             Assert.False(sparkle.particleSystemSparkle.gameObject.activeSelf);
+
+            sparkle.particleSystemSparkle.gameObject.SetActive(true);
+            GameData.loadSucceeded = true;
+            BiomeController.SignalBlockMaterialUpdate();
+            Assert.True(sparkle.particleSystemSparkle.gameObject.activeSelf);
         }
 
         [Fact]
