@@ -1,16 +1,34 @@
+using UnityEngine;
+
 /// <summary>
-/// Puts a pickaxe in the player's hand from the scene's side (the model in the scene follows
-/// PickaxeController.PickaxeSwitched).
+/// Puts a pickaxe in the player's hand from a scene object (a helper, the prestige tab).
 /// </summary>
 public static class PickaxeGO_Controller
 {
     /// <summary>
-    /// Takes the pickaxe in hand through PickaxeController.SwitchPickaxe (refused for a locked
-    /// one: false). The three flags ask for the model's switch effects (the prestige asks for
-    /// none); the scene here draws no model, so they change nothing.
+    /// Makes the pickaxe the active one. With unlockIfLocked a locked pickaxe is unlocked for free
+    /// first (without it a locked one stays out of hand); with showSpin it spins into the hand;
+    /// with save the game is saved after the switch.
     /// </summary>
-    public static bool setActivePickaxe(Pickaxe pickaxe, bool effect1, bool effect2, bool effect3)
+    public static void setActivePickaxe(Pickaxe pickaxe, bool unlockIfLocked, bool showSpin, bool save)
     {
-        return PickaxeController.SwitchPickaxe(pickaxe);
+        if (!PickaxeController.IsUnlocked(pickaxe))
+        {
+            if (!unlockIfLocked)
+                return;
+            PickaxeController.UnlockPickaxe(pickaxe, true);
+        }
+        if (!PickaxeController.SwitchPickaxe(pickaxe))
+            return;
+        if (showSpin)
+            GameData.PickaxeSpinInAnimation(pickaxe);
+        if (save)
+            SaveRequest();
+    }
+
+    static void SaveRequest()
+    {
+        if (GameLogic.Instance != null)
+            GameLogic.Instance.SendMessage("Save", SendMessageOptions.DontRequireReceiver);
     }
 }
