@@ -15,6 +15,8 @@ public class PPSItem : ScriptableObject
     public bool isPPSItemStaticValue;
     public SpecialEvent season;
     public bool hasOldSeasonalTreasureEnum;
+    /// <summary>The treasure enum value an older save kept this item under (when hasOldSeasonalTreasureEnum).</summary>
+    public SeasonalTreasure seasonalTreasure;
     public bool shouldSkipAchievementCheck;
     public string audioToPlayWhenPurchased;
     public double basePPS;
