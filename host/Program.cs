@@ -43,6 +43,9 @@ static class Program
         new GameObject("Pickaxe").AddComponent<PickaxeScript>();
         new GameObject("SkillController").AddComponent<SkillController>();
         new GameObject("BossController").AddComponent<BossControllerNew>();
+        new GameObject("Furnace").AddComponent<FurnaceController>();
+        new GameObject("Garden").AddComponent<GardenController>();
+        new GameObject("MythicalBlockController").AddComponent<MythicalBlockController>().MythicalGameObjectsList = new System.Collections.Generic.List<MythicalItemDefinition>();
     }
 
     static void Run(string line)

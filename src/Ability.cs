@@ -478,5 +478,9 @@ public class Ability
 
     // Gas compressor (issue 15)
     /// <summary>The gas block a progress-bar ability's tank is being filled with.</summary>
-    protected BlockIndex currentBlockFilledWith;
+    public BlockIndex currentBlockFilledWith;
+
+    // save (issue 16)
+    /// <summary>True while a gas compressor's tank holds compressed gas (saved).</summary>
+    public bool HasGasCompressed;
 }

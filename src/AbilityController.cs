@@ -59,6 +59,17 @@ public static class AbilityController
         Ability beast = new Ability(0, AbilityType.TheBeastMainAbility);
         beast.HideInUIUntilOwned = true;
         abilities.Add(beast.CurrentAbility, beast);
+        // The anvil (lightning strike), bucket and gas compressor abilities: the save keeps their
+        // stack level, bucket state and tank (issue 16). Their level tables come with their own
+        // issues; until then they have no cooldown and stay hidden until owned.
+        Ability lightning = new Ability(0, AbilityType.LightningStrike);
+        Ability bucket = new BucketAbility(0, AbilityType.Bucket);
+        Ability gas = new Ability(0, AbilityType.GasCompressor);
+        foreach (Ability ability in new[] { lightning, bucket, gas })
+        {
+            ability.HideInUIUntilOwned = true;
+            abilities.Add(ability.CurrentAbility, ability);
+        }
         return abilities;
     }
 
@@ -244,5 +255,33 @@ public static class AbilityController
         }
 
         return true;
+    }
+
+    // save (issue 16)
+    /// <summary>
+    /// The saved abilities' progress, special slots, bucket state and artifact slots as one string,
+    /// for the save hash.
+    /// </summary>
+    public static string GenerateSerializedString(List<AbilityContainerStruct> containers, List<AbilitySlotStruct> abilitySlots, BucketAbility.BucketState bucketState, List<AbilitySlotStruct> artifactSlots)
+    {
+        System.Text.StringBuilder builder = new System.Text.StringBuilder();
+        if (containers != null)
+        {
+            foreach (AbilityContainerStruct container in containers)
+                builder.Append(container.abilityType).Append(container.level).Append(container.quantity).Append(container.isNew)
+                    .Append(container.stackableUsageLevel).Append(container.fillPercentLevel);
+        }
+        if (abilitySlots != null)
+        {
+            foreach (AbilitySlotStruct slot in abilitySlots)
+                builder.Append(slot.originSlot).Append(slot.IsUnlocked);
+        }
+        builder.Append(bucketState);
+        if (artifactSlots != null)
+        {
+            foreach (AbilitySlotStruct slot in artifactSlots)
+                builder.Append(slot.originSlot).Append(slot.IsUnlocked);
+        }
+        return builder.ToString();
     }
 }

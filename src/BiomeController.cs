@@ -154,4 +154,14 @@ public class BiomeController : M8.SingletonBehaviour<BiomeController>
         ScriptableSingleton<BiomeManagerData>.Instance.allBiomeDictionary.TryGetValue(Biomes.TheEnd, out theEnd);
         return theEnd;
     }
+
+    // save (issue 16)
+    /// <summary>The running biome timers (seconds left on a timed biome), saved with the game.</summary>
+    public static List<BiomeTimer> biomeTimers = new List<BiomeTimer>();
+
+    /// <summary>The biome timers, for the save.</summary>
+    public static List<BiomeTimer> SerializeBiomeTimers()
+    {
+        return new List<BiomeTimer>(biomeTimers);
+    }
 }

@@ -349,4 +349,29 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
         if (OnChestsChanged != null)
             OnChestsChanged();
     }
+
+    // save (issue 16)
+    /// <summary>
+    /// Puts the saved slots back (GetSerializedTimerData and GetSerializedChestSize: a size of -1
+    /// is an empty slot, a chest with time left is locked, one without is unlocked), the free
+    /// chest timer and the bag's seed and position.
+    /// </summary>
+    public void RestoreSerializedData(int[] timers, int[] sizes, int[] freeTimers, int shuffleSeed, int discoverIndex)
+    {
+        chests = NewSlots();
+        for (int i = 0; i < ChestSlotCount && sizes != null && i < sizes.Length; i++)
+        {
+            if (sizes[i] < 0)
+                continue;
+            chests[i].chestSize = (ChestSize)sizes[i];
+            chests[i].timeRemaining = timers != null && i < timers.Length ? Math.Max(0, timers[i]) : 0;
+            chests[i].chestState = chests[i].timeRemaining > 0d ? ChestState.locked : ChestState.unlocked;
+        }
+        freeChestTimer = freeTimers != null && freeTimers.Length > 0 ? Math.Max(0, freeTimers[0]) : 0f;
+        if (shuffleSeed != 0)
+            chestShuffleSeed = shuffleSeed;
+        chestDiscoverIndex = discoverIndex;
+        discoverBag = null;
+        RaiseChestsChanged();
+    }
 }

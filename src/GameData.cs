@@ -311,4 +311,121 @@ public static class GameData
     public static bool vibrateCreepEnabled = true;
     /// <summary>Mobs of each season defeated, indexed by the SpecialEvent's value.</summary>
     public static int[] eventMobsDefeated = new int[System.Enum.GetValues(typeof(SpecialEvent)).Length];
+    // save (issue 16)
+    /// <summary>Set once a save has been loaded in this session; cleared by a game reset.</summary>
+    public static bool loadSucceeded;
+    /// <summary>When the player first started the game (UTC).</summary>
+    public static DateTime firstLaunchDate = DateTime.UtcNow;
+    /// <summary>When the game was last saved (UTC); the "while you were away" time counts from it.</summary>
+    public static DateTime lastSaveTime = DateTime.UtcNow;
+    public static string firstAppVersion = "";
+    public static string InstallSource = "";
+    public static string InstallAd = "";
+    public static string specialEventPayload = "";
+    public static string bossQueueList = "";
+    public static string lastActiveUniqueEvent = "";
+    public static string lastAppVersionIOSRatePrompted = "";
+    public static bool AttemptToShowVersionPopup;
+    public static bool CloudPopupReply;
+    public static bool FBANtrackingSet;
+    public static bool IsLuckyPortalPending;
+    public static bool tutorialRunicClaimed;
+    public static bool checkedForContraptionUpdatePopup;
+    public static bool hasSeenSunOverheatPopup;
+    public static bool pushTokenRegistered;
+    public static bool ampCodesPromptShown;
+    public static bool subRenewalDismissed;
+    public static bool rateDisabled;
+    /// <summary>Settings.</summary>
+    public static bool audioEnabled = true;
+    public static float audioVolume = 1f;
+    public static bool googlecloudenabled = true;
+    public static bool vibrateEnabled = true;
+    public static bool shadowsEnabled = true;
+    public static bool batterySaverEnabled;
+    public static bool vsyncEnabled;
+    public static bool chestNotifEnabled = true;
+    public static bool hopperNotifEnabled = true;
+    public static bool bossNotifEnabled = true;
+    public static bool abilityNotifEnabled = true;
+    public static bool furnaceNotifEnabled = true;
+    public static bool isPickUpgradeFXDisabled;
+    public static bool audioBlockBreakDisabled;
+    public static int timeTravelCount;
+    public static int FreeChestRunicCycleIndex;
+    public static int daysRewardedStreak;
+    public static int lastDailyDayRewarded;
+    public static int maxRewardStreak;
+    public static int specialOfferNextPrompt;
+    public static int friendPickaxeInviteProgress;
+    public static int lastBossSeasonId = -1;
+    public static int BossSeasonKills;
+    public static int pickFeatureHighlightNextPrompt;
+    public static int bossRushBestTimeLeaderboardId;
+    public static int lastSyncImportantPopupDay;
+    public static int ratePopUpDayOfYear;
+    public static int eventExpiringModalDayShown;
+    public static long lastPurchaseDateUnix = -1;
+    public static float boostSecondsRemaining;
+    public static float bossRushTimer;
+    public static int bossRushLosses;
+    public static float CurrentLuckyPortalHealthRemain;
+    public static DateTime statsPushed = DateTime.MinValue;
+    public static DateTime segmentsChecked = DateTime.MinValue;
+    public static Struts.RatePopUp RateStatus;
+    public static BlockIndex lastSpookyCandyInChest;
+    public static ObscuredInt[] bossItemLevels = new ObscuredInt[Enum.GetValues(typeof(Struts.BossPPSItem)).Length];
+    public static ObscuredInt[] legacyRelicLevels = new ObscuredInt[4];
+    public static ObscuredInt[] ppsCompanionLevels = new ObscuredInt[Enum.GetValues(typeof(Struts.PPSCompanion)).Length];
+    public static ObscuredInt[] seasonalItemLevels = new ObscuredInt[Enum.GetValues(typeof(SeasonalItem)).Length];
+    public static ObscuredBool[] rareKeyLevels = new ObscuredBool[Enum.GetValues(typeof(RareKey)).Length];
+    public static ObscuredBool[] chestTreasures = new ObscuredBool[Enum.GetValues(typeof(Struts.ChestTreasure)).Length];
+    public static ObscuredBool[] seasonalTreasures = new ObscuredBool[Enum.GetValues(typeof(SeasonalTreasure)).Length];
+    public static int[] totalBlocksBroken = new int[BlockCount];
+    public static int[] biomesTimeUnlocked = new int[Enum.GetValues(typeof(Biomes)).Length];
+    public static int[] eventChestsOpened = new int[Enum.GetValues(typeof(SpecialEvent)).Length];
+    public static int[] lastGemRewardArray = new int[0];
+    public static bool[] achievementsEarned = new bool[0];
+    public static bool[] GachievementsEarned = new bool[0];
+    public static bool[] SteamAchievementsEarned = new bool[0];
+    public static bool[] easterUIEggsCollected = new bool[Enum.GetValues(typeof(Struts.EasterEggUILocations)).Length];
+    public static List<string> NewsMessagesPopupsSeen = new List<string>();
+    public static List<string> offersPurchased = new List<string>();
+    public static List<string> eventPopupsSeen = new List<string>();
+    public static List<string> pickaxeFeaturesPurchased = new List<string>();
+    public static List<string> BossSecretCodes = new List<string>();
+    public static List<string> teamSelectionPopupRunicPromotionClaimed = new List<string>();
+    public static List<string> VersionPopupsSeen = new List<string>();
+    public static EventBadgeSaveData[] eventBadges = new EventBadgeSaveData[0];
+    public static List<RewardData> localInboxRewards = new List<RewardData>();
+    public static List<AdCostSaveData> adCostsSaveData = new List<AdCostSaveData>();
+    public static List<SpecialOfferSaveData> specialOffersTimeActive = new List<SpecialOfferSaveData>();
+
+    /// <summary>
+    /// A new game: the player's state goes back to its starting values (the save code calls this
+    /// before the reset handlers run and the fresh state is saved).
+    /// </summary>
+    public static void resetData()
+    {
+        currentPicks = 0;
+        activeBlockInventory = new ObscuredInt[BlockCount];
+        totalBlockInventory = new long[BlockCount];
+        totalBlocksBroken = new int[BlockCount];
+        biomesUnlocked = NewBiomeFlags();
+        biomesUnlockedFirstTime = NewBiomeFlags();
+        pickaxeLevels = NewPickaxeLevels();
+        pickaxesUnlocked = NewPickaxeFlags();
+        skillPointsEarned = 0;
+        skillPointsPending = 0;
+        skillLevels = new ObscuredInt[Enum.GetValues(typeof(SkillType)).Length];
+        ppsItemLevels = new Dictionary<string, int>();
+        biomeItems = new ObscuredInt[Enum.GetValues(typeof(BiomeItem)).Length];
+        tutorialsCompleted = new bool[Enum.GetValues(typeof(TutorialType)).Length];
+        chestsOpened = new int[Enum.GetValues(typeof(ChestSize)).Length];
+        chestPendingOpenQueue.Clear();
+        firstLaunchDate = DateTime.UtcNow;
+        lastSaveTime = DateTime.UtcNow;
+        timeTravelCount = 0;
+        localInboxRewards = new List<RewardData>();
+    }
 }

@@ -28,11 +28,13 @@ public class GameLogic : MonoBehaviour
         StartCoroutine(TimerController.Run());
         GameBalance.CheckLocalBalance();
         BiomeController.SetBiome(Biomes.Plain);
+        LoadSave();
         GameData.updatePPS();
         TimerController.AddStartTimer(IdleIncomeTimer, 1f, 1f, true, EarnIdleIncome);
         TimerController.AddStartTimer("PickStore", 1f, 1f, true, PickSyncController.UpdateController);
         StartServices();
         StartEvents();
+        SaveSystem.LoadCompleted();
     }
 
     /// <summary>Each second: the picks per second, and the idle hit on the block.</summary>
@@ -83,16 +85,17 @@ public class GameLogic : MonoBehaviour
     void OnApplicationPause(bool paused)
     {
         if (paused)
-            Save();
+            Save(false);
     }
 
     void OnApplicationQuit()
     {
-        Save();
+        Save(true);
     }
 
-    void Save()
+    void Save(bool isClosing)
     {
+        SaveSystem.Save(Application.persistentDataPath, isClosing);
         PlayerPrefs.Save();
     }
 
@@ -158,5 +161,23 @@ public class GameLogic : MonoBehaviour
     static void LoadServerEvents()
     {
         EventController.LoadServerEvents();
+    }
+
+    // Save and load (issue 16)
+    static bool s_saveSystemInitialized;
+
+    /// <summary>
+    /// Sets the save system up (once: its events are static) and loads the player's save, before
+    /// the systems read the player's state; the main scene has then started.
+    /// </summary>
+    static void LoadSave()
+    {
+        if (!s_saveSystemInitialized)
+        {
+            SaveSystem.Init();
+            s_saveSystemInitialized = true;
+        }
+        SaveSystem.Load();
+        SceneController.MainSceneStarted();
     }
 }

@@ -15,4 +15,28 @@ public static class InventoryController
         UnclaimedItems.TryGetValue(itemId, out held);
         UnclaimedItems[itemId] = held + amount;
     }
+    // save (issue 16)
+    /// <summary>The items waiting to be claimed as "itemId:amount" strings, for the save.</summary>
+    public static List<string> GetUnclaimedItemsString()
+    {
+        List<string> list = new List<string>();
+        foreach (KeyValuePair<string, int> pair in UnclaimedItems)
+            list.Add(pair.Key + ":" + pair.Value);
+        return list;
+    }
+
+    /// <summary>Puts the saved items waiting to be claimed back (replacing the current ones).</summary>
+    public static void SetUnclaimedItemsFromStrings(List<string> list)
+    {
+        UnclaimedItems.Clear();
+        if (list == null)
+            return;
+        foreach (string entry in list)
+        {
+            int split = entry.LastIndexOf(':');
+            int amount;
+            if (split > 0 && int.TryParse(entry.Substring(split + 1), out amount))
+                AddUnclaimedItem(entry.Substring(0, split), amount);
+        }
+    }
 }

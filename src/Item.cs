@@ -4,4 +4,11 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public class Item
 {
     public string itemName;
+
+    // Reward display (issue 16): RewardData shows an item reward by these two.
+    /// <summary>The localization term of the item's name.</summary>
+    public string NameKey;
+
+    /// <summary>The item's icon.</summary>
+    public Trisibo.DelayedAsset UIIcon = new Trisibo.DelayedAsset();
 }

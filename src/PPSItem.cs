@@ -27,4 +27,8 @@ public class PPSItem : ScriptableObject
         int level;
         return GameData.ppsItemLevels.TryGetValue(itemId, out level) ? level : 0;
     }
+
+    // save (issue 16)
+    /// <summary>The old SeasonalTreasure value of a seasonal item (when hasOldSeasonalTreasureEnum).</summary>
+    public SeasonalTreasure seasonalTreasure;
 }

@@ -154,4 +154,22 @@ public static class PickaxeController
                 return false;
         return true;
     }
+
+    // save (issue 16)
+    /// <summary>The pickaxes the player marked as favourites (the key set is what is saved).</summary>
+    public static Dictionary<Pickaxe, bool> PickaxesFavorited = new Dictionary<Pickaxe, bool>();
+
+    /// <summary>The Sono pickaxe's tracks the player has listened to.</summary>
+    public static List<SonoPickaxeScript.SonoAudioTracks> SonosTracksHeard = new List<SonoPickaxeScript.SonoAudioTracks>();
+
+    /// <summary>The pickaxe's icon (a locked or glowing variant when asked).</summary>
+    public static Sprite GetPickaxeSprite(Pickaxe pickaxe, bool locked, bool glow)
+    {
+        string path = "UI/Pickaxes/" + pickaxe;
+        if (locked)
+            path += "_locked";
+        if (glow)
+            path += "_glow";
+        return Resources.Load<Sprite>(path);
+    }
 }

@@ -54,4 +54,22 @@ public static class RecordsController
             + ";" + string.Join(",", doubles.Select(r => r.record + ":" + r.value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)))
             + ";" + string.Join(",", strings.Select(r => r.record + ":" + r.value));
     }
+
+    // save (issue 16)
+    /// <summary>Puts the saved records back (replacing the current ones).</summary>
+    public static void LoadSerializedLists(List<RecordIntData> ints, List<RecordDoubleData> doubles, List<RecordStringData> strings)
+    {
+        intRecords.Clear();
+        doubleRecords.Clear();
+        stringRecords.Clear();
+        if (ints != null)
+            foreach (RecordIntData data in ints)
+                intRecords[data.record] = data.value;
+        if (doubles != null)
+            foreach (RecordDoubleData data in doubles)
+                doubleRecords[data.record] = data.value;
+        if (strings != null)
+            foreach (RecordStringData data in strings)
+                stringRecords[data.record] = data.value;
+    }
 }

@@ -55,4 +55,18 @@ public static class RunicDust
         currentCount = count;
         hash = SecurityController.SHAEncrypt(typeof(RunicDust).Name + count);
     }
+
+    // save (issue 16)
+    /// <summary>
+    /// Takes back a saved count when its hash (from GetCountAndHash) matches it; an edited count
+    /// is refused and the count becomes 0. False when refused.
+    /// </summary>
+    public static bool RestoreCount(int savedCount, string savedHash)
+    {
+        bool valid = savedHash == SecurityController.SHAEncrypt(typeof(RunicDust).Name + savedCount);
+        count = valid ? savedCount : 0;
+        if (CurrencyUpdated != null)
+            CurrencyUpdated();
+        return valid;
+    }
 }

@@ -8,4 +8,15 @@ public static class SceneController
     {
         return GameLogic.Instance != null;
     }
+
+    // save (issue 16)
+    /// <summary>Raised once the main scene has started and the save has been loaded.</summary>
+    public static event System.Action OnMainSceneStart;
+
+    /// <summary>Raises OnMainSceneStart (GameLogic calls it after loading the save).</summary>
+    public static void MainSceneStarted()
+    {
+        if (OnMainSceneStart != null)
+            OnMainSceneStart();
+    }
 }

@@ -70,4 +70,51 @@ public static class StatusEffectController
                 s_secondsRemaining[statusSource] = seconds;
         }
     }
+
+    // save (issue 16)
+    /// <summary>One saved status effect: its source, the seconds it has left and whether they count down.</summary>
+    [System.Serializable]
+    public class StatusEffectData
+    {
+        public StatusSource source;
+        public float secondsRemaining;
+        public bool countDown;
+    }
+
+    /// <summary>The active effects, for the save.</summary>
+    public static List<StatusEffectData> Serialize()
+    {
+        List<StatusEffectData> list = new List<StatusEffectData>();
+        foreach (KeyValuePair<StatusSource, float> pair in s_secondsRemaining)
+        {
+            list.Add(new StatusEffectData
+            {
+                source = pair.Key,
+                secondsRemaining = pair.Value,
+                countDown = statusEffectsBeingCountedDown.Contains(pair.Key)
+            });
+        }
+        return list;
+    }
+
+    /// <summary>Puts the saved effects back (replacing the active ones).</summary>
+    public static void Deserialize(List<StatusEffectData> list)
+    {
+        ResetAll();
+        if (list == null)
+            return;
+        foreach (StatusEffectData data in list)
+            SetStatusEffect(data.source, data.secondsRemaining, data.countDown);
+    }
+
+    /// <summary>The saved effects' contribution to the save hash.</summary>
+    public static string GetHashString(List<StatusEffectData> list)
+    {
+        string hash = "";
+        if (list == null)
+            return hash;
+        foreach (StatusEffectData data in list)
+            hash += data.source.ToString() + data.secondsRemaining.ToString() + data.countDown.ToString();
+        return hash;
+    }
 }

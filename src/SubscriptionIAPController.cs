@@ -44,6 +44,7 @@ public static class SubscriptionIAPController
     {
         bool wasSubscribed = IsSubscribed;
         storeSubscribed = false;
+        ServerVerified = true;
         foreach (Product product in products.all)
         {
             if (product.definition.type != ProductType.Subscription || !product.hasReceipt)
@@ -71,4 +72,19 @@ public static class SubscriptionIAPController
             Application.OpenURL(link);
         return link;
     }
+    // save (issue 16)
+    static bool previousSubscriber;
+
+    /// <summary>Whether the player has ever been a subscriber (kept in the save).</summary>
+    public static bool PreviousSubscriber
+    {
+        get { return previousSubscriber || IsSubscribed; }
+        set { previousSubscriber = value; }
+    }
+
+    /// <summary>True once the store has answered with the subscription's state in this session.</summary>
+    public static bool ServerVerified;
+
+    /// <summary>Whether the player was subscribed in the last saved session (set on load).</summary>
+    public static bool LastSaveSubscribed;
 }

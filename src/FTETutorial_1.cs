@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The first step of the first-time tutorial (tap the block). Created when a new game starts.
+/// </summary>
+public class FTETutorial_1 : MonoBehaviour
+{
+    /// <summary>The step running now, if any.</summary>
+    public static FTETutorial_1 Current;
+
+    /// <summary>Starts the tutorial's first step (once).</summary>
+    public static void CreateTutorial()
+    {
+        if (Current != null)
+            return;
+        Current = new GameObject("FTETutorial_1").AddComponent<FTETutorial_1>();
+    }
+
+    void OnDestroy()
+    {
+        if (Current == this)
+            Current = null;
+    }
+}
