@@ -35,9 +35,6 @@ public static class MobileSaveSystem
         }
 
         GameData.lastSaveTime = DateTime.UtcNow;
-        // The save hash reads the team's save data; a player who never chose a team saves the default.
-        if (TeamManager.TeamSelectedSaveData == null)
-            TeamManager.TeamSelectedSaveData = new TeamSaveData();
         if (MythicalBlockController.MythicalItemDefinitions == null && MythicalBlockController.Instance != null)
             MythicalBlockController.Instance.UpdateMythicalItemDefinitions();
 
@@ -95,6 +92,7 @@ public static class MobileSaveSystem
                 { "content", "Load" },
                 { "type", prefs == null ? "Unreadable" : "HashMismatch" }
             });
+            NewGame();
             GameData.loadSucceeded = false;
             return;
         }
@@ -126,6 +124,8 @@ public static class MobileSaveSystem
     {
         GameData.firstLaunchDate = DateTime.UtcNow;
         GameData.lastSaveTime = DateTime.UtcNow;
+        // No team chosen yet: the default team data (the save hash reads it).
+        TeamManager.TeamSelectedSaveData = new TeamSaveData();
     }
 
     /// <summary>
@@ -165,7 +165,7 @@ public static class MobileSaveSystem
         GameData.chestsOpened = Fit(prefs.specificChestsOpened, GameData.chestsOpened.Length);
         GameData.biomesUnlocked = Obscure(prefs.biomesUnlocked, GameData.biomesUnlocked.Length);
         // Saves before 6.8 did not record the first unlock of a biome: every unlocked biome counts as seen.
-        GameData.biomesUnlockedFirstTime = EncryptPrefs.IsOlderThanV69(version)
+        GameData.biomesUnlockedFirstTime = EncryptPrefs.IsOlderThanV68(version)
             ? Obscure(prefs.biomesUnlocked, GameData.biomesUnlockedFirstTime.Length)
             : Obscure(prefs.biomesFirstTimeUnlocked, GameData.biomesUnlockedFirstTime.Length);
         GameData.pickaxesUnlocked = Obscure(prefs.pickAxesUnlocked, GameData.pickaxesUnlocked.Length);
