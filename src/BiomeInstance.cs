@@ -74,4 +74,29 @@ public class BiomeInstance
         }
         return list[list.Count - 1];
     }
+
+    // Return reward (issue 16)
+    /// <summary>
+    /// The blocks the idle damage breaks in this biome in the given seconds: seconds × idle hit
+    /// damage ÷ the average block health blocks, shared out by the blocks' weights (whole blocks
+    /// only; blocks that get none are left out).
+    /// </summary>
+    public Dictionary<BlockIndex, int> BackgroundBlocks(int seconds)
+    {
+        Dictionary<BlockIndex, int> result = new Dictionary<BlockIndex, int>();
+        double averageHealth = AverageBlockHealth;
+        if (seconds <= 0 || averageHealth <= 0d || blocks.Count == 0)
+            return result;
+        double broken = seconds * IdleDamageController.currentIdleHitDamage / averageHealth;
+        double totalWeight = blocks.Values.Sum(b => Math.Max(0, b.BlockBaseWeight));
+        if (broken <= 0d || totalWeight <= 0d)
+            return result;
+        foreach (Block block in blocks.Values)
+        {
+            int count = (int)Math.Floor(broken * Math.Max(0, block.BlockBaseWeight) / totalWeight);
+            if (count > 0)
+                result[block.BlockType] = count;
+        }
+        return result;
+    }
 }

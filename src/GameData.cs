@@ -428,4 +428,10 @@ public static class GameData
         timeTravelCount = 0;
         localInboxRewards = new List<RewardData>();
     }
+
+    /// <summary>The picks earned in the given seconds away: the picks per second over that time.</summary>
+    public static double CalculatePicksGainFromOfflineSeconds(int seconds)
+    {
+        return seconds > 0 ? rawPPS * seconds : 0d;
+    }
 }

@@ -35,6 +35,7 @@ public class GameLogic : MonoBehaviour
         StartServices();
         StartEvents();
         SaveSystem.LoadCompleted();
+        ShowReturnReward();
     }
 
     /// <summary>Each second: the picks per second, and the idle hit on the block.</summary>
@@ -178,6 +179,17 @@ public class GameLogic : MonoBehaviour
             s_saveSystemInitialized = true;
         }
         SaveSystem.Load();
+        s_secondsAway = GameData.loadSucceeded ? (int)Math.Max(0d, (DateTime.UtcNow - GameData.lastSaveTime).TotalSeconds) : 0;
         SceneController.MainSceneStarted();
+    }
+
+    static int s_secondsAway;
+
+    /// <summary>The "while you were away" reward, when the player was away long enough since the last save.</summary>
+    static void ShowReturnReward()
+    {
+        if (UIReturnRewardScreen.EnoughSecondsToShow(s_secondsAway))
+            UIReturnRewardScreen.CreateReward(s_secondsAway, BiomeController.CurrentBiome.biomeLocation);
+        s_secondsAway = 0;
     }
 }

@@ -70,6 +70,8 @@ public static class MobileSaveSystem
     public static void Load()
     {
         PFCloudSave.SaveDataSource = EncryptPrefs.PrepareSaveDataForPF;
+        // The device's save is the one used: no cloud load is waited for.
+        PFCloudSave.PFLoadSkipped = true;
         string file = SaveFilePath(Application.persistentDataPath);
         if (!File.Exists(file))
         {

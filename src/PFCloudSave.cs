@@ -33,4 +33,11 @@ public static class PFCloudSave
             Analytics.LogPFError("CloudSave", error);
         });
     }
+
+    // Return reward (issue 16)
+    /// <summary>
+    /// True once the start has decided not to load the save from the cloud (the device's save was
+    /// loaded); screens that wait for a cloud load stop waiting then.
+    /// </summary>
+    public static bool PFLoadSkipped;
 }

@@ -3,8 +3,12 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
+using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
+using I2.Loc;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -153,5 +157,128 @@ namespace Game.Tests
             Assert.Null(EncryptPrefs.CreateFromJson("{not json"));
             Assert.Null(EncryptPrefs.CreateFromBytes(Encoding.UTF8.GetBytes("<Prefs><TotalPicks>x")));
         }
-    }
+    
+
+        static GameObject Child(GameObject parent, string name, params Type[] components)
+        {
+            GameObject child = new GameObject(name, new[] { typeof(RectTransform) }.Concat(components).ToArray());
+            child.transform.SetParent(parent.transform);
+            return child;
+        }
+
+        /// <summary>The reward screen's prefab as the asset holds it, and the overlay it opens in.</summary>
+        static void BuildReturnRewardScreen()
+        {
+            UIScreenManager screens = Add<UIScreenManager>();
+            screens.overLayer = new GameObject("OverLayer").transform;
+            screens.overLayerMax = new GameObject("OverLayerMax").transform;
+            GameObject prefab = (GameObject)Resources.Load("UI/Base/UIReturnRewardScreen");
+            if (prefab.GetComponent<UIReturnRewardScreen>())
+                return;
+            UIReturnRewardScreen screen = prefab.AddComponent<UIReturnRewardScreen>();
+            screen.BackgroundClickBlocker = Child(prefab, "Blocker");
+            screen.BackgroundClickBlockerCG = screen.BackgroundClickBlocker.AddComponent<CanvasGroup>();
+            screen.ContentRootCG = Child(prefab, "Content", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+            screen.biomeIdleTextCG = Child(prefab, "BiomeText", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+            screen.pickGainTextCG = Child(prefab, "PickText", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+            screen.AdbuttonCG = Child(prefab, "AdButtonGroup", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+            screen.backgroundImage = Child(prefab, "Background", typeof(Image)).GetComponent<Image>();
+            screen.bannerImage = Child(prefab, "Banner", typeof(Image)).GetComponent<Image>();
+            screen.gridLayout = Child(prefab, "Grid", typeof(UIGridLayout)).GetComponent<UIGridLayout>();
+            screen.pickGainText = Child(prefab, "PickGain", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+            GameObject awayText = Child(prefab, "AwayText", typeof(Localize), typeof(LocalizationParamsManager));
+            screen.whileAwayText = awayText.GetComponent<Localize>();
+            screen.whileAwayTextParam = awayText.GetComponent<LocalizationParamsManager>();
+            screen.adButton = Child(prefab, "AdButton");
+            screen.adButtonUnavailableRoot = Child(prefab, "AdUnavailable");
+            screen.adButtonUnavailableTween = screen.adButtonUnavailableRoot.AddComponent<CanvasGroup>();
+            screen.doubleRewardEliteRoot = Child(prefab, "Elite");
+            GameObject item = Child(prefab, "ItemTemplate", typeof(UIReturnRewardItem), typeof(CanvasGroup));
+            UIReturnRewardItem rewardItem = item.GetComponent<UIReturnRewardItem>();
+            rewardItem.alphaGroup = item.GetComponent<CanvasGroup>();
+            rewardItem.blockImage = Child(item, "Icon", typeof(Image)).GetComponent<Image>();
+            rewardItem.countText = Child(item, "Count", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+            screen.rewardItemTemplate = item;
+        }
+
+        /// <summary>
+        /// Plays with some picks per second, quits, and moves the save's time back by secondsAway
+        /// (the save is written again with its hash, as the game would have written it then).
+        /// </summary>
+        void PlayAndLeave(int secondsAway, bool subscribed)
+        {
+            StartGame();
+            GameData.ppsItemLevels["plainSword"] = 1;
+            GameData.updatePPS();
+            QuitAndForget();
+            EncryptPrefs prefs;
+            using (FileStream stream = File.OpenRead(SaveFile))
+                prefs = (EncryptPrefs)new XmlSerializer(typeof(EncryptPrefs)).Deserialize(stream);
+            prefs.lastSaveTime = DateTime.UtcNow.AddSeconds(-secondsAway).ToFileTimeUtc().ToString();
+            prefs.lastSessionSubscribed = subscribed;
+            prefs.finalHash = (string)typeof(EncryptPrefs).GetMethod("EncryptSalt", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(prefs, null);
+            using (FileStream stream = File.Create(SaveFile))
+                new XmlSerializer(typeof(EncryptPrefs)).Serialize(stream, prefs);
+        }
+
+        /// <summary>Starts again, collects the reward shown, and gives the picks and blocks it added.</summary>
+        static double ReturnAndCollect(out long[] blocksAdded)
+        {
+            BuildReturnRewardScreen();
+            StartGame();
+            TimerController.Stop("IdleIncome");
+            Assert.True(UIReturnRewardScreen.RewardGUIActive);
+            double picksBefore = GameData.currentPicks;
+            long[] before = GameData.activeBlockInventory.Select(b => (long)(int)b).ToArray();
+            StandInPlayer.Advance(3f);
+            UnityEngine.Object.FindObjectOfType<UIReturnRewardScreen>().OnCloseClick();
+            StandInPlayer.Advance(3f);
+            Assert.False(UIReturnRewardScreen.RewardGUIActive);
+            blocksAdded = GameData.activeBlockInventory.Select((b, i) => (int)b - before[i]).ToArray();
+            return GameData.currentPicks - picksBefore;
+        }
+
+        static void AssertBlocksFor(int seconds, int multiplier, long[] blocksAdded)
+        {
+            var expected = BiomeController.CurrentBiome.BackgroundBlocks(seconds);
+            Assert.NotEmpty(expected);
+            foreach (BlockIndex block in Enum.GetValues(typeof(BlockIndex)))
+            {
+                int count;
+                expected.TryGetValue(block, out count);
+                Assert.Equal(count * multiplier, blocksAdded[(int)block]);
+            }
+        }
+
+        [Fact]
+        public void ComingBackAfterAnHourShowsAndPaysTheOfflinePicksAndBlocks()
+        {
+            PlayAndLeave(3600, false);
+
+            long[] blocksAdded;
+            double picks = ReturnAndCollect(out blocksAdded);
+
+            int seconds = (int)Math.Round(picks / GameData.rawPPS);
+            Assert.InRange(seconds, 3600, 3602);
+            AssertBlocksFor(seconds, 1, blocksAdded);
+        }
+
+        [Fact]
+        public void ASubscriberGetsTheOfflineRewardDoubledAndAShortAbsenceGetsNone()
+        {
+            PlayAndLeave(3600, true);
+
+            long[] blocksAdded;
+            double picks = ReturnAndCollect(out blocksAdded);
+
+            int seconds = (int)Math.Round(picks / (2 * GameData.rawPPS));
+            Assert.InRange(seconds, 3600, 3602);
+            AssertBlocksFor(seconds, 2, blocksAdded);
+
+            QuitAndForget();
+            PlayAndLeave(600, false);
+            StartGame();
+            Assert.False(UIReturnRewardScreen.RewardGUIActive);
+        }
+}
 }
