@@ -6,6 +6,8 @@ using System.Xml.Serialization;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using I2.Loc;
+using PlayFab;
+using PlayFab.ClientModels;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,6 +25,7 @@ namespace Game.Tests
             GameData.loadSucceeded = false;
             GameData.audioVolume = 1f;
             BuffEventController.currentBuffStatusEffect = null;
+            GUITest.resetGameEnabled = false;
             foreach (string timer in new[] { "IdleIncome", "PickaxePower", "PickStore" }) TimerController.Stop(timer);
         }
 
@@ -279,6 +282,70 @@ namespace Game.Tests
             PlayAndLeave(600, false);
             StartGame();
             Assert.False(UIReturnRewardScreen.RewardGUIActive);
+        }
+
+        /// <summary>The screen manager and the fade a reset goes through.</summary>
+        static void BuildResetScene()
+        {
+            Add<UIScreenManager>();
+            FadeGUI fade = Add<FadeGUI>();
+            fade.cGroup = Child(fade.gameObject, "Fade", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+            fade.loadingTextCanvas = Child(fade.gameObject, "Loading", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+            fade.FadeImage = Child(fade.gameObject, "FadeImage", typeof(Image)).GetComponent<Image>();
+        }
+
+        static System.Collections.Generic.Dictionary<string, UserDataRecord> CloudData()
+        {
+            System.Collections.Generic.Dictionary<string, UserDataRecord> data = null;
+            PlayFabClientAPI.GetUserData(new GetUserDataRequest(), r => data = r.Data, e => { });
+            StandInPlayer.Advance(0.2f);
+            return data;
+        }
+
+        [Fact]
+        public void ResetClearsThePlayerAndTheCloudCopySavesAndStartsTheTutorial()
+        {
+            BuildResetScene();
+            StartGame();
+            StandInPlayer.Advance(1f);
+            Assert.True(PlayFabClientAPI.IsClientLoggedIn());
+            GameData.currentPicks = 500;
+            PickaxeController.UnlockPickaxe(Pickaxe.Stone, true);
+            RunicDust.Award(10, RunicDust.RunicRewardOrigins.Chest);
+            for (int i = 0; i < GameData.tutorialsCompleted.Length; i++) GameData.tutorialsCompleted[i] = true;
+            PFCloudSave.AttemptSaveWithoutDelay();
+            StandInPlayer.Advance(0.2f);
+            string cloudSave = CloudData()[PFCloudSave.SaveDataKey].Value;
+
+            SaveSystem.DestructiveGameReset(false);
+            StandInPlayer.Advance(3f);
+
+            Assert.Equal(0, GameData.currentPicks);
+            Assert.False(PickaxeController.IsUnlocked(Pickaxe.Stone));
+            Assert.Equal(0, RunicDust.GetCount());
+            Assert.True(GameData.loadSucceeded);
+            Assert.Contains("<CurrentPicks>0</CurrentPicks>", File.ReadAllText(SaveFile));
+            var cloud = CloudData();
+            Assert.False(cloud.ContainsKey(PFCloudSave.SaveDataKey));
+            Assert.Equal(cloudSave, cloud[PlatformCloudSave.BackupKey].Value);
+            Assert.False(GameData.tutorialsCompleted[0]);
+            Assert.NotNull(FTETutorial_1.Current);
+        }
+
+        [Fact]
+        public void ResetSkippingTheTutorialMarksItDone()
+        {
+            BuildResetScene();
+            StartGame();
+            GameData.currentPicks = 500;
+
+            SaveSystem.DestructiveGameReset(true);
+            StandInPlayer.Advance(3f);
+
+            Assert.Equal(0, GameData.currentPicks);
+            Assert.All(GameData.tutorialsCompleted, Assert.True);
+            Assert.Null(FTETutorial_1.Current);
+            Assert.True(GUITest.resetGameEnabled);
         }
 }
 }
