@@ -45,7 +45,52 @@ static class Program
         new GameObject("BossController").AddComponent<BossControllerNew>();
         new GameObject("Furnace").AddComponent<FurnaceController>();
         new GameObject("Garden").AddComponent<GardenController>();
+        UIScreenManager screens = new GameObject("UIScreenManager").AddComponent<UIScreenManager>();
+        screens.overLayer = new GameObject("OverLayer").transform;
+        screens.overLayerMax = new GameObject("OverLayerMax").transform;
+        FadeGUI fade = new GameObject("FadeGUI").AddComponent<FadeGUI>();
+        fade.cGroup = new GameObject("Fade").AddComponent<UnityEngine.CanvasGroup>();
+        fade.loadingTextCanvas = new GameObject("Loading").AddComponent<UnityEngine.CanvasGroup>();
+        fade.FadeImage = new GameObject("FadeImage").AddComponent<UnityEngine.UI.Image>();
+        BuildReturnRewardPrefab();
         new GameObject("MythicalBlockController").AddComponent<MythicalBlockController>().MythicalGameObjectsList = new System.Collections.Generic.List<MythicalItemDefinition>();
+    }
+
+    /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
+    static void BuildReturnRewardPrefab()
+    {
+        GameObject prefab = (GameObject)Resources.Load("UI/Base/UIReturnRewardScreen");
+        UIReturnRewardScreen screen = prefab.AddComponent<UIReturnRewardScreen>();
+        screen.BackgroundClickBlocker = Child(prefab, "Blocker");
+        screen.BackgroundClickBlockerCG = screen.BackgroundClickBlocker.AddComponent<CanvasGroup>();
+        screen.ContentRootCG = Child(prefab, "Content").AddComponent<CanvasGroup>();
+        screen.biomeIdleTextCG = Child(prefab, "BiomeText").AddComponent<CanvasGroup>();
+        screen.pickGainTextCG = Child(prefab, "PickText").AddComponent<CanvasGroup>();
+        screen.AdbuttonCG = Child(prefab, "AdButtonGroup").AddComponent<CanvasGroup>();
+        screen.backgroundImage = Child(prefab, "Background").AddComponent<UnityEngine.UI.Image>();
+        screen.bannerImage = Child(prefab, "Banner").AddComponent<UnityEngine.UI.Image>();
+        screen.gridLayout = Child(prefab, "Grid").AddComponent<UIGridLayout>();
+        screen.pickGainText = Child(prefab, "PickGain").AddComponent<TMPro.TextMeshProUGUI>();
+        GameObject awayText = Child(prefab, "AwayText");
+        screen.whileAwayText = awayText.AddComponent<I2.Loc.Localize>();
+        screen.whileAwayTextParam = awayText.AddComponent<I2.Loc.LocalizationParamsManager>();
+        screen.adButton = Child(prefab, "AdButton");
+        screen.adButtonUnavailableRoot = Child(prefab, "AdUnavailable");
+        screen.adButtonUnavailableTween = screen.adButtonUnavailableRoot.AddComponent<CanvasGroup>();
+        screen.doubleRewardEliteRoot = Child(prefab, "Elite");
+        GameObject item = Child(prefab, "ItemTemplate");
+        UIReturnRewardItem rewardItem = item.AddComponent<UIReturnRewardItem>();
+        rewardItem.alphaGroup = item.AddComponent<CanvasGroup>();
+        rewardItem.blockImage = Child(item, "Icon").AddComponent<UnityEngine.UI.Image>();
+        rewardItem.countText = Child(item, "Count").AddComponent<TMPro.TextMeshProUGUI>();
+        screen.rewardItemTemplate = item;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name, typeof(RectTransform));
+        child.transform.SetParent(parent.transform);
+        return child;
     }
 
     static void Run(string line)
