@@ -103,10 +103,14 @@ public static class MobileSaveSystem
         GameData.loadSucceeded = true;
     }
 
-    /// <summary>What a game reset does to the systems beyond GameData (GameData.resetData runs before).</summary>
+    /// <summary>
+    /// What a game reset does to the systems beyond GameData (GameData.resetData runs before). The
+    /// fresh game is then the player's state, so it may be saved even over a refused save.
+    /// </summary>
     public static void ResetGame()
     {
         NewGame();
+        GameData.loadSucceeded = true;
         PickaxeController.SwitchPickaxe(Pickaxe.Wood);
         RunicDust.RestoreCount(0, SecurityController.SHAEncrypt(typeof(RunicDust).Name + 0));
         EnderPearls.RestoreCount(0, SecurityController.SHAEncrypt(typeof(EnderPearls).Name + 0));

@@ -104,12 +104,19 @@ namespace Game.Tests
             string tampered = text.Replace("<CurrentPicks>40</CurrentPicks>", "<CurrentPicks>99999</CurrentPicks>");
             File.WriteAllText(SaveFile, tampered);
 
+            BuildResetScene();
             StartGame();
 
             Assert.False(GameData.loadSucceeded);
             Assert.Equal(0, GameData.currentPicks);
             StandInPlayer.Quit();
             Assert.Equal(tampered, File.ReadAllText(SaveFile));
+
+            // A reset asked for by the player replaces it with a fresh game.
+            SaveSystem.DestructiveGameReset(true);
+            StandInPlayer.Advance(1f);
+            Assert.True(GameData.loadSucceeded);
+            Assert.Contains("<CurrentPicks>0</CurrentPicks>", File.ReadAllText(SaveFile));
         }
 
         [Fact]
