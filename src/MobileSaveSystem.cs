@@ -122,6 +122,7 @@ public static class MobileSaveSystem
         InventoryController.UnclaimedItems.Clear();
         ChestMemory.instance.counts = new int[ChestMemory.instance.counts.Length];
         ChestController.instance.RestoreSerializedData(null, null, null, 0, 0);
+        ArtifactController.instance.ResetAll();
         GameData.updatePPS();
     }
 

@@ -71,9 +71,13 @@ namespace Game.Tests
             int potionLevel = potion.Level, potionQuantity = potion.Quantity;
             RunicDust.Award(25, RunicDust.RunicRewardOrigins.Chest);
             Assert.True(ChestController.instance.TryAddChest(ChestSize.silver));
+            ArtifactController.instance.AddNewArtifact(ArtifactController.instance.GenerateNewArtifact(3));
+            ArtifactData artifact = ArtifactController.instance.GetAllArtifacts()[0];
+            int artifactSeed = artifact.randomSeedValue, artifactPower = artifact.basePowerLevel;
             GameData.audioVolume = 0.25f;
             QuitAndForget();
             Assert.Equal(0, GameData.currentPicks);
+            Assert.Empty(ArtifactController.instance.GetAllArtifacts());
 
             StartGame();
 
@@ -91,6 +95,9 @@ namespace Game.Tests
             Assert.Equal(ChestSize.silver, ChestController.instance.chests[0].chestSize);
             Assert.NotEqual(ChestState.closed, ChestController.instance.chests[0].chestState);
             Assert.Equal(0.25f, GameData.audioVolume);
+            artifact = Assert.Single(ArtifactController.instance.GetAllArtifacts());
+            Assert.Equal(artifactSeed, artifact.randomSeedValue);
+            Assert.Equal(artifactPower, artifact.basePowerLevel);
         }
 
         [Fact]
