@@ -15,8 +15,6 @@ public class PPSItem : ScriptableObject
     public bool isPPSItemStaticValue;
     public SpecialEvent season;
     public bool hasOldSeasonalTreasureEnum;
-    /// <summary>The treasure enum value an older save kept this item under (when hasOldSeasonalTreasureEnum).</summary>
-    public SeasonalTreasure seasonalTreasure;
     public bool shouldSkipAchievementCheck;
     public string audioToPlayWhenPurchased;
     public double basePPS;
@@ -29,4 +27,8 @@ public class PPSItem : ScriptableObject
         int level;
         return GameData.ppsItemLevels.TryGetValue(itemId, out level) ? level : 0;
     }
+
+    // save (issue 16)
+    /// <summary>The old SeasonalTreasure value of a seasonal item (when hasOldSeasonalTreasureEnum).</summary>
+    public SeasonalTreasure seasonalTreasure;
 }
