@@ -12,11 +12,20 @@ public class PopupViewController
     /// <summary>How many popups have been shown.</summary>
     public int ShownCount { get; private set; }
 
+    float shownAt;
+
+    /// <summary>True while the last popup is on screen (for its duration).</summary>
+    public bool PopupActive()
+    {
+        return CurrentPopup != null && Time.time < shownAt + CurrentPopup.duration;
+    }
+
     public void ShowPopup(FlybyPopup popup, bool priority = false)
     {
         if (popup == null)
             return;
         CurrentPopup = popup;
+        shownAt = Time.time;
         ShownCount++;
         Debug.Log("[popup] " + popup.title + ": " + popup.body);
     }

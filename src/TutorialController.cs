@@ -35,4 +35,16 @@ public class TutorialController
         for (int i = 0; i < GameData.tutorialsCompleted.Length; i++)
             GameData.tutorialsCompleted[i] = true;
     }
+
+    // Mobs (issue 10): the features the first-time tutorial unlocks step by step. The tutorial
+    // here has no steps before them, so they are open from the start.
+    public static bool ChestDiscoveryEnabled()
+    {
+        return true;
+    }
+
+    public static bool SkillTreeEnabled()
+    {
+        return true;
+    }
 }
