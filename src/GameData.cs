@@ -436,4 +436,8 @@ public static class GameData
     {
         return seconds > 0 ? rawPPS * seconds : 0d;
     }
+
+    // store (issue 13)
+    /// <summary>The store's rows, as the store screen built them; the store pip reads them.</summary>
+    public static List<GearStoreItem> GearStoreItemList = new List<GearStoreItem>();
 }

@@ -29,4 +29,56 @@ public static class PPSBiomeItems
         }
         return (float)(rate * count);
     }
+
+    // store (issue 13)
+    /// <summary>What the first relic of a biome costs in its commonest block, before the cost curve.</summary>
+    const int RelicBaseCost = 100;
+    static readonly string relicTexPath = "Textures/Items/Relics/";
+    static readonly Dictionary<BiomeItem, UnityEngine.Sprite> spriteCache = new Dictionary<BiomeItem, UnityEngine.Sprite>();
+
+    /// <summary>The biome the relic belongs to.</summary>
+    static Biomes GetBiome(BiomeItem item)
+    {
+        return (Biomes)Enum.Parse(typeof(Biomes), item.ToString().Replace("Relic", ""));
+    }
+
+    /// <summary>
+    /// True when the store offers the relic: its biome is unlocked and fewer are owned than one
+    /// per prestige plus one.
+    /// </summary>
+    public static bool ShowInStore(BiomeItem item)
+    {
+        return (bool)GameData.biomesUnlocked[(int)GetBiome(item)] && (int)GameData.biomeItems[(int)item] < PrestigeController.Level + 1;
+    }
+
+    /// <summary>
+    /// The price of the next relic: the biome's commonest block, RelicBaseCost raised along the
+    /// balance's cost curve for that count, lowered by the store discount.
+    /// </summary>
+    public static ItemCost GetCost(BiomeItem item)
+    {
+        int next = (int)GameData.biomeItems[(int)item] + 1;
+        return new ItemCost(PPSGear.GetCommonestBlock(GetBiome(item)), ItemCostTiers.ScaledCostForItem(RelicBaseCost, next), true);
+    }
+
+    public static bool HasSpriteCached(BiomeItem item)
+    {
+        return spriteCache.ContainsKey(item);
+    }
+
+    /// <summary>The relic's icon, loaded on first use and kept.</summary>
+    public static UnityEngine.Sprite GetSprite(BiomeItem item)
+    {
+        if (!HasSpriteCached(item))
+        {
+            spriteCache[item] = UnityEngine.Resources.Load<UnityEngine.Sprite>(relicTexPath + item);
+        }
+        return spriteCache[item];
+    }
+
+    /// <summary>Starts loading the relic's icon.</summary>
+    public static UnityEngine.ResourceRequest GetspriteAsync(BiomeItem item)
+    {
+        return UnityEngine.Resources.LoadAsync<UnityEngine.Sprite>(relicTexPath + item);
+    }
 }

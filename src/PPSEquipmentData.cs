@@ -6,4 +6,59 @@ public class PPSEquipmentData : ScriptableObject
 {
     public PPSEquipment ppsEquipment;
     public List<PPSItem> ppsEquipments = new List<PPSItem>();
+
+    // store (issue 13)
+    /// <summary>
+    /// The item of the chain the store sells next: the first one, in chain order, whose biome is
+    /// unlocked and that has a level left; null when there is none.
+    /// </summary>
+    public PPSItem GetNextPPSItemAvailable()
+    {
+        foreach (PPSItem item in ppsEquipments)
+        {
+            if (PPSGear.IsBiomeUnlocked(item) && item.IsAvailableToPurchase())
+            {
+                return item;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The last item of the chain whose biome is unlocked; the first item when none is.</summary>
+    public PPSItem GetHighestUnlockablePPSItemInChain()
+    {
+        PPSItem highest = ppsEquipments.Count > 0 ? ppsEquipments[0] : null;
+        foreach (PPSItem item in ppsEquipments)
+        {
+            if (PPSGear.IsBiomeUnlocked(item))
+            {
+                highest = item;
+            }
+        }
+        return highest;
+    }
+
+    /// <summary>
+    /// Links each item back to this chain once the data is loaded, as the asset's serialized
+    /// reference does in the editor (PPSEquipmentManagerData.PopulatePPSEquipmentDataEditor).
+    /// </summary>
+    [System.Runtime.Serialization.OnDeserialized]
+    void LinkItems(System.Runtime.Serialization.StreamingContext context)
+    {
+        foreach (PPSItem item in ppsEquipments)
+        {
+            item.parentPPSEquipment = this;
+        }
+    }
+
+    /// <summary>The levels the player owns across the whole chain.</summary>
+    public int GetTotalAmountOfLevelsUnlocked()
+    {
+        int total = 0;
+        foreach (PPSItem item in ppsEquipments)
+        {
+            total += item.GetLevel();
+        }
+        return total;
+    }
 }

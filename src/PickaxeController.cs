@@ -179,4 +179,47 @@ public static class PickaxeController
             path += "_glow";
         return Resources.Load<Sprite>(path);
     }
+
+    // store pip (issue 13)
+    /// <summary>The pickaxes in the order the store shows them: their order of progression.</summary>
+    public static readonly Pickaxe[] PickaxeRenderOrder = (Pickaxe[])Enum.GetValues(typeof(Pickaxe));
+
+    public static bool IsLocked(Pickaxe pickaxe)
+    {
+        return !IsUnlocked(pickaxe);
+    }
+
+    /// <summary>True for a pickaxe sold for blocks: it has a block cost and is not one found in chests.</summary>
+    public static bool IsPurchasable(Pickaxe pickaxe)
+    {
+        PickaxeBlueprint blueprint;
+        return GameBalance.gameBalance.PickaxeDef.TryGetValue(pickaxe, out blueprint) && blueprint.blockCost > 0 && blueprint.dropTier == 0;
+    }
+
+    /// <summary>The first biome (in order) whose blocks include the pickaxe's purchase block; Plain when none does.</summary>
+    public static Biomes GetBiomeAffinity(Pickaxe pickaxe)
+    {
+        BlockIndex block = GetPurchaseBlock(pickaxe);
+        foreach (Biomes biome in Enum.GetValues(typeof(Biomes)))
+        {
+            Dictionary<BlockIndex, Block> blocks;
+            if (GameBalance.gameBalance.BiomeDef.TryGetValue(biome, out blocks) && blocks.ContainsKey(block))
+            {
+                return biome;
+            }
+        }
+        return Biomes.Plain;
+    }
+
+    /// <summary>True for a pickaxe announced but not released yet; the balance marks none.</summary>
+    public static bool GetIsComingSoon(Pickaxe pickaxe)
+    {
+        return false;
+    }
+
+    /// <summary>True for a pickaxe kept out of the store; the balance hides none.</summary>
+    public static bool GetIsHidden(Pickaxe pickaxe)
+    {
+        return false;
+    }
 }

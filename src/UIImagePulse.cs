@@ -32,4 +32,11 @@ public class UIImagePulse : MonoBehaviour
         yield return new WaitForSeconds(SecondsShown);
         pulseImage.gameObject.SetActive(false);
     }
+
+    // store (issue 13)
+    /// <summary>Shows the texture as the pulsing icon.</summary>
+    public void showIndicator(Texture2D texture)
+    {
+        ShowIndicatorSprite(Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f)));
+    }
 }
