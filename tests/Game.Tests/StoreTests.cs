@@ -190,5 +190,201 @@ namespace Game.Tests
             Assert.Equal(new[] { "summer" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
             Assert.Empty(store.specialsHeader.eventButtons);
         }
+    
+
+        // Store rows, seasonal treasures and the store pip (issue 13)
+
+        static PPSItem PlainHelmet()
+        {
+            var chain = Fentetix.ScriptableSingleton<PPSEquipmentManagerData>.Instance.allPPSEquipmentData[PPSEquipment.Helmet];
+            // A saved game holds a level for every item, 0 for the ones not bought.
+            foreach (PPSItem item in chain.ppsEquipments) GameData.ppsItemLevels[item.itemId] = 0;
+            return chain.ppsEquipments[0];
+        }
+
+        /// <summary>What the store does with a row the player taps: pay, level the item, refresh the row.</summary>
+        static bool BuyRow(GearStoreItem row)
+        {
+            if (!GameData.AttemptToSpendCurrency(row.iCost, row.ppsItem.itemId)) return false;
+            PPSItemManager.IncrementItem(row.ppsItem, 1, true);
+            row.UpdateItem();
+            return true;
+        }
+
+        [Fact]
+        public void BuyingEquipmentSpendsItsBlocksLevelsTheItemAndRaisesPPS()
+        {
+            PrestigeController.Level = 1;
+            GameData.updatePPS();
+            double ppsBefore = GameData.rawPPS;
+            PPSItem helmet = PlainHelmet();
+            BlockIndex block = PPSGear.GetCommonestBlock(Biomes.Plain);
+            var row = new GearStoreItem(Struts.ItemType.Equipment, helmet);
+
+            Assert.False(row.skipped);
+            Assert.Equal(block, row.iCost.currencyBlock);
+            Assert.Equal(helmet.blockCost, row.iCost.cost);
+            Assert.Equal("+4.5 PPS", row.subLabel);
+
+            // Not enough blocks: the row shows have/need and nothing is spent or levelled.
+            GameData.AddBlockToInventory(block, helmet.blockCost - 1);
+            row.UpdateItem();
+            Assert.Equal((helmet.blockCost - 1) + "/" + helmet.blockCost, row.costLabel);
+            Assert.False(row.affordable);
+            Assert.False(BuyRow(row));
+            Assert.Equal(helmet.blockCost - 1, (int)GameData.activeBlockInventory[(int)block]);
+            Assert.Equal(0, GameData.ppsItemLevels[helmet.itemId]);
+
+            GameData.AddBlockToInventory(block, 1);
+            row.UpdateItem();
+            Assert.Equal(helmet.blockCost.ToString(), row.costLabel);
+            Assert.True(BuyRow(row));
+            Assert.Equal(0, (int)GameData.activeBlockInventory[(int)block]);
+            Assert.Equal(1, GameData.ppsItemLevels[helmet.itemId]);
+            Assert.Equal(ppsBefore + helmet.basePPS, GameData.rawPPS, 6);
+
+            // The refreshed row sells the second level (prestige 1 allows two) on the cost curve.
+            Assert.False(row.skipped);
+            Assert.Equal(2, row.nextLevel);
+            Assert.Equal(ItemCostTiers.ScaledCostForItem(helmet.blockCost, 2), row.iCost.cost);
+            Assert.True(row.iCost.cost > helmet.blockCost);
+        }
+
+        [Fact]
+        public void EquipmentOfALockedBiomeOrAtItsLevelCapLeavesTheStore()
+        {
+            PPSItem helmet = PlainHelmet();
+            GameData.ppsItemLevels[helmet.itemId] = 1;
+            // Prestige 0: one level per item, and the desert's helmet waits for the desert.
+            var row = new GearStoreItem(Struts.ItemType.Equipment, helmet);
+            Assert.True(row.skipped);
+
+            GameData.biomesUnlocked[(int)Biomes.Desert] = true;
+            row = new GearStoreItem(Struts.ItemType.Equipment, helmet);
+            Assert.False(row.skipped);
+            Assert.Equal("desertHelmet", row.ppsItem.itemId);
+            Assert.Equal(PPSGear.GetCommonestBlock(Biomes.Desert), row.iCost.currencyBlock);
+        }
+
+        [Fact]
+        public void TheStoreDiscountLowersTheEquipmentCostShownAndPaid()
+        {
+            PPSItem helmet = PlainHelmet();
+            BlockIndex block = PPSGear.GetCommonestBlock(Biomes.Plain);
+            StatController.UpdatePlayerStat(Stat.StoreDiscount, StatAdderHelper.StatAdderHelperSources.Source1, 20f);
+            try
+            {
+                var row = new GearStoreItem(Struts.ItemType.Equipment, helmet);
+                int discounted = helmet.blockCost - (int)Math.Floor(helmet.blockCost * 0.2);
+                Assert.Equal(discounted, row.iCost.cost);
+                Assert.Equal("0/" + discounted, row.costLabel);
+
+                GameData.AddBlockToInventory(block, helmet.blockCost);
+                Assert.True(BuyRow(row));
+                Assert.Equal(helmet.blockCost - discounted, (int)GameData.activeBlockInventory[(int)block]);
+            }
+            finally
+            {
+                StatController.RemoveStatModifier(Stat.StoreDiscount, StatAdderHelper.StatAdderHelperSources.Source1);
+            }
+        }
+
+        static PPSItem WinterTreasure()
+        {
+            var treasure = ScriptableObject.CreateInstance<PPSItem>();
+            treasure.itemId = "testWinterTreasure";
+            treasure.nameTerm = "Treasure/Winter";
+            treasure.IsSeasonal = true;
+            treasure.season = SpecialEvent.Winter;
+            treasure.costBlock = BlockIndex.Snow;
+            treasure.blockCost = 30;
+            treasure.doesAwardRunic = true;
+            treasure.percentPPSBoost = 0.05f;
+            return treasure;
+        }
+
+        [Fact]
+        public void ASeasonalTreasureIsSoldInItsSeasonAndBoughtOnceForItsCost()
+        {
+            var pulse = Add<UIImagePulse>();
+            pulse.pulseImage = Part<UnityEngine.UI.Image>(pulse);
+            GameData.gfxQualitySetting = 0;
+            SpecialEvent season = EventController.ACTIVE_SEASON;
+            PPSItem treasure = WinterTreasure();
+            try
+            {
+                EventController.ACTIVE_SEASON = SpecialEvent.Easter;
+                Assert.True(new GearStoreItem(Struts.ItemType.SeasonalTreasure, treasure).skipped);
+
+                EventController.ACTIVE_SEASON = SpecialEvent.Winter;
+                var row = new GearStoreItem(Struts.ItemType.SeasonalTreasure, treasure);
+                Assert.False(row.skipped);
+                Assert.Equal("+5% PPS", row.subLabel);
+
+                GameData.AddBlockToInventory(BlockIndex.Snow, 29);
+                Assert.False(SeasonalGear.AttemptTreasurePurchase(treasure));
+                Assert.Equal(29, (int)GameData.activeBlockInventory[(int)BlockIndex.Snow]);
+                Assert.Equal(0, treasure.GetLevel());
+                Assert.Equal(0, RunicDust.GetCount());
+
+                GameData.AddBlockToInventory(BlockIndex.Snow, 1);
+                Assert.True(SeasonalGear.AttemptTreasurePurchase(treasure));
+                Assert.Equal(0, (int)GameData.activeBlockInventory[(int)BlockIndex.Snow]);
+                Assert.Equal(1, treasure.GetLevel());
+                Assert.Equal(50, RunicDust.GetCount());
+
+                // Bought once: the row leaves the store.
+                row.UpdateItem();
+                Assert.True(row.skipped);
+            }
+            finally
+            {
+                EventController.ACTIVE_SEASON = season;
+            }
+        }
+
+        [Fact]
+        public void PowerUpRowsCostTheBalancesRunicAndTheLeafFallOnlyInTheHarvest()
+        {
+            var refresh = new GearStoreItem(Struts.ItemType.StorePowerup, (int)Struts.StorePowerups.CooldownRefresh);
+            Assert.Equal(BlockIndex.Runic, refresh.iCost.currencyBlock);
+            Assert.Equal(GameBalance.gameBalance.cooldownRefreshCost, refresh.iCost.cost);
+            var mob = new GearStoreItem(Struts.ItemType.StorePowerup, (int)Struts.StorePowerups.InstantMob);
+            Assert.Equal(GameBalance.gameBalance.mobSummonCost, mob.iCost.cost);
+            Assert.False(mob.affordable);
+            RunicDust.Award(GameBalance.gameBalance.mobSummonCost, RunicDust.RunicRewardOrigins.Offerwall);
+            Assert.True(mob.affordable);
+            Assert.True(mob.iCost.AttemptPurchase());
+            Assert.Equal(0, RunicDust.GetCount());
+
+            Assert.True(new GearStoreItem(Struts.ItemType.StorePowerup, (int)Struts.StorePowerups.LeafFall).skipped);
+        }
+
+        [Fact]
+        public void TheStorePipShowsWhenAnItemOrAPickaxeCanBeBought()
+        {
+            PPSItem helmet = PlainHelmet();
+            BlockIndex block = PPSGear.GetCommonestBlock(Biomes.Plain);
+            GameData.GearStoreItemList = new System.Collections.Generic.List<GearStoreItem> { new GearStoreItem(Struts.ItemType.Equipment, helmet) };
+            var target = new GameObject("Pip");
+            var pip = Add<StoreItemAvailablePip>();
+            pip.gameObject.SetActive(false);
+            pip.useGearBuy = true;
+            pip.targetObject = target;
+            pip.gameObject.SetActive(true);
+            Assert.False(target.activeSelf);
+
+            GameData.AddBlockToInventory(block, helmet.blockCost);
+            Assert.True(target.activeSelf);
+            GameData.RemoveBlockFromInventory(block, 1);
+            Assert.False(target.activeSelf);
+
+            // A locked pickaxe sold for blocks the player has.
+            pip.usePickaxeBuy = true;
+            Pickaxe clay = Pickaxe.Clay;
+            Assert.True(PickaxeController.IsLocked(clay) && PickaxeController.IsPurchasable(clay));
+            GameData.AddBlockToInventory(PickaxeController.GetPurchaseBlock(clay), PickaxeController.GetBlockCost(clay));
+            Assert.True(target.activeSelf);
+        }
     }
 }
