@@ -92,14 +92,11 @@ public class PPSItem : ScriptableObject
     }
 
     /// <summary>
-    /// The levels that can be owned in the item's equipment chain up to and including this item.
+    /// The levels of the item that can be owned by now, the count the collection view sets against
+    /// the levels owned.
     /// </summary>
     public int GetMaxTotalUnlockLevel()
     {
-        if (parentPPSEquipment == null)
-        {
-            return GetMaxLevel();
-        }
-        return (parentPPSEquipment.ppsEquipments.IndexOf(this) + 1) * GetMaxLevel();
+        return GetMaxLevel();
     }
 }

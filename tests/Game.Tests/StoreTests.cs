@@ -13,6 +13,8 @@ namespace Game.Tests
             GameData.biomesUnlocked = new ObscuredBool[GameData.biomesUnlocked.Length];
             GameData.biomesUnlocked[(int)Biomes.Plain] = true;
             GameData.ppsItemLevels.Clear();
+            GameData.biomeItems = new ObscuredInt[GameData.biomeItems.Length];
+            GameData.GearStoreItemList.Clear();
             GameData.tutorialsCompleted = new bool[GameData.tutorialsCompleted.Length];
             GameData.currentPicks = 0;
             PrestigeController.Level = 0;
@@ -385,6 +387,30 @@ namespace Game.Tests
             Assert.True(PickaxeController.IsLocked(clay) && PickaxeController.IsPurchasable(clay));
             GameData.AddBlockToInventory(PickaxeController.GetPurchaseBlock(clay), PickaxeController.GetBlockCost(clay));
             Assert.True(target.activeSelf);
+        }
+    
+
+        [Fact]
+        public void TheCollectionCountsTheLevelsOfTheChainsTopItemAgainstWhatCanBeOwned()
+        {
+            PPSItem helmet = PlainHelmet();
+            PrestigeController.Level = 2;
+            GameData.biomesUnlocked[(int)Biomes.Desert] = true;
+            GameData.ppsItemLevels[helmet.itemId] = 3;
+            GameData.ppsItemLevels["desertHelmet"] = 1;
+
+            var gear = new GearItem(Struts.ItemType.Equipment, helmet);
+            Assert.Equal("desertHelmet", gear.ppsItem.itemId);
+            Assert.True(gear.unlocked);
+            Assert.Equal(4, gear.level);
+            Assert.Equal(1, gear.GetNumUnlocked());
+            Assert.Equal(3, gear.GetNumUnlockable());
+
+            GameData.biomeItems[(int)BiomeItem.PlainRelic] = 2;
+            Add<GameLogic>();
+            var relic = new GearItem(Struts.ItemType.BiomeSpecific, (int)BiomeItem.PlainRelic);
+            Assert.Equal(2, relic.GetNumUnlocked());
+            Assert.Equal(3, relic.GetNumUnlockable());
         }
     }
 }
