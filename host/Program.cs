@@ -54,6 +54,12 @@ static class Program
         fade.FadeImage = new GameObject("FadeImage").AddComponent<UnityEngine.UI.Image>();
         BuildReturnRewardPrefab();
         new GameObject("MythicalBlockController").AddComponent<MythicalBlockController>().MythicalGameObjectsList = new System.Collections.Generic.List<MythicalItemDefinition>();
+        // Mobs (issue 10): the main HUD, the flying block icons and the canvas register themselves; the mob controller is a scene object.
+        new GameObject("mainGUI").AddComponent<mainGUI>();
+        new GameObject("UIInventoryPop", typeof(RectTransform)).AddComponent<UIInventoryPop>();
+        UIMainCanvas canvas = new GameObject("UIMainCanvas", typeof(RectTransform)).AddComponent<UIMainCanvas>();
+        canvas.scaler = canvas.gameObject.AddComponent<UnityEngine.UI.CanvasScaler>();
+        new GameObject("MobController").AddComponent<MobControllerNew>();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>

@@ -64,8 +64,10 @@ public static class AbilityController
         // issues; until then they have no cooldown and stay hidden until owned.
         Ability lightning = new Ability(0, AbilityType.LightningStrike);
         Ability bucket = new BucketAbility(0, AbilityType.Bucket);
-        Ability gas = new Ability(0, AbilityType.GasCompressor);
-        foreach (Ability ability in new[] { lightning, bucket, gas })
+        Ability gas = new GasCompressor(0, AbilityType.GasCompressor);
+        // The legendary mob discovery ability (issue 10).
+        Ability mobDiscovery = new MobDiscoveryAbility(0, AbilityType.MobDiscovery);
+        foreach (Ability ability in new[] { lightning, bucket, gas, mobDiscovery })
         {
             ability.HideInUIUntilOwned = true;
             abilities.Add(ability.CurrentAbility, ability);

@@ -11,5 +11,6 @@ public enum AbilityType
     GasCompressor,
     TheBeastMainAbility,
     EnchantSpell,
-    PowerMonkey
+    PowerMonkey,
+    MobDiscovery
 }
