@@ -60,6 +60,11 @@ static class Program
         UIMainCanvas canvas = new GameObject("UIMainCanvas", typeof(RectTransform)).AddComponent<UIMainCanvas>();
         canvas.scaler = canvas.gameObject.AddComponent<UnityEngine.UI.CanvasScaler>();
         new GameObject("MobController").AddComponent<MobControllerNew>();
+        // The info line a creep shows ("Quick! Tap the Creep!"): a screen of the manager, closing itself.
+        GameObject infoModal = new GameObject(UITextInfoModal.PrefabScreenName);
+        infoModal.transform.SetParent(screens.transform);
+        infoModal.SetActive(false);
+        infoModal.AddComponent<UITextInfoModal>();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Mobs (issue 10): the parts in the build while MobControllerNew waits on UIReturnRewardScreen.</summary>
-    public class MobTests : SceneTest
+    /// <summary>Mobs (issue 10): the roll, taps, defeat and failure, the Iron chain, the abilities and the chats.</summary>
+    public class MobTests : SceneTest, System.IDisposable
     {
         enum TestOrigin { Test }
 
@@ -13,6 +14,19 @@ namespace Game.Tests
         {
             StatController.RemoveAllStatModifiersForOrigin(TestOrigin.Test);
             ResourceManager.rand = new System.Random(1);
+            AbilityController.ResetAll();
+            mainGUI.ToggleGUIState(mainGUI.GUIState.IdleReward, false);
+            ResourceManager.PopupViewController = new PopupViewController();
+        }
+
+        /// <summary>Drops what the tests left in the static state: their stats, the abilities, the biome.</summary>
+        public new void Dispose()
+        {
+            StatController.RemoveAllStatModifiersForOrigin(TestOrigin.Test);
+            AbilityController.ResetAll();
+            BiomeController.SetBiome(Biomes.Plain);
+            TimerController.Stop("MobController");
+            base.Dispose();
         }
 
         static ChatBoxData Chat(string name)
@@ -59,5 +73,328 @@ namespace Game.Tests
 
             Assert.True(UIFestiveEggPopup.EggsShown);
         }
-    }
+    
+        /// <summary>The scene the mob code runs in: the game's start and the objects the host scene holds.</summary>
+        static MobControllerNew MobScene()
+        {
+            Add<GameLogic>();
+            UIScreenManager screens = Add<UIScreenManager>();
+            AddScreen<UITextInfoModal>(screens, UITextInfoModal.PrefabScreenName);
+            new GameObject("TapClickArea", typeof(RectTransform)).AddComponent<TapClickArea>();
+            Add<mainGUI>();
+            Add<UIInventoryPop>();
+            UIMainCanvas canvas = Add<UIMainCanvas>();
+            canvas.scaler = canvas.gameObject.AddComponent<UnityEngine.UI.CanvasScaler>();
+            MobControllerNew controller = Add<MobControllerNew>();
+            StandInPlayer.Tick(1f / 30f);
+            MobControllerNew.ClearAllMobs();
+            StandInPlayer.Tick(1f / 30f);
+            return controller;
+        }
+
+        static MobGameObject[] Mobs()
+        {
+            return Object.FindObjectsOfType<MobGameObject>().Where(m => m.MobDataToUse != null).ToArray();
+        }
+
+        static MobGameObject Summon(MobType type)
+        {
+            MobControllerNew.SummonMob(type, 1, true);
+            StandInPlayer.Advance(1f);
+            return Mobs().Single(m => m.MobDataToUse.MobType == type);
+        }
+
+        /// <summary>A press of the mouse on the mob, and its release a few frames later.</summary>
+        static void TapOn(MobGameObject mob)
+        {
+            Camera camera = CameraController.GetCameraOfType(CameraController.CameraType.Main);
+            Input.SetMousePosition(camera.WorldToScreenPoint(mob.transform.position));
+            Input.Press(KeyCode.Mouse0);
+            StandInPlayer.Tick(1f / 30f);
+            Input.Release(KeyCode.Mouse0);
+            StandInPlayer.Advance(0.15f);
+        }
+
+        /// <summary>Taps the mob until it is gone, waiting for each new wave to come back in.</summary>
+        static void Defeat(MobGameObject mob)
+        {
+            for (int i = 0; i < 40 && mob != null; i++)
+            {
+                TapOn(mob);
+                if (mob != null && !mob.thisCollider.enabled)
+                    StandInPlayer.Advance(1.2f);
+            }
+            StandInPlayer.Tick(1f / 30f);
+        }
+
+        [Fact]
+        public void MobRollOnItsTimerSummonsAMobOfTheBiome()
+        {
+            MobScene();
+            GameObject summoned = null;
+            System.Action<GameObject> onSummoned = mob => summoned = summoned ?? mob;
+            MobControllerNew.OnMobSummoned += onSummoned;
+            StatController.UpdatePlayerStat(Stat.MobSpawn, TestOrigin.Test, 100f);
+            try
+            {
+                StandInPlayer.Advance(GameBalance.gameBalance.mobRollInterval + 1f);
+            }
+            finally
+            {
+                MobControllerNew.OnMobSummoned -= onSummoned;
+            }
+
+            Assert.NotNull(summoned);
+            MobData data = summoned.GetComponent<MobGameObject>().MobDataToUse;
+            Assert.True(data.BiomeAffinities.Contains(Biomes.Plain) || data.MobType == MobType.CreepChest);
+            Assert.True(MobControllerNew.IsMobActive());
+        }
+
+        [Fact]
+        public void NoMobIsRolledWhileTheHudIsInASpecialState()
+        {
+            MobScene();
+            StatController.UpdatePlayerStat(Stat.MobSpawn, TestOrigin.Test, 100f);
+            mainGUI.ToggleGUIState(mainGUI.GUIState.IdleReward, true);
+            try
+            {
+                StandInPlayer.Advance(GameBalance.gameBalance.mobRollInterval + 1f);
+            }
+            finally
+            {
+                mainGUI.ToggleGUIState(mainGUI.GUIState.IdleReward, false);
+            }
+
+            Assert.False(MobControllerNew.IsMobActive());
+        }
+
+        [Fact]
+        public void LuckShiftsTheMobWeights()
+        {
+            MobScene();
+            MobData lucky = Fentetix.ScriptableSingleton<MobManagerData>.Instance.mobDataList.First(d => d.BaseMobLuckWeight > 0 && !d.AvailableDuringEventOnly);
+            int before = MobControllerNew.GetAllMobData()[lucky.MobType].CurrentMobWeight;
+
+            StatController.UpdatePlayerStat(Stat.Luck, TestOrigin.Test, 10f);
+
+            Assert.Equal((int)(lucky.BaseMobWeight + StatController.CalculatedStats[Stat.Luck] * lucky.BaseMobLuckWeight), MobControllerNew.GetAllMobData()[lucky.MobType].CurrentMobWeight);
+            Assert.True(MobControllerNew.GetAllMobData()[lucky.MobType].CurrentMobWeight > before);
+        }
+
+        [Fact]
+        public void EventMobsWeighNothingOutOfTheirSeason()
+        {
+            MobScene();
+            MobData eventMob = Fentetix.ScriptableSingleton<MobManagerData>.Instance.mobDataList.First(d => d.AvailableDuringEventOnly);
+
+            Assert.Equal(0, MobControllerNew.GetAllMobData()[eventMob.MobType].CurrentMobWeight);
+        }
+
+        [Fact]
+        public void TappingACreepDownDefeatsItAndDropsItsBlocks()
+        {
+            MobScene();
+            int wins = RecordsController.GetIntRecord(Record.MobCreepWins);
+            int defeated = RecordsController.GetIntRecord(Record.MobsDefeated);
+            long[] blocksBefore = (long[])GameData.totalBlockInventory.Clone();
+            MobType? defeatedType = null;
+            System.Action<MobType> onDefeated = type => defeatedType = type;
+            MobControllerNew.OnMobDefeated += onDefeated;
+            MobGameObject creep = Summon(MobType.Creep);
+            try
+            {
+                Defeat(creep);
+            }
+            finally
+            {
+                MobControllerNew.OnMobDefeated -= onDefeated;
+            }
+
+            Assert.Equal(MobType.Creep, defeatedType);
+            Assert.True(creep == null);
+            Assert.Equal(wins + 1, RecordsController.GetIntRecord(Record.MobCreepWins));
+            Assert.Equal(defeated + 1, RecordsController.GetIntRecord(Record.MobsDefeated));
+            long gained = GameData.totalBlockInventory[(int)BlockIndex.Dirt] - blocksBefore[(int)BlockIndex.Dirt]
+                          + GameData.totalBlockInventory[(int)BlockIndex.Wood] - blocksBefore[(int)BlockIndex.Wood];
+            Assert.True(gained >= 2);
+            Assert.False(MobControllerNew.IsMobActive());
+        }
+
+        [Fact]
+        public void OneTapIsNotEnoughForACreep()
+        {
+            MobScene();
+            MobGameObject creep = Summon(MobType.Creep);
+
+            TapOn(creep);
+
+            Assert.True(creep != null);
+            Assert.True(MobControllerNew.IsMobActive());
+        }
+
+        [Fact]
+        public void APickaxeTheMobIsWeakAgainstDefeatsItInOneTap()
+        {
+            MobScene();
+            MobGameObject creep = Summon(MobType.Creep);
+            creep.PickaxesWeakAgainst.Add(PickaxeController.ActivePickaxe);
+            int defeated = RecordsController.GetIntRecord(Record.MobsDefeated);
+
+            TapOn(creep);
+            StandInPlayer.Tick(1f / 30f);
+
+            Assert.True(creep == null);
+            Assert.Equal(defeated + 1, RecordsController.GetIntRecord(Record.MobsDefeated));
+        }
+
+        [Fact]
+        public void MobDropAdderAddsToEachDrop()
+        {
+            StatController.UpdatePlayerStat(Stat.MobDropAdder, TestOrigin.Test, 3f);
+            long before = GameData.totalBlockInventory[(int)BlockIndex.Iron];
+
+            int awarded = MobControllerNew.AwardBlocksFromMob(BlockIndex.Iron, 4, false);
+
+            Assert.Equal(7, awarded);
+            Assert.Equal(before + 7, GameData.totalBlockInventory[(int)BlockIndex.Iron]);
+        }
+
+        [Fact]
+        public void AnUntappedMobFailsAndLeavesWithNothing()
+        {
+            MobScene();
+            long[] blocksBefore = (long[])GameData.totalBlockInventory.Clone();
+            int defeated = RecordsController.GetIntRecord(Record.MobsDefeated);
+            MobType? failed = null;
+            System.Action<MobType> onFailed = type => failed = type;
+            MobControllerNew.OnMobFailed += onFailed;
+            MobGameObject creep = Summon(MobType.IronCreep);
+            try
+            {
+                StandInPlayer.Advance(creep.MobDataToUse.Duration * 3 + 2f);
+            }
+            finally
+            {
+                MobControllerNew.OnMobFailed -= onFailed;
+            }
+
+            Assert.Equal(MobType.IronCreep, failed);
+            Assert.True(creep == null);
+            Assert.False(MobControllerNew.IsMobActive());
+            Assert.Equal(blocksBefore, GameData.totalBlockInventory);
+            Assert.Equal(defeated, RecordsController.GetIntRecord(Record.MobsDefeated));
+        }
+
+        [Fact]
+        public void TheIronDeviceChainsCreepToIronToGoldToDiamond()
+        {
+            MobScene();
+            // Past the first few creeps the info line no longer holds the next mob back.
+            RecordsController.SetRecord(Record.MobCreepWins, 5);
+            Add<DominatingDeviceOfIronScript>();
+            StandInPlayer.Tick(1f / 30f);
+            List<MobType> summoned = new List<MobType>();
+            System.Action<GameObject> onSummoned = mob => summoned.Add(mob.GetComponent<MobGameObject>().MobDataToUse.MobType);
+            MobControllerNew.OnMobSummoned += onSummoned;
+            try
+            {
+                Defeat(Summon(MobType.Creep));
+                Defeat(Mobs().Single(m => m.MobDataToUse.MobType == MobType.IronCreep));
+                StandInPlayer.Advance(1f);
+                Defeat(Mobs().Single(m => m.MobDataToUse.MobType == MobType.GoldCreep));
+                StandInPlayer.Advance(1f);
+                Defeat(Mobs().Single(m => m.MobDataToUse.MobType == MobType.DiamondCreep));
+                StandInPlayer.Advance(1f);
+            }
+            finally
+            {
+                MobControllerNew.OnMobSummoned -= onSummoned;
+            }
+
+            Assert.Equal(new[] { MobType.Creep, MobType.IronCreep, MobType.GoldCreep, MobType.DiamondCreep }, summoned);
+            Assert.Empty(Mobs());
+        }
+
+        [Fact]
+        public void MobDiscoverySummonsWeightedMobs()
+        {
+            MobScene();
+            Ability discovery = AbilityController.AbilityCollection[AbilityType.MobDiscovery];
+            discovery.UnlockAbility();
+            List<MobType> summoned = new List<MobType>();
+            System.Action<GameObject> onSummoned = mob => summoned.Add(mob.GetComponent<MobGameObject>().MobDataToUse.MobType);
+            MobControllerNew.OnMobSummoned += onSummoned;
+            try
+            {
+                Assert.True(discovery.ActivateAbility());
+                StandInPlayer.Advance(2f);
+            }
+            finally
+            {
+                MobControllerNew.OnMobSummoned -= onSummoned;
+            }
+
+            // Five of the one drawn mob, and a drawn mob always has weight.
+            Assert.Equal(5, summoned.Count);
+            Assert.Single(summoned.Distinct());
+            Assert.True(MobControllerNew.GetMobData(summoned[0]).CurrentMobWeight > 0);
+        }
+
+        [Fact]
+        public void LockedMobDiscoverySummonsNothing()
+        {
+            MobScene();
+
+            Assert.False(AbilityController.AbilityCollection[AbilityType.MobDiscovery].ActivateAbility());
+            StandInPlayer.Advance(1f);
+
+            Assert.False(MobControllerNew.IsMobActive());
+        }
+
+        [Fact]
+        public void GasCompressorFillsByItsEfficiencyAndAFullTankGivesItsBlocks()
+        {
+            MobScene();
+            Add<GasController>();
+            // The shipped gases are in biomes with no blocks yet; the scene's data gets one in the plain.
+            GasControllerData gases = Fentetix.ScriptableSingleton<GasControllerData>.Instance;
+            GasControllerData.GasData plainGas = new GasControllerData.GasData { gasBlock = BlockIndex.Helium, biome = Biomes.Plain };
+            gases.gases.Add(plainGas);
+            Ability compressor = AbilityController.AbilityCollection[AbilityType.GasCompressor];
+            compressor.UnlockAbility();
+            BlockIndex gas = GasController.instance.CurrentGasBlock;
+            long before = GameData.totalBlockInventory[(int)gas];
+
+            for (int use = 1; use <= 3; use++)
+            {
+                Assert.True(compressor.ActivateAbility());
+                Assert.Equal(0.25f * use, compressor.FillPercentLevel, 3);
+                StandInPlayer.Advance(1f);
+            }
+            Assert.Equal(before, GameData.totalBlockInventory[(int)gas]);
+
+            Assert.True(compressor.ActivateAbility());
+            gases.gases.Remove(plainGas);
+
+            Assert.Equal(BlockIndex.Helium, gas);
+            Assert.Equal(0f, compressor.FillPercentLevel);
+            Assert.Equal(before + 20, GameData.totalBlockInventory[(int)gas]);
+        }
+
+        [Fact]
+        public void GasCompressorWithNoGasGivesTheReason()
+        {
+            MobScene();
+            Add<GasController>();
+            Ability compressor = AbilityController.AbilityCollection[AbilityType.GasCompressor];
+            compressor.UnlockAbility();
+            string reason = null;
+            compressor.OnAbilityActivateFail += term => reason = term;
+
+            Assert.False(compressor.ActivateAbility());
+
+            Assert.Equal("ABILITY/NO_GAS_PRESENT", reason);
+            Assert.Equal(0f, compressor.FillPercentLevel);
+        }
+}
 }
