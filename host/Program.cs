@@ -60,11 +60,8 @@ static class Program
         UIMainCanvas canvas = new GameObject("UIMainCanvas", typeof(RectTransform)).AddComponent<UIMainCanvas>();
         canvas.scaler = canvas.gameObject.AddComponent<UnityEngine.UI.CanvasScaler>();
         new GameObject("MobController").AddComponent<MobControllerNew>();
-        // The info line a creep shows ("Quick! Tap the Creep!"): a screen of the manager, closing itself.
-        GameObject infoModal = new GameObject(UITextInfoModal.PrefabScreenName);
-        infoModal.transform.SetParent(screens.transform);
-        infoModal.SetActive(false);
-        infoModal.AddComponent<UITextInfoModal>();
+        // The info line a creep shows ("Quick! Tap the Creep!"): its prefab, as the asset holds it (it closes itself).
+        Resources.Load<GameObject>("UI/" + UITextInfoModal.PrefabScreenName).AddComponent<UITextInfoModal>();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>

@@ -78,8 +78,10 @@ namespace Game.Tests
         static MobControllerNew MobScene()
         {
             Add<GameLogic>();
-            UIScreenManager screens = Add<UIScreenManager>();
-            AddScreen<UITextInfoModal>(screens, UITextInfoModal.PrefabScreenName);
+            Add<UIScreenManager>();
+            GameObject infoModal = Resources.Load<GameObject>("UI/" + UITextInfoModal.PrefabScreenName);
+            if (infoModal.GetComponent<UITextInfoModal>() == null)
+                infoModal.AddComponent<UITextInfoModal>();
             new GameObject("TapClickArea", typeof(RectTransform)).AddComponent<TapClickArea>();
             Add<mainGUI>();
             Add<UIInventoryPop>();
