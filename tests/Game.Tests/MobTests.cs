@@ -193,6 +193,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InItsSeasonAnEventMobTakesThePlaceOfTheOneItReplaces()
+        {
+            MobScene();
+            EventController.ACTIVE_SEASON = SpecialEvent.Harvest;
+            Dictionary<MobType, MobData> mobs;
+            try
+            {
+                mobs = MobControllerNew.GetAllMobData();
+            }
+            finally
+            {
+                EventController.ACTIVE_SEASON = SpecialEvent.None;
+            }
+
+            Assert.Equal(0, mobs[MobType.Creep].CurrentMobWeight);
+            Assert.Equal(mobs[MobType.CreepTurkey].BaseMobWeight, mobs[MobType.CreepTurkey].CurrentMobWeight);
+            Assert.True(mobs[MobType.CreepTurkey].CurrentMobWeight > 0);
+        }
+
+        [Fact]
         public void TappingACreepDownDefeatsItAndDropsItsBlocks()
         {
             MobScene();
