@@ -153,6 +153,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithAnEmptyChestSlotTheRollMaySummonTheChestCreep()
+        {
+            MobScene();
+            Add<ChestController>();
+            StatController.UpdatePlayerStat(Stat.MobSpawn, TestOrigin.Test, 100f);
+            StatController.UpdatePlayerStat(Stat.ChestMobSpawn, TestOrigin.Test, 100f);
+
+            StandInPlayer.Advance(GameBalance.gameBalance.mobRollInterval + 1f);
+
+            Assert.Equal(new[] { MobType.CreepChest }, Mobs().Select(m => m.MobDataToUse.MobType).ToArray());
+        }
+
+        [Fact]
+        public void TheChestCreepsRollAddsAChest()
+        {
+            UIScreenManager screens = Add<UIScreenManager>();
+            AddScreen<UIChestDiscoverAnimation>(screens, UIChestDiscoverAnimation.PrefabScreenName);
+            ChestController chests = Add<ChestController>();
+            Add<CreepChestMobItemRoll>();
+
+            StandInPlayer.Tick(1f / 30f);
+
+            Assert.Single(chests.chests, c => c.chestState != ChestState.closed);
+            Assert.Equal(UIChestDiscoverAnimation.PrefabScreenName, screens.GetActiveScreenName());
+        }
+
+        [Fact]
         public void NoMobIsRolledWhileTheHudIsInASpecialState()
         {
             MobScene();
