@@ -65,7 +65,9 @@ public static class AbilityController
         Ability lightning = new Ability(0, AbilityType.LightningStrike);
         Ability bucket = new BucketAbility(0, AbilityType.Bucket);
         Ability gas = new Ability(0, AbilityType.GasCompressor);
-        foreach (Ability ability in new[] { lightning, bucket, gas })
+        // The enchant spell: the broken blocks' pieces read whether it is in use (BlockBreakEffect).
+        Ability enchant = new EnchantSpell(0, AbilityType.EnchantSpell);
+        foreach (Ability ability in new[] { lightning, bucket, gas, enchant })
         {
             ability.HideInUIUntilOwned = true;
             abilities.Add(ability.CurrentAbility, ability);

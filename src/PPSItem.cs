@@ -31,4 +31,8 @@ public class PPSItem : ScriptableObject
     // save (issue 16)
     /// <summary>The old SeasonalTreasure value of a seasonal item (when hasOldSeasonalTreasureEnum).</summary>
     public SeasonalTreasure seasonalTreasure;
+
+    // Chests (issue 12)
+    /// <summary>The item's picture, loaded from Resources when a view shows it.</summary>
+    public Trisibo.DelayedAsset spriteImage;
 }

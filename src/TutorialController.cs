@@ -47,4 +47,12 @@ public class TutorialController
     {
         return true;
     }
+
+    // Abilities (issue 7): like the features above, the boss is open from the start, as the
+    // tutorial here has no step before it.
+    /// <summary>True once the tutorial lets the boss (and the canvases that go with it) show.</summary>
+    public static bool BossEnabled()
+    {
+        return true;
+    }
 }
