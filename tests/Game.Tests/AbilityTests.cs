@@ -18,6 +18,9 @@ namespace Game.Tests
             screens = Add<UIScreenManager>();
             AbilityController.ResetAll();
             StatusEffectController.ResetAll();
+            TheBeastSecondaryAbility.beastAbilitiesActivated.Clear();
+            foreach (AbilityType type in BeastTypes)
+                StatController.RemoveAllStatModifiersForOrigin(type);
             StandInPlayer.Tick(0.01f);
         }
 
@@ -292,5 +295,114 @@ namespace Game.Tests
             StandInPlayer.Advance(1f);
             Assert.False(StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff));
         }
-    }
+    
+        // Beast and the ability bar (issue 7)
+        static readonly AbilityType[] BeastTypes =
+        {
+            AbilityType.LightningStrike, AbilityType.Bucket, AbilityType.GasCompressor, AbilityType.EnchantSpell, AbilityType.PowerMonkey
+        };
+
+        /// <summary>The HUD's ability bar: its canvas, and the slot buttons it shows and hides.</summary>
+        static UIAbilityScreen AbilityBar(int buttons)
+        {
+            GameObject root = new GameObject("AbilityScreen");
+            root.SetActive(false);
+            UIAbilityScreen bar = root.AddComponent<UIAbilityScreen>();
+            bar.abilityLayoutRootCanvas = Child<Canvas>(root, "AbilityLayout");
+            bar.otherHideRootCanvas = new[] { Child<Canvas>(root, "Other"), Child<Canvas>(root, "ChestDiscover") };
+            bar.otherHideRootCanvas[1].gameObject.AddComponent<UIChestDiscover>();
+            bar.abilitybuttons = Enumerable.Range(0, buttons).Select(HudButton).ToArray();
+            foreach (UIAbilityButton button in bar.abilitybuttons)
+                button.ReloadParticleEffect = Child(button.gameObject, "Reload");
+            root.SetActive(true);
+            StandInPlayer.Tick(0.01f);
+            return bar;
+        }
+
+        static TheBeastSecondaryAbility BeastSecondary(AbilityType type)
+        {
+            TheBeastSecondaryAbility secondary = new GameObject("BeastSecondary" + type).AddComponent<TheBeastSecondaryAbility>();
+            secondary.abilityType = type;
+            secondary.statToAffect = Stat.TapAdder;
+            secondary.value = 2f;
+            return secondary;
+        }
+
+        [Fact]
+        public void ABeastSecondarysStatModifierLastsWhileItLives()
+        {
+            CameraEffect camera = Add<CameraEffect>();
+            camera.cameraFilterSecondaryBeastEffect = Child<CameraFilterPack_Vision_Aura>(camera.gameObject, "Aura");
+            float tap = StatController.CalculatedStats[Stat.TapAdder];
+
+            TheBeastSecondaryAbility secondary = BeastSecondary(AbilityType.Bucket);
+            StandInPlayer.Advance(10f);
+            Assert.Equal(tap + 2f, StatController.CalculatedStats[Stat.TapAdder]);
+            Assert.True(camera.cameraFilterSecondaryBeastEffect.enabled);
+            Assert.Equal(new[] { AbilityType.Bucket }, TheBeastSecondaryAbility.beastAbilitiesActivated);
+
+            Object.Destroy(secondary.gameObject);
+            StandInPlayer.Tick(0.01f);
+            Assert.Equal(tap, StatController.CalculatedStats[Stat.TapAdder]);
+            Assert.False(camera.cameraFilterSecondaryBeastEffect.enabled);
+            Assert.Empty(TheBeastSecondaryAbility.beastAbilitiesActivated);
+        }
+
+        [Fact]
+        public void FiveBeastSecondariesUnlockTheMainAbilityIntoSlotTwo()
+        {
+            Add<CameraEffect>();
+            UIAbilityScreen bar = AbilityBar(3);
+            Potion.Quantity = 1;
+            AbilityController.AbilitiesEquipped[0] = Potion;
+            AbilityController.ActivateAbility(0, false);
+
+            // Four kinds, one of them twice, are not yet five.
+            foreach (AbilityType type in BeastTypes.Take(4).Concat(new[] { AbilityType.Bucket }))
+                BeastSecondary(type);
+            StandInPlayer.Tick(0.01f);
+            Assert.False(Beast.IsUnlocked());
+            Assert.Same(Potion, AbilityController.AbilitiesEquipped[0]);
+
+            BeastSecondary(BeastTypes[4]);
+            StandInPlayer.Tick(0.01f);
+
+            Assert.True(Beast.IsUnlocked());
+            Assert.Equal(new Ability[] { null, null, Beast, null, null }, AbilityController.AbilitiesEquipped);
+            Assert.Equal(Ability.AbilityState.Ready, Potion.CurrentAbilityState);
+            // The HUD's buttons show the new loadout: slot 0 empty, slot 2 the beast's ability.
+            Assert.True(bar.abilitybuttons[0].emptyRoot.activeSelf);
+            Assert.Same(Beast.AbilityIcon, bar.abilitybuttons[2].abilityIcon.sprite);
+            Assert.False(bar.abilitybuttons[2].emptyRoot.activeSelf);
+        }
+
+        [Fact]
+        public void TheAbilityBarHidesOnThePrimaryScreensAndShowsAsManyButtonsAsSlotsAreOpen()
+        {
+            UIAbilityScreen bar = AbilityBar(AbilityController.MAX_ABILITY_SLOTS);
+            Screen<UIScreenManager.UIScreen>("StoreScreen");
+            Screen<UIScreenManager.UIScreen>("PickaxeScreen");
+            UIScreenManager.UIScreen modal = Screen<UIScreenManager.UIScreen>("ModalScreen");
+            modal.isModal = true;
+
+            // With nothing equipped no button shows; one equipped shows every open slot.
+            Assert.All(bar.abilitybuttons, b => Assert.False(b.gameObject.activeSelf));
+            Assert.False(bar.abilityLayoutRootCanvas.enabled);
+            Potion.UnlockAbility();
+            Assert.True(AbilityController.EquipAbility(AbilityType.PPSBoostPotion, AbilityType.None, false));
+            Assert.Equal(new[] { true, true, true, false, false }, bar.abilitybuttons.Select(b => b.gameObject.activeSelf));
+            AbilityController.AddAbilitySlot(AbilityController.OriginSlot.EnderPearls);
+            Assert.Equal(new[] { true, true, true, true, false }, bar.abilitybuttons.Select(b => b.gameObject.activeSelf));
+
+            screens.Show("PickaxeScreen");
+            Assert.True(bar.abilityLayoutRootCanvas.enabled);
+            Assert.True(bar.otherHideRootCanvas[0].enabled);
+            screens.Show("ModalScreen");
+            Assert.True(bar.abilityLayoutRootCanvas.enabled);
+            screens.Show("StoreScreen");
+            Assert.False(bar.abilityLayoutRootCanvas.enabled);
+            Assert.False(bar.otherHideRootCanvas[0].enabled);
+            Assert.False(bar.otherHideRootCanvas[1].enabled);
+        }
+}
 }
