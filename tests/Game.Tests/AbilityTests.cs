@@ -313,7 +313,10 @@ namespace Game.Tests
             bar.otherHideRootCanvas[1].gameObject.AddComponent<UIChestDiscover>();
             bar.abilitybuttons = Enumerable.Range(0, buttons).Select(HudButton).ToArray();
             foreach (UIAbilityButton button in bar.abilitybuttons)
+            {
                 button.ReloadParticleEffect = Child(button.gameObject, "Reload");
+                button.ReloadParticleEffect.SetActive(false);
+            }
             root.SetActive(true);
             StandInPlayer.Tick(0.01f);
             return bar;
@@ -403,6 +406,54 @@ namespace Game.Tests
             Assert.False(bar.abilityLayoutRootCanvas.enabled);
             Assert.False(bar.otherHideRootCanvas[0].enabled);
             Assert.False(bar.otherHideRootCanvas[1].enabled);
+        }
+
+        // Mythical machines (issue 11/15)
+        [Fact]
+        public void TheGauntletsShardCutsTheCooldownOfAnAbilityCoolingDown()
+        {
+            UIAbilityScreen bar = AbilityBar(3);
+            RectTransform tapArea = (RectTransform)new GameObject("TapArea", typeof(RectTransform)).AddComponent<TapClickArea>().transform;
+            tapArea.sizeDelta = new Vector2(400f, 200f);
+            MythicalBlockController mythical = Add<MythicalBlockController>();
+            mythical.MythicalGameObjectsList = new System.Collections.Generic.List<MythicalItemDefinition>
+            {
+                new MythicalItemDefinition { Type = MythicalPPSItemType.FabledGuantletOfFire }
+            };
+            mythical.UpdateMythicalItemDefinitions();
+            MythicalItemDefinition gauntletItem = MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.FabledGuantletOfFire];
+            gauntletItem.playerData.Level = 3;
+            MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.FabledGuantletOfFire] = gauntletItem;
+            GameObject shard = new GameObject("Shard");
+            Child<HealthHelper>(shard, "ShardBody");
+            Potion.UnlockAbility();
+            Potion.Quantity = 1;
+            AbilityController.AbilitiesEquipped[0] = Potion;
+
+            GuantletOfFireScript gauntlet = Add<GuantletOfFireScript>();
+            gauntlet.shardChildObject = shard;
+            StandInPlayer.Advance(5.1f);
+            // Nothing is cooling down: no shard.
+            Assert.Single(Object.FindObjectsOfType<HealthHelper>());
+
+            AbilityController.ActivateAbility(0, false);
+            StandInPlayer.Advance(40f);
+            Assert.Equal(Ability.AbilityState.OnCoolDown, Potion.CurrentAbilityState);
+            HealthHelper spawned = Object.FindObjectsOfType<HealthHelper>().Single(h => h.transform.parent.gameObject != shard);
+            int cooldown = Potion.CoolDown;
+
+            spawned.DecrementHealth(1);
+
+            // 5 s per shard plus the gauntlet's level 3.
+            Assert.Equal(cooldown - 8, Potion.CoolDown);
+            Assert.True(bar.abilitybuttons[0].ReloadParticleEffect.activeSelf);
+            StandInPlayer.Advance(5.1f);
+            Assert.False(bar.abilitybuttons[0].ReloadParticleEffect.activeSelf);
+
+            // Gone, the gauntlet spawns no more shards.
+            Object.Destroy(gauntlet.gameObject);
+            StandInPlayer.Advance(40f);
+            Assert.Single(Object.FindObjectsOfType<HealthHelper>());
         }
 }
 }
