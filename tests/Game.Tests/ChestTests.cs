@@ -20,6 +20,8 @@ namespace Game.Tests
                 GameData.pickaxesUnlocked[(int)pickaxe] = false;
             ChestMemory.instance.counts = new int[ChestMemory.instance.counts.Length];
             ResourceManager.rand = new System.Random(5);
+            PrestigeController.Level = 0;
+            StatController.RemoveAllStatModifiersForOrigin(StatAdderHelper.StatAdderHelperSources.Badge);
         }
 
         static UIScreenManager ScreensWith<T>(string screenName) where T : Component
@@ -166,5 +168,75 @@ namespace Game.Tests
             Assert.Equal(new[] { ChestSize.supermagical_premium, ChestSize.supermagical_premium }, GameData.chestPendingOpenQueue.ToArray());
             Assert.Equal(0, GameData.chestsOpened[(int)ChestSize.pickaxechest]);
         }
-    }
+    
+        // Chest contents view (issue 12)
+        static UIChestDropInfoLine DropLine(ChestDrops.DropType dropType)
+        {
+            UIChestDropInfoLine line = Add<UIChestDropInfoLine>("DropLine" + dropType);
+            line.dropType = dropType;
+            line.icon = line.gameObject.AddComponent<UnityEngine.UI.Image>();
+            line.textComponent = line.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+            line.textLoc = line.gameObject.AddComponent<I2.Loc.Localize>();
+            return line;
+        }
+
+        static string Chance(string colour, UIDropChance chance)
+        {
+            return "<color=" + colour + ">" + Localizer.GetLocalString(chance) + "</color> %";
+        }
+
+        [Fact]
+        public void TheContentsViewListsASizesDropsWithTheirChanceColours()
+        {
+            var lines = System.Enum.GetValues(typeof(ChestDrops.DropType)).Cast<ChestDrops.DropType>().ToDictionary(t => t, DropLine);
+
+            foreach (UIChestDropInfoLine line in lines.Values)
+                line.UpdateView(ChestSize.free);
+
+            // 2-3 drops of 5-10 common blocks, of 1-2 rare ones.
+            Assert.Equal("10-30", lines[ChestDrops.DropType.Block].textComponent.text);
+            Assert.StartsWith("2-6 <color=#", lines[ChestDrops.DropType.RareBlock].textComponent.text);
+            Assert.EndsWith(Localizer.GetLocalString(Rarity.Rare) + "</color>", lines[ChestDrops.DropType.RareBlock].textComponent.text);
+            Assert.Equal(Chance(ResourceManager.chanceLow, UIDropChance.Low), lines[ChestDrops.DropType.Ability].textComponent.text);
+            Assert.Equal(Chance(ResourceManager.chanceLow, UIDropChance.Low), lines[ChestDrops.DropType.Runic].textComponent.text);
+            Assert.Equal(new[] { ChestDrops.DropType.Block, ChestDrops.DropType.RareBlock, ChestDrops.DropType.Ability, ChestDrops.DropType.Runic },
+                lines.Where(l => l.Value.gameObject.activeSelf).Select(l => l.Key));
+
+            // The iron chest drops pickaxes, and no runic as it is not free.
+            foreach (UIChestDropInfoLine line in lines.Values)
+            {
+                line.gameObject.SetActive(true);
+                line.UpdateView(ChestSize.iron);
+            }
+            Assert.Equal(Chance(ResourceManager.chanceLow, UIDropChance.Low), lines[ChestDrops.DropType.Pickaxe].textComponent.text);
+            Assert.Equal(new[] { ChestDrops.DropType.Block, ChestDrops.DropType.RareBlock, ChestDrops.DropType.Ability, ChestDrops.DropType.Pickaxe },
+                lines.Where(l => l.Value.gameObject.activeSelf).Select(l => l.Key));
+
+            // A row is not listed twice while the guarantee row shows it.
+            UIChestDropInfoLine guarantee = DropLine(ChestDrops.DropType.Pickaxe);
+            guarantee.IsInGuaranteeArea = true;
+            guarantee.UpdateView(ChestSize.iron);
+            lines[ChestDrops.DropType.Pickaxe].UpdateMaybeViewBasedOnGuarantee(ChestSize.iron, guarantee);
+            Assert.False(lines[ChestDrops.DropType.Pickaxe].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheChestStatsRaiseTheFreeChestsBlocksAndAbilityChanceOnly()
+        {
+            UIChestDropInfoLine blocks = DropLine(ChestDrops.DropType.Block);
+            UIChestDropInfoLine ability = DropLine(ChestDrops.DropType.Ability);
+            StatController.UpdatePlayerStat(Stat.ChestBlockQuantities, StatAdderHelper.StatAdderHelperSources.Badge, 50f);
+            StatController.UpdatePlayerStat(Stat.ChestAbilityFind, StatAdderHelper.StatAdderHelperSources.Badge, 9f);
+
+            blocks.UpdateView(ChestSize.free);
+            ability.UpdateView(ChestSize.free);
+            Assert.Equal("15-45", blocks.textComponent.text);
+            Assert.Equal(Chance(ResourceManager.chanceMid, UIDropChance.Mid), ability.textComponent.text);
+
+            blocks.UpdateView(ChestSize.iron);
+            ability.UpdateView(ChestSize.iron);
+            Assert.Equal("10-30", blocks.textComponent.text);
+            Assert.Equal(Chance(ResourceManager.chanceLow, UIDropChance.Low), ability.textComponent.text);
+        }
+}
 }
