@@ -241,5 +241,25 @@ namespace Game.Tests
             StandInPlayer.Tick(0.01f);
             Assert.Equal(0f, StatController.CalculatedStats[Stat.BlockAdder]);
         }
-    }
+    
+        [Fact]
+        public void BrokenBlockPiecesSparkleOnlyWhileTheEnchantSpellIsInUse()
+        {
+            StartMining();
+            AbilityController.ResetAll();
+            BlockBreakEffect effect = Add<BlockBreakEffect>();
+            effect.ParticleSystemEnchantToSpawn = new GameObject("EnchantSparkle");
+            Transform spot = new GameObject("EnchantSpot").transform;
+            effect.enchantPositionTransforms = new System.Collections.Generic.List<Transform> { spot };
+
+            effect.startAnimation();
+            Assert.Equal(0, spot.childCount);
+
+            Ability enchant = AbilityController.AbilityCollection[AbilityType.EnchantSpell];
+            enchant.UnlockAbility();
+            Assert.True(enchant.ActivateAbility());
+            effect.startAnimation();
+            Assert.Equal(1, spot.childCount);
+        }
+}
 }
