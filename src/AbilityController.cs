@@ -67,7 +67,9 @@ public static class AbilityController
         Ability gas = new GasCompressor(0, AbilityType.GasCompressor);
         // The legendary mob discovery ability (issue 10).
         Ability mobDiscovery = new MobDiscoveryAbility(0, AbilityType.MobDiscovery);
-        foreach (Ability ability in new[] { lightning, bucket, gas, mobDiscovery })
+        // The enchant spell: the broken blocks' pieces read whether it is in use (BlockBreakEffect).
+        Ability enchant = new EnchantSpell(0, AbilityType.EnchantSpell);
+        foreach (Ability ability in new[] { lightning, bucket, gas, mobDiscovery, enchant })
         {
             ability.HideInUIUntilOwned = true;
             abilities.Add(ability.CurrentAbility, ability);
