@@ -288,5 +288,43 @@ namespace Game.Tests
             pip.CheckForEnable();
             Assert.Equal("available", pip.runicImagePip.sprite.name);
         }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TheAdListenerPaysAWatchedAdOnceWhicheverOfCloseAndRewardComesFirst(bool closedFirst)
+        {
+            StartGame();
+            Add<IronSourceObjectScript>();
+            IronSource.StandIn.MakeRewardedVideoReady();
+            StandInPlayer.Tick(0.1f);
+            int runic = RunicDust.GetCount();
+
+            AdsController.ShowAdForPlacement(AdsController.AdPlacements.RunicMachine);
+            IronSource.StandIn.CompleteRewardedVideo(closedFirst);
+            StandInPlayer.Advance(0.5f);
+
+            Assert.Equal(runic + 1, RunicDust.GetCount());
+        }
+
+        [Fact]
+        public void AnOfferwallCreditPaysItsRunicOnceAndARepeatedCallbackIsDropped()
+        {
+            StartGame();
+            Add<IronSourceObjectScript>();
+            IronSourceObjectScript.isFreshLaunchOfferwall = false;
+            IronSource.StandIn.OfferwallTotalCredits = 0;
+            StandInPlayer.Tick(0.1f);
+            int runic = RunicDust.GetCount();
+
+            IronSource.StandIn.CreditOfferwall(10);
+            StandInPlayer.Advance(0.2f);
+            Assert.Equal(runic + 10, RunicDust.GetCount());
+
+            IronSource.StandIn.OfferwallTotalCredits = 0;
+            IronSource.StandIn.CreditOfferwall(10);
+            StandInPlayer.Advance(0.2f);
+            Assert.Equal(runic + 10, RunicDust.GetCount());
+        }
     }
 }
