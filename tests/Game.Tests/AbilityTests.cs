@@ -455,5 +455,22 @@ namespace Game.Tests
             StandInPlayer.Advance(40f);
             Assert.Single(Object.FindObjectsOfType<HealthHelper>());
         }
-}
+
+        [Fact]
+        public void AStatLineShowsTheNextLevelsGainOnlyWhenAnUpgradeIsPossible()
+        {
+            var line = Add<AbilityStatLine>();
+            line.abilityStatNameText = Part<TextMeshProUGUI>(line);
+            line.abilityStatValueText = Part<TextMeshProUGUI>(line);
+            line.abilityStatNameTextLoc = line.abilityStatNameText.gameObject.AddComponent<I2.Loc.Localize>();
+            line.backgroundImage = Part<UnityEngine.UI.Image>(line);
+
+            line.SetupView(AbilityStatType.PPSBoostPercent, 5f, 10f, true, true);
+            Assert.Equal("5% <color=#00FF00FF>+5%</color>", line.abilityStatValueText.text);
+            line.SetupView(AbilityStatType.PPSBoostPercent, 5f, 10f, false, true);
+            Assert.Equal("5%", line.abilityStatValueText.text);
+            line.SetupView(AbilityStatType.PPSBoostPercent, 0f, 0f, false, true);
+            Assert.Equal("", line.abilityStatValueText.text);
+        }
+    }
 }
