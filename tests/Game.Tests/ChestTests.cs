@@ -238,5 +238,37 @@ namespace Game.Tests
             Assert.Equal("10-30", blocks.textComponent.text);
             Assert.Equal(Chance(ResourceManager.chanceLow, UIDropChance.Low), ability.textComponent.text);
         }
+
+        // Rewards and mailbox (issue 12)
+        [Fact]
+        public void CollectingEachRewardTypeGivesItAndTheMailboxKeepsIt()
+        {
+            Add<UIImagePulse>().pulseImage = Add<UnityEngine.UI.Image>("Pulse");
+            Add<ChestController>();
+            StandInPlayer.Tick(0.01f);
+            GameData.localInboxRewards.Clear();
+            Ability ability = AbilityController.AbilityCollection[AbilityType.PPSBoostPotion];
+            ability.UnlockAbility();
+            ability.Quantity = 0;
+            Pickaxe pickaxe = ChestController.GetDroppablePickaxes().First();
+            int runic = RunicDust.GetCount();
+
+            var chest = new RewardData { rewardType = RewardData.RewardType.chest, chestSizeToAward = ChestSize.iron, amount = 2.9 };
+            chest.Collect();
+            new RewardData { rewardType = RewardData.RewardType.ability, ability = AbilityType.PPSBoostPotion, amount = 3 }.Collect();
+            new RewardData { rewardType = RewardData.RewardType.pickaxe, pickaxeToAward = pickaxe }.Collect();
+            new RewardData { rewardType = RewardData.RewardType.runic, amount = 40 }.Collect();
+            new RewardData { rewardType = RewardData.RewardType.block, blockToAward = BlockIndex.Glass, amount = 7 }.Collect();
+
+            Assert.Equal(new[] { ChestSize.iron, ChestSize.iron }, GameData.chestPendingOpenQueue.ToArray());
+            Assert.Equal(3, ability.Quantity);
+            Assert.True(PickaxeController.IsUnlocked(pickaxe));
+            Assert.Equal(runic + 40, RunicDust.GetCount());
+            Assert.Equal(7, (int)GameData.activeBlockInventory[(int)BlockIndex.Glass]);
+
+            chest.SendToMailbox();
+            Assert.Same(chest, GameData.localInboxRewards.Single());
+            Assert.Equal(2, GameData.chestPendingOpenQueue.Count);
+        }
 }
 }
