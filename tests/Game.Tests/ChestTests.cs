@@ -270,5 +270,90 @@ namespace Game.Tests
             Assert.Same(chest, GameData.localInboxRewards.Single());
             Assert.Equal(2, GameData.chestPendingOpenQueue.Count);
         }
+
+        // Block inventory view (issue 12)
+        static BlockInventoryScrollController InventoryScroller(int blocksPerRow)
+        {
+            BlockInventoryScrollController controller = Add<BlockInventoryScrollController>();
+            controller.scroller = Part<EnhancedUI.EnhancedScroller.EnhancedScroller>(controller);
+            controller.HeaderViewSize = 40f;
+            controller.CellViewSize = 100f;
+            controller.blocksPerRow = blocksPerRow;
+
+            GameObject header = new GameObject("HeaderPrefab", typeof(RectTransform));
+            controller.headerPrefab = header.AddComponent<BlockItemDisplayHeader>();
+            ((BlockItemDisplayHeader)controller.headerPrefab).headerLocalize = header.AddComponent<I2.Loc.Localize>();
+            header.SetActive(false);
+
+            GameObject row = new GameObject("RowPrefab", typeof(RectTransform));
+            BlockItemDisplayScrollRow rowView = row.AddComponent<BlockItemDisplayScrollRow>();
+            rowView.itemDisplays = new System.Collections.Generic.List<UIBlockWidget>();
+            for (int i = 0; i < blocksPerRow; i++)
+            {
+                UIBlockWidget widget = Part<UIBlockWidget>(rowView);
+                widget.countText = widget.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+                rowView.itemDisplays.Add(widget);
+            }
+            controller.rowPrefab = rowView;
+            row.SetActive(false);
+            return controller;
+        }
+
+        /// <summary>The scroller's lists as the inventory tab lays them out: a header per biome, then rows of its blocks.</summary>
+        static void ListBiomes(BlockInventoryScrollController controller, params (Biomes biome, BlockIndex[] blocks)[] biomes)
+        {
+            var items = new EnhancedUI.SmallList<BaseCellData>();
+            var sections = new System.Collections.Generic.List<SectionData>();
+            var banners = new System.Collections.Generic.List<int>();
+            foreach (var (biome, blocks) in biomes)
+            {
+                var header = new BlockHeaderData { headerTextTerm = Localizer.GetTermKey(biome) };
+                items.Add(header);
+                banners.Add(sections.Count);
+                sections.Add(new SectionData { typeOfCell = header });
+                foreach (var chunk in blocks.Chunk(controller.blocksPerRow))
+                {
+                    var section = new SectionData();
+                    foreach (BlockIndex block in chunk)
+                    {
+                        var cell = new BlockCellData { blockDefinition = block };
+                        items.Add(cell);
+                        section.itemIndexes.Add(items.Count - 1);
+                        section.typeOfCell = cell;
+                    }
+                    sections.Add(section);
+                }
+            }
+            controller.SetData(items, sections, biomes.Length, banners);
+        }
+
+        [Fact]
+        public void TheBlockInventoryListsAHeaderPerBiomeAndRowsOfItsOwnedBlocks()
+        {
+            BlockIndex[] plain = GameBalance.gameBalance.BiomeDef[Biomes.Plain].Keys.Take(3).ToArray();
+            Biomes otherBiome = GameBalance.gameBalance.BiomeDef.Keys.First(b => b != Biomes.Plain);
+            BlockIndex[] other = GameBalance.gameBalance.BiomeDef[otherBiome].Keys.Except(plain).Take(1).ToArray();
+            for (int i = 0; i < plain.Length; i++)
+                GameData.activeBlockInventory[(int)plain[i]] = 10 + i;
+            GameData.activeBlockInventory[(int)other[0]] = 4;
+            BlockInventoryScrollController controller = InventoryScroller(2);
+            StandInPlayer.Tick(0.01f);
+
+            ListBiomes(controller, (Biomes.Plain, plain), (otherBiome, other));
+
+            var cells = controller.scroller.ActiveCellViews;
+            Assert.Equal(new[] { typeof(BlockItemDisplayHeader), typeof(BlockItemDisplayScrollRow), typeof(BlockItemDisplayScrollRow), typeof(BlockItemDisplayHeader), typeof(BlockItemDisplayScrollRow) },
+                cells.Select(c => c.GetType()));
+            Assert.Equal(Localizer.GetTermKey(Biomes.Plain), ((BlockItemDisplayHeader)cells[0]).headerLocalize.Term);
+            Assert.Equal(Localizer.GetTermKey(otherBiome), ((BlockItemDisplayHeader)cells[3]).headerLocalize.Term);
+            Assert.Equal(new[] { 40f, 100f, 100f, 40f, 100f }, cells.Select(c => ((RectTransform)c.transform).sizeDelta.y));
+
+            var shown = cells.OfType<BlockItemDisplayScrollRow>()
+                .Select(r => r.itemDisplays.Where(w => w.gameObject.activeSelf).Select(w => (w.Block, w.countText.text)).ToArray())
+                .ToArray();
+            Assert.Equal(new[] { (plain[0], "10"), (plain[1], "11") }, shown[0]);
+            Assert.Equal(new[] { (plain[2], "12") }, shown[1]);
+            Assert.Equal(new[] { (other[0], "4") }, shown[2]);
+        }
 }
 }
