@@ -261,5 +261,45 @@ namespace Game.Tests
             effect.startAnimation();
             Assert.Equal(1, spot.childCount);
         }
+
+        // Block discovery (issue 15)
+        static UIBlockDiscoveryWidget DiscoveryWidget(UIBlockDiscoveryPopup popup)
+        {
+            UIBlockDiscoveryWidget widget = Part<UIBlockDiscoveryWidget>(popup);
+            widget.parentPopup = popup;
+            widget.viewRoot = widget.gameObject;
+            widget.icon = widget.gameObject.AddComponent<UnityEngine.UI.Image>();
+            widget.titleText = Part<TMPro.TextMeshProUGUI>(widget);
+            UITweenColor tween = widget.gameObject.AddComponent<UITweenColor>();
+            tween.target = widget.icon;
+            widget.tweenColors = new[] { tween };
+            return widget;
+        }
+
+        [Fact]
+        public void ChoosingABlockInTheDiscoveryPopupSelectsItAndFadesTheOthers()
+        {
+            UIScreenManager screens = Add<UIScreenManager>();
+            UIBlockDiscoveryPopup popup = AddScreen<UIBlockDiscoveryPopup>(screens, DiscoveryController.PopupScreenName);
+            popup.widgets = new[] { DiscoveryWidget(popup), DiscoveryWidget(popup), DiscoveryWidget(popup) };
+            DiscoveryController.discoveryBlockProgress = 12;
+            StandInPlayer.Tick(0.01f);
+
+            DiscoveryController.OnPlayerDiscovery();
+            Assert.True(popup.gameObject.activeSelf);
+            Assert.Equal(0, DiscoveryController.discoveryBlockProgress);
+            popup.SetBlocks(new[] { BlockIndex.Glass, BlockIndex.Coal });
+            Assert.Equal(BlockIndex.Coal.GetLocalString(), popup.widgets[1].titleText.text);
+            Assert.Same(BlockLevelManager.BlockDataDict[BlockIndex.Coal].Icon, popup.widgets[1].icon.sprite);
+            Assert.False(popup.widgets[2].gameObject.activeSelf);
+            Assert.Null(popup.SelectedBlock);
+
+            popup.widgets[1].OnSelectBlockDiscovery();
+            StandInPlayer.Tick(1f);
+
+            Assert.Equal(BlockIndex.Coal, popup.SelectedBlock);
+            Assert.Equal(popup.widgets[0].tweenColors[0].fromColor, popup.widgets[0].icon.color);
+            Assert.Equal(popup.widgets[1].tweenColors[0].toColor, popup.widgets[1].icon.color);
+        }
 }
 }
