@@ -283,11 +283,13 @@ namespace Game.Tests
             UIBlockDiscoveryPopup popup = AddScreen<UIBlockDiscoveryPopup>(screens, DiscoveryController.PopupScreenName);
             popup.widgets = new[] { DiscoveryWidget(popup), DiscoveryWidget(popup), DiscoveryWidget(popup) };
             DiscoveryController.discoveryBlockProgress = 12;
+            BiomeController.SetBiome(Biomes.Plain);
             StandInPlayer.Tick(0.01f);
 
             DiscoveryController.OnPlayerDiscovery();
             Assert.True(popup.gameObject.activeSelf);
             Assert.Equal(0, DiscoveryController.discoveryBlockProgress);
+            Assert.Contains(popup.widgets[0].targetBlock, GameBalance.gameBalance.BiomeDef[Biomes.Plain].Keys);
             popup.SetBlocks(new[] { BlockIndex.Glass, BlockIndex.Coal });
             Assert.Equal(BlockIndex.Coal.GetLocalString(), popup.widgets[1].titleText.text);
             Assert.Same(BlockLevelManager.BlockDataDict[BlockIndex.Coal].Icon, popup.widgets[1].icon.sprite);
