@@ -244,5 +244,112 @@ namespace Game.Tests
             Assert.Equal("4", lineView.valueText.text);
             Assert.False(view.statLines.Last().Enabled);
         }
+
+        // Prestige, quest, about and pip screens (issue 8)
+        static UIPrestigeTab PrestigeTab()
+        {
+            var tab = Add<UIPrestigeTab>();
+            tab.LowerUnavail = new GameObject("LowerUnavail");
+            tab.LowerAvail = new GameObject("LowerAvail");
+            tab.PickCostPercentRoot = new GameObject("PickCostPercentRoot");
+            tab.PicksProgressRoot = new GameObject("PicksProgressRoot");
+            tab.PicksCostCompleteRoot = new GameObject("PicksCostCompleteRoot");
+            tab.PrestigeCountLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
+            tab.PrestigeRequirementBiomeLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
+            tab.PrestigeInfoLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
+            tab.ReqTextLoc = Part<I2.Loc.Localize>(tab);
+            tab.PrestigeInfoLoc = Part<I2.Loc.Localize>(tab);
+            tab.mapButton = Part<UITriggerButton>(tab);
+            tab.EndFrameCorners = new[] { Part<Image>(tab) };
+            tab.EndFrameAnimtions = new[] { Resources.Load<Sprite>("EndFrame0"), Resources.Load<Sprite>("EndFrame1") };
+            tab.PickCostBar = Part<UIBarFill>(tab);
+            tab.EnderPearlCountText = Part<TextMeshProUGUI>(tab);
+            tab.PickCostText = Part<TextMeshProUGUI>(tab);
+            tab.PickCostPercent = Part<TextMeshProUGUI>(tab);
+            tab.PrestigeButtonOverlay = Part<CanvasGroup>(tab);
+            return tab;
+        }
+
+        /// <summary>The error sounds still playing (the clip is given a length so they last).</summary>
+        static int ErrorSoundsPlaying()
+        {
+            return UnityEngine.Object.FindObjectsOfType<AudioSource>().Count(a => a.isPlaying && a.clip != null && a.clip.name.EndsWith("GenericError"));
+        }
+
+        [Fact]
+        public void PrestigeTabShowsTheReasonAndProgressThenConfirmedPrestigeRuns()
+        {
+            StartGame();
+            Add<UIScreenManager>();
+            var tab = PrestigeTab();
+            tab.SetActiveState(true);
+            Assert.Equal(PrestigeController.TermBiome, tab.ReqTextLoc.Term);
+            Assert.True(tab.LowerUnavail.activeSelf);
+            Assert.False(tab.LowerAvail.activeSelf);
+            tab.SetActiveState(false);
+
+            GameData.biomesUnlocked[(int)Biomes.TheEnd] = true;
+            PickaxeController.UnlockPickaxe(Pickaxe.Endstone, true);
+            double cost = PrestigeController.CurrentPrestigeCost;
+            GameData.currentPicks = cost / 2;
+            tab.SetActiveState(true);
+            Assert.True(tab.LowerAvail.activeSelf);
+            Assert.Equal(PrestigeController.CurrentPrestigeCostText, tab.PickCostText.text);
+            Assert.Equal("50%", tab.PickCostPercent.text);
+            Assert.Equal(0.5f, tab.PickCostBar.FillPercent, 3);
+
+            int raised = 0;
+            Action onPrestige = () => raised++;
+            PrestigeController.PrestigeEvent += onPrestige;
+            try
+            {
+                GameData.currentPicks = cost;
+                StandInPlayer.Advance(0.2f);
+                Assert.Equal(1f, tab.PickCostBar.FillPercent);
+                Assert.Equal(0f, tab.PrestigeButtonOverlay.alpha);
+                GameData.ppsItemLevels["plainHelmet"] = 5;
+                IdleDamageController.RecalcIdleDamage();
+                Assert.True(IdleDamageController.currentIdleHitDamage > 0);
+                tab.PrestigeConfirmed();
+                StandInPlayer.Advance(0.6f);
+                Assert.True(UIScreenManager.Instance.ClickBlockerActive());
+                StandInPlayer.Advance(PickaxeScript.PrestigeSpinDuration + 2.5f);
+                Assert.Equal(1, raised);
+                Assert.Equal(1, PrestigeController.Level);
+                Assert.Equal(0d, GameData.currentPicks);
+                Assert.False(UIScreenManager.Instance.ClickBlockerActive());
+                // The gear is reset, so the recalculated idle damage falls to nothing.
+                Assert.Equal(0d, IdleDamageController.currentIdleHitDamage);
+            }
+            finally
+            {
+                PrestigeController.PrestigeEvent -= onPrestige;
+            }
+        }
+
+        [Fact]
+        public void PrestigeWithoutEnoughPicksSoundsTheErrorFourTimesThenShowsTheFlyby()
+        {
+            StartGame();
+            Add<UIScreenManager>();
+            var tab = PrestigeTab();
+            GameData.biomesUnlocked[(int)Biomes.TheEnd] = true;
+            PickaxeController.UnlockPickaxe(Pickaxe.Endstone, true);
+            GameData.currentPicks = PrestigeController.CurrentPrestigeCost / 10;
+            tab.SetActiveState(true);
+            Resources.Load<AudioClip>("Audio/" + ResourceManager.AudioLabel.GenericError).length = 10f;
+            int shown = ResourceManager.PopupViewController.ShownCount;
+            for (int i = 1; i <= 4; i++)
+            {
+                tab.OnPrestigeClick();
+                Assert.Equal(i, ErrorSoundsPlaying());
+            }
+            Assert.Equal(shown, ResourceManager.PopupViewController.ShownCount);
+            tab.OnPrestigeClick();
+            Assert.Equal(shown + 1, ResourceManager.PopupViewController.ShownCount);
+            Assert.Equal(4, ErrorSoundsPlaying());
+            Assert.Equal(0, PrestigeController.Level);
+            Resources.Load<AudioClip>("Audio/" + ResourceManager.AudioLabel.GenericError).length = 0f;
+        }
     }
 }
