@@ -351,5 +351,71 @@ namespace Game.Tests
             Assert.Equal(0, PrestigeController.Level);
             Resources.Load<AudioClip>("Audio/" + ResourceManager.AudioLabel.GenericError).length = 0f;
         }
+
+        [Fact]
+        public void QuestTrackingCountsUpToThreeKeepsOneAndIsSaved()
+        {
+            GameData.lastSeasonalBossActive = true;
+            GameData.lastSeasonalBossName = "Witch";
+            GameData.lastBossSeasonEndTime = 1;
+            GameData.tempQuestTrackingList = new[] { true, true, false };
+            try
+            {
+                var tab = Add<UIQuestTab>();
+                tab.chestQuest = Part<UIQuestRowChestDiscover>(tab);
+                tab.bossQuest = Part<UIQuestRowBoss>(tab);
+                tab.seasonalBossQuest = Part<UIQuestRowSeasonalBoss>(tab);
+                var count = Part<TextMeshProUGUI>(tab);
+                tab.trackingLocParams = count.gameObject.AddComponent<I2.Loc.LocalizationParamsManager>();
+                count.gameObject.AddComponent<I2.Loc.Localize>().SetTerm("{[" + Localizer.NUM_KEY + "]}");
+                SaveSystem.LoadCompleted();
+                tab.SetActiveState(true);
+                Assert.Equal("2/3", count.text);
+
+                tab.seasonalBossQuest.ToggleTracking();
+                Assert.Equal("3/3", count.text);
+                Assert.Equal(new[] { true, true, true }, GameData.tempQuestTrackingList);
+
+                tab.chestQuest.ToggleTracking();
+                tab.bossQuest.ToggleTracking();
+                Assert.Equal("1/3", count.text);
+                // The last tracked quest stays tracked.
+                tab.seasonalBossQuest.ToggleTracking();
+                Assert.True(tab.seasonalBossQuest.currentlyTracked);
+                Assert.Equal("1/3", count.text);
+                Assert.Equal(new[] { false, false, true }, GameData.tempQuestTrackingList);
+            }
+            finally
+            {
+                GameData.lastSeasonalBossActive = false;
+                GameData.lastSeasonalBossName = "";
+                GameData.lastBossSeasonEndTime = -1;
+                GameData.tempQuestTrackingList = new[] { true, true, false };
+            }
+        }
+
+        [Fact]
+        public void QuestTabRestoresTrackingFromTheSaveAndHidesTheSeasonalRowOutOfSeason()
+        {
+            GameData.tempQuestTrackingList = new[] { false, true, true };
+            try
+            {
+                var tab = Add<UIQuestTab>();
+                tab.chestQuest = Part<UIQuestRowChestDiscover>(tab);
+                tab.bossQuest = Part<UIQuestRowBoss>(tab);
+                tab.seasonalBossQuest = Part<UIQuestRowSeasonalBoss>(tab);
+                tab.trackingLocParams = Part<I2.Loc.LocalizationParamsManager>(tab);
+                SaveSystem.LoadCompleted();
+                Assert.False(tab.chestQuest.currentlyTracked);
+                Assert.True(tab.bossQuest.currentlyTracked);
+                Assert.False(tab.seasonalBossQuest.currentlyTracked);
+                Assert.False(tab.seasonalBossQuest.gameObject.activeSelf);
+                Assert.Equal(new[] { false, true, false }, GameData.tempQuestTrackingList);
+            }
+            finally
+            {
+                GameData.tempQuestTrackingList = new[] { true, true, false };
+            }
+        }
     }
 }
