@@ -417,5 +417,30 @@ namespace Game.Tests
                 GameData.tempQuestTrackingList = new[] { true, true, false };
             }
         }
+
+        [Fact]
+        public void AboutScreenShowsVersionAndYearAndOpensItsLinkAndSupport()
+        {
+            Add<UIMainCanvas>();
+            var about = Add<UIAboutScreen>();
+            about.textAsset = new TextAsset("Version XversionstringX (XbuildstringX) XyearX <link=\"https://example.org/terms\">Terms</link>");
+            about.mainText = Part<TextMeshProUGUI>(about);
+            ((RectTransform)about.mainText.transform).sizeDelta = new Vector2(100f, 100f);
+            about.Show();
+            string year = Math.Max(2021, DateTime.UtcNow.Year).ToString();
+            Assert.StartsWith("Version 5.11.09 (Build ", about.mainText.text);
+            Assert.Contains(") " + year + " <link", about.mainText.text);
+
+            Application.OpenedUrls.Clear();
+            Input.SetMousePosition(new Vector3(500f, 500f, 0f));
+            about.OnClick();
+            Assert.Empty(Application.OpenedUrls);
+            Input.SetMousePosition(Vector3.zero);
+            about.OnClick();
+            Assert.Equal(new[] { "https://example.org/terms" }, Application.OpenedUrls);
+
+            about.ContantUsAction();
+            Assert.Equal(GameData.SupportURL(), Application.OpenedUrls.Last());
+        }
     }
 }
