@@ -442,5 +442,30 @@ namespace Game.Tests
             about.ContantUsAction();
             Assert.Equal(GameData.SupportURL(), Application.OpenedUrls.Last());
         }
+
+        [Fact]
+        public void SkillPointPipShowsWhenAPointCanBeBoughtUnlessThePlayerMenuIsDisabled()
+        {
+            StartGame();
+            var hud = Add<UIHUDController>();
+            var pip = Add<SkillPointAvailablePip>();
+            pip.targetGameobject = new GameObject("Pip");
+            pip.showForSkill = true;
+            StandInPlayer.Advance(1.1f);
+            Assert.False(pip.targetGameobject.activeSelf);
+
+            GameData.currentPicks = SkillController.Instance.NextSkillPointCost;
+            StandInPlayer.Advance(1.1f);
+            Assert.True(pip.targetGameobject.activeSelf);
+
+            hud.SetMenuDisabled(UIHUDController.MenuButtonDisabledState.Player, true);
+            StandInPlayer.Advance(1.1f);
+            Assert.False(pip.targetGameobject.activeSelf);
+            hud.SetMenuDisabled(UIHUDController.MenuButtonDisabledState.Player, false);
+
+            pip.showForSkill = false;
+            StandInPlayer.Advance(1.1f);
+            Assert.False(pip.targetGameobject.activeSelf);
+        }
     }
 }
