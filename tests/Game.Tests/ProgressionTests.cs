@@ -244,5 +244,228 @@ namespace Game.Tests
             Assert.Equal("4", lineView.valueText.text);
             Assert.False(view.statLines.Last().Enabled);
         }
+
+        // Prestige, quest, about and pip screens (issue 8)
+        static UIPrestigeTab PrestigeTab()
+        {
+            var tab = Add<UIPrestigeTab>();
+            tab.LowerUnavail = new GameObject("LowerUnavail");
+            tab.LowerAvail = new GameObject("LowerAvail");
+            tab.PickCostPercentRoot = new GameObject("PickCostPercentRoot");
+            tab.PicksProgressRoot = new GameObject("PicksProgressRoot");
+            tab.PicksCostCompleteRoot = new GameObject("PicksCostCompleteRoot");
+            tab.PrestigeCountLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
+            tab.PrestigeRequirementBiomeLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
+            tab.PrestigeInfoLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
+            tab.ReqTextLoc = Part<I2.Loc.Localize>(tab);
+            tab.PrestigeInfoLoc = Part<I2.Loc.Localize>(tab);
+            tab.mapButton = Part<UITriggerButton>(tab);
+            tab.EndFrameCorners = new[] { Part<Image>(tab) };
+            tab.EndFrameAnimtions = new[] { Resources.Load<Sprite>("EndFrame0"), Resources.Load<Sprite>("EndFrame1") };
+            tab.PickCostBar = Part<UIBarFill>(tab);
+            tab.EnderPearlCountText = Part<TextMeshProUGUI>(tab);
+            tab.PickCostText = Part<TextMeshProUGUI>(tab);
+            tab.PickCostPercent = Part<TextMeshProUGUI>(tab);
+            tab.PrestigeButtonOverlay = Part<CanvasGroup>(tab);
+            return tab;
+        }
+
+        /// <summary>The error sounds still playing (the clip is given a length so they last).</summary>
+        static int ErrorSoundsPlaying()
+        {
+            return UnityEngine.Object.FindObjectsOfType<AudioSource>().Count(a => a.isPlaying && a.clip != null && a.clip.name.EndsWith("GenericError"));
+        }
+
+        [Fact]
+        public void PrestigeTabShowsTheReasonAndProgressThenConfirmedPrestigeRuns()
+        {
+            StartGame();
+            Add<UIScreenManager>();
+            var tab = PrestigeTab();
+            tab.SetActiveState(true);
+            Assert.Equal(PrestigeController.TermBiome, tab.ReqTextLoc.Term);
+            Assert.True(tab.LowerUnavail.activeSelf);
+            Assert.False(tab.LowerAvail.activeSelf);
+            tab.SetActiveState(false);
+
+            GameData.biomesUnlocked[(int)Biomes.TheEnd] = true;
+            PickaxeController.UnlockPickaxe(Pickaxe.Endstone, true);
+            double cost = PrestigeController.CurrentPrestigeCost;
+            GameData.currentPicks = cost / 2;
+            tab.SetActiveState(true);
+            Assert.True(tab.LowerAvail.activeSelf);
+            Assert.Equal(PrestigeController.CurrentPrestigeCostText, tab.PickCostText.text);
+            Assert.Equal("50%", tab.PickCostPercent.text);
+            Assert.Equal(0.5f, tab.PickCostBar.FillPercent, 3);
+
+            int raised = 0;
+            Action onPrestige = () => raised++;
+            PrestigeController.PrestigeEvent += onPrestige;
+            try
+            {
+                GameData.currentPicks = cost;
+                StandInPlayer.Advance(0.2f);
+                Assert.Equal(1f, tab.PickCostBar.FillPercent);
+                Assert.Equal(0f, tab.PrestigeButtonOverlay.alpha);
+                GameData.ppsItemLevels["plainHelmet"] = 5;
+                IdleDamageController.RecalcIdleDamage();
+                Assert.True(IdleDamageController.currentIdleHitDamage > 0);
+                tab.PrestigeConfirmed();
+                StandInPlayer.Advance(0.6f);
+                Assert.True(UIScreenManager.Instance.ClickBlockerActive());
+                StandInPlayer.Advance(PickaxeScript.PrestigeSpinDuration + 2.5f);
+                Assert.Equal(1, raised);
+                Assert.Equal(1, PrestigeController.Level);
+                Assert.Equal(0d, GameData.currentPicks);
+                Assert.False(UIScreenManager.Instance.ClickBlockerActive());
+                // The gear is reset, so the recalculated idle damage falls to nothing.
+                Assert.Equal(0d, IdleDamageController.currentIdleHitDamage);
+            }
+            finally
+            {
+                PrestigeController.PrestigeEvent -= onPrestige;
+            }
+        }
+
+        [Fact]
+        public void PrestigeWithoutEnoughPicksSoundsTheErrorFourTimesThenShowsTheFlyby()
+        {
+            StartGame();
+            Add<UIScreenManager>();
+            var tab = PrestigeTab();
+            GameData.biomesUnlocked[(int)Biomes.TheEnd] = true;
+            PickaxeController.UnlockPickaxe(Pickaxe.Endstone, true);
+            GameData.currentPicks = PrestigeController.CurrentPrestigeCost / 10;
+            tab.SetActiveState(true);
+            Resources.Load<AudioClip>("Audio/" + ResourceManager.AudioLabel.GenericError).length = 10f;
+            int shown = ResourceManager.PopupViewController.ShownCount;
+            for (int i = 1; i <= 4; i++)
+            {
+                tab.OnPrestigeClick();
+                Assert.Equal(i, ErrorSoundsPlaying());
+            }
+            Assert.Equal(shown, ResourceManager.PopupViewController.ShownCount);
+            tab.OnPrestigeClick();
+            Assert.Equal(shown + 1, ResourceManager.PopupViewController.ShownCount);
+            Assert.Equal(4, ErrorSoundsPlaying());
+            Assert.Equal(0, PrestigeController.Level);
+            Resources.Load<AudioClip>("Audio/" + ResourceManager.AudioLabel.GenericError).length = 0f;
+        }
+
+        [Fact]
+        public void QuestTrackingCountsUpToThreeKeepsOneAndIsSaved()
+        {
+            GameData.lastSeasonalBossActive = true;
+            GameData.lastSeasonalBossName = "Witch";
+            GameData.lastBossSeasonEndTime = 1;
+            GameData.tempQuestTrackingList = new[] { true, true, false };
+            try
+            {
+                var tab = Add<UIQuestTab>();
+                tab.chestQuest = Part<UIQuestRowChestDiscover>(tab);
+                tab.bossQuest = Part<UIQuestRowBoss>(tab);
+                tab.seasonalBossQuest = Part<UIQuestRowSeasonalBoss>(tab);
+                var count = Part<TextMeshProUGUI>(tab);
+                tab.trackingLocParams = count.gameObject.AddComponent<I2.Loc.LocalizationParamsManager>();
+                count.gameObject.AddComponent<I2.Loc.Localize>().SetTerm("{[" + Localizer.NUM_KEY + "]}");
+                SaveSystem.LoadCompleted();
+                tab.SetActiveState(true);
+                Assert.Equal("2/3", count.text);
+
+                tab.seasonalBossQuest.ToggleTracking();
+                Assert.Equal("3/3", count.text);
+                Assert.Equal(new[] { true, true, true }, GameData.tempQuestTrackingList);
+
+                tab.chestQuest.ToggleTracking();
+                tab.bossQuest.ToggleTracking();
+                Assert.Equal("1/3", count.text);
+                // The last tracked quest stays tracked.
+                tab.seasonalBossQuest.ToggleTracking();
+                Assert.True(tab.seasonalBossQuest.currentlyTracked);
+                Assert.Equal("1/3", count.text);
+                Assert.Equal(new[] { false, false, true }, GameData.tempQuestTrackingList);
+            }
+            finally
+            {
+                GameData.lastSeasonalBossActive = false;
+                GameData.lastSeasonalBossName = "";
+                GameData.lastBossSeasonEndTime = -1;
+                GameData.tempQuestTrackingList = new[] { true, true, false };
+            }
+        }
+
+        [Fact]
+        public void QuestTabRestoresTrackingFromTheSaveAndHidesTheSeasonalRowOutOfSeason()
+        {
+            GameData.tempQuestTrackingList = new[] { false, true, true };
+            try
+            {
+                var tab = Add<UIQuestTab>();
+                tab.chestQuest = Part<UIQuestRowChestDiscover>(tab);
+                tab.bossQuest = Part<UIQuestRowBoss>(tab);
+                tab.seasonalBossQuest = Part<UIQuestRowSeasonalBoss>(tab);
+                tab.trackingLocParams = Part<I2.Loc.LocalizationParamsManager>(tab);
+                SaveSystem.LoadCompleted();
+                Assert.False(tab.chestQuest.currentlyTracked);
+                Assert.True(tab.bossQuest.currentlyTracked);
+                Assert.False(tab.seasonalBossQuest.currentlyTracked);
+                Assert.False(tab.seasonalBossQuest.gameObject.activeSelf);
+                Assert.Equal(new[] { false, true, false }, GameData.tempQuestTrackingList);
+            }
+            finally
+            {
+                GameData.tempQuestTrackingList = new[] { true, true, false };
+            }
+        }
+
+        [Fact]
+        public void AboutScreenShowsVersionAndYearAndOpensItsLinkAndSupport()
+        {
+            Add<UIMainCanvas>();
+            var about = Add<UIAboutScreen>();
+            about.textAsset = new TextAsset("Version XversionstringX (XbuildstringX) XyearX <link=\"https://example.org/terms\">Terms</link>");
+            about.mainText = Part<TextMeshProUGUI>(about);
+            ((RectTransform)about.mainText.transform).sizeDelta = new Vector2(100f, 100f);
+            about.Show();
+            string year = Math.Max(2021, DateTime.UtcNow.Year).ToString();
+            Assert.StartsWith("Version 5.11.09 (Build ", about.mainText.text);
+            Assert.Contains(") " + year + " <link", about.mainText.text);
+
+            Application.OpenedUrls.Clear();
+            Input.SetMousePosition(new Vector3(500f, 500f, 0f));
+            about.OnClick();
+            Assert.Empty(Application.OpenedUrls);
+            Input.SetMousePosition(Vector3.zero);
+            about.OnClick();
+            Assert.Equal(new[] { "https://example.org/terms" }, Application.OpenedUrls);
+
+            about.ContantUsAction();
+            Assert.Equal(GameData.SupportURL(), Application.OpenedUrls.Last());
+        }
+
+        [Fact]
+        public void SkillPointPipShowsWhenAPointCanBeBoughtUnlessThePlayerMenuIsDisabled()
+        {
+            StartGame();
+            var hud = Add<UIHUDController>();
+            var pip = Add<SkillPointAvailablePip>();
+            pip.targetGameobject = new GameObject("Pip");
+            pip.showForSkill = true;
+            StandInPlayer.Advance(1.1f);
+            Assert.False(pip.targetGameobject.activeSelf);
+
+            GameData.currentPicks = SkillController.Instance.NextSkillPointCost;
+            StandInPlayer.Advance(1.1f);
+            Assert.True(pip.targetGameobject.activeSelf);
+
+            hud.SetMenuDisabled(UIHUDController.MenuButtonDisabledState.Player, true);
+            StandInPlayer.Advance(1.1f);
+            Assert.False(pip.targetGameobject.activeSelf);
+            hud.SetMenuDisabled(UIHUDController.MenuButtonDisabledState.Player, false);
+
+            pip.showForSkill = false;
+            StandInPlayer.Advance(1.1f);
+            Assert.False(pip.targetGameobject.activeSelf);
+        }
     }
 }
