@@ -175,7 +175,8 @@ public class BossControllerNew : MonoBehaviour
 
     /// <summary>
     /// Called by the boss when its fight ends: a win gives its rewards (the boss's record, one of
-    /// each reward block, its trophy); a failure gives nothing.
+    /// each reward block, its trophy, its chest opened through the pending chest queue); a failure
+    /// gives nothing.
     /// </summary>
     public static void EndBoss(BossScript boss, bool success)
     {
@@ -194,6 +195,9 @@ public class BossControllerNew : MonoBehaviour
             }
             if (data.HasTrophy)
                 TrophyController.Instance.AwardTrophy(data.Trophy);
+            // The boss's chest is a granted one: it waits in the pending queue and opens in turn.
+            GameData.chestPendingOpenQueue.Enqueue(data.ChestToAward);
+            GameData.ProcessChestPendingQueue();
         }
         CheckReady();
     }

@@ -18,6 +18,8 @@ namespace Game.Tests
             BossControllerNew.blocksForSummon = 0;
             BossControllerNew.bossSummonTimerRemaining = 0;
             BossControllerNew.BossSummonIndex = 0;
+            GameData.chestPendingOpenQueue.Clear();
+            GameData.chestsOpened = new int[GameData.chestsOpened.Length];
             foreach (string timer in new[] { "IdleIncome", "PickaxePower", "QPIDTimer" }) TimerController.Stop(timer);
         }
 
@@ -109,6 +111,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSummonButtonShowsWhileTheBossIsReadyAndItsPressStartsTheBoss()
+        {
+            StartGame();
+            var root = new GameObject("SummonRoot");
+            UIBossSummonButton button = Add<UIBossSummonButton>();
+            button.displayRoot = root;
+            BossScript started = null;
+            System.Action<BossScript> onStart = b => started = b;
+            BossControllerNew.OnBossStart += onStart;
+            try
+            {
+                StandInPlayer.Tick(0.01f);
+                Assert.False(root.activeSelf);
+
+                // Pressed before the boss is ready: nothing is summoned.
+                button.OnButtonPress();
+                Assert.Null(started);
+                Assert.False(BossControllerNew.BossActive);
+
+                BossControllerNew.blocksForSummon = GameBalance.gameBalance.BossBlockRequirement;
+                BossControllerNew.SetTimer(0);
+                Assert.True(root.activeSelf);
+
+                button.OnButtonPress();
+                Assert.NotNull(started);
+                Assert.Equal(BossType.Meatloaf, started.BossDataObj.BossType);
+                Assert.Same(started, BossControllerNew.Instance.GetCurrentBoss());
+                Assert.False(root.activeSelf);
+            }
+            finally
+            {
+                BossControllerNew.OnBossStart -= onStart;
+            }
+        }
+
+        [Fact]
         public void AReadySummonWaitsForReadinessBlocksDoNotCountDuringAFightAndOnlyOneBossFights()
         {
             StartGame();
@@ -155,6 +193,9 @@ namespace Game.Tests
             health.HealthEvents = new[] { new BossHealthHelper.BossHealthPercentEvent { percent = 0.5f, healthEvent = half } };
             int wins = RecordsController.GetIntRecord(Record.MeatloafBossWins);
             int trophies = TrophyController.Instance.TrophyDataCollection[TrophyType.Meatloaf].TimesWon;
+            var opened = new List<ChestSize>();
+            System.Action<ChestController.ChestOpenAnimation> onOpened = o => opened.Add(o.chestSize);
+            ChestController.OnChestOpened += onOpened;
 
             health.DecrementBossHealth(50);
             health.DecrementBossHealth(50);
@@ -167,6 +208,7 @@ namespace Game.Tests
             health.DecrementBossHealth(80);
             health.DecrementBossHealth(10);
             StandInPlayer.Tick(0.01f);
+            ChestController.OnChestOpened -= onOpened;
 
             Assert.Equal(new[] { "first", "half", "death" }, fired);
             Assert.False(BossControllerNew.BossActive);
@@ -174,6 +216,9 @@ namespace Game.Tests
             Assert.Equal(2, (int)GameData.activeBlockInventory[(int)BlockIndex.MeatloafSoul]);
             Assert.Equal(wins + 1, RecordsController.GetIntRecord(Record.MeatloafBossWins));
             Assert.Equal(trophies + 1, TrophyController.Instance.TrophyDataCollection[TrophyType.Meatloaf].TimesWon);
+            Assert.Equal(new[] { ChestSize.meatloaf }, opened);
+            Assert.Equal(1, GameData.chestsOpened[(int)ChestSize.meatloaf]);
+            Assert.Empty(GameData.chestPendingOpenQueue);
         }
 
         [Fact]
@@ -202,6 +247,7 @@ namespace Game.Tests
             Assert.False(boss);
             Assert.Equal(0, (int)GameData.activeBlockInventory[(int)BlockIndex.DoggoSoul]);
             Assert.Equal(wins, RecordsController.GetIntRecord(Record.DoggoBossWins));
+            Assert.Equal(0, GameData.chestsOpened[(int)ChestSize.doggo]);
         }
 
         [Fact]
