@@ -194,6 +194,52 @@ namespace Game.Tests
         }
     
 
+        [Fact]
+        public void TheChestIapButtonOpensTheChestPopupAndGrantsNothingWhilePickaxePowerBlocksIt()
+        {
+            var manager = Add<UIScreenManager>();
+            var popup = AddScreen<UISimplePopup>(manager, UISimplePopup.PrefabScreenName);
+            popup.titleText = Part<TMPro.TextMeshProUGUI>(popup);
+            popup.bodyText = Part<TMPro.TextMeshProUGUI>(popup);
+            var chestPopup = AddScreen<UIChestInfoPopup>(manager, "ChestOpenPopup");
+            StartGame();
+            PickaxePowerController.ResetProgressionAndPower();
+            GameData.chestPendingOpenQueue.Clear();
+            UIChestIAPButton button = Add<UIChestIAPButton>();
+            button.chestSize = ChestSize.gold_premium;
+            button.costText = Part<TMPro.TextMeshProUGUI>(button);
+            StandInPlayer.Tick(0.01f);
+            Assert.Equal(((int)GameBalance.gameBalance.GoldPremiumChestCost).ToString(), button.costText.text);
+            int opened = GameData.chestsOpened[(int)ChestSize.gold_premium];
+            int runic = RunicDust.GetCount();
+            int paid = RecordsController.GetIntRecord(Record.IAPsPurchasedValid);
+
+            try
+            {
+                PickaxePowerController.SetState(PickaxePowerController.PowerState.Active);
+                button.OnIAPButton();
+                Assert.Equal(UISimplePopup.PrefabScreenName, manager.GetActiveScreenName());
+                Assert.Equal("UI_POPUP/PICKAXE_POWER_ACTIVE_TITLE", popup.titleText.text);
+                manager.BackToRoot();
+                PickaxePowerController.ResetProgressionAndPower();
+
+                button.OnIAPButton();
+                Assert.Equal("ChestOpenPopup", manager.GetActiveScreenName());
+                Assert.Equal(ChestSize.gold_premium, chestPopup.chestSize);
+                StandInPlayer.Advance(0.5f);
+
+                // Opening the popup is no purchase: no chest, no runic, no paid purchase.
+                Assert.Empty(GameData.chestPendingOpenQueue);
+                Assert.Equal(opened, GameData.chestsOpened[(int)ChestSize.gold_premium]);
+                Assert.Equal(runic, RunicDust.GetCount());
+                Assert.Equal(paid, RecordsController.GetIntRecord(Record.IAPsPurchasedValid));
+            }
+            finally
+            {
+                PickaxePowerController.ResetProgressionAndPower();
+            }
+        }
+
         // Store rows, seasonal treasures and the store pip (issue 13)
 
         static PPSItem PlainHelmet()
