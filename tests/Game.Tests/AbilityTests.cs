@@ -34,18 +34,6 @@ namespace Game.Tests
             get { return AbilityController.AbilityCollection[AbilityType.TheBeastMainAbility]; }
         }
 
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.SetParent(parent.transform, false);
-            return child;
-        }
-
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            return Child(parent, name).AddComponent<T>();
-        }
-
         /// <summary>A screen of the manager made from a scene child of that name.</summary>
         T Screen<T>(string name) where T : Component
         {

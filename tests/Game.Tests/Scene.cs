@@ -45,6 +45,20 @@ namespace Game.Tests
             return part.AddComponent<T>();
         }
 
+        /// <summary>A named child object of the parent.</summary>
+        protected static GameObject Child(GameObject parent, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        /// <summary>A named child object of the parent holding the component.</summary>
+        protected static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            return Child(parent, name).AddComponent<T>();
+        }
+
         public void Dispose()
         {
             StandInPlayer.Reset();
