@@ -5,18 +5,10 @@ public static class GUIUtil
 {
     static readonly string[] Suffixes = { "", "K", "M", "B", "T", "Qa", "Qi", "Sx", "Sp", "Oc", "No", "Dc" };
 
-    /// <summary>A large number in three significant digits with its thousands suffix: 12500 is "12.5K".</summary>
+    /// <summary>As SuffixifyDouble.</summary>
     public static string SuffixifyFloat(float value)
     {
-        double number = value;
-        int suffix = 0;
-        while (Math.Abs(number) >= 1000d && suffix < Suffixes.Length - 1)
-        {
-            number /= 1000d;
-            suffix++;
-        }
-        string format = Math.Abs(number) >= 100d ? "0" : Math.Abs(number) >= 10d ? "0.#" : "0.##";
-        return number.ToString(format, System.Globalization.CultureInfo.InvariantCulture) + Suffixes[suffix];
+        return SuffixifyDouble(value);
     }
 
     /// <summary>Seconds as minutes and seconds: 125 is "2:05".</summary>
@@ -25,8 +17,7 @@ public static class GUIUtil
         return (seconds / 60) + ":" + (seconds % 60).ToString("00");
     }
 
-    // store (issue 13)
-    /// <summary>A double shortened the same way as SuffixifyFloat: 12500 is "12.5K".</summary>
+    /// <summary>A large number in three significant digits with its thousands suffix: 12500 is "12.5K".</summary>
     public static string SuffixifyDouble(double value)
     {
         double number = value;

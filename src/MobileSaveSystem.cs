@@ -215,7 +215,7 @@ public static class MobileSaveSystem
         GameData.bossQueueList = prefs.bossQueueList ?? "";
         GameData.updateRequired = prefs.updateRequired;
         GameData.FreeChestRunicCycleIndex = prefs.chestFcycle;
-        GameData.easterUIEggsCollected = FitBool(prefs.easterUIEggsCollected, GameData.easterUIEggsCollected.Length);
+        GameData.easterUIEggsCollected = Fit(prefs.easterUIEggsCollected, GameData.easterUIEggsCollected.Length);
         GameData.snowmonVisitTimer = prefs.snowmonVisitTimer;
         GameData.bossRushTimer = prefs.bossRushTimer;
         GameData.bossRushLosses = prefs.bossRushLosses;
@@ -280,11 +280,11 @@ public static class MobileSaveSystem
         GameData.audioBlockBreakDisabled = prefs.audioBlockBreakDisabled;
         GameData.gfxQualitySetting = prefs.gfxQualitySetting;
         if (prefs.tutorialsCompleted != null)
-            GameData.tutorialsCompleted = FitBool(prefs.tutorialsCompleted, GameData.tutorialsCompleted.Length);
+            GameData.tutorialsCompleted = Fit(prefs.tutorialsCompleted, GameData.tutorialsCompleted.Length);
         if (prefs.BlockInvBiomeTabsExpanded != null)
-            UIBlockInventoryTab.biomeTabExpanded = FitBool(prefs.BlockInvBiomeTabsExpanded, UIBlockInventoryTab.biomeTabExpanded.Length);
+            UIBlockInventoryTab.biomeTabExpanded = Fit(prefs.BlockInvBiomeTabsExpanded, UIBlockInventoryTab.biomeTabExpanded.Length);
         if (prefs.BlockFurnaceBiomeTabsExpanded != null)
-            UIFurnaceBlockSelectScreen.biomeTabExpanded = FitBool(prefs.BlockFurnaceBiomeTabsExpanded, UIFurnaceBlockSelectScreen.biomeTabExpanded.Length);
+            UIFurnaceBlockSelectScreen.biomeTabExpanded = Fit(prefs.BlockFurnaceBiomeTabsExpanded, UIFurnaceBlockSelectScreen.biomeTabExpanded.Length);
         GameData.pushTokenRegistered = prefs.pushTokenRegistered;
         GameData.lastSyncImportantPopupDay = prefs.lastSyncImportantPopupDay;
         GameData.ampCodesPromptShown = prefs.ampCodesPromptShown;
@@ -422,25 +422,10 @@ public static class MobileSaveSystem
         return long.TryParse(fileTime, out value) ? DateTime.FromFileTimeUtc(value) : fallback;
     }
 
-    static int[] Fit(int[] saved, int length)
+    /// <summary>The saved array at the current length: cut, or padded with default values.</summary>
+    static T[] Fit<T>(T[] saved, int length)
     {
-        int[] array = new int[length];
-        if (saved != null)
-            Array.Copy(saved, array, Math.Min(length, saved.Length));
-        return array;
-    }
-
-    static long[] Fit(long[] saved, int length)
-    {
-        long[] array = new long[length];
-        if (saved != null)
-            Array.Copy(saved, array, Math.Min(length, saved.Length));
-        return array;
-    }
-
-    static bool[] FitBool(bool[] saved, int length)
-    {
-        bool[] array = new bool[length];
+        T[] array = new T[length];
         if (saved != null)
             Array.Copy(saved, array, Math.Min(length, saved.Length));
         return array;
