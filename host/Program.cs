@@ -62,6 +62,14 @@ static class Program
         new GameObject("MobController").AddComponent<MobControllerNew>();
         // The info line a creep shows ("Quick! Tap the Creep!"): its prefab, as the asset holds it (it closes itself).
         Resources.Load<GameObject>("UI/" + UITextInfoModal.PrefabScreenName).AddComponent<UITextInfoModal>();
+        // The prefabs the game reaches into once loaded, as the assets hold them: the runic shower of a
+        // treasure bought at graphics quality above 0 (SeasonalGear) and the block enchant's effect.
+        GameObject shower = Resources.Load<GameObject>("Prefabs/RunicPurchased");
+        RunicPurchasedParticleSystem flow = shower.AddComponent<RunicPurchasedParticleSystem>();
+        const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+        typeof(RunicPurchasedParticleSystem).GetField("runicParticleSystem", field).SetValue(flow, shower.AddComponent<ParticleSystem>());
+        typeof(RunicPurchasedParticleSystem).GetField("audioSource", field).SetValue(flow, shower.AddComponent<AudioSource>());
+        Resources.Load<GameObject>("Abilities/EnchantSpell/EnchantEffect").AddComponent<EnchantSpellInit>();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>

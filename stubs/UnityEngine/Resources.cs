@@ -59,8 +59,9 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type type)
         {
-            if (cache.TryGetValue((path, type), out Object cached) && cached) return cached;
             string file = Path.Combine(Root, path + ".json");
+            if (type == typeof(Object) && !File.Exists(file)) type = typeof(GameObject); // one prefab, however it is asked for
+            if (cache.TryGetValue((path, type), out Object cached) && cached) return cached;
             Object asset = File.Exists(file) ? FromFile(file, type) : Placeholder(path, type);
             if (asset != null) asset.name = Path.GetFileName(path);
             return cache[(path, type)] = asset;
