@@ -186,15 +186,6 @@ namespace Game.Tests
             Assert.Equal(1, aquatic.GetSecondsToWait());
         }
 
-        static void StartMining()
-        {
-            Add<SkillController>();
-            Add<GameLogic>();
-            Add<TapClickArea>();
-            Add<PickaxeScript>();
-            StandInPlayer.Tick(0.01f);
-        }
-
         [Fact]
         public void OverheatPushesItsBlockOnEachQualifyingBreak()
         {

@@ -23,15 +23,6 @@ namespace Game.Tests
             foreach (string timer in new[] { "IdleIncome", "PickaxePower" }) TimerController.Stop(timer);
         }
 
-        static void StartGame()
-        {
-            Add<SkillController>();
-            Add<GameLogic>();
-            Add<TapClickArea>();
-            Add<PickaxeScript>();
-            StandInPlayer.Tick(0.01f);
-        }
-
         static void Tap()
         {
             TapClickArea.Instance.OnTap();
@@ -42,7 +33,7 @@ namespace Game.Tests
         [Fact]
         public void TapsEarnPicksAndBreakTheBlockIntoTheInventory()
         {
-            StartGame();
+            StartMining();
             Block first = BiomeController.CurrentBiome.currentBlock;
             int taps = (int)Math.Ceiling(first.BlockBaseHealth / Damage.CurrentDamage);
 
@@ -57,7 +48,7 @@ namespace Game.Tests
         [Fact]
         public void TapAdderGivesDelayedExtraHitsAndACritDoublesTheHit()
         {
-            StartGame();
+            StartMining();
             int extra = 0;
             Action<double, string, bool, double> counted = (p, s, c, d) => extra++;
             GameData.SwingPickEvent += counted;
@@ -88,7 +79,7 @@ namespace Game.Tests
         [Fact]
         public void LevelledEquipmentProducesPicksEverySecond()
         {
-            StartGame();
+            StartMining();
             GameData.ppsItemLevels["plainHelmet"] = 3;
             GameData.updatePPS();
             Assert.True(GameData.rawPPS > 0);
@@ -101,7 +92,7 @@ namespace Game.Tests
         [Fact]
         public void IdleDamageIsACappedShareOfTheAverageHealthAndNoneInSpecialBiomes()
         {
-            StartGame();
+            StartMining();
             IdleDamageController.RecalcIdleDamage();
             Assert.Equal(0d, IdleDamageController.currentIdleHitDamage);
             GameData.ppsItemLevels["plainSword"] = 1;
@@ -121,7 +112,7 @@ namespace Game.Tests
         [Fact]
         public void UnlockingTheNextBiomeSpendsItsCostAndSwitchingDrawsItsBlocks()
         {
-            StartGame();
+            StartMining();
             Assert.False(BiomeController.UnlockBiome(Biomes.Desert));
             Assert.False(BiomeController.UnlockBiome(Biomes.Snow));
             GameData.AddBlockToInventory(BlockIndex.Dirt, 250);
@@ -147,7 +138,7 @@ namespace Game.Tests
         [Fact]
         public void PickaxesAreBoughtAndLevelledWithBlocksAndSwitchingChangesTheHit()
         {
-            StartGame();
+            StartMining();
             Assert.False(PickaxeController.UnlockPickaxe(Pickaxe.Clay, false));
             Assert.False(PickaxeController.SwitchPickaxe(Pickaxe.Clay));
             GameData.AddBlockToInventory(BlockIndex.Clay, 1000);
@@ -171,7 +162,7 @@ namespace Game.Tests
         [Fact]
         public void PickaxePowerStartsOnAFullChargeLastsItsDurationAndEnds()
         {
-            StartGame();
+            StartMining();
             PickaxePowerController.ResetProgressionAndPower();
             var states = new System.Collections.Generic.List<PickaxePowerController.PowerState>();
             Action<PickaxePowerController.PowerState> seen = states.Add;
@@ -191,7 +182,7 @@ namespace Game.Tests
         [Fact]
         public void TimeScaleHelperSlowsTimeOverTheDurationAndResetsIt()
         {
-            StartGame();
+            StartMining();
             var helper = Add<TimeScaleHelper>();
             helper.MinTimeScale = 0.5f;
             helper.SetTimeScale(1f);
@@ -207,7 +198,7 @@ namespace Game.Tests
         public void TheCameraShakesDuringThePickaxePowerAndFollowsTheScreenShape()
         {
             var cam = Add<cameraAnimation>();
-            StartGame();
+            StartMining();
             Add<PickaxePowerCameraShakeHelper>().SetShake(true);
             StandInPlayer.Advance(0.5f);
             Assert.NotEqual(0f, cam.transform.localEulerAngles.z);
@@ -221,7 +212,7 @@ namespace Game.Tests
         [Fact]
         public void ThePickaxeLooksFollowItsLevelRoundByRound()
         {
-            StartGame();
+            StartMining();
             var objects = Add<PickaxeLevelGameObjectHelper>();
             var first = new GameObject("level1");
             var second = new GameObject("level2");
@@ -255,7 +246,7 @@ namespace Game.Tests
             string json = GameBalance.SerializeGameBalanceToString(local);
 
             File.WriteAllText(path, json.Replace("0.5", "0.25"));
-            StartGame();
+            StartMining();
             Assert.Same(builtIn, GameBalance.gameBalance);
 
             File.WriteAllText(path, json);

@@ -37,15 +37,6 @@ namespace Game.Tests
             foreach (string timer in new[] { "IdleIncome", "PickaxePower" }) TimerController.Stop(timer);
         }
 
-        static void StartGame()
-        {
-            Add<SkillController>();
-            Add<GameLogic>();
-            Add<TapClickArea>();
-            Add<PickaxeScript>();
-            StandInPlayer.Tick(0.01f);
-        }
-
         static UISkillTab SkillTab()
         {
             var tab = Add<UISkillTab>();
@@ -65,7 +56,7 @@ namespace Game.Tests
         [Fact]
         public void BuyingASkillPointSpendsItsCostAndWithoutPicksNothing()
         {
-            StartGame();
+            StartMining();
             var tab = SkillTab();
             double cost = SkillController.Instance.NextSkillPointCost;
             Assert.False(tab.unlockButtonCG.gameObject.activeSelf);
@@ -88,7 +79,7 @@ namespace Game.Tests
         [Fact]
         public void ResetWithNothingInvestedShowsTheFlybyEveryThirdPressElseOpensItsPopup()
         {
-            StartGame();
+            StartMining();
             var manager = Add<UIScreenManager>();
             var tab = SkillTab();
             int shown = ResourceManager.PopupViewController.ShownCount;
@@ -110,7 +101,7 @@ namespace Game.Tests
         [Fact]
         public void HoldingTheTapAreaMinesOncePerAutoPickTimeWithTheSkill()
         {
-            StartGame();
+            StartMining();
             int hits = 0;
             Action<double, string, bool, double> count = (p, s, c, d) => hits++;
             GameData.TouchPickEvent += count;
@@ -147,7 +138,7 @@ namespace Game.Tests
         [Fact]
         public void PrestigeNeedsTheEndAndEndstoneThenResetsAndRaisesItsEvent()
         {
-            StartGame();
+            StartMining();
             string term;
             Assert.False(PrestigeController.CanPrestige(out term));
             Assert.Equal(PrestigeController.TermBiome, term);
@@ -185,7 +176,7 @@ namespace Game.Tests
         [Fact]
         public void BiomeSelectListsMainBiomesPrestigeOnesAfterAPrestigeAndSwitches()
         {
-            StartGame();
+            StartMining();
             var screen = Add<UIBiomeSelectScreen>();
             screen.buttonParent = screen.transform;
             screen.buttons = new[] { Part<UIBiomeButton>(screen) };
@@ -279,7 +270,7 @@ namespace Game.Tests
         [Fact]
         public void PrestigeTabShowsTheReasonAndProgressThenConfirmedPrestigeRuns()
         {
-            StartGame();
+            StartMining();
             Add<UIScreenManager>();
             var tab = PrestigeTab();
             tab.SetActiveState(true);
@@ -330,7 +321,7 @@ namespace Game.Tests
         [Fact]
         public void PrestigeWithoutEnoughPicksSoundsTheErrorFourTimesThenShowsTheFlyby()
         {
-            StartGame();
+            StartMining();
             Add<UIScreenManager>();
             var tab = PrestigeTab();
             GameData.biomesUnlocked[(int)Biomes.TheEnd] = true;
@@ -446,7 +437,7 @@ namespace Game.Tests
         [Fact]
         public void SkillPointPipShowsWhenAPointCanBeBoughtUnlessThePlayerMenuIsDisabled()
         {
-            StartGame();
+            StartMining();
             var hud = Add<UIHUDController>();
             var pip = Add<SkillPointAvailablePip>();
             pip.targetGameobject = new GameObject("Pip");

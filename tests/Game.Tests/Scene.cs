@@ -28,6 +28,16 @@ namespace Game.Tests
             return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
         }
 
+        /// <summary>The mining scene as the host builds it (skills, the game, the tap area, the pickaxe), started.</summary>
+        protected static void StartMining()
+        {
+            Add<SkillController>();
+            Add<GameLogic>();
+            Add<TapClickArea>();
+            Add<PickaxeScript>();
+            StandInPlayer.Tick(0.01f);
+        }
+
         /// <summary>A screen of the manager: its scene child of that name, inactive until shown.</summary>
         protected static T AddScreen<T>(UIScreenManager manager, string name) where T : Component
         {

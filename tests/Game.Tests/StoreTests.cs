@@ -26,11 +26,7 @@ namespace Game.Tests
 
         static void StartGame()
         {
-            Add<SkillController>();
-            Add<GameLogic>();
-            Add<TapClickArea>();
-            Add<PickaxeScript>();
-            StandInPlayer.Tick(0.01f);
+            StartMining();
             GameData.currentPicks = 0;
         }
 
