@@ -110,7 +110,7 @@ public class PickSyncController
 
     public static int GetPickSinkBlocksForChest()
     {
-        // During the pick store tutorial in Forest at prestige 0, the chest needs the tutorial
+        // During the pick store tutorial in the Plain at prestige 0, the chest needs the tutorial
         // block count.
         if (BiomeController.CurrentBiome.getBiomeType() == Biomes.Plain && PrestigeController.Level == 0 && TutorialController.IsTutorialEnabled(TutorialType.FTE6_pickstore))
         {
@@ -220,7 +220,7 @@ public class PickSyncController
 
     private static double GetBlockCost(Biomes b, int prestigeLevel)
     {
-        // Forest at prestige 0 uses the fixed tutorial price instead of the PPS formula.
+        // The Plain at prestige 0 uses the fixed tutorial price instead of the PPS formula.
         if (b == Biomes.Plain && prestigeLevel == 0)
         {
             return GameBalance.gameBalance.tutPickCountBuyBlock;
