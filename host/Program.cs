@@ -11,7 +11,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
     const float FrameTime = 1f / 30f;
     static bool quitting;
@@ -36,7 +36,7 @@ static class Program
     }
 
     /// <summary>The scene's root objects that nothing in the game creates.</summary>
-    static void BuildScene()
+    public static void BuildScene()
     {
         new GameObject("GameLogic").AddComponent<GameLogic>();
         new GameObject("TapClickArea", typeof(RectTransform)).AddComponent<TapClickArea>();
