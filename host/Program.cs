@@ -70,6 +70,7 @@ public static class Program
         typeof(RunicPurchasedParticleSystem).GetField("runicParticleSystem", field).SetValue(flow, shower.AddComponent<ParticleSystem>());
         typeof(RunicPurchasedParticleSystem).GetField("audioSource", field).SetValue(flow, shower.AddComponent<AudioSource>());
         Resources.Load<GameObject>("Abilities/EnchantSpell/EnchantEffect").AddComponent<EnchantSpellInit>();
+        BuildDailyRewardsPrefab();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -200,5 +201,14 @@ public static class Program
         if (value == null) return "null";
         if (value is IFormattable f) return f.ToString(null, CultureInfo.InvariantCulture);
         return value.ToString();
+    }
+
+    /// <summary>The daily reward screen's prefab, as the asset holds it: its streak count and claim button.</summary>
+    static void BuildDailyRewardsPrefab()
+    {
+        GameObject prefab = Resources.Load<GameObject>("UI/" + UIDailyRewards.PrefabScreenName);
+        UIDailyRewards screen = prefab.AddComponent<UIDailyRewards>();
+        screen.streakText = Child(prefab, "Streak").AddComponent<TMPro.TextMeshProUGUI>();
+        screen.claimButton = Child(prefab, "ClaimButton");
     }
 }

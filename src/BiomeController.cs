@@ -63,17 +63,20 @@ public class BiomeController : M8.SingletonBehaviour<BiomeController>
     }
 
     /// <summary>
-    /// Unlocks the biome by paying its BiomeCost. A regular biome must be the next one in order;
+    /// Unlocks the biome by paying its BiomeCost (a prestige biome by the prestige level). A regular biome must be the next one in order;
     /// without the blocks, or out of order, nothing changes and false is returned.
     /// </summary>
     public static bool UnlockBiome(Biomes biome)
     {
         ItemCost cost;
-        if (IsBiomeUnlocked(biome) || !GameBalance.gameBalance.BiomeCost.TryGetValue(biome, out cost))
+        BiomeData data;
+        bool prestigeBiome = ScriptableSingleton<BiomeManagerData>.Instance.allBiomeDictionary.TryGetValue(biome, out data) && data.IsPrestigeBiome;
+        if (IsBiomeUnlocked(biome) || !GameBalance.gameBalance.BiomeCost.TryGetValue(biome, out cost) && !prestigeBiome)
             return false;
         if (!IsBiomeSpecialNonCannon(biome) && biome != GetNextBiomeToUnlock())
             return false;
-        if (!GameData.AttemptToSpendCurrency(cost, "biome_" + biome))
+        // A prestige biome has no block cost: it opens once the prestige level reaches its PrestigeRequiredToUnlock.
+        if (prestigeBiome ? PrestigeController.Level < data.PrestigeRequiredToUnlock : !GameData.AttemptToSpendCurrency(cost, "biome_" + biome))
             return false;
         bool firstTime = !GameData.biomesUnlockedFirstTime[(int)biome];
         GameData.biomesUnlocked[(int)biome] = true;

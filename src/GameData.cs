@@ -125,12 +125,12 @@ public static class GameData
     /// A hit on the current block with the pickaxe in hand: its damage, raised by extraDamage (a
     /// fraction) and the ActiveDamage stat, doubled on a critical hit. The picks earned equal the
     /// damage done. An extra hit (isExtra) raises SwingPickEvent, a tap's hit TouchPickEvent. While
-    /// the pickaxe power is on the hit breaks its block outright.
+    /// the pickaxe power is on the hit breaks its block outright. While the Ocelot's crit buff lasts, every hit is critical.
     /// </summary>
     public static void touchPick(float extraDamage, bool isExtra = false)
     {
         double damage = Damage.CurrentDamage * (1d + extraDamage) + StatController.CalculatedStats[Stat.ActiveDamage];
-        bool critical = ResourceManager.rand.NextDouble() < Damage.CurrentCritChance;
+        bool critical = StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff) || ResourceManager.rand.NextDouble() < Damage.CurrentCritChance;
         if (critical)
         {
             damage *= Damage.CritMultiplier;

@@ -15,7 +15,8 @@ public static class RunicDust
         SocialCTAs,
         RunicMachine,
         EliteSubscription,
-        Chest
+        Chest,
+        DailyReward
     }
 
     public static event Action CurrencyUpdated;

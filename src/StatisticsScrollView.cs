@@ -67,7 +67,7 @@ public class StatisticsScrollView
         statLines.Add(new StatLine("Picks", () => UIPickCount.CreateShortPicksString(GameData.currentPicks)));
         statLines.Add(new StatLine("Picks per second", () => UIPickCount.CreateShortPicksString(GameData.rawPPS)));
         statLines.Add(new StatLine("Lifetime picks", () => UIPickCount.CreateShortPicksString(RecordsController.GetDoubleRecord(Record.LifetimePicks))));
-        statLines.Add(new StatLine("Lifetime blocks", () => RecordsController.GetIntRecord(Record.LifetimeBlocks).ToString()));
+        statLines.Add(new StatLine("Lifetime blocks", () => RecordsController.GetDoubleRecord(Record.LifetimeBlocks).ToString("0")));
         statLines.Add(new StatLine("Chests opened", () => RecordsController.GetIntRecord(Record.ChestsOpened).ToString()));
         statLines.Add(new StatLine("Mobs defeated", () => RecordsController.GetIntRecord(Record.MobsDefeated).ToString()));
         statLines.Add(new StatLine("Skill points earned", () => GameData.skillPointsEarned.ToString()));

@@ -2,14 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The game's link to Steam: the signed-in Steam user, the auth ticket the game's server checks
-/// at login, and the Steam overlay pages. No Steam client runs here, so no user is signed in: the
-/// ID reads all zeros, the ticket is empty and the overlay does not open.
+/// at login, and the Steam overlay pages, all asked of the Steam API (Steamworks).
 /// </summary>
 public class SteamWrapper
 {
-    /// <summary>What a Steam ID reads when no user is signed in.</summary>
-    public const string NoUserID = "0";
-
     static SteamWrapper instance;
 
     public static SteamWrapper Instance
@@ -22,11 +18,19 @@ public class SteamWrapper
         }
     }
 
-    /// <summary>The signed-in Steam user's ID; NoUserID when none is.</summary>
-    public string steamID = NoUserID;
+    /// <summary>The signed-in Steam user's ID; 0 when none is.</summary>
+    public string steamID = Steamworks.SteamUser.GetSteamID().ToString();
 
     /// <summary>The session ticket for the signed-in user, hex encoded; empty when none is.</summary>
-    public string authTicket = "";
+    public string authTicket = AuthTicket();
+
+    static string AuthTicket()
+    {
+        byte[] ticket = new byte[1024];
+        uint length;
+        Steamworks.SteamUser.GetAuthSessionTicket(ticket, ticket.Length, out length);
+        return System.BitConverter.ToString(ticket, 0, (int)length).Replace("-", "");
+    }
 
     public bool IsSignedIn
     {
@@ -47,11 +51,11 @@ public class SteamWrapper
 
     void OpenOverlay(string page)
     {
-        if (!IsSignedIn)
+        if (!IsSignedIn || !Steamworks.SteamUtils.IsOverlayEnabled())
         {
-            Debug.Log("Steam: no user is signed in; the " + page + " page cannot be opened.");
+            Debug.Log("Steam: no user is signed in or the overlay is off; the " + page + " page cannot be opened.");
             return;
         }
-        Debug.Log("Steam: overlay page " + page);
+        Steamworks.SteamFriends.ActivateGameOverlay(page);
     }
 }

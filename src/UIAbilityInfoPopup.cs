@@ -5,7 +5,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The popup of one ability opened from the ability menu (UIAbilityButtonv3): its icon, name,
-/// description, level and the copies toward the next level. The upgrade button spends the copies
+/// description, level and the copies toward the next level, and its stat lines: each stat of its
+/// level table now and at the next level, then its cooldown. The upgrade button spends the copies
 /// for a level when there are enough; the equip button sends the menu into its replacing state
 /// so that the next slot tapped takes this ability.
 /// </summary>
@@ -20,6 +21,8 @@ public class UIAbilityInfoPopup : UIScreenManager.UIScreen
     public TextMeshProUGUI quantityText;
     public GameObject upgradeButtonRoot;
     public GameObject equipButtonRoot;
+    /// <summary>The popup's stat lines; those left over are blanked.</summary>
+    public AbilityStatLine[] statLines = new AbilityStatLine[0];
 
     public Ability targetAbility;
     public UIAbilityTab parentTab;
@@ -43,6 +46,27 @@ public class UIAbilityInfoPopup : UIScreenManager.UIScreen
             upgradeButtonRoot.SetActive(targetAbility.CanUpgrade());
         if (equipButtonRoot != null)
             equipButtonRoot.SetActive(targetAbility.IsUnlocked() && !targetAbility.IsComingSoon);
+        UpdateStatLines();
+    }
+
+    void UpdateStatLines()
+    {
+        int level = targetAbility.GetCalculatedLevel();
+        var now = targetAbility.GetAbilityLevelStructForLevel(level).AbilityStat;
+        var next = targetAbility.GetAbilityLevelStructForLevel(level + 1).AbilityStat;
+        int line = 0;
+        foreach (var stat in now)
+        {
+            float nextValue;
+            if (stat.Key == AbilityStatType.ReloadCoolDownSeconds || line >= statLines.Length)
+                continue;
+            bool isPercent = stat.Key == AbilityStatType.PPSBoostPercent || stat.Key == AbilityStatType.EfficiencyPercent;
+            statLines[line++].SetupView(stat.Key, stat.Value, next.TryGetValue(stat.Key, out nextValue) ? nextValue : stat.Value, !targetAbility.IsMaxLevel(), isPercent, targetAbility.IsBoosted);
+        }
+        if (line < statLines.Length)
+            statLines[line++].SetAsCooldown(targetAbility.GetCoolDownDuration(), targetAbility.IsBoosted);
+        for (; line < statLines.Length; line++)
+            statLines[line].HideView();
     }
 
     /// <summary>The upgrade button: one level up for its copies, then the views show the new level.</summary>

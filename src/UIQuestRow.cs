@@ -9,6 +9,10 @@ public class UIQuestRow : MonoBehaviour
     /// <summary>Shown while the quest is tracked (the track button's tick).</summary>
     public GameObject trackedIndicator;
 
+    /// <summary>The quest's progress: its count (done/required) and its bar.</summary>
+    public TMPro.TextMeshProUGUI progressText;
+    public UIBarFill progressBar;
+
     public bool currentlyTracked { get; set; }
 
     protected bool viewActive;
@@ -23,10 +27,27 @@ public class UIQuestRow : MonoBehaviour
         viewActive = false;
     }
 
+    /// <summary>While its view is active the row follows the quest's progress.</summary>
+    void Update()
+    {
+        if (viewActive)
+            UpdateView();
+    }
+
     public virtual void UpdateView()
     {
         if (trackedIndicator != null)
             trackedIndicator.SetActive(currentlyTracked);
+    }
+
+    /// <summary>Shows the quest's progress: done out of required, and the bar filled to that share.</summary>
+    protected void ShowProgress(int done, int required)
+    {
+        done = Mathf.Min(done, required);
+        if (progressText != null)
+            progressText.text = done + "/" + required;
+        if (progressBar != null)
+            progressBar.SetBarFillPercent(required > 0 ? (float)done / required : 1f);
     }
 
     /// <summary>

@@ -211,6 +211,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheInfoPopupsStatLinesShowEachStatNowAndNextThenTheCooldown()
+        {
+            Potion.Quantity = 1;
+            UIAbilityInfoPopup info;
+            UIAbilityTab tab = AbilityMenu(out info);
+            info.statLines = new AbilityStatLine[3];
+            for (int i = 0; i < info.statLines.Length; i++)
+            {
+                AbilityStatLine line = info.statLines[i] = Child<AbilityStatLine>(info.gameObject, "StatLine" + i);
+                line.abilityStatNameText = Child<TextMeshProUGUI>(line.gameObject, "Name");
+                line.abilityStatNameTextLoc = line.abilityStatNameText.gameObject.AddComponent<I2.Loc.Localize>();
+                line.abilityStatValueText = Child<TextMeshProUGUI>(line.gameObject, "Value");
+                line.backgroundImage = line.gameObject.AddComponent<Image>();
+            }
+            Buttons(tab.scrollviewLayout).Single(b => b.gameObject.activeSelf).OnButtonClick();
+
+            Assert.Equal("5% <color=#00FF00FF>+5%</color>", info.statLines[0].abilityStatValueText.text);
+            Assert.Equal("300s", info.statLines[1].abilityStatValueText.text);
+            Assert.Equal("", info.statLines[2].abilityStatValueText.text);
+        }
+
+        [Fact]
         public void AnAbilityWithEnoughCopiesLevelsUpFromItsPopup()
         {
             Potion.Quantity = 1;

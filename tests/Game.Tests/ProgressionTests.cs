@@ -148,6 +148,8 @@ namespace Game.Tests
             Assert.Equal(PrestigeController.TermPickaxe, term);
             PickaxeController.UnlockPickaxe(Pickaxe.Endstone, true);
             Assert.True(PrestigeController.CanPrestige(out term));
+            // Void is a prestige biome: before a first prestige it does not open.
+            Assert.False(BiomeController.UnlockBiome(Biomes.Void));
 
             int raised = 0;
             Action onPrestige = () => raised++;
@@ -171,6 +173,15 @@ namespace Game.Tests
             Assert.Equal(Biomes.Plain, BiomeController.CurrentBiome.biomeLocation);
             // After the first prestige the requirement moves on to the first prestige biome.
             Assert.Equal(Biomes.Void, BiomeController.GetPrestigeRequirement().biomeType);
+
+            // The second: the biomes again up to The End, then Void, which the prestige level opens without blocks.
+            for (Biomes biome = Biomes.Desert; biome <= Biomes.TheEnd; biome++) GameData.biomesUnlocked[(int)biome] = true;
+            Assert.False(BiomeController.UnlockBiome(Biomes.Sky));
+            Assert.True(BiomeController.UnlockBiome(Biomes.Void));
+            Assert.True(PrestigeController.CanPrestige(out term));
+            PrestigeController.ExecutePrestige();
+            Assert.Equal(2, PrestigeController.Level);
+            Assert.Equal(Biomes.Sky, BiomeController.GetPrestigeRequirement().biomeType);
         }
 
         [Fact]
@@ -234,6 +245,11 @@ namespace Game.Tests
             view.updateStatsData();
             Assert.Equal("4", lineView.valueText.text);
             Assert.False(view.statLines.Last().Enabled);
+
+            double blocks = RecordsController.GetDoubleRecord(Record.LifetimeBlocks);
+            GameData.AddBlockToInventory(BlockIndex.Dirt, 3, true, 1, false);
+            view.updateStatsData();
+            Assert.Equal((blocks + 3).ToString("0"), view.statLines.First(l => l.Title == "Lifetime blocks").Value);
         }
 
         // Prestige, quest, about and pip screens (issue 8)
@@ -405,6 +421,54 @@ namespace Game.Tests
             }
             finally
             {
+                GameData.tempQuestTrackingList = new[] { true, true, false };
+            }
+        }
+
+        [Fact]
+        public void QuestRowsFollowTheWallAndBossProgressAndTheSeasonsTimeLeft()
+        {
+            Program.BuildScene();
+            StandInPlayer.Tick(0.01f);
+            BossControllerNew.blocksForSummon = 0;
+            GameData.lastSeasonalBossActive = true;
+            GameData.lastSeasonalBossName = "Witch";
+            GameData.lastBossSeasonEndTime = PFServerTime.PFUnixTime + 2 * 86400 + 3600 + 30;
+            try
+            {
+                var tab = Add<UIQuestTab>();
+                tab.chestQuest = Part<UIQuestRowChestDiscover>(tab);
+                tab.bossQuest = Part<UIQuestRowBoss>(tab);
+                tab.seasonalBossQuest = Part<UIQuestRowSeasonalBoss>(tab);
+                tab.trackingLocParams = Part<I2.Loc.LocalizationParamsManager>(tab);
+                foreach (UIQuestRow row in new UIQuestRow[] { tab.chestQuest, tab.bossQuest, tab.seasonalBossQuest })
+                {
+                    row.progressText = Child<TextMeshProUGUI>(row.gameObject, "Progress");
+                    row.progressBar = Child<UIBarFill>(row.gameObject, "Bar");
+                }
+                tab.seasonalBossQuest.seasonTimeText = Child<TextMeshProUGUI>(tab.seasonalBossQuest.gameObject, "SeasonTime");
+                tab.SetActiveState(true);
+                int walls = ChestDiscoverController.instance.wallBrokenProgress;
+                Assert.Equal(walls + "/" + GameBalance.gameBalance.chestDiscoveryBlockCounter, tab.chestQuest.progressText.text);
+
+                Block block = BiomeController.CurrentBiome.currentBlock;
+                for (int i = 0; i < Math.Ceiling(block.BlockBaseHealth / Damage.CurrentDamage); i++)
+                {
+                    TapClickArea.Instance.OnTap();
+                    StandInPlayer.Tick(0.01f);
+                    TapClickArea.Instance.OffTap();
+                }
+                StandInPlayer.Tick(0.01f);
+                Assert.Equal(walls + 1 + "/" + GameBalance.gameBalance.chestDiscoveryBlockCounter, tab.chestQuest.progressText.text);
+                Assert.Equal("1/" + GameBalance.gameBalance.BossBlockRequirement, tab.bossQuest.progressText.text);
+                Assert.Equal(1f / GameBalance.gameBalance.BossBlockRequirement, tab.bossQuest.progressBar.FillPercent, 5);
+                Assert.Equal("2d 1h", tab.seasonalBossQuest.seasonTimeText.text);
+            }
+            finally
+            {
+                GameData.lastSeasonalBossActive = false;
+                GameData.lastSeasonalBossName = "";
+                GameData.lastBossSeasonEndTime = -1;
                 GameData.tempQuestTrackingList = new[] { true, true, false };
             }
         }
