@@ -70,7 +70,7 @@ public static class Program
         typeof(RunicPurchasedParticleSystem).GetField("runicParticleSystem", field).SetValue(flow, shower.AddComponent<ParticleSystem>());
         typeof(RunicPurchasedParticleSystem).GetField("audioSource", field).SetValue(flow, shower.AddComponent<AudioSource>());
         Resources.Load<GameObject>("Abilities/EnchantSpell/EnchantEffect").AddComponent<EnchantSpellInit>();
-        BuildDailyRewardsPrefab();
+        BuildDailyRewardsAndQuestTab();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -203,12 +203,26 @@ public static class Program
         return value.ToString();
     }
 
-    /// <summary>The daily reward screen's prefab, as the asset holds it: its streak count and claim button.</summary>
-    static void BuildDailyRewardsPrefab()
+    /// <summary>The daily reward screen's prefab (its streak count and claim button) and the quest tab, as the asset and the scene hold them.</summary>
+    static void BuildDailyRewardsAndQuestTab()
     {
         GameObject prefab = Resources.Load<GameObject>("UI/" + UIDailyRewards.PrefabScreenName);
         UIDailyRewards screen = prefab.AddComponent<UIDailyRewards>();
         screen.streakText = Child(prefab, "Streak").AddComponent<TMPro.TextMeshProUGUI>();
         screen.claimButton = Child(prefab, "ClaimButton");
+        // The player menu's quest tab with its three rows (their progress count and bar), as the scene holds it.
+        UIQuestTab quests = new GameObject("QuestTab").AddComponent<UIQuestTab>();
+        quests.trackingLocParams = Child(quests.gameObject, "TrackingCount").AddComponent<I2.Loc.LocalizationParamsManager>();
+        quests.chestQuest = Child(quests.gameObject, "ChestQuest").AddComponent<UIQuestRowChestDiscover>();
+        quests.bossQuest = Child(quests.gameObject, "BossQuest").AddComponent<UIQuestRowBoss>();
+        quests.seasonalBossQuest = Child(quests.gameObject, "SeasonalBossQuest").AddComponent<UIQuestRowSeasonalBoss>();
+        foreach (UIQuestRow row in new UIQuestRow[] { quests.chestQuest, quests.bossQuest, quests.seasonalBossQuest })
+        {
+            row.progressText = Child(row.gameObject, "Progress").AddComponent<TMPro.TextMeshProUGUI>();
+            row.progressBar = Child(row.gameObject, "Bar").AddComponent<UIBarFill>();
+        }
+        quests.bossQuest.timerText = Child(quests.bossQuest.gameObject, "Timer").AddComponent<TMPro.TextMeshProUGUI>();
+        quests.seasonalBossQuest.bossNameText = Child(quests.seasonalBossQuest.gameObject, "BossName").AddComponent<TMPro.TextMeshProUGUI>();
+        quests.seasonalBossQuest.seasonTimeText = Child(quests.seasonalBossQuest.gameObject, "SeasonTime").AddComponent<TMPro.TextMeshProUGUI>();
     }
 }

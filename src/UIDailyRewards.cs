@@ -64,12 +64,12 @@ public class UIDailyRewards : UIScreenManager.UIScreen
     /// <summary>The claim button: gives the day's reward; a second claim the same day is refused.</summary>
     public bool ClaimReward()
     {
-        int today = Today;
         if (!CanClaim())
         {
             AudioManager.Play(ResourceManager.AudioLabel.GenericError);
             return false;
         }
+        int today = Today;
         GameData.daysRewardedStreak = GameData.lastDailyDayRewarded == today - 1 ? GameData.daysRewardedStreak + 1 : 1;
         GameData.maxRewardStreak = Math.Max(GameData.maxRewardStreak, GameData.daysRewardedStreak);
         GameData.lastDailyDayRewarded = today;
@@ -92,6 +92,7 @@ public class UIDailyRewards : UIScreenManager.UIScreen
                 GameData.AddBlockToInventory(reward.block, reward.amount, false);
                 break;
         }
+        // The save keeps the last reward given: its type and amount.
         GameData.lastGemRewardArray = new[] { (int)reward.type, reward.amount };
         AudioManager.Play(ResourceManager.AudioLabel.ChestItemSpecial);
         UpdateView();

@@ -47,7 +47,7 @@ public class UIQuestRow : MonoBehaviour
         if (progressText != null)
             progressText.text = done + "/" + required;
         if (progressBar != null)
-            progressBar.SetBarFillPercent(required > 0 ? (float)done / required : 1f);
+            progressBar.SetBarFillPercent((float)done / required);
     }
 
     /// <summary>

@@ -436,17 +436,7 @@ namespace Game.Tests
             GameData.lastBossSeasonEndTime = PFServerTime.PFUnixTime + 2 * 86400 + 3600 + 30;
             try
             {
-                var tab = Add<UIQuestTab>();
-                tab.chestQuest = Part<UIQuestRowChestDiscover>(tab);
-                tab.bossQuest = Part<UIQuestRowBoss>(tab);
-                tab.seasonalBossQuest = Part<UIQuestRowSeasonalBoss>(tab);
-                tab.trackingLocParams = Part<I2.Loc.LocalizationParamsManager>(tab);
-                foreach (UIQuestRow row in new UIQuestRow[] { tab.chestQuest, tab.bossQuest, tab.seasonalBossQuest })
-                {
-                    row.progressText = Child<TextMeshProUGUI>(row.gameObject, "Progress");
-                    row.progressBar = Child<UIBarFill>(row.gameObject, "Bar");
-                }
-                tab.seasonalBossQuest.seasonTimeText = Child<TextMeshProUGUI>(tab.seasonalBossQuest.gameObject, "SeasonTime");
+                UIQuestTab tab = UIQuestTab.Instance;
                 tab.SetActiveState(true);
                 int walls = ChestDiscoverController.instance.wallBrokenProgress;
                 Assert.Equal(walls + "/" + GameBalance.gameBalance.chestDiscoveryBlockCounter, tab.chestQuest.progressText.text);
@@ -463,6 +453,7 @@ namespace Game.Tests
                 Assert.Equal("1/" + GameBalance.gameBalance.BossBlockRequirement, tab.bossQuest.progressText.text);
                 Assert.Equal(1f / GameBalance.gameBalance.BossBlockRequirement, tab.bossQuest.progressBar.FillPercent, 5);
                 Assert.Equal("2d 1h", tab.seasonalBossQuest.seasonTimeText.text);
+                Assert.Equal("Witch", tab.seasonalBossQuest.bossNameText.text);
             }
             finally
             {
