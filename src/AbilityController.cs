@@ -157,6 +157,14 @@ public static class AbilityController
         return new List<AbilityType>(lastAbilitiesUsed);
     }
 
+    /// <summary>Takes back the saved abilities used, most recent first.</summary>
+    public static void lastAbilitiesDeserialize(List<AbilityType> saved)
+    {
+        lastAbilitiesUsed.Clear();
+        if (saved != null)
+            lastAbilitiesUsed.AddRange(saved);
+    }
+
     /// <summary>Every ability's progress, in ability order, for the save.</summary>
     public static List<AbilityContainerStruct> SerializeAbilityContainers()
     {

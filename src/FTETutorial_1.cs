@@ -16,8 +16,20 @@ public class FTETutorial_1 : MonoBehaviour
         Current = new GameObject("FTETutorial_1").AddComponent<FTETutorial_1>();
     }
 
+    void OnEnable()
+    {
+        TapClickArea.OnTapEvent += OnTap;
+    }
+
+    /// <summary>The player's first tap on the block ends the step.</summary>
+    void OnTap()
+    {
+        Destroy(gameObject);
+    }
+
     void OnDestroy()
     {
+        TapClickArea.OnTapEvent -= OnTap;
         if (Current == this)
             Current = null;
     }

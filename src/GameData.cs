@@ -176,7 +176,7 @@ public static class GameData
         return cost.AttemptPurchase();
     }
 
-    /// <summary>Works out what the owned equipment items and the biome items collected produce per second.</summary>
+    /// <summary>Works out what the owned equipment items and the biome items collected produce per second, and the prestige cost that follows it.</summary>
     public static void updatePPS()
     {
         double pps = 0d;
@@ -189,6 +189,7 @@ public static class GameData
         if (MythicalBlockController.MythicalItemDefinitions != null)
             pps += MythicalBlockController.GetTotalMythicalPPSItemValues();
         producedPPS = pps;
+        PrestigeController.UpdatePrestigeCost();
     }
 
     public static void EarnPicks(double picks)

@@ -26,10 +26,13 @@ public class GameLogic : MonoBehaviour
     void Start()
     {
         StartCoroutine(TimerController.Run());
-        GameBalance.CheckLocalBalance();
         BiomeController.SetBiome(Biomes.Plain);
+        GameBalance.CheckLocalBalance();
         LoadSave();
         GameData.updatePPS();
+        if (TutorialController.IsTutorialEnabled(TutorialType.FTE6_pickstore))
+            FTETutorial_1.CreateTutorial();
+        ChestDiscoverController walls = ChestDiscoverController.instance; // made on first use: broken blocks count from the first start
         TimerController.AddStartTimer(IdleIncomeTimer, 1f, 1f, true, EarnIdleIncome);
         TimerController.AddStartTimer("PickStore", 1f, 1f, true, PickSyncController.UpdateController);
         StartServices();

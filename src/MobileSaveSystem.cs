@@ -198,6 +198,8 @@ public static class MobileSaveSystem
         GameData.skillPointsEarned = prefs.skillPointsEarned;
         GameData.skillPointsPending = prefs.skillPointsPending;
         GameData.skillPointsPremiumPurchase = prefs.skillPointsPremiumPurchase;
+        if (SkillController.Instance != null)
+            SkillController.Instance.RefreshSkillPointCost();
         PrestigeController.Level = prefs.prestigeLevel;
 
         // Currencies: a count whose hash does not match is refused.
@@ -332,7 +334,10 @@ public static class MobileSaveSystem
             Ability ability;
             AbilityController.AbilitiesEquipped[i] = prefs.AbilitiesEquipped[i] != AbilityType.None
                 && AbilityController.AbilityCollection.TryGetValue(prefs.AbilitiesEquipped[i], out ability) ? ability : null;
+            if (AbilityController.AbilitiesEquipped[i] != null && prefs.AbilityCooldowns != null && i < prefs.AbilityCooldowns.Length && prefs.AbilityCooldowns[i] > 0)
+                AbilityController.AbilitiesEquipped[i].StartCoolDown(prefs.AbilityCooldowns[i]);
         }
+        AbilityController.lastAbilitiesDeserialize(prefs.lastAbilitiesUsed);
         Ability last;
         AbilityController.LastAbilityUsed = prefs.LastAbilityUsed != AbilityType.None
             && AbilityController.AbilityCollection.TryGetValue(prefs.LastAbilityUsed, out last) ? last : null;
@@ -343,12 +348,18 @@ public static class MobileSaveSystem
         gas.FillPercentLevel = prefs.currentGasCompressorCharge;
         gas.currentBlockFilledWith = prefs.currentGasCompressorBlockType;
 
-        // Furnace: the selected block and the ad boost (a queue that was running is not resumed).
+        // Furnace: the selected block, the ad boost and a queue that was running (its ingredients
+        // were taken when it started), which goes on from the seconds left on its craft.
         FurnaceController.SelectedBlock = prefs.furnaceBlock;
+        FurnaceController.FurnaceActive = prefs.furnaceWasActive;
+        FurnaceController.CraftQueueSize = prefs.furnaceQueueCount;
+        FurnaceController.CraftQueueTotalSize = prefs.furnaceQueueTotal;
         if (FurnaceController.Instance != null)
         {
             FurnaceController.Instance.AdBoostDurationSec = prefs.furnaceBoostTime;
             FurnaceController.Instance.BoostLevel = (FurnaceBoostLevel)prefs.furnaceBoostLevel;
+            FurnaceController.Instance.CurrentOperation = prefs.furnaceWasActive
+                ? new FurnaceController.FurnaceOperation { CraftedBlock = prefs.furnaceBlock, RemainingCraftTime = prefs.furnaceRemainingSecondsOnOp } : null;
         }
 
         // Pickaxe scripts' state

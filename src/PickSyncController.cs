@@ -79,6 +79,10 @@ public class PickSyncController
                 // Chest progress only counts in the top unlocked biome and is capped at the chest
                 // size. The sum passes through float.
                 pickSyncBlocks = (double)Mathf.Clamp((float)(num2 + (double)pickSyncBlocks), 0f, (float)GetPickSinkBlocksForChest());
+                if (pickSyncBlocks >= GetPickSinkBlocksForChest())
+                {
+                    GivePickSinkChest();
+                }
             }
             if (PickSyncController.OnBlockBuyEvent != null)
             {
@@ -108,11 +112,32 @@ public class PickSyncController
         }
     }
 
+    /// <summary>
+    /// The full progress gives the pick store's chest, queued as the other chests are, and starts
+    /// again. The tutorial's chest completes the first-time tutorial.
+    /// </summary>
+    private static void GivePickSinkChest()
+    {
+        pickSyncBlocks = 0;
+        if (IsTutorialChest())
+        {
+            TutorialController.MarkTutorialComplete(TutorialType.FTE6_pickstore);
+        }
+        GameData.chestPendingOpenQueue.Enqueue(ChestSize.picksink);
+        GameData.ProcessChestPendingQueue();
+    }
+
+    // During the pick store tutorial in the Plain at prestige 0, the chest is the tutorial's.
+    private static bool IsTutorialChest()
+    {
+        return BiomeController.CurrentBiome.getBiomeType() == Biomes.Plain && PrestigeController.Level == 0 && TutorialController.IsTutorialEnabled(TutorialType.FTE6_pickstore);
+    }
+
     public static int GetPickSinkBlocksForChest()
     {
         // During the pick store tutorial in the Plain at prestige 0, the chest needs the tutorial
         // block count.
-        if (BiomeController.CurrentBiome.getBiomeType() == Biomes.Plain && PrestigeController.Level == 0 && TutorialController.IsTutorialEnabled(TutorialType.FTE6_pickstore))
+        if (IsTutorialChest())
         {
             return GameBalance.gameBalance.tutBlocksRequiredForChest;
         }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -5,6 +7,43 @@ namespace Game.Tests
 {
     public class StartTests : SceneTest
     {
+        public StartTests()
+        {
+            // The player's state as a new process has it: earlier tests leave theirs in memory.
+            GameData.resetData();
+            MobileSaveSystem.ResetGame();
+            PickSyncController.Reset();
+            PickSyncController.s_spendRate = PickSyncController.PickSpendRate.Single;
+            FurnaceController.FurnaceActive = false;
+            typeof(BiomeController).GetProperty("CurrentBiome").SetValue(null, null);
+            GameData.loadSucceeded = false;
+        }
+
+        /// <summary>The host's start: its scene, then one frame (GameLogic's Start).</summary>
+        static void StartHost()
+        {
+            Program.BuildScene();
+            StandInPlayer.Tick(1f / 30f);
+        }
+
+        /// <summary>Quit (the game saves), then a second start on the same data folder, the player's state in memory forgotten.</summary>
+        static void Restart()
+        {
+            Application.Quit();
+            StandInPlayer.Reset();
+            GameData.resetData();
+            MobileSaveSystem.ResetGame();
+            GameData.loadSucceeded = false;
+            StartHost();
+        }
+
+        static void Tap()
+        {
+            TapClickArea.Instance.OnTap();
+            StandInPlayer.Tick(1f / 30f);
+            TapClickArea.Instance.OffTap();
+        }
+
         [Fact]
         public void StartCoroutineWithDelayRunsTheActionOnlyOnceTheDelayHasPassed()
         {
@@ -47,5 +86,129 @@ namespace Game.Tests
 
             Assert.Equal(12, PlayerPrefs.GetInt("picks"));
         }
-    }
+    
+        [Fact]
+        public void AValidBalanceFileIsTakenWholeAtTheStartAndAChangedOneIsNot()
+        {
+            GameBalance builtIn = GameBalance.gameBalance;
+            List<string> errors = new List<string>();
+            Application.LogCallback capture = (text, stack, type) => { if (text.Contains("Error")) errors.Add(text); };
+            Application.logMessageReceived += capture;
+            try
+            {
+                GameBalance file = new GameBalance();
+                file.PickaxeDef[Pickaxe.Wood].baseDamage = 25;
+                file.EarlyOffset = 40;
+                file.SetHashAndVersion();
+                string path = Path.Combine(GameData.StoragePath, "gb.json");
+                File.WriteAllText(path, GameBalance.SerializeGameBalanceToString(file));
+                StartHost();
+                Assert.Empty(errors);
+                Assert.Equal(25d, Damage.CurrentDamage);
+                Assert.Equal(file.EarlyScalar + 40, SkillController.Instance.NextSkillPointCost);
+
+                // Changed by hand: the hash fails and the built-in balance stays.
+                File.WriteAllText(path, File.ReadAllText(path).Replace("\"spEo\":40", "\"spEo\":41"));
+                GameBalance.gameBalance = builtIn;
+                StandInPlayer.Reset();
+                StartHost();
+                Assert.Same(builtIn, GameBalance.gameBalance);
+                Assert.Equal(builtIn.EarlyScalar + builtIn.EarlyOffset, SkillController.Instance.NextSkillPointCost);
+            }
+            finally
+            {
+                Application.logMessageReceived -= capture;
+                GameBalance.gameBalance = builtIn;
+            }
+        }
+
+        [Fact]
+        public void ThePrestigeCostIsSetAtTheStartAndFollowsThePicksPerSecond()
+        {
+            StartHost();
+            Assert.Equal(24 * 60 * 60d, PrestigeController.CurrentPrestigeCost);
+            PPSItemManager.IncrementItem(Fentetix.ScriptableSingleton<PPSEquipmentManagerData>.Instance.ppsEquipmentDataCollection[0].ppsEquipments[0]);
+            Assert.True(GameData.rawPPS > 1d);
+            Assert.Equal(GameData.rawPPS * 24 * 60 * 60, PrestigeController.CurrentPrestigeCost);
+        }
+
+        [Fact]
+        public void TheSkillPointPriceIsTheSameAfterARestart()
+        {
+            StartHost();
+            GameData.currentPicks = 1000;
+            Assert.True(SkillController.Instance.PurchaseSkillPoint());
+            Assert.True(SkillController.Instance.PurchaseSkillPoint());
+            double price = SkillController.Instance.NextSkillPointCost;
+            Restart();
+            Assert.Equal(2, (int)GameData.skillPointsEarned);
+            Assert.Equal(price, SkillController.Instance.NextSkillPointCost);
+        }
+
+        [Fact]
+        public void ACoolingAbilityAndARunningSmeltGoOnAfterARestart()
+        {
+            StartHost();
+            Ability potion = AbilityController.AbilityCollection[AbilityType.PPSBoostPotion];
+            potion.UnlockAbility();
+            Assert.True(AbilityController.EquipAbility(AbilityType.PPSBoostPotion, AbilityType.None, false));
+            AbilityController.ActivateAbility(0, false);
+            AbilityController.EndAbilityDurations();
+            GameData.AddBlockToInventory(BlockIndex.Sand, 10);
+            GameData.AddBlockToInventory(BlockIndex.Coal, 1);
+            Assert.True(FurnaceController.Instance.StartCraft(BlockIndex.Glass, 1));
+            StandInPlayer.Advance(10f);
+            int coolDown = potion.CoolDown;
+            Restart();
+
+            potion = AbilityController.AbilitiesEquipped[0];
+            Assert.Equal(Ability.AbilityState.OnCoolDown, potion.CurrentAbilityState);
+            Assert.Equal(coolDown, potion.CoolDown);
+            Assert.Equal(new[] { AbilityType.PPSBoostPotion }, AbilityController.lastAbilitiesSerialize());
+            Assert.True(FurnaceController.FurnaceActive);
+            StandInPlayer.Advance(21f);
+            Assert.False(FurnaceController.FurnaceActive);
+            Assert.Equal(1, (int)GameData.activeBlockInventory[(int)BlockIndex.Glass]);
+        }
+
+        [Fact]
+        public void BrokenBlocksCountTowardsTheWallChestOnTheFirstStart()
+        {
+            StartHost();
+            int broken = 0;
+            BlockLevelManager.Instance.OnBlockBreak += block => broken++;
+            for (int i = 0; i < 100 && broken == 0; i++)
+                Tap();
+            Assert.Equal(1, broken);
+            Assert.Equal(1, ChestDiscoverController.instance.wallBrokenProgress);
+        }
+
+        [Fact]
+        public void ANewGameRunsTheTutorialUntilThePickStoreChestAndASaveKeepsItDone()
+        {
+            StartHost();
+            Assert.True(FTETutorial_1.Current != null);
+            Tap();
+            StandInPlayer.Tick(1f / 30f);
+            Assert.True(FTETutorial_1.Current == null);
+
+            // The tutorial's chest: its blocks bought at the pick store in the Plain at prestige 0.
+            GameData.currentPicks = 1000;
+            int blocks = PickSyncController.GetPickSinkBlocksForChest();
+            Assert.Equal(GameBalance.gameBalance.tutBlocksRequiredForChest, blocks);
+            for (int i = 0; i < blocks; i++)
+            {
+                Assert.False(TutorialController.ShouldOpenNormalChests());
+                Assert.True(PickSyncController.BuyBlock(BlockIndex.Dirt));
+            }
+            Assert.Equal(1, GameData.chestsOpened[(int)ChestSize.picksink]);
+            Assert.Equal(0d, (double)PickSyncController.pickSyncBlocks);
+            Assert.True(TutorialController.ShouldOpenNormalChests());
+            Assert.Equal((int)GameBalance.gameBalance.pickSyncBlocksPerChest, PickSyncController.GetPickSinkBlocksForChest());
+
+            Restart();
+            Assert.True(TutorialController.ShouldOpenNormalChests());
+            Assert.True(FTETutorial_1.Current == null);
+        }
+}
 }

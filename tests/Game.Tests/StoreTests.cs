@@ -39,7 +39,8 @@ namespace Game.Tests
             PickSyncController.OnPickStoreClosed += onClosed;
             try
             {
-                // Plain at prestige 0 during the pick store tutorial: the tutorial price per block.
+                // Plain at prestige 0: the tutorial price per block (the tutorial done: no chest within the stock).
+                TutorialController.MarkTutorialComplete(TutorialType.FTE6_pickstore);
                 double batchCost = 5 * GameBalance.gameBalance.tutPickCountBuyBlock;
                 GameData.currentPicks = batchCost - 1;
                 Assert.False(PickSyncController.BuyBlock(BlockIndex.Dirt));
