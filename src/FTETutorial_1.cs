@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The first step of the first-time tutorial (tap the block). Created when a new game starts.
+/// The first step of the first-time tutorial (tap the block). Created at the start while the
+/// tutorial is not completed (a new game) and by a reset; the player's first tap ends it.
 /// </summary>
 public class FTETutorial_1 : MonoBehaviour
 {

@@ -30,6 +30,7 @@ public class GameLogic : MonoBehaviour
         GameBalance.CheckLocalBalance();
         LoadSave();
         GameData.updatePPS();
+        // The first-time tutorial runs until the pick store's tutorial chest is given.
         if (TutorialController.IsTutorialEnabled(TutorialType.FTE6_pickstore))
             FTETutorial_1.CreateTutorial();
         ChestDiscoverController walls = ChestDiscoverController.instance; // made on first use: broken blocks count from the first start
