@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The first step of the first-time tutorial (tap the block). Created when a new game starts.
+/// The first step of the first-time tutorial (tap the block). Created at the start while the
+/// tutorial is not completed (a new game) and by a reset; the player's first tap ends it.
 /// </summary>
 public class FTETutorial_1 : MonoBehaviour
 {
@@ -16,8 +17,20 @@ public class FTETutorial_1 : MonoBehaviour
         Current = new GameObject("FTETutorial_1").AddComponent<FTETutorial_1>();
     }
 
+    void OnEnable()
+    {
+        TapClickArea.OnTapEvent += OnTap;
+    }
+
+    /// <summary>The player's first tap on the block ends the step.</summary>
+    void OnTap()
+    {
+        Destroy(gameObject);
+    }
+
     void OnDestroy()
     {
+        TapClickArea.OnTapEvent -= OnTap;
         if (Current == this)
             Current = null;
     }
