@@ -70,6 +70,7 @@ public static class Program
         typeof(RunicPurchasedParticleSystem).GetField("runicParticleSystem", field).SetValue(flow, shower.AddComponent<ParticleSystem>());
         typeof(RunicPurchasedParticleSystem).GetField("audioSource", field).SetValue(flow, shower.AddComponent<AudioSource>());
         Resources.Load<GameObject>("Abilities/EnchantSpell/EnchantEffect").AddComponent<EnchantSpellInit>();
+        BuildBossPrefabs();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -200,5 +201,32 @@ public static class Program
         if (value == null) return "null";
         if (value is IFormattable f) return f.ToString(null, CultureInfo.InvariantCulture);
         return value.ToString();
+    }
+
+    /// <summary>
+    /// The bosses' prefabs, as the assets hold them: the boss with a collider to be tapped, its
+    /// health helper (a death wins the fight) and its timer helper (told of each timer change).
+    /// </summary>
+    static void BuildBossPrefabs()
+    {
+        foreach (BossType type in new[] { BossType.Meatloaf, BossType.Witch, BossType.Doggo })
+        {
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/Bosses/" + type);
+            if (prefab.GetComponent<BossScript>() != null) continue; // built by an earlier scene of this process
+            BossScript boss = prefab.AddComponent<BossScript>();
+            prefab.AddComponent<BoxCollider2D>();
+            BossHealthHelper health = prefab.AddComponent<BossHealthHelper>();
+            health.BossScriptInstance = boss;
+            health.OnInvulnerableHitCallback = new UnityEngine.Events.UnityEvent();
+            health.OnHitCallback = new UnityEngine.Events.UnityEvent();
+            health.OnFirstHitCallback = new UnityEngine.Events.UnityEvent();
+            health.DeathCallback = new UnityEngine.Events.UnityEvent();
+            health.HealthEvents = new BossHealthHelper.BossHealthPercentEvent[0];
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(health.DeathCallback, boss.EndBossSuccess);
+            BossTimerHelper timer = prefab.AddComponent<BossTimerHelper>();
+            timer.BossScriptInstance = boss;
+            timer.TimerEvents = new BossTimerHelper.BossTimerPercentEvent[0];
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(boss.OnTimerChanged, timer.CheckTimerValue);
+        }
     }
 }

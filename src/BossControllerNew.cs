@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using PlayFab.ClientModels;
 using UnityEngine;
 
 /// <summary>
@@ -7,11 +9,13 @@ using UnityEngine;
 /// (GameBalance.BossBlockRequirement) and the summon timer (GameBalance.BossTimerBase, counted down
 /// on the frame loop) has run out. A ready summon uses that up; one boss fights at a time, and its
 /// end (win or fail) comes back here, where a win gives the boss's rewards. The rotation comes from
-/// the balance.
+/// the live boss season (the server's title data "bossSeasons", read at each login), else from the
+/// balance.
 /// </summary>
 public class BossControllerNew : MonoBehaviour
 {
     const string BossDataPath = "ScriptableObjects/Bosses/";
+    public const string BossSeasonTitleDataKey = "bossSeasons";
 
     static List<BossType> bossRotation = new List<BossType>();
     static readonly Dictionary<BossType, BossData> bossDataCache = new Dictionary<BossType, BossData>();
@@ -56,6 +60,8 @@ public class BossControllerNew : MonoBehaviour
         // The handler is static, so a second controller never counts a block twice.
         BlockLevelManager.Instance.OnBlockBreak -= OnBlockBroken;
         BlockLevelManager.Instance.OnBlockBreak += OnBlockBroken;
+        PFAuthController.OnLoginEvent -= LoadBossSeason;
+        PFAuthController.OnLoginEvent += LoadBossSeason;
         UpdateBossList();
         CheckReady();
     }
@@ -124,7 +130,8 @@ public class BossControllerNew : MonoBehaviour
 
     /// <summary>
     /// Summons a boss. With useReadySummon the boss must be ready and the summon uses that up
-    /// (blocks back to zero, the summon timer restarted, the rotation moved on); without it (a
+    /// (blocks back to zero, the summon timer restarted, the rotation moved on), and while a boss
+    /// season is live it brings the season's next boss in place of bossType; without it (a
     /// bought or special summon) the ready state is left alone. Nothing happens while a boss
     /// fights or when the boss has no data.
     /// </summary>
@@ -140,6 +147,8 @@ public class BossControllerNew : MonoBehaviour
             Debug.Log("No boss is ready to summon.");
             return;
         }
+        if (useReadySummon && UpdateBossList())
+            bossType = bossRotation[BossSummonIndex % bossRotation.Count];
         BossData data = GetBossData(bossType);
         if (data == null)
         {
@@ -216,9 +225,47 @@ public class BossControllerNew : MonoBehaviour
         return data;
     }
 
-    /// <summary>Takes the boss rotation from the current balance.</summary>
-    public static void UpdateBossList()
+    /// <summary>
+    /// Takes the boss rotation from the live boss season, else from the current balance; the
+    /// seasonal boss fields (its first boss and end) follow the live season. True while one is live.
+    /// </summary>
+    public static bool UpdateBossList()
     {
-        bossRotation = new List<BossType>(GameBalance.gameBalance.BossRotationDefault);
+        BossSeasonDataVO season = LiveSeason();
+        GameData.lastSeasonalBossActive = season != null;
+        if (season == null)
+        {
+            bossRotation = new List<BossType>(GameBalance.gameBalance.BossRotationDefault);
+            return false;
+        }
+        bossRotation = season.BossRotation.Select(boss => (BossType)Enum.Parse(typeof(BossType), boss, true)).ToList();
+        GameData.lastSeasonalBossName = bossRotation[0].ToString();
+        GameData.lastBossSeasonEndTime = season.endDate;
+        return true;
+    }
+
+    /// <summary>The boss season that covers now (server time once known, as BossDataStructVO.IsValid), or null.</summary>
+    static BossSeasonDataVO LiveSeason()
+    {
+        if (bossOverrideData == null || !bossOverrideData.IsValid())
+            return null;
+        long now = Fentetix.Common.ToUnixTime(PFServerTime.TimeInitalized ? PFServerTime.CurrentEstimatedServerDateTime : DateTime.UtcNow);
+        return bossOverrideData.BossSeason.Find(season => now >= season.startDate && now < season.endDate);
+    }
+
+    /// <summary>Reads the server's boss seasons (title data); a failed call keeps the seasons it had.</summary>
+    public static void LoadBossSeason()
+    {
+        PFTitleData.GetTitleData(new List<string>() { BossSeasonTitleDataKey }, delegate(GetTitleDataResult result)
+        {
+            string json;
+            if (result != null && result.Data != null && result.Data.TryGetValue(BossSeasonTitleDataKey, out json))
+            {
+                if (bossOverrideData == null)
+                    bossOverrideData = new BossDataStructVO();
+                bossOverrideData.DeserializeFromJSON(json);
+            }
+            UpdateBossList();
+        });
     }
 }

@@ -3,9 +3,10 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// A boss in its fight: its health (lowered through BossHealthHelper) and its fight timer, which
-/// counts down on the frame loop when the boss's data has one; running out of time fails the fight.
-/// The fight ends once, in a win or a failure, and the boss then leaves.
+/// A boss in its fight: its health (lowered through BossHealthHelper: a tap on the boss hits it with
+/// the pickaxe's damage) and its fight timer, which counts down on the frame loop when the boss's
+/// data has one; running out of time fails the fight. The fight ends once, in a win or a failure,
+/// and the boss then leaves.
 /// </summary>
 public class BossScript : MonoBehaviour
 {
@@ -37,7 +38,17 @@ public class BossScript : MonoBehaviour
 
     protected virtual void Update()
     {
-        if (HasEnded || BossDataObj == null || !BossDataObj.HasTimer || TotalBossTimer <= 0f)
+        if (HasEnded || BossDataObj == null)
+            return;
+        // A tap is a press of the pointer on the boss's collider, seen through the Mob camera as boss mobs are.
+        BossHealthHelper health = GetComponent<BossHealthHelper>();
+        if (Input.GetMouseButtonDown(0) && health != null)
+        {
+            RaycastHit2D hit = Physics2D.Raycast(CameraController.GetCameraOfType(CameraController.CameraType.Mob).ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            if (hit && hit.transform == transform)
+                health.DecrementBossHealth((int)Damage.CurrentDamage);
+        }
+        if (HasEnded || !BossDataObj.HasTimer || TotalBossTimer <= 0f)
             return;
         CurrentBossTimer = Mathf.Max(0f, CurrentBossTimer - Time.deltaTime);
         OnTimerChanged.Invoke();

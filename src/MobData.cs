@@ -32,6 +32,8 @@ public class MobData : ScriptableObject
     public int TapHealthPerWave = 1;
     public float Duration = 3f;
     public MobAnimationType MobAnimation;
+    /// <summary>The pickaxes that defeat the mob with one tap.</summary>
+    public List<Pickaxe> PickaxesWeakAgainst = new List<Pickaxe>();
     public float SpinSpeed;
     public float ScreenYRangePercent = 50f;
     public bool ShouldFlipBasedOnXOrigination;
@@ -130,7 +132,8 @@ public class MobData : ScriptableObject
 
     /// <summary>
     /// The mob's prefab. With no prefab shipped, the blank placeholder is given what the prefab
-    /// holds: a sprite, a 2D collider to be tapped, and MobGameObject wired to both.
+    /// holds: a sprite, a 2D collider to be tapped, and MobGameObject wired to both and given the
+    /// pickaxes the mob is weak against.
     /// </summary>
     GameObject LoadPrefab()
     {
@@ -141,7 +144,7 @@ public class MobData : ScriptableObject
             mobGameObject = prefab.AddComponent<MobGameObject>();
             mobGameObject.MobSpriteRenderer = prefab.GetComponent<SpriteRenderer>() ?? prefab.AddComponent<SpriteRenderer>();
             mobGameObject.thisCollider = prefab.GetComponent<Collider2D>() ?? prefab.AddComponent<BoxCollider2D>();
-            mobGameObject.PickaxesWeakAgainst = new List<Pickaxe>();
+            mobGameObject.PickaxesWeakAgainst = PickaxesWeakAgainst;
             mobGameObject.OnMobHit = new UnityEngine.Events.UnityEvent();
         }
         return prefab;

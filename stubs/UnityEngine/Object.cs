@@ -120,15 +120,15 @@ namespace UnityEngine
         }
 
         // As the engine's serializer does: references into the copied hierarchy point at the
-        // copies, collections and [Serializable] objects are copied, and an event keeps no
-        // listener that was added at run time.
+        // copies, collections and [Serializable] objects are copied, and an event keeps its
+        // persistent listeners (on the copies) but no listener that was added at run time.
         static object CopyValue(object value, Dictionary<Object, Object> map, int depth)
         {
             if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum) return value;
             if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
             if (depth > 7) return value;
             Type type = value.GetType();
-            if (value is Events.UnityEventBase) return Activator.CreateInstance(type, true);
+            if (value is Events.UnityEventBase e) return e.CopyPersistent(t => (Object)CopyValue(t, map, depth));
             if (value is Array array)
             {
                 var copy = Array.CreateInstance(type.GetElementType(), array.Length);

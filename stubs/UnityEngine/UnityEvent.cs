@@ -1,7 +1,9 @@
 // Stand-in for the engine's UnityEngine.Events: UnityAction delegates and UnityEvent with zero to
-// four arguments, whose listeners are called in the order they were added.
+// four arguments, whose listeners are called in the order they were added, the persistent ones (set
+// on an asset, see UnityEditor.Events.UnityEventTools) first.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -15,12 +17,22 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> listeners = new List<Delegate>();
+        internal readonly List<Delegate> persistent = new List<Delegate>();
         public void RemoveAllListeners() { listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
-        public string GetPersistentMethodName(int index) { return ""; }
+        public int GetPersistentEventCount() { return persistent.Count; }
+        public string GetPersistentMethodName(int index) { return persistent[index].Method.Name; }
         protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
         protected void Remove(Delegate d) { int i = listeners.LastIndexOf(d); if (i >= 0) listeners.RemoveAt(i); }
-        protected void Call(Action<Delegate> call) { foreach (Delegate d in listeners.ToArray()) call(d); }
+        protected void Call(Action<Delegate> call) { foreach (Delegate d in persistent.Concat(listeners).ToArray()) call(d); }
+
+        /// <summary>A copy holding the persistent listeners, each on the object map gives for its target (Instantiate).</summary>
+        internal UnityEventBase CopyPersistent(Func<Object, Object> map)
+        {
+            var copy = (UnityEventBase)Activator.CreateInstance(GetType(), true);
+            foreach (Delegate d in persistent)
+                copy.persistent.Add(Delegate.CreateDelegate(d.GetType(), map((Object)d.Target), d.Method));
+            return copy;
+        }
     }
 
     [Serializable]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class BossTests : SceneTest
+    public class BossTests : SceneTest, System.IDisposable
     {
         public BossTests()
         {
@@ -21,6 +21,13 @@ namespace Game.Tests
             GameData.chestPendingOpenQueue.Clear();
             GameData.chestsOpened = new int[GameData.chestsOpened.Length];
             foreach (string timer in new[] { "IdleIncome", "PickaxePower", "QPIDTimer" }) TimerController.Stop(timer);
+        }
+
+        /// <summary>The host scene's mob roll timer outlives the scene: stopped, as MobTests do.</summary>
+        public new void Dispose()
+        {
+            TimerController.Stop("MobController");
+            base.Dispose();
         }
 
         static BossControllerNew StartGame()
@@ -347,6 +354,68 @@ namespace Game.Tests
             Click();
             Assert.Equal(before + 1, (int)GameData.activeBlockInventory[(int)block]);
             Assert.Equal(6, taps);
+        }
+
+        /// <summary>A press of the pointer on the boss for one frame, as the tests' mob tap does.</summary>
+        static void TapOn(BossScript boss)
+        {
+            Input.SetMousePosition(CameraController.GetCameraOfType(CameraController.CameraType.Main).WorldToScreenPoint(boss.transform.position));
+            Click();
+        }
+
+        [Fact]
+        public void ABossTappedDownIsWonWithItsChestAndABossLeftAloneFailsOnItsTimer()
+        {
+            Program.BuildScene();
+            StandInPlayer.Advance(1f);
+            int wins = RecordsController.GetIntRecord(Record.MeatloafBossWins), witchWins = RecordsController.GetIntRecord(Record.WitchBossWins);
+            BossScript meatloaf = Summon(BossType.Meatloaf);
+            TapOn(meatloaf);
+            Assert.Equal(200 - (int)Damage.CurrentDamage, meatloaf.CurrentBossHealth);
+            for (int i = 0; i < 30 && meatloaf; i++)
+                TapOn(meatloaf);
+            Assert.False(meatloaf);
+            Assert.Equal(wins + 1, RecordsController.GetIntRecord(Record.MeatloafBossWins));
+            Assert.Equal(1, GameData.chestsOpened[(int)ChestSize.meatloaf]);
+
+            BossScript witch = Summon(BossType.Witch);
+            StandInPlayer.Advance(61f);
+            Assert.False(witch);
+            Assert.False(BossControllerNew.BossActive);
+            Assert.Equal(witchWins, RecordsController.GetIntRecord(Record.WitchBossWins));
+            Assert.Equal(0, GameData.chestsOpened[(int)ChestSize.pumpkin]);
+        }
+
+        [Fact]
+        public void WhileTheServersBossSeasonIsLiveReadySummonsBringItsBossesInTurn()
+        {
+            long end = Fentetix.Common.ToUnixTime(System.DateTime.UtcNow) + 3600;
+            PlayFab.StandIn.SetTitleData(BossControllerNew.BossSeasonTitleDataKey, "{\"BossSeason\": [{\"startTime\": 0, \"endTime\": " + end + ", \"BossList\": [\"Witch\", \"Doggo\"]}]}");
+            Program.BuildScene();
+            StandInPlayer.Advance(1f);
+            var summoned = new List<BossType>();
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    BossControllerNew.blocksForSummon = GameBalance.gameBalance.BossBlockRequirement;
+                    BossControllerNew.SetTimer(0);
+                    BossControllerNew.SummonBoss(BossType.Meatloaf, true);
+                    summoned.Add(BossControllerNew.Instance.GetCurrentBoss().BossDataObj.BossType);
+                    BossControllerNew.Instance.GetCurrentBoss().EndBossFailure();
+                }
+                Assert.Equal(new[] { BossType.Witch, BossType.Doggo }, summoned);
+                Assert.True(GameData.lastSeasonalBossActive);
+                Assert.Equal("Witch", GameData.lastSeasonalBossName);
+                Assert.Equal(end, GameData.lastBossSeasonEndTime);
+            }
+            finally
+            {
+                BossControllerNew.bossOverrideData = null;
+                GameData.lastSeasonalBossActive = false;
+                GameData.lastSeasonalBossName = "";
+                GameData.lastBossSeasonEndTime = -1;
+            }
         }
 
         [Fact]

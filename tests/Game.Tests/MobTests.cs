@@ -25,6 +25,8 @@ namespace Game.Tests
             StatController.RemoveAllStatModifiersForOrigin(TestOrigin.Test);
             AbilityController.ResetAll();
             BiomeController.SetBiome(Biomes.Plain);
+            PickaxeController.SwitchPickaxe(Pickaxe.Wood);
+            GameData.pickaxesUnlocked[(int)Pickaxe.Fire] = false;
             TimerController.Stop("MobController");
             base.Dispose();
         }
@@ -285,14 +287,15 @@ namespace Game.Tests
         public void APickaxeTheMobIsWeakAgainstDefeatsItInOneTap()
         {
             MobScene();
-            MobGameObject creep = Summon(MobType.Creep);
-            creep.PickaxesWeakAgainst.Add(PickaxeController.ActivePickaxe);
+            PickaxeController.UnlockPickaxe(Pickaxe.Fire, true);
+            PickaxeController.SwitchPickaxe(Pickaxe.Fire);
+            MobGameObject tumbleweed = Summon(MobType.Tumbleweed);
             int defeated = RecordsController.GetIntRecord(Record.MobsDefeated);
 
-            TapOn(creep);
+            TapOn(tumbleweed);
             StandInPlayer.Tick(1f / 30f);
 
-            Assert.True(creep == null);
+            Assert.True(tumbleweed == null);
             Assert.Equal(defeated + 1, RecordsController.GetIntRecord(Record.MobsDefeated));
         }
 
