@@ -70,6 +70,8 @@ public static class Program
         typeof(RunicPurchasedParticleSystem).GetField("runicParticleSystem", field).SetValue(flow, shower.AddComponent<ParticleSystem>());
         typeof(RunicPurchasedParticleSystem).GetField("audioSource", field).SetValue(flow, shower.AddComponent<AudioSource>());
         Resources.Load<GameObject>("Abilities/EnchantSpell/EnchantEffect").AddComponent<EnchantSpellInit>();
+        BuildBlockInventoryTab();
+        BuildBlockDiscoveryPopupPrefab();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -199,6 +201,53 @@ public static class Program
     {
         if (value == null) return "null";
         if (value is IFormattable f) return f.ToString(null, CultureInfo.InvariantCulture);
+        if (value is System.Collections.ICollection c) return "[" + string.Join(", ", c.Cast<object>().Select(Show)) + "]";
         return value.ToString();
+    }
+
+    /// <summary>The block inventory tab with its scroller and the scroller's header and row prefabs, as the scene holds them.</summary>
+    static void BuildBlockInventoryTab()
+    {
+        UIBlockInventoryTab tab = new GameObject("UIBlockInventoryTab", typeof(RectTransform)).AddComponent<UIBlockInventoryTab>();
+        tab.scrollController = Child(tab.gameObject, "Scroller").AddComponent<BlockInventoryScrollController>();
+        tab.scrollController.scroller = tab.scrollController.gameObject.AddComponent<EnhancedUI.EnhancedScroller.EnhancedScroller>();
+        tab.scrollController.HeaderViewSize = 40f;
+        tab.scrollController.CellViewSize = 100f;
+        GameObject header = Child(tab.gameObject, "HeaderPrefab");
+        header.AddComponent<BlockItemDisplayHeader>().headerLocalize = header.AddComponent<I2.Loc.Localize>();
+        header.SetActive(false);
+        tab.scrollController.headerPrefab = header.GetComponent<BlockItemDisplayHeader>();
+        BlockItemDisplayScrollRow row = Child(tab.gameObject, "RowPrefab").AddComponent<BlockItemDisplayScrollRow>();
+        row.itemDisplays = new System.Collections.Generic.List<UIBlockWidget>();
+        for (int i = 0; i < tab.scrollController.blocksPerRow; i++)
+        {
+            UIBlockWidget widget = Child(row.gameObject, "Block" + i).AddComponent<UIBlockWidget>();
+            widget.blockIcon = widget.gameObject.AddComponent<UnityEngine.UI.Image>();
+            widget.countText = Child(widget.gameObject, "Count").AddComponent<TMPro.TextMeshProUGUI>();
+            row.itemDisplays.Add(widget);
+        }
+        row.gameObject.SetActive(false);
+        tab.scrollController.rowPrefab = row;
+    }
+
+    /// <summary>The block discovery popup's prefab with its three block widgets, as the asset holds it.</summary>
+    static void BuildBlockDiscoveryPopupPrefab()
+    {
+        GameObject prefab = Resources.Load<GameObject>("UI/" + DiscoveryController.PopupScreenName);
+        UIBlockDiscoveryPopup popup = prefab.AddComponent<UIBlockDiscoveryPopup>();
+        popup.isModal = true;
+        popup.widgets = new UIBlockDiscoveryWidget[3];
+        for (int i = 0; i < popup.widgets.Length; i++)
+        {
+            UIBlockDiscoveryWidget widget = Child(prefab, "Widget" + i).AddComponent<UIBlockDiscoveryWidget>();
+            widget.parentPopup = popup;
+            widget.viewRoot = widget.gameObject;
+            widget.icon = widget.gameObject.AddComponent<UnityEngine.UI.Image>();
+            widget.titleText = Child(widget.gameObject, "Title").AddComponent<TMPro.TextMeshProUGUI>();
+            UITweenColor tween = widget.gameObject.AddComponent<UITweenColor>();
+            tween.target = widget.icon;
+            widget.tweenColors = new[] { tween };
+            popup.widgets[i] = widget;
+        }
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// The chest slots: a found chest goes into a free slot and waits on its timer (a free chest opens
 /// at once), then opening it rolls its drops from its size's ChestDropData (blocks of the biome,
-/// runic, a pickaxe, ability copies). Found chests follow a shuffled bag drawn from GameBalance's
+/// runic, a pickaxe, ability copies, an artifact). Found chests follow a shuffled bag drawn from GameBalance's
 /// chest weights; the save keeps the slots, the free chest timer, the bag's seed and position.
 /// </summary>
 public class ChestController : M8.SingletonBehaviour<ChestController>
@@ -37,6 +37,7 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
         public bool hasAbility;
         public AbilityType ability;
         public int abilityQuantity;
+        public ArtifactData artifact;
         public Action Callback;
     }
 
@@ -203,6 +204,7 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
         ChestOpenAnimation opening = RollDrops(size);
         AwardDrops(opening);
         GameData.chestsOpened[(int)size]++;
+        RecordsController.IncrementRecord(Record.ChestsOpened);
         if (OnChestOpened != null)
             OnChestOpened(opening);
         if (awardImmediately)
@@ -299,7 +301,7 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
 
         if (data.ABILITY_CHANCE > 0 && ResourceManager.RollForChance(data.ABILITY_CHANCE))
         {
-            List<AbilityType> abilities = AbilityController.AbilityCollection.Keys.ToList();
+            List<AbilityType> abilities = AbilityController.AbilityCollection.Keys.Where(a => a != AbilityType.TheBeastMainAbility).ToList();
             int quantity = Roll(data.ABILITY_QUANTITY_MIN, data.ABILITY_QUANTITY_MAX);
             if (abilities.Count > 0 && quantity > 0)
             {
@@ -308,6 +310,9 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
                 opening.abilityQuantity = quantity;
             }
         }
+
+        if (data.ARTIFACT_CHANCE > 0 && ResourceManager.RollForChance(data.ARTIFACT_CHANCE))
+            opening.artifact = ArtifactController.instance.GenerateNewArtifact(1);
         return opening;
     }
 
@@ -342,6 +347,8 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
             PickaxeController.UnlockPickaxe(opening.pickaxe, true);
         if (opening.hasAbility)
             AbilityController.AbilityCollection[opening.ability].Quantity += opening.abilityQuantity;
+        if (opening.artifact != null)
+            ArtifactController.instance.AddNewArtifact(opening.artifact);
     }
 
     static void RaiseChestsChanged()

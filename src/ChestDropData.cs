@@ -31,6 +31,8 @@ public class ChestDropData
     public double RUNIC_CHANCE;
     public int RUNIC_MIN;
     public int RUNIC_MAX;
+    /// <summary>The chance of an artifact.</summary>
+    public double ARTIFACT_CHANCE;
 
     /// <summary>Seconds from finding the chest until it can be opened; 0 opens at once.</summary>
     public int UNLOCK_SECONDS;

@@ -29,14 +29,21 @@ public class UIBlockDiscoveryPopup : UIScreenManager.UIScreen
         }
     }
 
-    /// <summary>Chooses the block: the other widgets fade out.</summary>
+    /// <summary>Chooses the block once: the other widgets fade out, the block is discovered and the popup closes once faded.</summary>
     public void SelectBlock(BlockIndex block)
     {
+        if (SelectedBlock != null)
+            return;
         SelectedBlock = block;
+        float fade = 0f;
         foreach (UIBlockDiscoveryWidget widget in widgets)
         {
             if (widget.targetBlock != block)
                 widget.OutroAnimation();
+            foreach (UITweenColor tween in widget.tweenColors)
+                fade = Mathf.Max(fade, tween.duration);
         }
+        DiscoveryController.DiscoverBlock(block);
+        Invoke(nameof(RemoveSelf), fade);
     }
 }

@@ -272,88 +272,70 @@ namespace Game.Tests
         }
 
         // Block inventory view (issue 12)
-        static BlockInventoryScrollController InventoryScroller(int blocksPerRow)
+        [Fact]
+        public void TheBlockInventoryTabListsAHeaderPerUnlockedBiomeAndRowsOfItsOwnedBlocksForOpenGroups()
         {
-            BlockInventoryScrollController controller = Add<BlockInventoryScrollController>();
-            controller.scroller = Part<EnhancedUI.EnhancedScroller.EnhancedScroller>(controller);
-            controller.HeaderViewSize = 40f;
-            controller.CellViewSize = 100f;
-            controller.blocksPerRow = blocksPerRow;
+            GameData.resetData();
+            Program.BuildScene();
+            StandInPlayer.Tick(0.01f);
+            GameData.AddBlockToInventory(BlockIndex.Dirt, 200, false);
+            Assert.True(BiomeController.UnlockBiome(Biomes.Desert));
+            BlockIndex[] plain = GameBalance.gameBalance.BiomeDef[Biomes.Plain].Keys.ToArray();
+            BlockIndex desert = GameBalance.gameBalance.BiomeDef[Biomes.Desert].Keys.Except(plain).First();
+            foreach (BlockIndex block in plain.Skip(1))
+                GameData.AddBlockToInventory(block, 3, false);
+            GameData.AddBlockToInventory(desert, 4, false);
+            UIBlockInventoryTab tab = Object.FindObjectOfType<UIBlockInventoryTab>();
 
-            GameObject header = new GameObject("HeaderPrefab", typeof(RectTransform));
-            controller.headerPrefab = header.AddComponent<BlockItemDisplayHeader>();
-            ((BlockItemDisplayHeader)controller.headerPrefab).headerLocalize = header.AddComponent<I2.Loc.Localize>();
-            header.SetActive(false);
+            tab.SetActiveState(true);
 
-            GameObject row = new GameObject("RowPrefab", typeof(RectTransform));
-            BlockItemDisplayScrollRow rowView = row.AddComponent<BlockItemDisplayScrollRow>();
-            rowView.itemDisplays = new System.Collections.Generic.List<UIBlockWidget>();
-            for (int i = 0; i < blocksPerRow; i++)
+            var cells = tab.scrollController.scroller.ActiveCellViews;
+            var owned = plain.Skip(1).Chunk(tab.scrollController.blocksPerRow).Select(row => row.Select(b => (b, "3")).ToArray()).ToList();
+            owned.Add(new[] { (desert, "4") });
+            Assert.Equal(owned.Count + 2, cells.Count);
+            Assert.Equal(Localizer.GetTermKey(Biomes.Plain), ((BlockItemDisplayHeader)cells[0]).headerLocalize.Term);
+            Assert.Equal(Localizer.GetTermKey(Biomes.Desert), ((BlockItemDisplayHeader)cells[owned.Count]).headerLocalize.Term);
+            Assert.Equal(owned, cells.OfType<BlockItemDisplayScrollRow>()
+                .Select(r => r.itemDisplays.Where(w => w.gameObject.activeSelf).Select(w => (w.Block, w.countText.text)).ToArray()));
+
+            // A closed group shows its header only.
+            UIBlockInventoryTab.biomeTabExpanded[(int)Biomes.Desert] = false;
+            try
             {
-                UIBlockWidget widget = Part<UIBlockWidget>(rowView);
-                widget.countText = widget.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
-                rowView.itemDisplays.Add(widget);
+                tab.SetActiveState(false);
+                tab.SetActiveState(true);
             }
-            controller.rowPrefab = rowView;
-            row.SetActive(false);
-            return controller;
-        }
-
-        /// <summary>The scroller's lists as the inventory tab lays them out: a header per biome, then rows of its blocks.</summary>
-        static void ListBiomes(BlockInventoryScrollController controller, params (Biomes biome, BlockIndex[] blocks)[] biomes)
-        {
-            var items = new EnhancedUI.SmallList<BaseCellData>();
-            var sections = new System.Collections.Generic.List<SectionData>();
-            var banners = new System.Collections.Generic.List<int>();
-            foreach (var (biome, blocks) in biomes)
+            finally
             {
-                var header = new BlockHeaderData { headerTextTerm = Localizer.GetTermKey(biome) };
-                items.Add(header);
-                banners.Add(sections.Count);
-                sections.Add(new SectionData { typeOfCell = header });
-                foreach (var chunk in blocks.Chunk(controller.blocksPerRow))
-                {
-                    var section = new SectionData();
-                    foreach (BlockIndex block in chunk)
-                    {
-                        var cell = new BlockCellData { blockDefinition = block };
-                        items.Add(cell);
-                        section.itemIndexes.Add(items.Count - 1);
-                        section.typeOfCell = cell;
-                    }
-                    sections.Add(section);
-                }
+                UIBlockInventoryTab.biomeTabExpanded[(int)Biomes.Desert] = true;
             }
-            controller.SetData(items, sections, biomes.Length, banners);
+            Assert.Equal(owned.Count + 1, cells.Count);
+            Assert.IsType<BlockItemDisplayHeader>(cells[owned.Count]);
         }
 
         [Fact]
-        public void TheBlockInventoryListsAHeaderPerBiomeAndRowsOfItsOwnedBlocks()
+        public void OpenedChestsCountTheRecordAndGiveArtifactsButNeverTheBeastsMainAbility()
         {
-            BlockIndex[] plain = GameBalance.gameBalance.BiomeDef[Biomes.Plain].Keys.Take(3).ToArray();
-            Biomes otherBiome = GameBalance.gameBalance.BiomeDef.Keys.First(b => b != Biomes.Plain);
-            BlockIndex[] other = GameBalance.gameBalance.BiomeDef[otherBiome].Keys.Except(plain).Take(1).ToArray();
-            for (int i = 0; i < plain.Length; i++)
-                GameData.activeBlockInventory[(int)plain[i]] = 10 + i;
-            GameData.activeBlockInventory[(int)other[0]] = 4;
-            BlockInventoryScrollController controller = InventoryScroller(2);
+            Program.BuildScene();
             StandInPlayer.Tick(0.01f);
+            ChestController chests = ChestController.instance;
+            RecordsController.SetRecord(Record.ChestsOpened, 0);
+            ArtifactController.instance.ResetAll();
+            Ability beast = AbilityController.AbilityCollection[AbilityType.TheBeastMainAbility];
+            beast.Quantity = 0;
 
-            ListBiomes(controller, (Biomes.Plain, plain), (otherBiome, other));
+            Assert.NotNull(chests.OpenFreeChest());
+            GameData.chestPendingOpenQueue.Enqueue(ChestSize.iron);
+            StandInPlayer.Tick(0.01f);
+            StandInPlayer.Tick(0.01f);
+            Assert.Equal(2, RecordsController.GetIntRecord(Record.ChestsOpened));
+            Assert.Empty(ArtifactController.instance.GetAllArtifacts());
 
-            var cells = controller.scroller.ActiveCellViews;
-            Assert.Equal(new[] { typeof(BlockItemDisplayHeader), typeof(BlockItemDisplayScrollRow), typeof(BlockItemDisplayScrollRow), typeof(BlockItemDisplayHeader), typeof(BlockItemDisplayScrollRow) },
-                cells.Select(c => c.GetType()));
-            Assert.Equal(Localizer.GetTermKey(Biomes.Plain), ((BlockItemDisplayHeader)cells[0]).headerLocalize.Term);
-            Assert.Equal(Localizer.GetTermKey(otherBiome), ((BlockItemDisplayHeader)cells[3]).headerLocalize.Term);
-            Assert.Equal(new[] { 40f, 100f, 100f, 40f, 100f }, cells.Select(c => ((RectTransform)c.transform).sizeDelta.y));
-
-            var shown = cells.OfType<BlockItemDisplayScrollRow>()
-                .Select(r => r.itemDisplays.Where(w => w.gameObject.activeSelf).Select(w => (w.Block, w.countText.text)).ToArray())
-                .ToArray();
-            Assert.Equal(new[] { (plain[0], "10"), (plain[1], "11") }, shown[0]);
-            Assert.Equal(new[] { (plain[2], "12") }, shown[1]);
-            Assert.Equal(new[] { (other[0], "4") }, shown[2]);
+            for (int i = 0; i < 60; i++)
+                chests.StartChestOpen(ChestSize.diamond, false, true);
+            Assert.InRange(ArtifactController.instance.GetAllArtifacts().Count, 1, 20);
+            Assert.True(ArtifactController.instance.hasNewArtifact);
+            Assert.Equal(0, beast.Quantity);
         }
 }
 }

@@ -254,32 +254,17 @@ namespace Game.Tests
         }
 
         // Block discovery (issue 15)
-        static UIBlockDiscoveryWidget DiscoveryWidget(UIBlockDiscoveryPopup popup)
-        {
-            UIBlockDiscoveryWidget widget = Part<UIBlockDiscoveryWidget>(popup);
-            widget.parentPopup = popup;
-            widget.viewRoot = widget.gameObject;
-            widget.icon = widget.gameObject.AddComponent<UnityEngine.UI.Image>();
-            widget.titleText = Part<TMPro.TextMeshProUGUI>(widget);
-            UITweenColor tween = widget.gameObject.AddComponent<UITweenColor>();
-            tween.target = widget.icon;
-            widget.tweenColors = new[] { tween };
-            return widget;
-        }
-
         [Fact]
-        public void ChoosingABlockInTheDiscoveryPopupSelectsItAndFadesTheOthers()
+        public void ChoosingABlockInTheDiscoveryPopupDiscoversItOnceAndClosesThePopup()
         {
-            UIScreenManager screens = Add<UIScreenManager>();
-            UIBlockDiscoveryPopup popup = AddScreen<UIBlockDiscoveryPopup>(screens, DiscoveryController.PopupScreenName);
-            popup.widgets = new[] { DiscoveryWidget(popup), DiscoveryWidget(popup), DiscoveryWidget(popup) };
+            Program.BuildScene();
             DiscoveryController.discoveryBlockProgress = 12;
+            DiscoveryController.discoveryLastProcTime = System.DateTime.MinValue;
             BiomeController.SetBiome(Biomes.Plain);
             StandInPlayer.Tick(0.01f);
 
             DiscoveryController.OnPlayerDiscovery();
-            Assert.True(popup.gameObject.activeSelf);
-            Assert.Equal(0, DiscoveryController.discoveryBlockProgress);
+            UIBlockDiscoveryPopup popup = UIScreenManager.Instance.GetActiveScreenComponent<UIBlockDiscoveryPopup>();
             Assert.Contains(popup.widgets[0].targetBlock, GameBalance.gameBalance.BiomeDef[Biomes.Plain].Keys);
             popup.SetBlocks(new[] { BlockIndex.Glass, BlockIndex.Coal });
             Assert.Equal(BlockIndex.Coal.GetLocalString(), popup.widgets[1].titleText.text);
@@ -288,11 +273,16 @@ namespace Game.Tests
             Assert.Null(popup.SelectedBlock);
 
             popup.widgets[1].OnSelectBlockDiscovery();
-            StandInPlayer.Tick(1f);
-
+            popup.widgets[0].OnSelectBlockDiscovery();
             Assert.Equal(BlockIndex.Coal, popup.SelectedBlock);
-            Assert.Equal(popup.widgets[0].tweenColors[0].fromColor, popup.widgets[0].icon.color);
-            Assert.Equal(popup.widgets[1].tweenColors[0].toColor, popup.widgets[1].icon.color);
+            Assert.Equal(1, Have(BlockIndex.Coal));
+            Assert.Equal(0, Have(BlockIndex.Glass));
+            Assert.Equal(13, DiscoveryController.discoveryBlockProgress);
+            Assert.True(DiscoveryController.discoveryLastProcTime > System.DateTime.UtcNow.AddMinutes(-1));
+            StandInPlayer.Tick(0.1f);
+            Assert.Equal(DiscoveryController.PopupScreenName, UIScreenManager.Instance.GetActiveScreenName());
+            StandInPlayer.Advance(1f);
+            Assert.Equal(UIScreenManager.RootScreenName, UIScreenManager.Instance.GetActiveScreenName());
         }
 }
 }

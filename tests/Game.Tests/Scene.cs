@@ -18,6 +18,7 @@ namespace Game.Tests
         protected SceneTest()
         {
             StandInPlayer.Reset();
+            TimerController.Stop("MobController"); // the scene's mob controller (Program.BuildScene) is gone with the scene
             DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
             PlayerPrefs.Reload();
