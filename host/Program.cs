@@ -247,6 +247,7 @@ public static class Program
             UITweenColor tween = widget.gameObject.AddComponent<UITweenColor>();
             tween.target = widget.icon;
             widget.tweenColors = new[] { tween };
+            widget.viewRoot.SetActive(false); // shown when offered (the prefab's own stay out of the scene's finds)
             popup.widgets[i] = widget;
         }
     }
