@@ -1,6 +1,7 @@
 // The start: does what the engine would do and no more. It builds the scene's root objects, runs
 // the frame loop and reads commands from standard input until it ends:
 //   tap                          a touch on the tap area (OnTap, then OffTap)
+//   tap <Type>                   a press of the pointer on the scene's object of that type, for one frame
 //   wait <seconds>               runs that many seconds of frames
 //   call <Type>.<Method> [args]  what a button's persistent listener does
 //   get <Type>.<Member>          prints a static or singleton value
@@ -38,6 +39,8 @@ public static class Program
     /// <summary>The scene's root objects that nothing in the game creates.</summary>
     public static void BuildScene()
     {
+        // The ad network's listener, before the game's start so that its first-launch check hears the save loaded.
+        new GameObject("IronSourceObjectScript").AddComponent<IronSourceObjectScript>();
         new GameObject("GameLogic").AddComponent<GameLogic>();
         new GameObject("TapClickArea", typeof(RectTransform)).AddComponent<TapClickArea>();
         new GameObject("Pickaxe").AddComponent<PickaxeScript>();
@@ -53,7 +56,10 @@ public static class Program
         fade.loadingTextCanvas = new GameObject("Loading").AddComponent<UnityEngine.CanvasGroup>();
         fade.FadeImage = new GameObject("FadeImage").AddComponent<UnityEngine.UI.Image>();
         BuildReturnRewardPrefab();
-        new GameObject("MythicalBlockController").AddComponent<MythicalBlockController>().MythicalGameObjectsList = new System.Collections.Generic.List<MythicalItemDefinition>();
+        new GameObject("MythicalBlockController").AddComponent<MythicalBlockController>().MythicalGameObjectsList = MythicalMachines();
+        new GameObject("GasController").AddComponent<GasController>();
+        new GameObject("TeamManager").AddComponent<TeamManager>();
+        new GameObject("UIImagePulse").AddComponent<UIImagePulse>().pulseImage = new GameObject("Pulse").AddComponent<UnityEngine.UI.Image>();
         // Mobs (issue 10): the main HUD, the flying block icons and the canvas register themselves; the mob controller is a scene object.
         new GameObject("mainGUI").AddComponent<mainGUI>();
         new GameObject("UIInventoryPop", typeof(RectTransform)).AddComponent<UIInventoryPop>();
@@ -70,6 +76,16 @@ public static class Program
         typeof(RunicPurchasedParticleSystem).GetField("runicParticleSystem", field).SetValue(flow, shower.AddComponent<ParticleSystem>());
         typeof(RunicPurchasedParticleSystem).GetField("audioSource", field).SetValue(flow, shower.AddComponent<AudioSource>());
         Resources.Load<GameObject>("Abilities/EnchantSpell/EnchantEffect").AddComponent<EnchantSpellInit>();
+        // The screens an offerwall credit and a found chest show, the team event's screen, and the chest creep's
+        // end effect (the mob data asset's CreepChest entry), which rolls the chest when the creep is tapped down.
+        GameObject runic = Resources.Load<GameObject>("UI/" + UIRunicRewardAnimation.PrefabScreenName);
+        runic.AddComponent<UIRunicRewardAnimation>().runicCountText = Child(runic, "Count").AddComponent<TMPro.TextMeshProUGUI>();
+        GameObject found = Resources.Load<GameObject>("UI/" + UIChestDiscoverAnimation.PrefabScreenName);
+        found.AddComponent<UIChestDiscoverAnimation>().chestIcon = Child(found, "ChestIcon").AddComponent<UnityEngine.UI.Image>();
+        BuildHeartEventPrefab();
+        GameObject chestRoll = Resources.Load<GameObject>("Prefabs/Mobs/CreepChestEnd");
+        chestRoll.AddComponent<CreepChestMobItemRoll>();
+        Fentetix.ScriptableSingleton<MobManagerData>.Instance.mobDataList.Find(m => m.MobType == MobType.CreepChest).EndEffect = chestRoll;
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -102,6 +118,74 @@ public static class Program
         screen.rewardItemTemplate = item;
     }
 
+    /// <summary>The mythical machines, one per type, as the scene's list holds them: each prefab carries its machine's script.</summary>
+    static System.Collections.Generic.List<MythicalItemDefinition> MythicalMachines()
+    {
+        var machines = new System.Collections.Generic.List<MythicalItemDefinition>();
+        foreach (MythicalPPSItemType type in Enum.GetValues(typeof(MythicalPPSItemType)))
+        {
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/Mythical/" + type);
+            switch (type)
+            {
+                case MythicalPPSItemType.LegendaryContraptionOfTheEnd:
+                    GameObject award = Resources.Load<GameObject>("Prefabs/Mythical/ContraptionAward");
+                    award.AddComponent<TMPro.TextMeshProUGUI>();
+                    prefab.AddComponent<LegendaryContraptionOfTheEndScript>().ChildEffectGameObject = award;
+                    break;
+                case MythicalPPSItemType.MythicalMachineOfFrost:
+                    prefab.AddComponent<MachineOfFrostSpawner>().shardChildObject = Shard("FrostShard");
+                    break;
+                case MythicalPPSItemType.DominatingDeviceOfIron:
+                    prefab.AddComponent<DominatingDeviceOfIronScript>();
+                    break;
+                case MythicalPPSItemType.FabledGuantletOfFire:
+                    prefab.AddComponent<GuantletOfFireScript>().shardChildObject = Shard("FireShard");
+                    break;
+                case MythicalPPSItemType.DaringDoodadOfDiscovery:
+                    prefab.AddComponent<DaringDoodadDiscoveryScript>();
+                    break;
+            }
+            machines.Add(new MythicalItemDefinition { Type = type, Icon = Resources.Load<Sprite>("Textures/Mythical/" + type), GameObjectToSpawn = prefab });
+        }
+        return machines;
+    }
+
+    /// <summary>A shard a machine drops: broken when its health is gone.</summary>
+    static GameObject Shard(string name)
+    {
+        GameObject shard = Resources.Load<GameObject>("Prefabs/Mythical/" + name);
+        shard.AddComponent<HealthHelper>();
+        return shard;
+    }
+
+    /// <summary>The team event's screen, as its prefab holds it: the teams' bars and the player's rank, which its LeaderboardHelper fills.</summary>
+    static void BuildHeartEventPrefab()
+    {
+        GameObject prefab = Resources.Load<GameObject>("UI/" + UIHeartEventScreen.PrefabScreenName);
+        prefab.AddComponent<UIHeartEventScreen>();
+        LeaderboardHelper board = prefab.AddComponent<LeaderboardHelper>();
+        EventTeamConfigScriptableObject config = Fentetix.ScriptableSingleton<EventTeamConfigScriptableObject>.Instance;
+        UILeaderboardHolder teams = new UILeaderboardHolder { LeaderboardID = config.LeaderboardIDForTeams, LeaderboardRequestType = LeaderboardRequestType.GetLeaderboard };
+        foreach (TeamDefinition team in config.EventTeamConfigs[0].TeamDefinitions)
+        {
+            TeamProgressBar bar = Child(prefab, "Team" + team.id).AddComponent<TeamProgressBar>();
+            bar.TeamID = team.id;
+            bar.TeamStar = Child(bar.gameObject, "Star").AddComponent<UnityEngine.UI.Image>();
+            bar.FillImage = Child(bar.gameObject, "Fill").AddComponent<UnityEngine.UI.Image>();
+            bar.PercentText = Child(bar.gameObject, "Percent").AddComponent<TMPro.TextMeshProUGUI>();
+            teams.TeamProgressBars.Add(bar);
+        }
+        board.LeaderboardHolders.Add(teams);
+        board.LeaderboardHolders.Add(new UILeaderboardHolder
+        {
+            LeaderboardID = config.LeaderboardIDForTeams,
+            LeaderboardRequestType = LeaderboardRequestType.GetLeaderboardAroundPlayer,
+            RankText = Child(prefab, "Rank").AddComponent<TMPro.TextMeshProUGUI>(),
+            ValueText = Child(prefab, "Value").AddComponent<TMPro.TextMeshProUGUI>(),
+            TeamProgressBars = null
+        });
+    }
+
     static GameObject Child(GameObject parent, string name)
     {
         GameObject child = new GameObject(name, typeof(RectTransform));
@@ -114,12 +198,12 @@ public static class Program
         string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         switch (words[0])
         {
-            case "tap": Tap(); break;
+            case "tap": if (words.Length > 1) TapOn(words[1]); else Tap(); break;
             case "wait": StandInPlayer.Advance(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
             case "call": Call(words[1], words.Skip(2).ToArray()); break;
             case "get": Get(words[1]); break;
             case "quit": Application.Quit(); break;
-            default: Console.WriteLine("unknown command: " + words[0] + " (tap, wait, call, get, quit)"); break;
+            default: Console.WriteLine("unknown command: " + words[0] + " (tap [Type], wait, call, get, quit)"); break;
         }
     }
 
@@ -128,6 +212,17 @@ public static class Program
         TapClickArea.Instance.OnTap();
         StandInPlayer.Tick(FrameTime);
         TapClickArea.Instance.OffTap();
+    }
+
+    /// <summary>A press of the pointer on the screen point of the scene's object of that type for one frame, then its release.</summary>
+    static void TapOn(string typeName)
+    {
+        Type type = GameType(typeName) ?? throw new TypeLoadException("no type " + typeName);
+        Transform target = ((Component)Singleton(type)).transform;
+        Input.SetMousePosition(CameraController.GetCameraOfType(CameraController.CameraType.Main).WorldToScreenPoint(target.position));
+        Input.Press(KeyCode.Mouse0);
+        StandInPlayer.Tick(FrameTime);
+        Input.Release(KeyCode.Mouse0);
     }
 
     static void Call(string target, string[] args)

@@ -57,6 +57,13 @@ public class MobControllerNew : MonoBehaviour
         ClearAllMobs();
     }
 
+    // The roll's timer and the season's handler are static: they go with this object.
+    void OnDestroy()
+    {
+        TimerController.Stop("MobController");
+        EventController.OnSpecialEventUpdate -= UpdateMobData;
+    }
+
     private void CalculateScreenPositionsToSpawn()
     {
         UnityEngine.Vector3[] corners = new UnityEngine.Vector3[4];

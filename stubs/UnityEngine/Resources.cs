@@ -47,6 +47,8 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
+        /// <summary>Forgets the loaded assets (StandInPlayer.Reset): the next load reads them anew.</summary>
+        internal static void Unload() { cache.Clear(); }
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings
         {
             ObjectCreationHandling = ObjectCreationHandling.Replace,

@@ -1,6 +1,6 @@
 // The stand-in engine's own frame loop (not an engine API): Tick runs one frame (pending Starts,
 // Update, Invokes and coroutines, LateUpdate, end-of-frame coroutines and destroys) and advances
-// Time; Advance runs frames of 1/30 s; Quit sends OnApplicationQuit; Reset drops every object.
+// Time; Advance runs frames of 1/30 s; Quit sends OnApplicationQuit; Reset drops every object and the loaded assets.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -85,6 +85,7 @@ namespace UnityEngine
             behaviours.Clear();
             invokes.Clear();
             destroys.Clear();
+            Resources.Unload();
             Time.Reset();
         }
     }

@@ -28,13 +28,10 @@ namespace Game.Tests
             return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
         }
 
-        /// <summary>The mining scene as the host builds it (skills, the game, the tap area, the pickaxe), started.</summary>
+        /// <summary>The scene as the host builds it, started.</summary>
         protected static void StartMining()
         {
-            Add<SkillController>();
-            Add<GameLogic>();
-            Add<TapClickArea>();
-            Add<PickaxeScript>();
+            Program.BuildScene();
             StandInPlayer.Tick(0.01f);
         }
 
@@ -71,6 +68,9 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            // The scene is unloaded: its objects are destroyed, so that what they started on static state stops.
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
+                if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
             StandInPlayer.Reset();
             if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
         }

@@ -193,12 +193,12 @@ namespace Game.Tests
         [Fact]
         public void TheChestIapButtonOpensTheChestPopupAndGrantsNothingWhilePickaxePowerBlocksIt()
         {
-            var manager = Add<UIScreenManager>();
+            StartGame();
+            var manager = UIScreenManager.Instance;
             var popup = AddScreen<UISimplePopup>(manager, UISimplePopup.PrefabScreenName);
             popup.titleText = Part<TMPro.TextMeshProUGUI>(popup);
             popup.bodyText = Part<TMPro.TextMeshProUGUI>(popup);
             var chestPopup = AddScreen<UIChestInfoPopup>(manager, "ChestOpenPopup");
-            StartGame();
             PickaxePowerController.ResetProgressionAndPower();
             GameData.chestPendingOpenQueue.Clear();
             UIChestIAPButton button = Add<UIChestIAPButton>();
