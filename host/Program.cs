@@ -186,9 +186,13 @@ public static class Program
         });
     }
 
+    /// <summary>A part of a prefab: out of the scene, as the prefab is, until the prefab is instantiated.</summary>
     static GameObject Child(GameObject parent, string name)
     {
-        GameObject child = new GameObject(name, typeof(RectTransform));
+        string path = name;
+        for (Transform t = parent.transform; t != null; t = t.parent) path = t.name + "/" + path;
+        GameObject child = Resources.Load<GameObject>("Parts/" + path);
+        child.AddComponent<RectTransform>();
         child.transform.SetParent(parent.transform);
         return child;
     }

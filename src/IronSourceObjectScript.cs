@@ -125,6 +125,25 @@ public class IronSourceObjectScript : MonoBehaviour
         IronSourceEvents.onOfferwallAvailableEvent += OfferwallAvailableEvent;
     }
 
+    // The ad network's events and the load event are static: a listener that is gone hears them no more.
+    void OnDestroy()
+    {
+        IronSourceEvents.onRewardedVideoAdOpenedEvent -= RewardedVideoAdOpenedEvent;
+        IronSourceEvents.onRewardedVideoAdClosedEvent -= RewardedVideoAdClosedEvent;
+        IronSourceEvents.onRewardedVideoAvailabilityChangedEvent -= RewardedVideoAvailabilityChangedEvent;
+        IronSourceEvents.onRewardedVideoAdStartedEvent -= RewardedVideoAdStartedEvent;
+        IronSourceEvents.onRewardedVideoAdEndedEvent -= RewardedVideoAdEndedEvent;
+        IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
+        IronSourceEvents.onRewardedVideoAdShowFailedEvent -= RewardedVideoAdShowFailedEvent;
+        IronSourceEvents.onOfferwallClosedEvent -= OfferwallClosedEvent;
+        IronSourceEvents.onOfferwallOpenedEvent -= OfferwallOpenedEvent;
+        IronSourceEvents.onOfferwallShowFailedEvent -= OfferwallShowFailedEvent;
+        IronSourceEvents.onOfferwallAdCreditedEvent -= OfferwallAdCreditedEvent;
+        IronSourceEvents.onGetOfferwallCreditsFailedEvent -= GetOfferwallCreditsFailedEvent;
+        IronSourceEvents.onOfferwallAvailableEvent -= OfferwallAvailableEvent;
+        SaveSystem.LoadCompletedEvent -= CheckOnLoadedData;
+    }
+
     void OnApplicationPause(bool isPaused)
     {
         if (enableAds)

@@ -14,14 +14,13 @@ namespace Game.Tests
 
         public AbilityTests()
         {
-            Add<GameLogic>();
-            screens = Add<UIScreenManager>();
             AbilityController.ResetAll();
             StatusEffectController.ResetAll();
             TheBeastSecondaryAbility.beastAbilitiesActivated.Clear();
             foreach (AbilityType type in BeastTypes)
                 StatController.RemoveAllStatModifiersForOrigin(type);
-            StandInPlayer.Tick(0.01f);
+            StartMining();
+            screens = UIScreenManager.Instance;
         }
 
         static Ability Potion
@@ -401,33 +400,23 @@ namespace Game.Tests
         public void TheGauntletsShardCutsTheCooldownOfAnAbilityCoolingDown()
         {
             UIAbilityScreen bar = AbilityBar(3);
-            RectTransform tapArea = (RectTransform)new GameObject("TapArea", typeof(RectTransform)).AddComponent<TapClickArea>().transform;
-            tapArea.sizeDelta = new Vector2(400f, 200f);
-            MythicalBlockController mythical = Add<MythicalBlockController>();
-            mythical.MythicalGameObjectsList = new System.Collections.Generic.List<MythicalItemDefinition>
-            {
-                new MythicalItemDefinition { Type = MythicalPPSItemType.FabledGuantletOfFire }
-            };
-            mythical.UpdateMythicalItemDefinitions();
-            MythicalItemDefinition gauntletItem = MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.FabledGuantletOfFire];
-            gauntletItem.playerData.Level = 3;
-            MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.FabledGuantletOfFire] = gauntletItem;
-            GameObject shard = new GameObject("Shard");
-            Child<HealthHelper>(shard, "ShardBody");
             Potion.UnlockAbility();
             Potion.Quantity = 1;
             AbilityController.AbilitiesEquipped[0] = Potion;
 
-            GuantletOfFireScript gauntlet = Add<GuantletOfFireScript>();
-            gauntlet.shardChildObject = shard;
+            // The saved gauntlet at level 3: its machine is put in the scene.
+            MythicalBlockController.DeserializeMythicItems(new System.Collections.Generic.List<MythicalStruct>
+            {
+                new MythicalStruct { Type = MythicalPPSItemType.FabledGuantletOfFire, Level = 3 }
+            });
             StandInPlayer.Advance(5.1f);
             // Nothing is cooling down: no shard.
-            Assert.Single(Object.FindObjectsOfType<HealthHelper>());
+            Assert.Empty(Object.FindObjectsOfType<HealthHelper>());
 
             AbilityController.ActivateAbility(0, false);
             StandInPlayer.Advance(40f);
             Assert.Equal(Ability.AbilityState.OnCoolDown, Potion.CurrentAbilityState);
-            HealthHelper spawned = Object.FindObjectsOfType<HealthHelper>().Single(h => h.transform.parent.gameObject != shard);
+            HealthHelper spawned = Object.FindObjectsOfType<HealthHelper>().Single();
             int cooldown = Potion.CoolDown;
 
             spawned.DecrementHealth(1);
@@ -439,9 +428,9 @@ namespace Game.Tests
             Assert.False(bar.abilitybuttons[0].ReloadParticleEffect.activeSelf);
 
             // Gone, the gauntlet spawns no more shards.
-            Object.Destroy(gauntlet.gameObject);
+            Object.Destroy(Object.FindObjectOfType<GuantletOfFireScript>().gameObject);
             StandInPlayer.Advance(40f);
-            Assert.Single(Object.FindObjectsOfType<HealthHelper>());
+            Assert.Empty(Object.FindObjectsOfType<HealthHelper>());
         }
 
         [Fact]

@@ -62,21 +62,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ACreepChestMobAddsAChestAndShowsTheDiscoverScreen()
-        {
-            ScreensWith<UIChestDiscoverAnimation>(UIChestDiscoverAnimation.PrefabScreenName);
-            ChestController chests = Add<ChestController>();
-            Add<CreepChestMobItemRoll>();
-            StandInPlayer.Tick(0.01f);
-
-            ChestController.Chest found = chests.chests.Single(c => c.chestState != ChestState.closed);
-            UIChestDiscoverAnimation screen = UIScreenManager.Instance.GetScreenComponent<UIChestDiscoverAnimation>();
-            Assert.True(screen.gameObject.activeSelf);
-            Assert.Equal(found.chestSize, screen.chestSize);
-            Assert.Equal(UIChestDiscoverAnimation.PrefabScreenName, UIScreenManager.Instance.GetActiveScreenName());
-        }
-
-        [Fact]
         public void ALockedChestUnlocksOnTheFrameLoopAndOpeningGivesItsDrops()
         {
             ChestController chests = Add<ChestController>();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using PlayFab.ClientModels;
 using UnityEngine;
@@ -173,9 +174,12 @@ namespace Game.Tests
         {
             PlayFab.StandIn.SetTitleData("teamHistoryWinnings",
                 "{\"resultSummary\":[{\"leaderboardVersion\":0,\"winningTeamId\":2},{\"leaderboardVersion\":7,\"winningTeamId\":1}]}");
-            StartGame();
-            TeamManager teams = Add<TeamManager>();
-            StandInPlayer.Advance(0.1f);
+            DateTime now = DateTime.UtcNow;
+            PlayFab.StandIn.SetTitleData(EventController.EventsTitleDataKey, Events(Event("TeamEliteEvent", now.AddDays(-1), now.AddDays(1))));
+            StartMining();
+            StandInPlayer.Advance(1f);
+            Assert.Equal(SpecialEvent.TeamEliteEvent, EventController.ACTIVE_SEASON);
+            TeamManager teams = TeamManager.Instance;
 
             teams.SetTeam(2);
             Assert.Equal(2, TeamManager.TeamSelectedSaveData.lastTeamSelected);
@@ -200,40 +204,20 @@ namespace Game.Tests
         [Fact]
         public void TheTeamLeaderboardRanksTeamsAndThePlayerFromStoredStatistics()
         {
-            StartGame();
-            Add<TeamManager>();
+            StartMining();
+            StandInPlayer.Advance(1f);
             TeamManager.TeamSelectedSaveData = new TeamSaveData { lastTeamSelected = 3, lastTeamSelectedUTCTicks = DateTime.UtcNow.Ticks };
             PlayFab.StandIn.SetStatistic("TEAMAMOUR", "teamContributions", 30);
             PlayFab.StandIn.SetStatistic("TEAMDISDAIN", "teamContributions", 10);
             PlayFab.StandIn.SetStatistic("TEAMZEAL", "teamContributions", 60);
             PlayFab.StandIn.SetStatistic(GameData.playfabID, "teamContributions", 20);
 
-            var board = new GameObject("Board");
-            var helper = board.AddComponent<LeaderboardHelper>();
-            var teamsHolder = new UILeaderboardHolder { LeaderboardID = "teamContributions", LeaderboardRequestType = LeaderboardRequestType.GetLeaderboard };
-            var bars = new Dictionary<int, TeamProgressBar>();
-            for (int id = 1; id <= 3; id++)
-            {
-                var bar = new GameObject("Team" + id).AddComponent<TeamProgressBar>();
-                bar.transform.SetParent(board.transform);
-                bar.TeamID = id;
-                bar.TeamStar = Part<UnityEngine.UI.Image>(bar);
-                bar.FillImage = Part<UnityEngine.UI.Image>(bar);
-                teamsHolder.TeamProgressBars.Add(bar);
-                bars[id] = bar;
-            }
-            var mine = new UILeaderboardHolder
-            {
-                LeaderboardID = "teamContributions",
-                LeaderboardRequestType = LeaderboardRequestType.GetLeaderboardAroundPlayer,
-                RankText = Part<TMPro.TextMeshProUGUI>(helper),
-                ValueText = Part<TMPro.TextMeshProUGUI>(helper),
-                TeamProgressBars = null
-            };
-            helper.LeaderboardHolders.Add(teamsHolder);
-            helper.LeaderboardHolders.Add(mine);
+            UIScreenManager.Instance.Show(UIHeartEventScreen.PrefabScreenName);
             StandInPlayer.Advance(0.5f);
 
+            var helper = UIScreenManager.Instance.GetScreenComponent<LeaderboardHelper>();
+            var bars = helper.LeaderboardHolders[0].TeamProgressBars.ToDictionary(b => b.TeamID);
+            var mine = helper.LeaderboardHolders[1];
             Assert.Equal("3", mine.RankText.text);
             Assert.Equal("20", mine.ValueText.text);
             Assert.Equal(0.6f, bars[3].FillImage.fillAmount, 3);

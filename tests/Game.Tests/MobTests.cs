@@ -74,24 +74,13 @@ namespace Game.Tests
             Assert.True(UIFestiveEggPopup.EggsShown);
         }
     
-        /// <summary>The scene the mob code runs in: the game's start and the objects the host scene holds.</summary>
+        /// <summary>The host's scene, started, with no mob on screen.</summary>
         static MobControllerNew MobScene()
         {
-            Add<GameLogic>();
-            Add<UIScreenManager>();
-            GameObject infoModal = Resources.Load<GameObject>("UI/" + UITextInfoModal.PrefabScreenName);
-            if (infoModal.GetComponent<UITextInfoModal>() == null)
-                infoModal.AddComponent<UITextInfoModal>();
-            new GameObject("TapClickArea", typeof(RectTransform)).AddComponent<TapClickArea>();
-            Add<mainGUI>();
-            Add<UIInventoryPop>();
-            UIMainCanvas canvas = Add<UIMainCanvas>();
-            canvas.scaler = canvas.gameObject.AddComponent<UnityEngine.UI.CanvasScaler>();
-            MobControllerNew controller = Add<MobControllerNew>();
-            StandInPlayer.Tick(1f / 30f);
+            StartMining();
             MobControllerNew.ClearAllMobs();
             StandInPlayer.Tick(1f / 30f);
-            return controller;
+            return MobControllerNew.Instance;
         }
 
         static MobGameObject[] Mobs()
@@ -166,17 +155,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheChestCreepsRollAddsAChest()
+        public void TappingTheChestCreepDownGivesAChestAndShowsItFound()
         {
-            UIScreenManager screens = Add<UIScreenManager>();
-            AddScreen<UIChestDiscoverAnimation>(screens, UIChestDiscoverAnimation.PrefabScreenName);
-            ChestController chests = Add<ChestController>();
-            Add<CreepChestMobItemRoll>();
+            MobScene();
+            MobGameObject creep = Summon(MobType.CreepChest);
+            int wins = RecordsController.GetIntRecord(Record.MobCreepChestWins);
 
-            StandInPlayer.Tick(1f / 30f);
+            Defeat(creep);
 
-            Assert.Single(chests.chests, c => c.chestState != ChestState.closed);
-            Assert.Equal(UIChestDiscoverAnimation.PrefabScreenName, screens.GetActiveScreenName());
+            ChestController.Chest found = ChestController.instance.chests.Single(c => c.chestState != ChestState.closed);
+            Assert.Equal(UIChestDiscoverAnimation.PrefabScreenName, UIScreenManager.Instance.GetActiveScreenName());
+            Assert.Equal(found.chestSize, UIScreenManager.Instance.GetScreenComponent<UIChestDiscoverAnimation>().chestSize);
+            Assert.Equal(wins + 1, RecordsController.GetIntRecord(Record.MobCreepChestWins));
         }
 
         [Fact]
@@ -404,11 +394,7 @@ namespace Game.Tests
         public void GasCompressorFillsByItsEfficiencyAndAFullTankGivesItsBlocks()
         {
             MobScene();
-            Add<GasController>();
-            // The shipped gases are in biomes with no blocks yet; the scene's data gets one in the plain.
-            GasControllerData gases = Fentetix.ScriptableSingleton<GasControllerData>.Instance;
-            GasControllerData.GasData plainGas = new GasControllerData.GasData { gasBlock = BlockIndex.Helium, biome = Biomes.Plain };
-            gases.gases.Add(plainGas);
+            BiomeController.SetBiome(Biomes.Moon, true);
             Ability compressor = AbilityController.AbilityCollection[AbilityType.GasCompressor];
             compressor.UnlockAbility();
             BlockIndex gas = GasController.instance.CurrentGasBlock;
@@ -423,7 +409,6 @@ namespace Game.Tests
             Assert.Equal(before, GameData.totalBlockInventory[(int)gas]);
 
             Assert.True(compressor.ActivateAbility());
-            gases.gases.Remove(plainGas);
 
             Assert.Equal(BlockIndex.Helium, gas);
             Assert.Equal(0f, compressor.FillPercentLevel);
@@ -434,7 +419,6 @@ namespace Game.Tests
         public void GasCompressorWithNoGasGivesTheReason()
         {
             MobScene();
-            Add<GasController>();
             Ability compressor = AbilityController.AbilityCollection[AbilityType.GasCompressor];
             compressor.UnlockAbility();
             string reason = null;

@@ -34,17 +34,6 @@ namespace Game.Tests
             get { return Path.Combine(DataDir, MobileSaveSystem.SaveFileName); }
         }
 
-        /// <summary>The scene's root objects, then one frame: GameLogic's Start loads the save.</summary>
-        static void StartGame()
-        {
-            Add<SkillController>();
-            Add<FurnaceController>();
-            Add<GardenController>();
-            Add<MythicalBlockController>().MythicalGameObjectsList = new System.Collections.Generic.List<MythicalItemDefinition>();
-            Add<GameLogic>();
-            StandInPlayer.Tick(0.01f);
-        }
-
         /// <summary>Quits (the game saves), then drops the scene and the player's state in memory.</summary>
         static void QuitAndForget()
         {
@@ -59,7 +48,7 @@ namespace Game.Tests
         [Fact]
         public void QuitSavesAndTheNextStartContinuesFromIt()
         {
-            StartGame();
+            StartMining();
             GameData.currentPicks = 1234;
             GameData.AddBlockToInventory(BlockIndex.Dirt, 7);
             GameData.biomesUnlocked[(int)Biomes.Desert] = true;
@@ -79,7 +68,7 @@ namespace Game.Tests
             Assert.Equal(0, GameData.currentPicks);
             Assert.Empty(ArtifactController.instance.GetAllArtifacts());
 
-            StartGame();
+            StartMining();
 
             Assert.True(GameData.loadSucceeded);
             Assert.Equal(1234, GameData.currentPicks);
@@ -103,7 +92,7 @@ namespace Game.Tests
         [Fact]
         public void ASaveChangedByHandIsRefusedAndNotOverwritten()
         {
-            StartGame();
+            StartMining();
             GameData.currentPicks = 40;
             QuitAndForget();
             string text = File.ReadAllText(SaveFile);
@@ -112,7 +101,7 @@ namespace Game.Tests
             File.WriteAllText(SaveFile, tampered);
 
             BuildResetScene();
-            StartGame();
+            StartMining();
 
             Assert.False(GameData.loadSucceeded);
             Assert.Equal(0, GameData.currentPicks);
@@ -129,7 +118,7 @@ namespace Game.Tests
         [Fact]
         public void AnOlderSaveLoadsThroughItsMigration()
         {
-            StartGame();
+            StartMining();
             GameData.biomesUnlocked[(int)Biomes.Desert] = true;
             EncryptPrefs prefs = new EncryptPrefs(true);
             // A 5.4 save: lifetime blocks were ints and first biome unlocks were not recorded.
@@ -146,7 +135,7 @@ namespace Game.Tests
             GameData.resetData();
             GameData.loadSucceeded = false;
 
-            StartGame();
+            StartMining();
 
             Assert.True(GameData.loadSucceeded);
             Assert.Equal(77, GameData.currentPicks);
@@ -157,7 +146,7 @@ namespace Game.Tests
         [Fact]
         public void JsonRoundTripGivesTheSameValuesAndBadBytesGiveNull()
         {
-            StartGame();
+            StartMining();
             GameData.currentPicks = 321;
             GameData.pickaxeLevels[(int)Pickaxe.Wood] = 5;
             RunicDust.Award(9, RunicDust.RunicRewardOrigins.Chest);
@@ -224,7 +213,7 @@ namespace Game.Tests
         /// </summary>
         void PlayAndLeave(int secondsAway, bool subscribed)
         {
-            StartGame();
+            StartMining();
             GameData.ppsItemLevels["plainSword"] = 1;
             GameData.updatePPS();
             QuitAndForget();
@@ -242,7 +231,7 @@ namespace Game.Tests
         static double ReturnAndCollect(out long[] blocksAdded)
         {
             BuildReturnRewardScreen();
-            StartGame();
+            StartMining();
             TimerController.Stop("IdleIncome");
             Assert.True(UIReturnRewardScreen.RewardGUIActive);
             double picksBefore = GameData.currentPicks;
@@ -294,7 +283,7 @@ namespace Game.Tests
 
             QuitAndForget();
             PlayAndLeave(600, false);
-            StartGame();
+            StartMining();
             Assert.False(UIReturnRewardScreen.RewardGUIActive);
         }
 
@@ -320,7 +309,7 @@ namespace Game.Tests
         public void ResetClearsThePlayerAndTheCloudCopySavesAndStartsTheTutorial()
         {
             BuildResetScene();
-            StartGame();
+            StartMining();
             StandInPlayer.Advance(1f);
             Assert.True(PlayFabClientAPI.IsClientLoggedIn());
             GameData.currentPicks = 500;
@@ -350,7 +339,7 @@ namespace Game.Tests
         public void ResetSkippingTheTutorialMarksItDone()
         {
             BuildResetScene();
-            StartGame();
+            StartMining();
             GameData.currentPicks = 500;
 
             SaveSystem.DestructiveGameReset(true);

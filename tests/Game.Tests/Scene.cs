@@ -21,6 +21,7 @@ namespace Game.Tests
             DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
             PlayerPrefs.Reload();
+            MythicalBlockController.MythicalItemDefinitions = null;
         }
 
         protected static T Add<T>(string name = null) where T : Component
@@ -66,12 +67,17 @@ namespace Game.Tests
             return Child(parent, name).AddComponent<T>();
         }
 
-        public void Dispose()
+        /// <summary>The scene unloaded: its objects are destroyed (what they started on static state stops), then dropped.</summary>
+        protected static void Unload()
         {
-            // The scene is unloaded: its objects are destroyed, so that what they started on static state stops.
             foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
                 if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
             StandInPlayer.Reset();
+        }
+
+        public void Dispose()
+        {
+            Unload();
             if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
         }
     }

@@ -294,8 +294,7 @@ namespace Game.Tests
         [InlineData(true)]
         public void TheAdListenerPaysAWatchedAdOnceWhicheverOfCloseAndRewardComesFirst(bool closedFirst)
         {
-            StartGame();
-            Add<IronSourceObjectScript>();
+            StartMining();
             IronSource.StandIn.MakeRewardedVideoReady();
             StandInPlayer.Tick(0.1f);
             int runic = RunicDust.GetCount();
@@ -308,20 +307,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnOfferwallCreditPaysItsRunicOnceAndARepeatedCallbackIsDropped()
+        public void AFreshPlayersFirstOfferwallCreditIsConsumedAndLaterCreditsPayOnceWithTheirRecord()
         {
-            StartGame();
-            Add<IronSourceObjectScript>();
-            IronSourceObjectScript.isFreshLaunchOfferwall = false;
+            RecordsController.LoadSerializedLists(null, null, null);
+            StartMining();
             IronSource.StandIn.OfferwallTotalCredits = 0;
-            StandInPlayer.Tick(0.1f);
             int runic = RunicDust.GetCount();
+            IronSource.StandIn.CreditOfferwall(10);
+            StandInPlayer.Advance(0.2f);
+            Assert.Equal(runic, RunicDust.GetCount());
 
+            RecordsController.IncrementRecord(Record.LifetimeBlocks, 150d);
+            StandInPlayer.Quit();
+            // The next start, in a new process: the saved player is past 100 blocks.
+            Unload();
+            IronSourceObjectScript.isFreshLaunchOfferwall = false;
+            StartMining();
             IronSource.StandIn.CreditOfferwall(10);
             StandInPlayer.Advance(0.2f);
             Assert.Equal(runic + 10, RunicDust.GetCount());
+            Assert.Equal(1, RecordsController.GetIntRecord(Record.OfferwallCompletions));
+            Assert.Equal("+10", UIScreenManager.Instance.GetScreenComponent<UIRunicRewardAnimation>().runicCountText.text);
 
-            IronSource.StandIn.OfferwallTotalCredits = 0;
+            // The same total again is a repeated callback.
+            IronSource.StandIn.OfferwallTotalCredits = 10;
             IronSource.StandIn.CreditOfferwall(10);
             StandInPlayer.Advance(0.2f);
             Assert.Equal(runic + 10, RunicDust.GetCount());

@@ -329,23 +329,9 @@ namespace Game.Tests
         [Fact]
         public void UpgradingTheContraptionSpawnsItLevelsItToThePrestigeAndAwardsPearls()
         {
-            Add<UIScreenManager>();
-            Add<UIImagePulse>().pulseImage = new GameObject("Pulse").AddComponent<UnityEngine.UI.Image>();
-            MythicalBlockController controller = Add<MythicalBlockController>();
-            controller.MythicalGameObjectsList = new List<MythicalItemDefinition>
-            {
-                new MythicalItemDefinition { Type = MythicalPPSItemType.LegendaryContraptionOfTheEnd }
-            };
-            StandInPlayer.Tick(0.01f);
-            // The machine's prefab, wired into its definition as the scene's list would hold it.
-            GameObject machine = new GameObject("Contraption");
-            LegendaryContraptionOfTheEndScript script = machine.AddComponent<LegendaryContraptionOfTheEndScript>();
-            GameObject effect = new GameObject("Plus");
-            effect.AddComponent<TMPro.TextMeshProUGUI>();
-            script.ChildEffectGameObject = effect;
-            MythicalItemDefinition wired = MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.LegendaryContraptionOfTheEnd];
-            wired.GameObjectToSpawn = machine;
-            MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.LegendaryContraptionOfTheEnd] = wired;
+            StartMining();
+            // Without a prestige, no machine can go up a level.
+            Assert.All(MythicalBlockController.MythicalItemDefinitions.Keys, t => Assert.False(MythicalBlockController.CanUpgradeItem(t)));
             PrestigeController.Level = 1;
             EnderPearls.GetCountAndHash(out int pearlsBefore, out string unused);
             GameData.updatePPS();
