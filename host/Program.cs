@@ -79,9 +79,9 @@ public static class Program
         // The screens an offerwall credit and a found chest show, the team event's screen, and the chest creep's
         // end effect (the mob data asset's CreepChest entry), which rolls the chest when the creep is tapped down.
         GameObject runic = Resources.Load<GameObject>("UI/" + UIRunicRewardAnimation.PrefabScreenName);
-        runic.AddComponent<UIRunicRewardAnimation>().runicCountText = Child(runic, "Count").AddComponent<TMPro.TextMeshProUGUI>();
+        runic.AddComponent<UIRunicRewardAnimation>().runicCountText = Part(runic, "Count").AddComponent<TMPro.TextMeshProUGUI>();
         GameObject found = Resources.Load<GameObject>("UI/" + UIChestDiscoverAnimation.PrefabScreenName);
-        found.AddComponent<UIChestDiscoverAnimation>().chestIcon = Child(found, "ChestIcon").AddComponent<UnityEngine.UI.Image>();
+        found.AddComponent<UIChestDiscoverAnimation>().chestIcon = Part(found, "ChestIcon").AddComponent<UnityEngine.UI.Image>();
         BuildHeartEventPrefab();
         GameObject chestRoll = Resources.Load<GameObject>("Prefabs/Mobs/CreepChestEnd");
         chestRoll.AddComponent<CreepChestMobItemRoll>();
@@ -168,11 +168,11 @@ public static class Program
         UILeaderboardHolder teams = new UILeaderboardHolder { LeaderboardID = config.LeaderboardIDForTeams, LeaderboardRequestType = LeaderboardRequestType.GetLeaderboard };
         foreach (TeamDefinition team in config.EventTeamConfigs[0].TeamDefinitions)
         {
-            TeamProgressBar bar = Child(prefab, "Team" + team.id).AddComponent<TeamProgressBar>();
+            TeamProgressBar bar = Part(prefab, "Team" + team.id).AddComponent<TeamProgressBar>();
             bar.TeamID = team.id;
-            bar.TeamStar = Child(bar.gameObject, "Star").AddComponent<UnityEngine.UI.Image>();
-            bar.FillImage = Child(bar.gameObject, "Fill").AddComponent<UnityEngine.UI.Image>();
-            bar.PercentText = Child(bar.gameObject, "Percent").AddComponent<TMPro.TextMeshProUGUI>();
+            bar.TeamStar = Part(bar.gameObject, "Star").AddComponent<UnityEngine.UI.Image>();
+            bar.FillImage = Part(bar.gameObject, "Fill").AddComponent<UnityEngine.UI.Image>();
+            bar.PercentText = Part(bar.gameObject, "Percent").AddComponent<TMPro.TextMeshProUGUI>();
             teams.TeamProgressBars.Add(bar);
         }
         board.LeaderboardHolders.Add(teams);
@@ -180,19 +180,26 @@ public static class Program
         {
             LeaderboardID = config.LeaderboardIDForTeams,
             LeaderboardRequestType = LeaderboardRequestType.GetLeaderboardAroundPlayer,
-            RankText = Child(prefab, "Rank").AddComponent<TMPro.TextMeshProUGUI>(),
-            ValueText = Child(prefab, "Value").AddComponent<TMPro.TextMeshProUGUI>(),
+            RankText = Part(prefab, "Rank").AddComponent<TMPro.TextMeshProUGUI>(),
+            ValueText = Part(prefab, "Value").AddComponent<TMPro.TextMeshProUGUI>(),
             TeamProgressBars = null
         });
     }
 
     /// <summary>A part of a prefab: out of the scene, as the prefab is, until the prefab is instantiated.</summary>
-    static GameObject Child(GameObject parent, string name)
+    static GameObject Part(GameObject prefab, string name)
     {
         string path = name;
-        for (Transform t = parent.transform; t != null; t = t.parent) path = t.name + "/" + path;
-        GameObject child = Resources.Load<GameObject>("Parts/" + path);
-        child.AddComponent<RectTransform>();
+        for (Transform t = prefab.transform; t != null; t = t.parent) path = t.name + "/" + path;
+        GameObject part = Resources.Load<GameObject>("Parts/" + path);
+        part.AddComponent<RectTransform>();
+        part.transform.SetParent(prefab.transform);
+        return part;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name, typeof(RectTransform));
         child.transform.SetParent(parent.transform);
         return child;
     }

@@ -330,7 +330,7 @@ namespace Game.Tests
             MobScene();
             // Past the first few creeps the info line no longer holds the next mob back.
             RecordsController.SetRecord(Record.MobCreepWins, 5);
-            Add<DominatingDeviceOfIronScript>();
+            MythicalBlockController.DeserializeMythicItems(new List<MythicalStruct> { new MythicalStruct { Type = MythicalPPSItemType.DominatingDeviceOfIron, Level = 1 } });
             StandInPlayer.Tick(1f / 30f);
             List<MobType> summoned = new List<MobType>();
             System.Action<GameObject> onSummoned = mob => summoned.Add(mob.GetComponent<MobGameObject>().MobDataToUse.MobType);
