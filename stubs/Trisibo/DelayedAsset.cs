@@ -1,5 +1,5 @@
 // Stand-in for Trisibo's Delayed Asset: a serialized reference to an asset by its Resources path,
-// loaded through UnityEngine.Resources on first use and kept after that.
+// loaded through UnityEngine.Resources, which keeps it once loaded.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -32,10 +32,9 @@ namespace Trisibo
             this.type = type == null ? null : type.FullName;
         }
 
-        /// <summary>Loads the asset now, or returns the one already loaded; null when there is no path.</summary>
+        /// <summary>Loads the asset now, or returns the one Resources already loaded; null when there is no path.</summary>
         public Object Load()
         {
-            if (loaded) return loaded;
             if (string.IsNullOrEmpty(path)) return null;
             loaded = Resources.Load(path, AssetType());
             return loaded;

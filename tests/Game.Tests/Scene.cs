@@ -22,6 +22,7 @@ namespace Game.Tests
             DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
             PlayerPrefs.Reload();
+            MythicalBlockController.MythicalItemDefinitions = null;
         }
 
         protected static T Add<T>(string name = null) where T : Component
@@ -29,13 +30,10 @@ namespace Game.Tests
             return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
         }
 
-        /// <summary>The mining scene as the host builds it (skills, the game, the tap area, the pickaxe), started.</summary>
+        /// <summary>The scene as the host builds it, started.</summary>
         protected static void StartMining()
         {
-            Add<SkillController>();
-            Add<GameLogic>();
-            Add<TapClickArea>();
-            Add<PickaxeScript>();
+            Program.BuildScene();
             StandInPlayer.Tick(0.01f);
         }
 
@@ -70,9 +68,17 @@ namespace Game.Tests
             return Child(parent, name).AddComponent<T>();
         }
 
+        /// <summary>The scene unloaded: its objects are destroyed (what they started on static state stops), then dropped.</summary>
+        protected static void Unload()
+        {
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>(true))
+                if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
+            StandInPlayer.Reset();
+        }
+
         public void Dispose()
         {
-            StandInPlayer.Reset();
+            Unload();
             if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
         }
     }

@@ -30,7 +30,7 @@ namespace Game.Tests
         static void Restart()
         {
             Application.Quit();
-            StandInPlayer.Reset();
+            Unload();
             GameData.resetData();
             MobileSaveSystem.ResetGame();
             GameData.loadSucceeded = false;
@@ -110,7 +110,7 @@ namespace Game.Tests
                 // Changed by hand: the hash fails and the built-in balance stays.
                 File.WriteAllText(path, File.ReadAllText(path).Replace("\"spEo\":40", "\"spEo\":41"));
                 GameBalance.gameBalance = builtIn;
-                StandInPlayer.Reset();
+                Unload();
                 StartHost();
                 Assert.Same(builtIn, GameBalance.gameBalance);
                 Assert.Equal(builtIn.EarlyScalar + builtIn.EarlyOffset, SkillController.Instance.NextSkillPointCost);
