@@ -16,11 +16,6 @@ public static class AdsController
         IdleReward
     }
 
-    // Runic for one runic machine ad, and for a subscriber (GameBalance's RunicMachineReward and
-    // RunicMachineRewardElite).
-    const int RunicMachineReward = 1;
-    const int RunicMachineRewardElite = 5;
-
     /// <summary>Raised with the placement when its ad was watched to the end and rewarded.</summary>
     public static event Action<AdPlacements> AdCompletedEvent;
     /// <summary>Raised when the ad on screen is closed.</summary>
@@ -116,7 +111,7 @@ public static class AdsController
         {
             case AdPlacements.RunicMachine:
                 UIRunicMachineTab.RecordWatch();
-                RunicDust.Award(SubscriptionIAPController.IsSubscribed ? RunicMachineRewardElite : RunicMachineReward, RunicDust.RunicRewardOrigins.RunicMachine);
+                RunicDust.Award(SubscriptionIAPController.IsSubscribed ? GameBalance.gameBalance.RunicMachineRewardElite : GameBalance.gameBalance.RunicMachineReward, RunicDust.RunicRewardOrigins.RunicMachine);
                 break;
         }
     }

@@ -1,15 +1,13 @@
 using System;
 
 /// <summary>
-/// The Elite subscriber's runic drip: from the start of the subscription, RunicDrip runic every
-/// DripInterval (the first with the subscription itself) fill a queue of at most RunicCap, which
+/// The Elite subscriber's runic drip: from the start of the subscription, the balance's
+/// SubscriptionRunicDrip runic every DripInterval (the first with the subscription itself) fill a
+/// queue of at most its SubscriptionRunicCap, which
 /// the player collects. Only a subscriber gets any; times are server time.
 /// </summary>
 public static class EliteSubController
 {
-    // GameBalance's SubscriptionRunicDrip and SubscriptionRunicCap.
-    const int RunicDrip = 20;
-    const int RunicCap = 1000;
     static readonly TimeSpan DripInterval = TimeSpan.FromDays(1);
 
     /// <summary>When the queue was last collected.</summary>
@@ -30,7 +28,7 @@ public static class EliteSubController
         if (!SubscriptionIAPController.IsSubscribed)
             return 0;
         int drips = DripsUpTo(Now) - DripsUpTo(LastCollectDate);
-        return Math.Min(Math.Max(drips, 0) * RunicDrip, RunicCap);
+        return Math.Min(Math.Max(drips, 0) * GameBalance.gameBalance.SubscriptionRunicDrip, GameBalance.gameBalance.SubscriptionRunicCap);
     }
 
     /// <summary>Gives the queued runic to a subscriber and empties the queue.</summary>

@@ -35,6 +35,7 @@ public class GameLogic : MonoBehaviour
         StartServices();
         StartEvents();
         SaveSystem.LoadCompleted();
+        GearStore.UpdateRows();
         SceneController.MainSceneStarted();
         ShowReturnReward();
     }

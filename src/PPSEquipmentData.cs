@@ -40,7 +40,8 @@ public class PPSEquipmentData : ScriptableObject
 
     /// <summary>
     /// Links each item back to this chain once the data is loaded, as the asset's serialized
-    /// reference does in the editor (PPSEquipmentManagerData.PopulatePPSEquipmentDataEditor).
+    /// reference does in the editor (PPSEquipmentManagerData.PopulatePPSEquipmentDataEditor), and
+    /// to its biome's own data (the biome named by its biomeType).
     /// </summary>
     [System.Runtime.Serialization.OnDeserialized]
     void LinkItems(System.Runtime.Serialization.StreamingContext context)
@@ -48,6 +49,8 @@ public class PPSEquipmentData : ScriptableObject
         foreach (PPSItem item in ppsEquipments)
         {
             item.parentPPSEquipment = this;
+            if (item.biomeData != null)
+                item.biomeData = Fentetix.ScriptableSingleton<BiomeManagerData>.Instance.allBiomeDictionary[item.biomeData.biomeType];
         }
     }
 

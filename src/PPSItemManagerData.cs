@@ -43,6 +43,23 @@ public class PPSItemManagerData : ScriptableSingleton<PPSItemManagerData>
     }
 
     /// <summary>
+    /// The catalogue names an equipment item by its id: that entry is the item of its equipment
+    /// chain itself, as the asset's serialized reference is.
+    /// </summary>
+    [System.Runtime.Serialization.OnDeserialized]
+    void LinkEquipmentItems(System.Runtime.Serialization.StreamingContext context)
+    {
+        foreach (PPSEquipmentData equipment in ScriptableSingleton<PPSEquipmentManagerData>.Instance.ppsEquipmentDataCollection)
+        {
+            foreach (PPSItem item in equipment.ppsEquipments)
+            {
+                int index = ppsItemCollection.FindIndex(entry => entry.itemId == item.itemId);
+                if (index >= 0) ppsItemCollection[index] = item;
+            }
+        }
+    }
+
+    /// <summary>
     /// Indexes the serialized catalog into id, category, armor, weapon and season lookups.
     /// </summary>
     private void PopulatePPSItemData()

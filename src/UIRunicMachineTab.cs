@@ -6,9 +6,7 @@ using UnityEngine;
 /// </summary>
 public class UIRunicMachineTab : MonoBehaviour
 {
-    // Watches a day (GameBalance's RunicMachineWatchLimit), and the lifetime blocks after which
-    // the machine opens, as the offerwall does.
-    const int WatchLimit = 30;
+    // The lifetime blocks after which the machine opens, as the offerwall does.
     const double BlocksToOpen = 100;
 
     /// <summary>True once the player has mined past the start of the game.</summary>
@@ -20,7 +18,7 @@ public class UIRunicMachineTab : MonoBehaviour
     /// <summary>True while today's watches are under the limit.</summary>
     public static bool IsMachineAvailable()
     {
-        return WatchesToday() < WatchLimit;
+        return WatchesToday() < GameBalance.gameBalance.RunicMachineWatchLimit;
     }
 
     /// <summary>Counts a watched runic machine ad for today.</summary>
