@@ -70,6 +70,7 @@ public static class Program
         typeof(RunicPurchasedParticleSystem).GetField("runicParticleSystem", field).SetValue(flow, shower.AddComponent<ParticleSystem>());
         typeof(RunicPurchasedParticleSystem).GetField("audioSource", field).SetValue(flow, shower.AddComponent<AudioSource>());
         Resources.Load<GameObject>("Abilities/EnchantSpell/EnchantEffect").AddComponent<EnchantSpellInit>();
+        BuildChestInfoPopupPrefab();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -200,5 +201,20 @@ public static class Program
         if (value == null) return "null";
         if (value is IFormattable f) return f.ToString(null, CultureInfo.InvariantCulture);
         return value.ToString();
+    }
+
+    /// <summary>The premium chest popup's prefab, as the asset holds it: the chest's icon and a drop line per drop type.</summary>
+    static void BuildChestInfoPopupPrefab()
+    {
+        GameObject prefab = Resources.Load<GameObject>("UI/ChestOpenPopup");
+        prefab.AddComponent<UIChestInfoPopup>().chestIcon = Child(prefab, "ChestIcon").AddComponent<UnityEngine.UI.Image>();
+        foreach (ChestDrops.DropType type in Enum.GetValues(typeof(ChestDrops.DropType)))
+        {
+            UIChestDropInfoLine line = Child(prefab, "Drop" + type).AddComponent<UIChestDropInfoLine>();
+            line.dropType = type;
+            line.icon = Child(line.gameObject, "Icon").AddComponent<UnityEngine.UI.Image>();
+            line.textComponent = line.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+            line.textLoc = line.gameObject.AddComponent<I2.Loc.Localize>();
+        }
     }
 }

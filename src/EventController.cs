@@ -54,12 +54,14 @@ public static class EventController
         TimerController.AddStartTimer(EventCheckTimer, 60f, 60f, true, UpdateActiveSeason);
     }
 
-    /// <summary>Reads the server's event list; a failed call keeps the list it had.</summary>
+    /// <summary>Reads the server's event list and special offers; a failed call keeps the lists it had.</summary>
     public static void LoadServerEvents(Action onDone = null)
     {
-        PFTitleData.GetTitleData(new List<string>() { EventsTitleDataKey }, delegate(GetTitleDataResult result)
+        PFTitleData.GetTitleData(new List<string>() { EventsTitleDataKey, SpecialOfferController.OffersTitleDataKey }, delegate(GetTitleDataResult result)
         {
             string json;
+            if (result != null && result.Data != null && result.Data.TryGetValue(SpecialOfferController.OffersTitleDataKey, out json))
+                M8.SingletonBehaviour<SpecialOfferController>.instance.LoadOffers(json);
             if (result != null && result.Data != null && result.Data.TryGetValue(EventsTitleDataKey, out json))
             {
                 try

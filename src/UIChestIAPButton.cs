@@ -34,7 +34,7 @@ public class UIChestIAPButton : MonoBehaviour {
         }
 
         if (null != costText) {
-            costText.text = GetCostForChest().ToString();
+            costText.text = GetCostForChest(chestSize).ToString();
         }
 
         if(null != nameLocalizer) {
@@ -66,7 +66,7 @@ public class UIChestIAPButton : MonoBehaviour {
         }
     }
 
-    private int GetCostForChest() {
+    public static int GetCostForChest(ChestSize chestSize) {
 
         // Any chest size not listed below displays a cost of 0.
         int result = 0;

@@ -20,6 +20,8 @@ namespace Game.Tests
             GameData.currentPicks = 0;
             PickaxeController.SwitchPickaxe(Pickaxe.Wood);
             ResourceManager.rand = new System.Random(3);
+            PrestigeController.Level = 0;
+            BiomeCosts.ClearData();
             foreach (string timer in new[] { "IdleIncome", "PickaxePower" }) TimerController.Stop(timer);
         }
 
@@ -110,6 +112,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AfterAPrestigeTheNextBiomeCostsItsRaisedPrice()
+        {
+            StartMining();
+            GameData.biomesUnlocked[(int)Biomes.TheEnd] = true;
+            Pickaxe required = PrestigeController.RequiredPickaxe();
+            GameData.pickaxesUnlocked[(int)required] = true;
+            try
+            {
+                PrestigeController.ExecutePrestige();
+                Assert.Equal(1, PrestigeController.Level);
+                ItemCost cost = BiomeCosts.GetCost(Biomes.Desert);
+                Assert.True(cost.cost > GameBalance.gameBalance.BiomeCost[Biomes.Desert].cost);
+                GameData.AddBlockToInventory(cost.currencyBlock, cost.cost - 1);
+                Assert.False(BiomeController.UnlockBiome(Biomes.Desert));
+                GameData.AddBlockToInventory(cost.currencyBlock, 1);
+                Assert.True(BiomeController.UnlockBiome(Biomes.Desert));
+                Assert.Equal(0, (int)GameData.activeBlockInventory[(int)cost.currencyBlock]);
+            }
+            finally
+            {
+                PrestigeController.Level = 0;
+                BiomeCosts.ClearData();
+                GameData.pickaxesUnlocked[(int)required] = false;
+            }
+        }
+
+        [Fact]
         public void UnlockingTheNextBiomeSpendsItsCostAndSwitchingDrawsItsBlocks()
         {
             StartMining();
@@ -163,7 +192,10 @@ namespace Game.Tests
         public void PickaxePowerStartsOnAFullChargeLastsItsDurationAndEnds()
         {
             StartMining();
+            // A power another test set off has cooled down.
+            PickaxePowerController.SetState(PickaxePowerController.PowerState.Active);
             PickaxePowerController.ResetProgressionAndPower();
+            StandInPlayer.Advance(31f);
             var states = new System.Collections.Generic.List<PickaxePowerController.PowerState>();
             Action<PickaxePowerController.PowerState> seen = states.Add;
             PickaxePowerController.PickaxePowerEvent += seen;

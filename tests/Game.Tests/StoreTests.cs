@@ -22,6 +22,7 @@ namespace Game.Tests
             PickSyncController.Reset();
             PickSyncController.s_spendRate = PickSyncController.PickSpendRate.Five;
             foreach (string timer in new[] { "IdleIncome", "PickaxePower", "PickStore" }) TimerController.Stop(timer);
+            MythicalBlockController.MythicalItemDefinitions = null;
         }
 
         static void StartGame()
@@ -166,11 +167,16 @@ namespace Game.Tests
             store.eventOfferPrefab = new GameObject("OfferPrefab").AddComponent<UIRunicStoreEventOffer>();
             screenObject.SetActive(false);
 
+            // The server's offers, read with the events at the login.
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            PlayFab.StandIn.SetTitleData(SpecialOfferController.OffersTitleDataKey, Newtonsoft.Json.JsonConvert.SerializeObject(new[] {
+                new SpecialOfferData { iap_id = "spring", startTimeUnix = now - 60, endTimeUnix = now + 3600 },
+                new SpecialOfferData { iap_id = "summer", startTimeUnix = now - 60, endTimeUnix = now + 3600 },
+                new SpecialOfferData { iap_id = "winter", startTimeUnix = now - 7200, endTimeUnix = now - 60 } }));
+            StartGame();
+            StandInPlayer.Advance(1f);
             var offers = SpecialOfferController.instance;
-            offers.eventOffers.Add(new SpecialOfferData { iap_id = "spring", startTimeUnix = now - 60, endTimeUnix = now + 3600 });
-            offers.eventOffers.Add(new SpecialOfferData { iap_id = "summer", startTimeUnix = now - 60, endTimeUnix = now + 3600 });
-            offers.eventOffers.Add(new SpecialOfferData { iap_id = "winter", startTimeUnix = now - 7200, endTimeUnix = now - 60 });
+            Assert.Equal(3, offers.eventOffers.Count);
 
             manager.Show("UIStoreScreen");
             var buttons = screenObject.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
@@ -236,6 +242,42 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void TheChestPopupShowsItsDropLinesAndSellsTheChestForRunicOrThroughTheAppStore()
+        {
+            Program.BuildScene();
+            StandInPlayer.Tick(0.01f);
+            UIScreenManager.Instance.Show("ChestOpenPopup");
+            var popup = UIScreenManager.Instance.GetActiveScreenComponent<UIChestInfoPopup>();
+            popup.SetIAPChestSize(ChestSize.gold_premium);
+            var lines = popup.GetComponentsInChildren<UIChestDropInfoLine>(true);
+            Assert.Equal("80-200", Array.Find(lines, l => l.dropType == ChestDrops.DropType.Block).textComponent.text);
+            Assert.False(Array.Find(lines, l => l.dropType == ChestDrops.DropType.Runic).gameObject.activeSelf);
+
+            int cost = GameBalance.gameBalance.GoldPremiumChestCost;
+            int opened = GameData.chestsOpened[(int)ChestSize.gold_premium];
+            RunicDust.Award(cost - 1, RunicDust.RunicRewardOrigins.Offerwall);
+            Assert.False(popup.BuyChest());
+            Assert.Equal(cost - 1, RunicDust.GetCount());
+            RunicDust.Award(1, RunicDust.RunicRewardOrigins.Offerwall);
+            Assert.True(popup.BuyChest());
+            Assert.Equal(0, RunicDust.GetCount());
+            Assert.Equal(opened + 1, GameData.chestsOpened[(int)ChestSize.gold_premium]);
+
+            // A chest without a runic price is the app store's: unpaid, then paid.
+            StandInPlayer.Advance(1f);
+            popup.SetIAPChestSize(ChestSize.pickaxechest);
+            popup.iapProduct = IAP.PickFeatureSmall;
+            opened = GameData.chestsOpened[(int)ChestSize.pickaxechest];
+            popup.BuyChest();
+            StandInPlayer.Advance(1f);
+            Assert.Equal(opened, GameData.chestsOpened[(int)ChestSize.pickaxechest]);
+            UnityEngine.Purchasing.UnityPurchasing.StandIn.PayNextPurchase("PickFeatureSmall");
+            popup.BuyChest();
+            StandInPlayer.Advance(1f);
+            Assert.Equal(opened + 1, GameData.chestsOpened[(int)ChestSize.pickaxechest]);
+        }
+
         // Store rows, seasonal treasures and the store pip (issue 13)
 
         static PPSItem PlainHelmet()
@@ -246,18 +288,10 @@ namespace Game.Tests
             return chain.ppsEquipments[0];
         }
 
-        /// <summary>What the store does with a row the player taps: pay, level the item, refresh the row.</summary>
-        static bool BuyRow(GearStoreItem row)
-        {
-            if (!GameData.AttemptToSpendCurrency(row.iCost, row.ppsItem.itemId)) return false;
-            PPSItemManager.IncrementItem(row.ppsItem, 1, true);
-            row.UpdateItem();
-            return true;
-        }
-
         [Fact]
         public void BuyingEquipmentSpendsItsBlocksLevelsTheItemAndRaisesPPS()
         {
+            StartGame();
             PrestigeController.Level = 1;
             GameData.updatePPS();
             double ppsBefore = GameData.rawPPS;
@@ -275,14 +309,14 @@ namespace Game.Tests
             row.UpdateItem();
             Assert.Equal((helmet.blockCost - 1) + "/" + helmet.blockCost, row.costLabel);
             Assert.False(row.affordable);
-            Assert.False(BuyRow(row));
+            Assert.False(GearStore.Buy(row));
             Assert.Equal(helmet.blockCost - 1, (int)GameData.activeBlockInventory[(int)block]);
             Assert.Equal(0, GameData.ppsItemLevels[helmet.itemId]);
 
             GameData.AddBlockToInventory(block, 1);
             row.UpdateItem();
             Assert.Equal(helmet.blockCost.ToString(), row.costLabel);
-            Assert.True(BuyRow(row));
+            Assert.True(GearStore.Buy(row));
             Assert.Equal(0, (int)GameData.activeBlockInventory[(int)block]);
             Assert.Equal(1, GameData.ppsItemLevels[helmet.itemId]);
             Assert.Equal(ppsBefore + helmet.basePPS, GameData.rawPPS, 6);
@@ -292,6 +326,70 @@ namespace Game.Tests
             Assert.Equal(2, row.nextLevel);
             Assert.Equal(ItemCostTiers.ScaledCostForItem(helmet.blockCost, 2), row.iCost.cost);
             Assert.True(row.iCost.cost > helmet.blockCost);
+        }
+
+        [Fact]
+        public void TheCatalogueHoldsTheEquipmentItemsThemselvesAndTheSeasonsTreasures()
+        {
+            StartGame();
+            PPSItem helmet = Fentetix.ScriptableSingleton<PPSEquipmentManagerData>.Instance.allPPSEquipmentData[PPSEquipment.Helmet].ppsEquipments[0];
+            Assert.Same(helmet, PPSItemManager.instance.GetPPSItemForId("plainHelmet"));
+            Assert.Same(BiomeController.instance.GetBiomeScriptableObjectData(Biomes.Plain), helmet.biomeData);
+            PPSItemManager.IncrementItem("plainHelmet");
+            Assert.True(PPSItemManager.instance.IsPPSItemUnlocked("plainHelmet"));
+            Assert.Equal(4.5, GameData.rawPPS, 6);
+            Assert.Equal(SpecialEvent.Winter, Assert.Single(PPSItemManager.instance.GetPPSItemsForSeason(SpecialEvent.Winter)).season);
+        }
+
+        [Fact]
+        public void TheStoreMadeAtStartSellsGearAMachineAndAGiftOfPicksForTheirCost()
+        {
+            Program.BuildScene();
+            var machines = UnityEngine.Object.FindObjectOfType<MythicalBlockController>();
+            // Until the host's scene holds the five machines (issue 22), the Frost machine as the scene holds it.
+            if (machines.MythicalGameObjectsList.Count == 0)
+                machines.MythicalGameObjectsList.Add(new MythicalItemDefinition { Type = MythicalPPSItemType.MythicalMachineOfFrost, GameObjectToSpawn = new GameObject("Frost") });
+            StandInPlayer.Tick(0.01f);
+            Assert.Contains(GameData.GearStoreItemList, r => r.ppsItem != null && r.ppsItem.itemId == "plainHelmet" && !r.skipped);
+
+            // Blocks for the helmet and not the sword; the helmet once (prestige 0), the desert's helmet waits for the desert.
+            BlockIndex block = PPSGear.GetCommonestBlock(Biomes.Plain);
+            GameData.AddBlockToInventory(block, 60);
+            double ppsBefore = GameData.rawPPS;
+            Assert.True(GearStore.BuyItem("plainHelmet"));
+            Assert.False(GearStore.BuyItem("plainSword"));
+            Assert.False(GearStore.BuyItem("plainHelmet"));
+            Assert.False(GearStore.BuyItem("desertHelmet"));
+            Assert.Equal(10, (int)GameData.activeBlockInventory[(int)block]);
+            Assert.Equal(ppsBefore + 4.5, GameData.rawPPS, 6);
+            Assert.True(IdleDamageController.currentIdleHitDamage > 0);
+            double picks = GameData.currentPicks;
+            StandInPlayer.Advance(3f);
+            Assert.True(GameData.currentPicks > picks);
+
+            // A machine for its blocks, one level per prestige.
+            PrestigeController.Level = 1;
+            try
+            {
+                Assert.False(GearStore.BuyItem("MythicalMachineOfFrost"));
+                GameData.AddBlockToInventory(BlockIndex.TearsOfFrost, 25);
+                Assert.True(GearStore.BuyItem("MythicalMachineOfFrost"));
+                Assert.Equal(1, MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.MythicalMachineOfFrost].playerData.Level);
+                Assert.Equal(0, (int)GameData.activeBlockInventory[(int)BlockIndex.TearsOfFrost]);
+            }
+            finally
+            {
+                PrestigeController.Level = 0;
+                MythicalBlockController.MythicalItemDefinitions = null;
+            }
+
+            // A gift of picks for its runic: an hour of picks per second.
+            Assert.False(GearStore.BuyItem("GiftOfPicks"));
+            RunicDust.Award(25, RunicDust.RunicRewardOrigins.Offerwall);
+            picks = GameData.currentPicks;
+            Assert.True(GearStore.BuyItem("GiftOfPicks"));
+            Assert.Equal(picks + 3600 * GameData.rawPPS, GameData.currentPicks, 3);
+            Assert.Equal(0, RunicDust.GetCount());
         }
 
         [Fact]
@@ -313,6 +411,7 @@ namespace Game.Tests
         [Fact]
         public void TheStoreDiscountLowersTheEquipmentCostShownAndPaid()
         {
+            StartGame();
             PPSItem helmet = PlainHelmet();
             BlockIndex block = PPSGear.GetCommonestBlock(Biomes.Plain);
             StatController.UpdatePlayerStat(Stat.StoreDiscount, StatAdderHelper.StatAdderHelperSources.Source1, 20f);
@@ -324,7 +423,7 @@ namespace Game.Tests
                 Assert.Equal("0/" + discounted, row.costLabel);
 
                 GameData.AddBlockToInventory(block, helmet.blockCost);
-                Assert.True(BuyRow(row));
+                Assert.True(GearStore.Buy(row));
                 Assert.Equal(helmet.blockCost - discounted, (int)GameData.activeBlockInventory[(int)block]);
             }
             finally
