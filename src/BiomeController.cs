@@ -5,8 +5,9 @@ using UnityEngine;
 
 /// <summary>
 /// The biomes: which one is mined now, which are unlocked, and unlocking the next one with its
-/// cost in blocks (BiomeCosts: GameBalance.BiomeCost raised per prestige level). The regular biomes are unlocked in order; the special
-/// ones (bought with special blocks) stand apart from that order and have no idle damage.
+/// cost in blocks (BiomeCosts: GameBalance.BiomeCost raised per prestige level). The regular
+/// biomes are unlocked in order; the special ones (bought with special blocks) stand apart from
+/// that order and have no idle damage.
 /// </summary>
 public class BiomeController : M8.SingletonBehaviour<BiomeController>
 {
@@ -63,8 +64,8 @@ public class BiomeController : M8.SingletonBehaviour<BiomeController>
     }
 
     /// <summary>
-    /// Unlocks the biome by paying its cost (BiomeCosts.GetCost). A regular biome must be the next one in order;
-    /// without the blocks, or out of order, nothing changes and false is returned.
+    /// Unlocks the biome by paying its cost (BiomeCosts.GetCost). A regular biome must be the next
+    /// one in order; without the blocks, or out of order, nothing changes and false is returned.
     /// </summary>
     public static bool UnlockBiome(Biomes biome)
     {

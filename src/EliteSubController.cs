@@ -3,8 +3,8 @@ using System;
 /// <summary>
 /// The Elite subscriber's runic drip: from the start of the subscription, the balance's
 /// SubscriptionRunicDrip runic every DripInterval (the first with the subscription itself) fill a
-/// queue of at most its SubscriptionRunicCap, which
-/// the player collects. Only a subscriber gets any; times are server time.
+/// queue of at most its SubscriptionRunicCap, which the player collects. Only a subscriber gets
+/// any; times are server time.
 /// </summary>
 public static class EliteSubController
 {

@@ -63,8 +63,8 @@ public static class GearStore
 
     /// <summary>
     /// The buy of a row: refused while the row is out of the store (a locked biome, the level cap,
-    /// out of season) or when its cost cannot be spent; else the cost is spent, the item raised, the row updated
-    /// and the idle damage follows the new picks per second.
+    /// out of season) or when its cost cannot be spent; else the cost is spent, the item raised,
+    /// the row updated and the idle damage follows the new picks per second.
     /// </summary>
     public static bool Buy(GearStoreItem row)
     {
