@@ -90,6 +90,7 @@ public static class Program
         BuildBossPrefabs();
         BuildBlockInventoryTab();
         BuildBlockDiscoveryPopupPrefab();
+        BuildChestInfoPopupPrefab();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -407,6 +408,21 @@ public static class Program
             widget.tweenColors = new[] { tween };
             widget.viewRoot.SetActive(false); // shown when offered (the prefab's own stay out of the scene's finds)
             popup.widgets[i] = widget;
+        }
+    }
+
+    /// <summary>The premium chest popup's prefab, as the asset holds it: the chest's icon and a drop line per drop type.</summary>
+    static void BuildChestInfoPopupPrefab()
+    {
+        GameObject prefab = Resources.Load<GameObject>("UI/ChestOpenPopup");
+        prefab.AddComponent<UIChestInfoPopup>().chestIcon = Child(prefab, "ChestIcon").AddComponent<UnityEngine.UI.Image>();
+        foreach (ChestDrops.DropType type in Enum.GetValues(typeof(ChestDrops.DropType)))
+        {
+            UIChestDropInfoLine line = Child(prefab, "Drop" + type).AddComponent<UIChestDropInfoLine>();
+            line.dropType = type;
+            line.icon = Child(line.gameObject, "Icon").AddComponent<UnityEngine.UI.Image>();
+            line.textComponent = line.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+            line.textLoc = line.gameObject.AddComponent<I2.Loc.Localize>();
         }
     }
 }
