@@ -415,7 +415,9 @@ public static class Program
     static void BuildChestInfoPopupPrefab()
     {
         GameObject prefab = Resources.Load<GameObject>("UI/ChestOpenPopup");
-        prefab.AddComponent<UIChestInfoPopup>().chestIcon = Child(prefab, "ChestIcon").AddComponent<UnityEngine.UI.Image>();
+        UIChestInfoPopup popup = prefab.AddComponent<UIChestInfoPopup>();
+        popup.chestIcon = Child(prefab, "ChestIcon").AddComponent<UnityEngine.UI.Image>();
+        popup.iapProduct = IAP.PickFeatureSmall; // the pickaxe chest, the one sold for money
         foreach (ChestDrops.DropType type in Enum.GetValues(typeof(ChestDrops.DropType)))
         {
             UIChestDropInfoLine line = Child(prefab, "Drop" + type).AddComponent<UIChestDropInfoLine>();

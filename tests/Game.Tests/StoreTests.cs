@@ -268,7 +268,6 @@ namespace Game.Tests
             // A chest without a runic price is the app store's: unpaid, then paid.
             StandInPlayer.Advance(1f);
             popup.SetIAPChestSize(ChestSize.pickaxechest);
-            popup.iapProduct = IAP.PickFeatureSmall;
             opened = GameData.chestsOpened[(int)ChestSize.pickaxechest];
             popup.BuyChest();
             StandInPlayer.Advance(1f);
@@ -346,10 +345,6 @@ namespace Game.Tests
         public void TheStoreMadeAtStartSellsGearAMachineAndAGiftOfPicksForTheirCost()
         {
             Program.BuildScene();
-            var machines = UnityEngine.Object.FindObjectOfType<MythicalBlockController>();
-            // Until the host's scene holds the five machines (issue 22), the Frost machine as the scene holds it.
-            if (machines.MythicalGameObjectsList.Count == 0)
-                machines.MythicalGameObjectsList.Add(new MythicalItemDefinition { Type = MythicalPPSItemType.MythicalMachineOfFrost, GameObjectToSpawn = new GameObject("Frost") });
             StandInPlayer.Tick(0.01f);
             Assert.Contains(GameData.GearStoreItemList, r => r.ppsItem != null && r.ppsItem.itemId == "plainHelmet" && !r.skipped);
 
