@@ -86,6 +86,10 @@ public static class Program
         GameObject chestRoll = Resources.Load<GameObject>("Prefabs/Mobs/CreepChestEnd");
         chestRoll.AddComponent<CreepChestMobItemRoll>();
         Fentetix.ScriptableSingleton<MobManagerData>.Instance.mobDataList.Find(m => m.MobType == MobType.CreepChest).EndEffect = chestRoll;
+        // The Ocelot's end effect (its mob data entry) gives the crit buff when the Ocelot is tapped down.
+        GameObject ocelotBuff = Resources.Load<GameObject>("Prefabs/Mobs/OcelotEnd");
+        ocelotBuff.AddComponent<OcelotActivated>();
+        Fentetix.ScriptableSingleton<MobManagerData>.Instance.mobDataList.Find(m => m.MobType == MobType.Ocelot).EndEffect = ocelotBuff;
         BuildDailyRewardsAndQuestTab();
         BuildBossPrefabs();
         BuildBlockInventoryTab();

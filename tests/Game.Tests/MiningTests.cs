@@ -79,40 +79,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WhileTheOcelotsCritBuffLastsEveryTapIsCritical()
-        {
-            StartMining();
-            var wood = GameBalance.gameBalance.PickaxeDef[Pickaxe.Wood];
-            float chance = wood.critChance;
-            wood.critChance = 0f;
-            Damage.UpdateCurrentStats();
-            bool critical = false;
-            Action<double, string, bool, double> seen = (p, s, c, d) => critical = c;
-            GameData.TouchPickEvent += seen;
-            try
-            {
-                new GameObject("Ocelot").AddComponent<OcelotActivated>();
-                StandInPlayer.Tick(0.01f);
-                double before = GameData.currentPicks;
-                Tap();
-                Assert.True(critical);
-                Assert.Equal(Damage.CritMultiplier * Damage.CurrentDamage, GameData.currentPicks - before);
-
-                StandInPlayer.Advance(OcelotActivated.OcelotCritDuration + 1f);
-                before = GameData.currentPicks;
-                Tap();
-                Assert.False(critical);
-                Assert.Equal(Damage.CurrentDamage, GameData.currentPicks - before);
-            }
-            finally
-            {
-                GameData.TouchPickEvent -= seen;
-                wood.critChance = chance;
-                Damage.UpdateCurrentStats();
-            }
-        }
-
-        [Fact]
         public void LevelledEquipmentProducesPicksEverySecond()
         {
             StartMining();

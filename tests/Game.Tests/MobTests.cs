@@ -172,6 +172,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WhileTheBuffOfAnOcelotTappedDownLastsEveryTapIsCritical()
+        {
+            MobScene();
+            var wood = GameBalance.gameBalance.PickaxeDef[Pickaxe.Wood];
+            float chance = wood.critChance;
+            wood.critChance = 0f;
+            Damage.UpdateCurrentStats();
+            bool critical = false;
+            System.Action<double, string, bool, double> seen = (p, s, c, d) => critical = c;
+            GameData.TouchPickEvent += seen;
+            try
+            {
+                Defeat(Summon(MobType.Ocelot));
+                double before = GameData.currentPicks;
+                TapClickArea.Instance.OnTap();
+                TapClickArea.Instance.OffTap();
+                Assert.True(critical);
+                Assert.Equal(Damage.CritMultiplier * Damage.CurrentDamage, GameData.currentPicks - before);
+
+                StandInPlayer.Advance(OcelotActivated.OcelotCritDuration + 1f);
+                before = GameData.currentPicks;
+                TapClickArea.Instance.OnTap();
+                TapClickArea.Instance.OffTap();
+                Assert.False(critical);
+                Assert.Equal(Damage.CurrentDamage, GameData.currentPicks - before);
+            }
+            finally
+            {
+                GameData.TouchPickEvent -= seen;
+                wood.critChance = chance;
+                Damage.UpdateCurrentStats();
+            }
+        }
+
+        [Fact]
         public void NoMobIsRolledWhileTheHudIsInASpecialState()
         {
             MobScene();
