@@ -95,6 +95,7 @@ public static class Program
         BuildBlockInventoryTab();
         BuildBlockDiscoveryPopupPrefab();
         BuildChestInfoPopupPrefab();
+        BuildAbilityMenu();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -429,6 +430,55 @@ public static class Program
             line.icon = Child(line.gameObject, "Icon").AddComponent<UnityEngine.UI.Image>();
             line.textComponent = line.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
             line.textLoc = line.gameObject.AddComponent<I2.Loc.Localize>();
+        }
+    }
+
+    /// <summary>
+    /// The player menu's ability tab (the equipped row, the list and its button prototype), as the scene
+    /// holds it, and its info popup's prefab with its texts, buttons and stat lines, as the asset holds it.
+    /// </summary>
+    static void BuildAbilityMenu()
+    {
+        GameObject tabObject = new GameObject("AbilityTab", typeof(RectTransform));
+        UIAbilityTab tab = tabObject.AddComponent<UIAbilityTab>();
+        tab.equippedAbilityLayout = Child(tabObject, "Equipped").AddComponent<UnityEngine.UI.HorizontalLayoutGroup>();
+        tab.scrollviewLayout = Child(tabObject, "Scroll").AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
+        GameObject prototype = tab.abilityButtonPrototype = Child(tabObject, "AbilityButtonV3");
+        prototype.SetActive(false);
+        UIAbilityButtonv3 button = prototype.AddComponent<UIAbilityButtonv3>();
+        button.icon = Child(prototype, "Icon").AddComponent<UnityEngine.UI.Image>();
+        button.upgradeAmountText = Child(prototype, "Amount").AddComponent<TMPro.TextMeshProUGUI>();
+        button.fillRoot = Child(prototype, "Fill");
+        button.fillbarImage = Child(prototype, "FillBar").AddComponent<UnityEngine.UI.Image>();
+        button.lockRoot = Child(prototype, "Lock");
+        button.comingSoonRoot = Child(prototype, "ComingSoon");
+        button.newMessageRoot = new[] { Child(prototype, "New") };
+        button.cooldownView = Child(prototype, "Cooldown").AddComponent<UIAbilityCooldownView>();
+        button.cooldownView.cooldownRoot = Child(prototype, "CooldownRoot");
+        button.cooldownView.cooldownText = Child(prototype, "CooldownText").AddComponent<TMPro.TextMeshProUGUI>();
+        button.OnButtonReplaceTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+        button.OnDisableTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+        button.OnNormalizeTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+        button.OnWobbleTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+        button.OnForceNormalState = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
+
+        GameObject prefab = Resources.Load<GameObject>("UI/" + UIAbilityInfoPopup.PrefabScreenName);
+        UIAbilityInfoPopup popup = prefab.AddComponent<UIAbilityInfoPopup>();
+        popup.icon = Part(prefab, "Icon").AddComponent<UnityEngine.UI.Image>();
+        popup.nameText = Part(prefab, "Name").AddComponent<TMPro.TextMeshProUGUI>();
+        popup.descriptionText = Part(prefab, "Description").AddComponent<TMPro.TextMeshProUGUI>();
+        popup.levelText = Part(prefab, "Level").AddComponent<TMPro.TextMeshProUGUI>();
+        popup.quantityText = Part(prefab, "Quantity").AddComponent<TMPro.TextMeshProUGUI>();
+        popup.upgradeButtonRoot = Part(prefab, "Upgrade");
+        popup.equipButtonRoot = Part(prefab, "Equip");
+        popup.statLines = new AbilityStatLine[3];
+        for (int i = 0; i < popup.statLines.Length; i++)
+        {
+            AbilityStatLine line = popup.statLines[i] = Part(prefab, "StatLine" + i).AddComponent<AbilityStatLine>();
+            line.abilityStatNameText = Part(line.gameObject, "Name").AddComponent<TMPro.TextMeshProUGUI>();
+            line.abilityStatNameTextLoc = line.abilityStatNameText.gameObject.AddComponent<I2.Loc.Localize>();
+            line.abilityStatValueText = Part(line.gameObject, "Value").AddComponent<TMPro.TextMeshProUGUI>();
+            line.backgroundImage = line.gameObject.AddComponent<UnityEngine.UI.Image>();
         }
     }
 }

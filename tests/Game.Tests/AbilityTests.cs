@@ -120,35 +120,18 @@ namespace Game.Tests
             Assert.Equal("ChestScreen", screens.GetActiveScreenName());
         }
 
-        /// <summary>The ability menu with its info popup, as the player menu holds them.</summary>
-        UIAbilityTab AbilityMenu(out UIAbilityInfoPopup info)
+        /// <summary>The host scene's ability menu, opened.</summary>
+        static UIAbilityTab AbilityMenu()
         {
-            info = Screen<UIAbilityInfoPopup>(UIAbilityInfoPopup.PrefabScreenName);
-            GameObject prototype = new GameObject("AbilityButtonV3");
-            prototype.SetActive(false);
-            UIAbilityButtonv3 v3 = prototype.AddComponent<UIAbilityButtonv3>();
-            v3.icon = Child<Image>(prototype, "Icon");
-            v3.upgradeAmountText = Child<TextMeshProUGUI>(prototype, "Amount");
-            v3.fillRoot = Child(prototype, "Fill");
-            v3.fillbarImage = Child<Image>(prototype, "FillBar");
-            v3.lockRoot = Child(prototype, "Lock");
-            v3.comingSoonRoot = Child(prototype, "ComingSoon");
-            v3.newMessageRoot = new[] { Child(prototype, "New") };
-            v3.cooldownView = CooldownView(prototype);
-            v3.OnButtonReplaceTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
-            v3.OnDisableTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
-            v3.OnNormalizeTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
-            v3.OnWobbleTrigger = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
-            v3.OnForceNormalState = new UnityEngine.EventSystems.EventTrigger.TriggerEvent();
-
-            GameObject tabObject = new GameObject("AbilityTab");
-            tabObject.SetActive(false);
-            UIAbilityTab tab = tabObject.AddComponent<UIAbilityTab>();
-            tab.abilityButtonPrototype = prototype;
-            tab.equippedAbilityLayout = Child<HorizontalLayoutGroup>(tabObject, "Equipped");
-            tab.scrollviewLayout = Child<VerticalLayoutGroup>(tabObject, "Scroll");
+            UIAbilityTab tab = UnityEngine.Object.FindObjectOfType<UIAbilityTab>(true);
             tab.SetActiveState(true);
             return tab;
+        }
+
+        /// <summary>The info popup the menu's button opened (made from its prefab).</summary>
+        UIAbilityInfoPopup Info
+        {
+            get { return screens.GetScreenComponent<UIAbilityInfoPopup>(); }
         }
 
         static UIAbilityButtonv3[] Buttons(LayoutGroup layout)
@@ -160,8 +143,7 @@ namespace Game.Tests
         public void TheMenuEquipsTheChosenAbilityIntoAnOpenSlot()
         {
             Potion.Quantity = 1;
-            UIAbilityInfoPopup info;
-            UIAbilityTab tab = AbilityMenu(out info);
+            UIAbilityTab tab = AbilityMenu();
             UIAbilityButtonv3[] slots = Buttons(tab.equippedAbilityLayout);
             Assert.Equal(AbilityController.MAX_ABILITY_SLOTS, slots.Length);
             Assert.Equal(new[] { true, true, true, false, false }, slots.Select(s => s.gameObject.activeSelf));
@@ -170,9 +152,9 @@ namespace Game.Tests
             Assert.Same(Potion, potionButton.targetAbility);
 
             potionButton.OnButtonClick();
-            Assert.Same(Potion, info.targetAbility);
+            Assert.Same(Potion, Info.targetAbility);
             Assert.False(Potion.IsNew);
-            info.OnEquipClick();
+            Info.OnEquipClick();
             Assert.Equal(UIAbilityTab.AbilityTabState.Replacing, tab.state);
             slots[1].OnButtonClick();
 
@@ -189,13 +171,12 @@ namespace Game.Tests
             AbilityController.AbilitiesEquipped[0] = Potion;
             AbilityController.ActivateAbility(0, false);
             UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
-            UIAbilityInfoPopup info;
-            UIAbilityTab tab = AbilityMenu(out info);
+            UIAbilityTab tab = AbilityMenu();
             UIAbilityButtonv3 beastButton = Buttons(tab.scrollviewLayout).Single(b => b.gameObject.activeSelf);
             Assert.Same(Beast, beastButton.targetAbility);
 
             beastButton.OnButtonClick();
-            info.OnEquipClick();
+            Info.OnEquipClick();
             Buttons(tab.equippedAbilityLayout)[0].OnButtonClick();
 
             Assert.Equal(UISimplePopup.PrefabScreenName, screens.GetActiveScreenName());
@@ -213,46 +194,33 @@ namespace Game.Tests
         public void TheInfoPopupsStatLinesShowEachStatNowAndNextThenTheCooldown()
         {
             Potion.Quantity = 1;
-            UIAbilityInfoPopup info;
-            UIAbilityTab tab = AbilityMenu(out info);
-            info.statLines = new AbilityStatLine[3];
-            for (int i = 0; i < info.statLines.Length; i++)
-            {
-                AbilityStatLine line = info.statLines[i] = Child<AbilityStatLine>(info.gameObject, "StatLine" + i);
-                line.abilityStatNameText = Child<TextMeshProUGUI>(line.gameObject, "Name");
-                line.abilityStatNameTextLoc = line.abilityStatNameText.gameObject.AddComponent<I2.Loc.Localize>();
-                line.abilityStatValueText = Child<TextMeshProUGUI>(line.gameObject, "Value");
-                line.backgroundImage = line.gameObject.AddComponent<Image>();
-            }
+            UIAbilityTab tab = AbilityMenu();
             Buttons(tab.scrollviewLayout).Single(b => b.gameObject.activeSelf).OnButtonClick();
 
-            Assert.Equal("5% <color=#00FF00FF>+5%</color>", info.statLines[0].abilityStatValueText.text);
-            Assert.Equal("300s", info.statLines[1].abilityStatValueText.text);
-            Assert.Equal("", info.statLines[2].abilityStatValueText.text);
+            Assert.Equal("5% <color=#00FF00FF>+5%</color>", Info.statLines[0].abilityStatValueText.text);
+            Assert.Equal("300s", Info.statLines[1].abilityStatValueText.text);
+            Assert.Equal("", Info.statLines[2].abilityStatValueText.text);
         }
 
         [Fact]
         public void AnAbilityWithEnoughCopiesLevelsUpFromItsPopup()
         {
             Potion.Quantity = 1;
-            UIAbilityInfoPopup info;
-            UIAbilityTab tab = AbilityMenu(out info);
-            info.upgradeButtonRoot = Child(info.gameObject, "Upgrade");
-            info.quantityText = Child<TextMeshProUGUI>(info.gameObject, "Quantity");
+            UIAbilityTab tab = AbilityMenu();
             Buttons(tab.scrollviewLayout).Single(b => b.gameObject.activeSelf).OnButtonClick();
-            Assert.False(info.upgradeButtonRoot.activeSelf);
+            Assert.False(Info.upgradeButtonRoot.activeSelf);
             Assert.False(AbilityController.HasAbilityUpgrade());
 
             Potion.Quantity = 3;
-            info.UpdateView();
+            Info.UpdateView();
             Assert.True(AbilityController.HasAbilityUpgrade());
-            Assert.True(info.upgradeButtonRoot.activeSelf);
-            info.OnUpgradeClick();
+            Assert.True(Info.upgradeButtonRoot.activeSelf);
+            Info.OnUpgradeClick();
 
             Assert.Equal(2, Potion.Level);
             Assert.Equal(10f, Potion.GetAbilityStatTypeValue(AbilityStatType.PPSBoostPercent));
-            Assert.Equal("1/4", info.quantityText.text);
-            info.OnUpgradeClick();
+            Assert.Equal("1/4", Info.quantityText.text);
+            Info.OnUpgradeClick();
             Assert.Equal(2, Potion.Level);
         }
 
