@@ -96,6 +96,7 @@ public static class Program
         BuildBlockDiscoveryPopupPrefab();
         BuildChestInfoPopupPrefab();
         BuildAbilityMenu();
+        BuildStatisticsTab();
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -480,5 +481,19 @@ public static class Program
             line.abilityStatValueText = Part(line.gameObject, "Value").AddComponent<TMPro.TextMeshProUGUI>();
             line.backgroundImage = line.gameObject.AddComponent<UnityEngine.UI.Image>();
         }
+    }
+
+    /// <summary>The player menu's statistics tab, as the scene holds it: its layout, fitter, fade and stat line template.</summary>
+    static void BuildStatisticsTab()
+    {
+        UIStatisticsTab tab = new GameObject("StatisticsTab", typeof(RectTransform)).AddComponent<UIStatisticsTab>();
+        tab.layout = Child(tab.gameObject, "Layout").AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
+        tab.fitter = tab.layout.gameObject.AddComponent<UnityEngine.UI.ContentSizeFitter>();
+        tab.fadeGroup = tab.gameObject.AddComponent<CanvasGroup>();
+        tab.statLineTemplate = Child(tab.gameObject, "StatLine");
+        tab.statLineTemplate.SetActive(false);
+        StatsLineView line = tab.statLineTemplate.AddComponent<StatsLineView>();
+        line.titleText = Child(line.gameObject, "Title").AddComponent<TMPro.TextMeshProUGUI>();
+        line.valueText = Child(line.gameObject, "Value").AddComponent<TMPro.TextMeshProUGUI>();
     }
 }

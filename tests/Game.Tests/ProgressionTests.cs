@@ -233,23 +233,20 @@ namespace Game.Tests
         [Fact]
         public void StatisticsLinesShowCurrentValues()
         {
-            var view = new StatisticsScrollView(new Rect(), 0);
-            view.updateData();
-            var lineView = Add<StatsLineView>();
-            lineView.titleText = Part<TextMeshProUGUI>(lineView);
-            lineView.valueText = Part<TextMeshProUGUI>(lineView);
-            lineView.statLine = view.statLines.First(l => l.Title == "Skill points earned");
-            lineView.Init();
-            Assert.Equal("0", lineView.valueText.text);
-            GameData.skillPointsEarned = 4;
-            view.updateStatsData();
-            Assert.Equal("4", lineView.valueText.text);
-            Assert.False(view.statLines.Last().Enabled);
+            StartMining();
+            UIStatisticsTab tab = UnityEngine.Object.FindObjectOfType<UIStatisticsTab>();
+            tab.SetActiveState(true);
+            StatsLineView[] lines = tab.layout.GetComponentsInChildren<StatsLineView>(true);
+            Func<string, string> value = title => lines.First(l => l.statLine.Title == title).valueText.text;
+            Assert.Equal("0", value("Skill points earned"));
+            Assert.False(lines.Last().gameObject.activeSelf);
 
+            GameData.skillPointsEarned = 4;
             double blocks = RecordsController.GetDoubleRecord(Record.LifetimeBlocks);
             GameData.AddBlockToInventory(BlockIndex.Dirt, 3, true, 1, false);
-            view.updateStatsData();
-            Assert.Equal((blocks + 3).ToString("0"), view.statLines.First(l => l.Title == "Lifetime blocks").Value);
+            StandInPlayer.Tick(0.01f);
+            Assert.Equal("4", value("Skill points earned"));
+            Assert.Equal((blocks + 3).ToString("0"), value("Lifetime blocks"));
         }
 
         // Prestige, quest, about and pip screens (issue 8)
