@@ -318,7 +318,7 @@ public static class Program
         return value.ToString();
     }
 
-    /// <summary>The daily reward screen's prefab (its streak count and claim button) and the quest tab, as the asset and the scene hold them.</summary>
+    /// <summary>The daily reward screen's prefab (its streak count and claim button), the quest tab and the social tab, as the asset and the scene hold them.</summary>
     static void BuildDailyRewardsAndQuestTab()
     {
         GameObject prefab = Resources.Load<GameObject>("UI/" + UIDailyRewards.PrefabScreenName);
@@ -339,6 +339,14 @@ public static class Program
         quests.bossQuest.timerText = Child(quests.bossQuest.gameObject, "Timer").AddComponent<TMPro.TextMeshProUGUI>();
         quests.seasonalBossQuest.bossNameText = Child(quests.seasonalBossQuest.gameObject, "BossName").AddComponent<TMPro.TextMeshProUGUI>();
         quests.seasonalBossQuest.seasonTimeText = Child(quests.seasonalBossQuest.gameObject, "SeasonTime").AddComponent<TMPro.TextMeshProUGUI>();
+        // The player menu's social tab with its daily button (which opens the daily reward screen), as the scene holds it.
+        UISocialTab social = new GameObject("SocialTab").AddComponent<UISocialTab>();
+        social.SeasonalButton = Child(social.gameObject, "SeasonalButton");
+        social.DailyButton = Child(social.gameObject, "DailyButton");
+        social.seasonalIcons = new UnityEngine.UI.Image[0];
+        social.seasonalButtonLabel = Child(social.gameObject, "SeasonalLabel").AddComponent<I2.Loc.Localize>();
+        social.PlayerIDGameObjectParent = Child(social.gameObject, "PlayerIDRow");
+        social.PlayerIDFieldToSet = Child(social.PlayerIDGameObjectParent, "PlayerID").AddComponent<TMPro.TextMeshProUGUI>();
     }
 
     /// <summary>

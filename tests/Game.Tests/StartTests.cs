@@ -196,6 +196,9 @@ namespace Game.Tests
             GameData.currentPicks = 1000;
             int blocks = PickSyncController.GetPickSinkBlocksForChest();
             Assert.Equal(GameBalance.gameBalance.tutBlocksRequiredForChest, blocks);
+            UISocialTab social = Object.FindObjectOfType<UISocialTab>();
+            social.SetActiveState(true);
+            Assert.False(social.DailyButton.activeSelf);
             for (int i = 0; i < blocks; i++)
             {
                 Assert.False(TutorialController.ShouldOpenNormalChests());
@@ -203,7 +206,10 @@ namespace Game.Tests
             }
             Assert.Equal(1, GameData.chestsOpened[(int)ChestSize.picksink]);
             Assert.Equal(0d, (double)PickSyncController.pickSyncBlocks);
-            Assert.True(TutorialController.ShouldOpenNormalChests());
+            social.SetActiveState(true);
+            Assert.True(social.DailyButton.activeSelf);
+            social.DailyAction();
+            Assert.Equal(UIDailyRewards.PrefabScreenName, UIScreenManager.Instance.GetActiveScreenName());
             Assert.Equal((int)GameBalance.gameBalance.pickSyncBlocksPerChest, PickSyncController.GetPickSinkBlocksForChest());
 
             Restart();
