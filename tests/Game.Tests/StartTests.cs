@@ -34,6 +34,7 @@ namespace Game.Tests
             GameData.resetData();
             MobileSaveSystem.ResetGame();
             GameData.loadSucceeded = false;
+            FurnaceController.FurnaceActive = false;
             StartHost();
         }
 
