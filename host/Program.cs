@@ -295,8 +295,10 @@ public static class Program
         int dot = target.LastIndexOf('.');
         if (dot <= 0) throw new ArgumentException("expected <Type>.<Member>, got " + target);
         string typeName = target.Substring(0, dot);
+        int nest = typeName.LastIndexOf('.'); // a nested type, e.g. IronSource.StandIn
         Type type = GameType(typeName) ?? typeof(UnityEngine.Object).Assembly.GetType(typeName)
-                    ?? typeof(UnityEngine.Object).Assembly.GetType("UnityEngine." + typeName);
+                    ?? typeof(UnityEngine.Object).Assembly.GetType("UnityEngine." + typeName)
+                    ?? (nest > 0 ? typeof(UnityEngine.Object).Assembly.GetType(typeName.Substring(0, nest) + "+" + typeName.Substring(nest + 1)) : null);
         if (type == null) throw new TypeLoadException("no type " + typeName);
         return (type, target.Substring(dot + 1));
     }
