@@ -316,6 +316,7 @@ namespace Game.Tests
             Assert.Equal(2, RecordsController.GetIntRecord(Record.ChestsOpened));
             Assert.Empty(ArtifactController.instance.GetAllArtifacts());
 
+            ResourceManager.rand = new System.Random(1);
             for (int i = 0; i < 60; i++)
                 chests.StartChestOpen(ChestSize.diamond, false, true);
             Assert.InRange(ArtifactController.instance.GetAllArtifacts().Count, 1, 20);

@@ -168,39 +168,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheDailyRewardPaysOnceADayItsStreakGrowsOnConsecutiveDaysAndStartsOverAfterAMissedOne()
-        {
-            GameData.lastDailyDayRewarded = GameData.daysRewardedStreak = GameData.maxRewardStreak = 0;
-            UIDailyRewards daily = Screen<UIDailyRewards>(UIDailyRewards.PrefabScreenName);
-            daily.claimButton = Child(daily.gameObject, "Claim");
-            TutorialController.MarkTutorialComplete(TutorialType.FTE6_pickstore);
-            SocialTab().DailyAction();
-            Assert.True(daily.claimButton.activeSelf);
-            int ironOpened = GameData.chestsOpened[(int)ChestSize.iron];
-
-            Assert.True(daily.ClaimReward());
-            Assert.Equal(ironOpened + 1, GameData.chestsOpened[(int)ChestSize.iron]);
-            Assert.False(daily.ClaimReward());
-            Assert.False(daily.claimButton.activeSelf);
-            Assert.Equal(1, GameData.daysRewardedStreak);
-
-            // The next day (the last claim moved a day back): day 2 of the table gives 5 runic.
-            GameData.lastDailyDayRewarded--;
-            int runic = RunicDust.GetCount();
-            Assert.True(daily.ClaimReward());
-            Assert.Equal(runic + 5, RunicDust.GetCount());
-            Assert.Equal(2, GameData.daysRewardedStreak);
-            Assert.Equal(2, GameData.maxRewardStreak);
-
-            // A day missed: the streak starts over, the longest is kept.
-            GameData.lastDailyDayRewarded -= 2;
-            Assert.True(daily.ClaimReward());
-            Assert.Equal(ironOpened + 2, GameData.chestsOpened[(int)ChestSize.iron]);
-            Assert.Equal(1, GameData.daysRewardedStreak);
-            Assert.Equal(2, GameData.maxRewardStreak);
-        }
-
-        [Fact]
         public void TheSnowmonScreenOpensBlockSelectWhenReadyAndHintsOnEveryFifthFailedPress()
         {
             UISnowmonBuildScreen screen = Screen<UISnowmonBuildScreen>("SnowmonBuild");

@@ -217,5 +217,37 @@ namespace Game.Tests
             Assert.True(TutorialController.ShouldOpenNormalChests());
             Assert.True(FTETutorial_1.Current == null);
         }
+
+        [Fact]
+        public void TheDailyRewardPaysOnceADayItsStreakGrowsOnConsecutiveDaysAndStartsOverAfterAMissedOne()
+        {
+            StartHost();
+            TutorialController.MarkTutorialComplete(TutorialType.FTE6_pickstore);
+            Object.FindObjectOfType<UISocialTab>().DailyAction();
+            UIDailyRewards daily = UIScreenManager.Instance.GetActiveScreenComponent<UIDailyRewards>();
+            Assert.True(daily.claimButton.activeSelf);
+            int ironOpened = GameData.chestsOpened[(int)ChestSize.iron];
+
+            Assert.True(daily.ClaimReward());
+            Assert.Equal(ironOpened + 1, GameData.chestsOpened[(int)ChestSize.iron]);
+            Assert.False(daily.ClaimReward());
+            Assert.False(daily.claimButton.activeSelf);
+            Assert.Equal(1, GameData.daysRewardedStreak);
+
+            // The next day (the last claim moved a day back): day 2 of the table gives 5 runic.
+            GameData.lastDailyDayRewarded--;
+            int runic = RunicDust.GetCount();
+            Assert.True(daily.ClaimReward());
+            Assert.Equal(runic + 5, RunicDust.GetCount());
+            Assert.Equal(2, GameData.daysRewardedStreak);
+            Assert.Equal(2, GameData.maxRewardStreak);
+
+            // A day missed: the streak starts over, the longest is kept.
+            GameData.lastDailyDayRewarded -= 2;
+            Assert.True(daily.ClaimReward());
+            Assert.Equal(ironOpened + 2, GameData.chestsOpened[(int)ChestSize.iron]);
+            Assert.Equal(1, GameData.daysRewardedStreak);
+            Assert.Equal(2, GameData.maxRewardStreak);
+        }
 }
 }
