@@ -83,13 +83,9 @@ public static class Program
         GameObject found = Resources.Load<GameObject>("UI/" + UIChestDiscoverAnimation.PrefabScreenName);
         found.AddComponent<UIChestDiscoverAnimation>().chestIcon = Part(found, "ChestIcon").AddComponent<UnityEngine.UI.Image>();
         BuildHeartEventPrefab();
-        GameObject chestRoll = Resources.Load<GameObject>("Prefabs/Mobs/CreepChestEnd");
-        chestRoll.AddComponent<CreepChestMobItemRoll>();
-        Fentetix.ScriptableSingleton<MobManagerData>.Instance.mobDataList.Find(m => m.MobType == MobType.CreepChest).EndEffect = chestRoll;
-        // The Ocelot's end effect (its mob data entry) gives the crit buff when the Ocelot is tapped down.
-        GameObject ocelotBuff = Resources.Load<GameObject>("Prefabs/Mobs/OcelotEnd");
-        ocelotBuff.AddComponent<OcelotActivated>();
-        Fentetix.ScriptableSingleton<MobManagerData>.Instance.mobDataList.Find(m => m.MobType == MobType.Ocelot).EndEffect = ocelotBuff;
+        MobEndEffect<CreepChestMobItemRoll>(MobType.CreepChest);
+        // The Ocelot's end effect gives the crit buff when the Ocelot is tapped down.
+        MobEndEffect<OcelotActivated>(MobType.Ocelot);
         BuildDailyRewardsAndQuestTab();
         BuildBossPrefabs();
         BuildBlockInventoryTab();
@@ -97,6 +93,14 @@ public static class Program
         BuildChestInfoPopupPrefab();
         BuildAbilityMenu();
         BuildStatisticsTab();
+    }
+
+    /// <summary>The mob's end effect (its mob data entry), spawned when it is tapped down: its prefab carries the script.</summary>
+    static void MobEndEffect<T>(MobType mob) where T : Component
+    {
+        GameObject effect = Resources.Load<GameObject>("Prefabs/Mobs/" + mob + "End");
+        effect.AddComponent<T>();
+        Fentetix.ScriptableSingleton<MobManagerData>.Instance.mobDataList.Find(m => m.MobType == mob).EndEffect = effect;
     }
 
     /// <summary>The "while you were away" screen's prefab, as the asset holds it (Resources keeps the loaded prefab).</summary>
@@ -229,7 +233,7 @@ public static class Program
         }
     }
 
-    static void Tap()
+    public static void Tap()
     {
         TapClickArea.Instance.OnTap();
         StandInPlayer.Tick(FrameTime);
@@ -237,7 +241,7 @@ public static class Program
     }
 
     /// <summary>A press of the pointer on the screen point of the scene's object of that type for one frame, then its release.</summary>
-    static void TapOn(string typeName)
+    public static void TapOn(string typeName)
     {
         Type type = GameType(typeName) ?? throw new TypeLoadException("no type " + typeName);
         Transform target = ((Component)Singleton(type)).transform;
@@ -362,7 +366,6 @@ public static class Program
         foreach (BossType type in new[] { BossType.Meatloaf, BossType.Witch, BossType.Doggo })
         {
             GameObject prefab = Resources.Load<GameObject>("Prefabs/Bosses/" + type);
-            if (prefab.GetComponent<BossScript>() != null) continue; // built by an earlier scene of this process
             BossScript boss = prefab.AddComponent<BossScript>();
             prefab.AddComponent<BoxCollider2D>();
             BossHealthHelper health = prefab.AddComponent<BossHealthHelper>();

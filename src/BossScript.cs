@@ -41,8 +41,8 @@ public class BossScript : MonoBehaviour
         if (HasEnded || BossDataObj == null)
             return;
         // A tap is a press of the pointer on the boss's collider, seen through the Mob camera as boss mobs are.
-        BossHealthHelper health = GetComponent<BossHealthHelper>();
-        if (Input.GetMouseButtonDown(0) && health != null)
+        BossHealthHelper health = Input.GetMouseButtonDown(0) ? GetComponent<BossHealthHelper>() : null;
+        if (health != null)
         {
             RaycastHit2D hit = Physics2D.Raycast(CameraController.GetCameraOfType(CameraController.CameraType.Mob).ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (hit && hit.transform == transform)

@@ -356,13 +356,6 @@ namespace Game.Tests
             Assert.Equal(6, taps);
         }
 
-        /// <summary>A press of the pointer on the boss for one frame, as the tests' mob tap does.</summary>
-        static void TapOn(BossScript boss)
-        {
-            Input.SetMousePosition(CameraController.GetCameraOfType(CameraController.CameraType.Main).WorldToScreenPoint(boss.transform.position));
-            Click();
-        }
-
         [Fact]
         public void ABossTappedDownIsWonWithItsChestAndABossLeftAloneFailsOnItsTimer()
         {
@@ -370,10 +363,10 @@ namespace Game.Tests
             StandInPlayer.Advance(1f);
             int wins = RecordsController.GetIntRecord(Record.MeatloafBossWins), witchWins = RecordsController.GetIntRecord(Record.WitchBossWins);
             BossScript meatloaf = Summon(BossType.Meatloaf);
-            TapOn(meatloaf);
+            Program.TapOn(nameof(BossScript));
             Assert.Equal(200 - (int)Damage.CurrentDamage, meatloaf.CurrentBossHealth);
             for (int i = 0; i < 30 && meatloaf; i++)
-                TapOn(meatloaf);
+                Program.TapOn(nameof(BossScript));
             Assert.False(meatloaf);
             Assert.Equal(wins + 1, RecordsController.GetIntRecord(Record.MeatloafBossWins));
             Assert.Equal(1, GameData.chestsOpened[(int)ChestSize.meatloaf]);

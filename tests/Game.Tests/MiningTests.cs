@@ -25,13 +25,6 @@ namespace Game.Tests
             foreach (string timer in new[] { "IdleIncome", "PickaxePower" }) TimerController.Stop(timer);
         }
 
-        static void Tap()
-        {
-            TapClickArea.Instance.OnTap();
-            StandInPlayer.Tick(0.01f);
-            TapClickArea.Instance.OffTap();
-        }
-
         [Fact]
         public void TapsEarnPicksAndBreakTheBlockIntoTheInventory()
         {
@@ -39,7 +32,7 @@ namespace Game.Tests
             Block first = BiomeController.CurrentBiome.currentBlock;
             int taps = (int)Math.Ceiling(first.BlockBaseHealth / Damage.CurrentDamage);
 
-            for (int i = 0; i < taps; i++) Tap();
+            for (int i = 0; i < taps; i++) Program.Tap();
 
             Assert.Equal(taps * Damage.CurrentDamage, GameData.currentPicks);
             Assert.Equal(1, (int)GameData.activeBlockInventory[(int)first.BlockType]);
@@ -55,7 +48,7 @@ namespace Game.Tests
             Action<double, string, bool, double> counted = (p, s, c, d) => extra++;
             GameData.SwingPickEvent += counted;
             StatController.UpdatePlayerStat(Stat.TapAdder, Stat.TapAdder, 2f);
-            Tap();
+            Program.Tap();
             StandInPlayer.Advance(0.3f);
             StatController.RemoveStatModifier(Stat.TapAdder, Stat.TapAdder);
             GameData.SwingPickEvent -= counted;
@@ -70,7 +63,7 @@ namespace Game.Tests
             Action<double, string, bool, double> seen = (p, s, c, d) => critical = c;
             GameData.TouchPickEvent += seen;
             double before = GameData.currentPicks;
-            Tap();
+            Program.Tap();
             GameData.TouchPickEvent -= seen;
             wood.critChance = chance;
             Damage.UpdateCurrentStats();
@@ -175,7 +168,7 @@ namespace Game.Tests
             Assert.True(PickaxeController.UnlockPickaxe(Pickaxe.Clay, false));
             Assert.Equal(925, (int)GameData.activeBlockInventory[(int)BlockIndex.Clay]);
             Assert.True(PickaxeController.SwitchPickaxe(Pickaxe.Clay));
-            Tap();
+            Program.Tap();
             Assert.Equal(15d, GameData.currentPicks);
 
             int upgrades = 0;

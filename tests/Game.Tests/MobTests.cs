@@ -186,15 +186,13 @@ namespace Game.Tests
             {
                 Defeat(Summon(MobType.Ocelot));
                 double before = GameData.currentPicks;
-                TapClickArea.Instance.OnTap();
-                TapClickArea.Instance.OffTap();
+                Program.Tap();
                 Assert.True(critical);
                 Assert.Equal(Damage.CritMultiplier * Damage.CurrentDamage, GameData.currentPicks - before);
 
                 StandInPlayer.Advance(OcelotActivated.OcelotCritDuration + 1f);
                 before = GameData.currentPicks;
-                TapClickArea.Instance.OnTap();
-                TapClickArea.Instance.OffTap();
+                Program.Tap();
                 Assert.False(critical);
                 Assert.Equal(Damage.CurrentDamage, GameData.currentPicks - before);
             }

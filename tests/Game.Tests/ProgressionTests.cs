@@ -440,11 +440,7 @@ namespace Game.Tests
 
                 Block block = BiomeController.CurrentBiome.currentBlock;
                 for (int i = 0; i < Math.Ceiling(block.BlockBaseHealth / Damage.CurrentDamage); i++)
-                {
-                    TapClickArea.Instance.OnTap();
-                    StandInPlayer.Tick(0.01f);
-                    TapClickArea.Instance.OffTap();
-                }
+                    Program.Tap();
                 StandInPlayer.Tick(0.01f);
                 Assert.Equal(walls + 1 + "/" + GameBalance.gameBalance.chestDiscoveryBlockCounter, tab.chestQuest.progressText.text);
                 Assert.Equal("1/" + GameBalance.gameBalance.BossBlockRequirement, tab.bossQuest.progressText.text);

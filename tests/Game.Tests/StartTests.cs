@@ -38,13 +38,6 @@ namespace Game.Tests
             StartHost();
         }
 
-        static void Tap()
-        {
-            TapClickArea.Instance.OnTap();
-            StandInPlayer.Tick(1f / 30f);
-            TapClickArea.Instance.OffTap();
-        }
-
         [Fact]
         public void StartCoroutineWithDelayRunsTheActionOnlyOnceTheDelayHasPassed()
         {
@@ -179,7 +172,7 @@ namespace Game.Tests
             int broken = 0;
             BlockLevelManager.Instance.OnBlockBreak += block => broken++;
             for (int i = 0; i < 100 && broken == 0; i++)
-                Tap();
+                Program.Tap();
             Assert.Equal(1, broken);
             Assert.Equal(1, ChestDiscoverController.instance.wallBrokenProgress);
         }
@@ -189,7 +182,7 @@ namespace Game.Tests
         {
             StartHost();
             Assert.True(FTETutorial_1.Current != null);
-            Tap();
+            Program.Tap();
             StandInPlayer.Tick(1f / 30f);
             Assert.True(FTETutorial_1.Current == null);
 
