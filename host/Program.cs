@@ -12,7 +12,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-public static class Program
+public static partial class Program
 {
     const float FrameTime = 1f / 30f;
     static bool quitting;
@@ -93,6 +93,7 @@ public static class Program
         BuildChestInfoPopupPrefab();
         BuildAbilityMenu();
         BuildStatisticsTab();
+        BuildPopupPrefabs();
     }
 
     /// <summary>The mob's end effect (its mob data entry), spawned when it is tapped down: its prefab carries the script.</summary>
@@ -508,5 +509,23 @@ public static class Program
         StatsLineView line = tab.statLineTemplate.AddComponent<StatsLineView>();
         line.titleText = Child(line.gameObject, "Title").AddComponent<TMPro.TextMeshProUGUI>();
         line.valueText = Child(line.gameObject, "Value").AddComponent<TMPro.TextMeshProUGUI>();
+    }
+
+    /// <summary>The confirmation popups' prefabs, as the assets hold them: the simple popup (title, body, the buttons' texts, icon row) and the spend-runic popup (title, body, cost).</summary>
+    static void BuildPopupPrefabs()
+    {
+        GameObject simple = Resources.Load<GameObject>("UI/" + UISimplePopup.PrefabScreenName);
+        UISimplePopup popup = simple.AddComponent<UISimplePopup>();
+        popup.titleText = Part(simple, "Title").AddComponent<TMPro.TextMeshProUGUI>();
+        popup.bodyText = Part(simple, "Body").AddComponent<TMPro.TextMeshProUGUI>();
+        popup.OkayButtonImage = Part(simple, "OkayButton").AddComponent<UnityEngine.UI.Image>();
+        popup.okButtonText = Part(popup.OkayButtonImage.gameObject, "Text").AddComponent<TMPro.TextMeshProUGUI>();
+        popup.cancelButtonText = Part(Part(simple, "CancelButton"), "Text").AddComponent<TMPro.TextMeshProUGUI>();
+        popup.IconImage = Part(simple, "IconRow").AddComponent<UnityEngine.UI.Image>();
+        GameObject spend = Resources.Load<GameObject>("UI/" + UISpendRunicPopup.PrefabScreenName);
+        UISpendRunicPopup runic = spend.AddComponent<UISpendRunicPopup>();
+        runic.titleText = Part(spend, "Title").AddComponent<TMPro.TextMeshProUGUI>();
+        runic.bodyText = Part(spend, "Body").AddComponent<TMPro.TextMeshProUGUI>();
+        runic.costText = Part(spend, "Cost").AddComponent<TMPro.TextMeshProUGUI>();
     }
 }
