@@ -188,7 +188,11 @@ public static class GameData
             pps += PPSBiomeItems.GetPPSrateForItem(item, biomeItems[(int)item]);
         if (MythicalBlockController.MythicalItemDefinitions != null)
             pps += MythicalBlockController.GetTotalMythicalPPSItemValues();
-        producedPPS = pps;
+        // The owned seasonal treasures add their percentPPSBoost per level owned.
+        double boost = 0d;
+        foreach (PPSItem item in Fentetix.ScriptableSingleton<PPSItemManagerData>.Instance.allSeasonalItems)
+            boost += item.percentPPSBoost * item.GetLevel();
+        producedPPS = pps * (1d + boost);
         PrestigeController.UpdatePrestigeCost();
     }
 

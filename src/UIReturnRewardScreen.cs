@@ -107,6 +107,7 @@ public class UIReturnRewardScreen : MonoBehaviour
     private void SetReward(int seconds, Biomes idleRewardBiome)
     {
         rewardBiome = idleRewardBiome;
+        seconds = Mathf.Min(seconds, GameBalance.gameBalance.MaxBackgroundProductionSeconds); // a week at most is paid
         rewardPicks = GameData.CalculatePicksGainFromOfflineSeconds(seconds);
         // Blocks come from the current biome, not the idle reward biome passed in, which is used
         // only for the text.

@@ -172,41 +172,6 @@ namespace Game.Tests
             return child;
         }
 
-        /// <summary>The reward screen's prefab as the asset holds it, and the overlay it opens in.</summary>
-        static void BuildReturnRewardScreen()
-        {
-            UIScreenManager screens = Add<UIScreenManager>();
-            screens.overLayer = new GameObject("OverLayer").transform;
-            screens.overLayerMax = new GameObject("OverLayerMax").transform;
-            GameObject prefab = (GameObject)Resources.Load("UI/Base/UIReturnRewardScreen");
-            if (prefab.GetComponent<UIReturnRewardScreen>())
-                return;
-            UIReturnRewardScreen screen = prefab.AddComponent<UIReturnRewardScreen>();
-            screen.BackgroundClickBlocker = Child(prefab, "Blocker");
-            screen.BackgroundClickBlockerCG = screen.BackgroundClickBlocker.AddComponent<CanvasGroup>();
-            screen.ContentRootCG = Child(prefab, "Content", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
-            screen.biomeIdleTextCG = Child(prefab, "BiomeText", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
-            screen.pickGainTextCG = Child(prefab, "PickText", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
-            screen.AdbuttonCG = Child(prefab, "AdButtonGroup", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
-            screen.backgroundImage = Child(prefab, "Background", typeof(Image)).GetComponent<Image>();
-            screen.bannerImage = Child(prefab, "Banner", typeof(Image)).GetComponent<Image>();
-            screen.gridLayout = Child(prefab, "Grid", typeof(UIGridLayout)).GetComponent<UIGridLayout>();
-            screen.pickGainText = Child(prefab, "PickGain", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-            GameObject awayText = Child(prefab, "AwayText", typeof(Localize), typeof(LocalizationParamsManager));
-            screen.whileAwayText = awayText.GetComponent<Localize>();
-            screen.whileAwayTextParam = awayText.GetComponent<LocalizationParamsManager>();
-            screen.adButton = Child(prefab, "AdButton");
-            screen.adButtonUnavailableRoot = Child(prefab, "AdUnavailable");
-            screen.adButtonUnavailableTween = screen.adButtonUnavailableRoot.AddComponent<CanvasGroup>();
-            screen.doubleRewardEliteRoot = Child(prefab, "Elite");
-            GameObject item = Child(prefab, "ItemTemplate", typeof(UIReturnRewardItem), typeof(CanvasGroup));
-            UIReturnRewardItem rewardItem = item.GetComponent<UIReturnRewardItem>();
-            rewardItem.alphaGroup = item.GetComponent<CanvasGroup>();
-            rewardItem.blockImage = Child(item, "Icon", typeof(Image)).GetComponent<Image>();
-            rewardItem.countText = Child(item, "Count", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-            screen.rewardItemTemplate = item;
-        }
-
         /// <summary>
         /// Plays with some picks per second, quits, and moves the save's time back by secondsAway
         /// (the save is written again with its hash, as the game would have written it then).
@@ -230,7 +195,6 @@ namespace Game.Tests
         /// <summary>Starts again, collects the reward shown, and gives the picks and blocks it added.</summary>
         static double ReturnAndCollect(out long[] blocksAdded)
         {
-            BuildReturnRewardScreen();
             StartMining();
             TimerController.Stop("IdleIncome");
             Assert.True(UIReturnRewardScreen.RewardGUIActive);
@@ -267,6 +231,44 @@ namespace Game.Tests
             int seconds = (int)Math.Round(picks / GameData.rawPPS);
             Assert.InRange(seconds, 3600, 3602);
             AssertBlocksFor(seconds, 1, blocksAdded);
+        }
+
+        [Fact]
+        public void ASeasonalTreasureRaisesThePicksPerSecondFromItsBuyAndAfterAReload()
+        {
+            StartMining();
+            GameData.ppsItemLevels["plainSword"] = 1;
+            GameData.updatePPS();
+            double pps = GameData.rawPPS;
+            GameData.AddBlockToInventory(BlockIndex.WinterCandy, 100);
+            SpecialEvent season = EventController.ACTIVE_SEASON;
+            EventController.ACTIVE_SEASON = SpecialEvent.Winter;
+            try
+            {
+                Assert.True(GearStore.BuyItem("winterTreasure"));
+            }
+            finally
+            {
+                EventController.ACTIVE_SEASON = season;
+            }
+            Assert.Equal(pps * 1.05, GameData.rawPPS, 4);
+
+            QuitAndForget();
+            StartMining();
+            Assert.Equal(pps * 1.05, GameData.rawPPS, 4);
+        }
+
+        [Fact]
+        public void ComingBackAfterTenDaysIsPaidForAWeek()
+        {
+            PlayAndLeave(10 * 24 * 3600, false);
+
+            long[] blocksAdded;
+            double picks = ReturnAndCollect(out blocksAdded);
+
+            int week = GameBalance.gameBalance.MaxBackgroundProductionSeconds;
+            Assert.Equal(week * GameData.rawPPS, picks, 6);
+            AssertBlocksFor(week, 1, blocksAdded);
         }
 
         [Fact]
