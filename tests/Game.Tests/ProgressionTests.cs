@@ -209,25 +209,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TabbedWindowShowsOnlyTheChosenTab()
+        public void ThePlayerMenuShowsOnlyTheChosenTab()
         {
-            var window = Add<UITabbedWindow>();
-            window.arrowController = Part<UITabArrowIndicator>(window);
-            var tabs = new[] { new GameObject("A"), new GameObject("B"), new GameObject("C") };
-            window.arrowController.tabTargetData = tabs.Select(t => new UITabArrowIndicator.TabTargetData { moveTarget = new GameObject(t.name + "Button").AddComponent<RectTransform>() }).ToArray();
-            window.tabChildren = tabs;
-            window.Show();
-            Assert.Equal(new[] { true, false, false }, tabs.Select(t => t.activeSelf));
+            StartMining();
+            UIScreenManager.Instance.Show("PlayerEquipMenu");
+            var window = UIScreenManager.Instance.GetScreenComponent<UITabbedWindow>();
+            GameObject[] tabs = window.tabChildren;
+            Func<int[]> shown = () => Enumerable.Range(0, tabs.Length).Where(i => tabs[i].activeSelf).ToArray();
+            Assert.IsType<UIAbilityTab>(tabs[0].GetComponent<UISubcanvas>());
+            Assert.Equal(new[] { 0 }, shown());
 
             window.ShowTabIndex(2);
-            Assert.Equal(new[] { false, false, true }, tabs.Select(t => t.activeSelf));
-            window.ShowTabIndex(7);
-            Assert.Equal(new[] { false, false, true }, tabs.Select(t => t.activeSelf));
-            window.m_lastIndex = 2;
+            Assert.Equal(new[] { 2 }, shown());
+            window.ShowTabIndex(tabs.Length);
+            Assert.Equal(new[] { 2 }, shown());
+            window.m_lastIndex = tabs.Length - 1;
             window.HandleTouchSwipe(1);
-            Assert.Equal(new[] { false, false, true }, tabs.Select(t => t.activeSelf));
+            Assert.Equal(new[] { 2 }, shown());
             window.HandleTouchSwipe(-1);
-            Assert.Equal(new[] { false, true, false }, tabs.Select(t => t.activeSelf));
+            Assert.Equal(new[] { tabs.Length - 2 }, shown());
         }
 
         [Fact]
