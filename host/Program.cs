@@ -4,7 +4,8 @@
 //   tap <Type>                   a press of the pointer on the scene's object of that type, for one frame
 //   wait <seconds>               runs that many seconds of frames
 //   call <Type>.<Method> [args]  what a button's persistent listener does
-//   get <Type>.<Member>          prints a static or singleton value
+//   get <Type>.<Member>[.<member>] prints a static or singleton value (of a text: its text), or a member of it
+//   (Type[n] names the n-th active scene object of the type, from 0, in the hierarchy's order)
 //   quit                         Application.Quit: the game saves, the program ends
 using System;
 using System.Globalization;
@@ -255,13 +256,13 @@ public static partial class Program
 
     static void Call(string target, string[] args)
     {
-        (Type type, string name) = Split(target);
+        (Type type, string name, int n) = Split(target);
         MethodInfo[] methods = type.GetMethods(BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .Where(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length)
             .ToArray();
         if (methods.Length == 0) throw new MissingMethodException(type.Name + " has no method " + name + " taking " + args.Length + " argument(s)");
         MethodInfo method = methods.OrderBy(m => m.GetParameters().Length).First();
-        object result = Invoke(method.IsStatic ? null : Singleton(type), method, args);
+        object result = Invoke(method.IsStatic ? null : Singleton(type, n), method, args);
         if (method.ReturnType != typeof(void)) Console.WriteLine(Show(result));
     }
 
@@ -272,21 +273,32 @@ public static partial class Program
         return method.Invoke(instance, values);
     }
 
-    static void Get(string target)
+    static void Get(string target) { Console.WriteLine(Show(Value(target))); }
+
+    /// <summary>A static or singleton member's value; a longer path reads a member of that value.</summary>
+    static object Value(string target)
     {
-        (Type type, string name) = Split(target);
+        object owner = null;
+        (Type type, string name, int n) = (null, null, -1);
+        try { (type, name, n) = Split(target); }
+        catch (TypeLoadException) when (target.IndexOf('.') < target.LastIndexOf('.'))
+        {
+            owner = Value(target.Substring(0, target.LastIndexOf('.')));
+            (type, name) = (owner.GetType(), target.Substring(target.LastIndexOf('.') + 1));
+        }
         const BindingFlags all = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         MemberInfo member = (MemberInfo)type.GetProperty(name, all) ?? type.GetField(name, all);
         if (member == null) throw new MissingMemberException(type.Name + " has no member " + name);
         bool isStatic = member is PropertyInfo p ? p.GetGetMethod(true).IsStatic : ((FieldInfo)member).IsStatic;
-        object instance = isStatic ? null : Singleton(type);
-        object value = member is PropertyInfo prop ? prop.GetValue(instance) : ((FieldInfo)member).GetValue(instance);
-        Console.WriteLine(Show(value));
+        object instance = isStatic ? null : owner ?? Singleton(type, n);
+        return member is PropertyInfo prop ? prop.GetValue(instance) : ((FieldInfo)member).GetValue(instance);
     }
 
-    /// <summary>The type's Instance/instance, else the scene's object of that type.</summary>
-    static object Singleton(Type type)
+    /// <summary>The type's Instance/instance, else the scene's object of that type; with an index n, its n-th active one in the hierarchy's order.</summary>
+    static object Singleton(Type type, int index = -1)
     {
+        if (index >= 0) return UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null)
+            .SelectMany(g => g.GetComponentsInChildren(type, false)).ElementAtOrDefault(index) ?? throw new InvalidOperationException("the scene has no " + type.Name + "[" + index + "]");
         const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
         foreach (string n in new[] { "Instance", "instance" })
         {
@@ -298,17 +310,19 @@ public static partial class Program
         return found;
     }
 
-    static (Type, string) Split(string target)
+    static (Type, string, int) Split(string target)
     {
         int dot = target.LastIndexOf('.');
         if (dot <= 0) throw new ArgumentException("expected <Type>.<Member>, got " + target);
         string typeName = target.Substring(0, dot);
+        int n = typeName.EndsWith("]") ? int.Parse(typeName.Substring(typeName.IndexOf('[') + 1).TrimEnd(']')) : -1;
+        if (n >= 0) typeName = typeName.Substring(0, typeName.IndexOf('['));
         int nest = typeName.LastIndexOf('.'); // a nested type, e.g. IronSource.StandIn
         Type type = GameType(typeName) ?? typeof(UnityEngine.Object).Assembly.GetType(typeName)
                     ?? typeof(UnityEngine.Object).Assembly.GetType("UnityEngine." + typeName)
                     ?? (nest > 0 ? typeof(UnityEngine.Object).Assembly.GetType(typeName.Substring(0, nest) + "+" + typeName.Substring(nest + 1)) : null);
         if (type == null) throw new TypeLoadException("no type " + typeName);
-        return (type, target.Substring(dot + 1));
+        return (type, target.Substring(dot + 1), n);
     }
 
     static Type GameType(string name) { return typeof(GameLogic).Assembly.GetType(name); }
@@ -323,6 +337,7 @@ public static partial class Program
     static string Show(object value)
     {
         if (value == null) return "null";
+        if (value is Component part && part && part.GetComponent<TMPro.TMP_Text>() is TMPro.TMP_Text text) return text.text; // a text, or its localizer
         if (value is IFormattable f) return f.ToString(null, CultureInfo.InvariantCulture);
         if (value is System.Collections.ICollection c) return "[" + string.Join(", ", c.Cast<object>().Select(Show)) + "]";
         return value.ToString();

@@ -115,6 +115,7 @@ public class UIScreenManager : MonoBehaviour
         if (screenObject)
         {
             screenObject.SetActive(false);
+            screenObject.transform.SetParent(null); // not found by its name again before the end of the frame
             Destroy(screenObject);
         }
         if (wasShown)

@@ -14,8 +14,8 @@ namespace Game.Tests
 
         public MenuTests()
         {
-            Add<GameLogic>();
-            screens = Add<UIScreenManager>();
+            StartMining();
+            screens = UIScreenManager.Instance;
             StandInPlayer.Advance(1f);
             ArtifactController.instance.ResetAll();
             RunicDust.Spend(RunicDust.GetCount(), "test");
@@ -37,34 +37,15 @@ namespace Game.Tests
             return screen.AddComponent<T>();
         }
 
-        static UIArtifactTab ArtifactTab()
-        {
-            UIArtifactTab tab = Add<UIArtifactTab>();
-            GameObject go = tab.gameObject;
-            tab.artifactLayout = Child<VerticalLayoutGroup>(go, "Layout");
-            tab.widgetPrototype = Child(go, "ArtifactWidget");
-            tab.widgetPrototype.AddComponent<UIArtifactWidget>();
-            tab.widgetPrototype.SetActive(false);
-            tab.numArtifactTextRow = Child(go, "CountRow");
-            tab.dividerTransform = Child(go, "Divider").transform;
-            tab.addSlotButtonTransform = Child(go, "AddSlot").transform;
-            tab.numEquipTextParam = Child<LocalizationParamsManager>(go, "EquipCount");
-            tab.numArtifactTextParam = Child<LocalizationParamsManager>(go, "ArtifactCount");
-            tab.tabController = Child<UITabArrowIndicator>(go, "Tabs");
-            return tab;
-        }
-
         [Fact]
         public void BuyingAnArtifactSlotSpendsTheRunicAndAddsTheSlot()
         {
-            UIArtifactTab tab = ArtifactTab();
-            UISpendRunicPopup popup = Screen<UISpendRunicPopup>(UISpendRunicPopup.PrefabScreenName);
-            popup.costText = Child<TextMeshProUGUI>(popup.gameObject, "Cost");
+            UIArtifactTab tab = ProgressionTests.MenuTab<UIArtifactTab>();
             int price = GameBalance.gameBalance.ArtifactSlotRunicCost * 3;
             RunicDust.Award(price + 5, RunicDust.RunicRewardOrigins.Offerwall);
 
             tab.OnAddSlotButton();
-            Assert.Equal(UISpendRunicPopup.PrefabScreenName, screens.GetActiveScreenName());
+            UISpendRunicPopup popup = screens.GetActiveScreenComponent<UISpendRunicPopup>();
             Assert.Equal(price.ToString(), popup.costText.text);
             popup.Accept();
 
@@ -74,41 +55,33 @@ namespace Game.Tests
 
             // The next slot costs more than is left: nothing is given, the popup offers more runic.
             tab.OnAddSlotButton();
+            popup = screens.GetActiveScreenComponent<UISpendRunicPopup>();
             Assert.Equal((GameBalance.gameBalance.ArtifactSlotRunicCost * 4).ToString(), popup.costText.text);
             popup.Accept();
             Assert.Equal(5, RunicDust.GetCount());
             Assert.Equal(1, ArtifactController.instance.artifactSlotsUnlocked);
-            Assert.Equal(UISpendRunicPopup.PrefabScreenName, screens.GetActiveScreenName());
+            StandInPlayer.Tick(0.01f);
+            Assert.Equal(ScriptLocalization.Get("UI_POPUP/SPENDRUNIC_NEED_MORE_TITLE"), screens.GetActiveScreenComponent<UISpendRunicPopup>().titleText.text);
         }
 
         [Fact]
         public void WithTenSlotsBoughtThePopupSaysTheMaximumIsReached()
         {
-            UIArtifactTab tab = ArtifactTab();
-            UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
-            popup.titleText = Child<TextMeshProUGUI>(popup.gameObject, "Title");
-            Screen<UISpendRunicPopup>(UISpendRunicPopup.PrefabScreenName);
+            UIArtifactTab tab = ProgressionTests.MenuTab<UIArtifactTab>();
             RunicDust.Award(100000, RunicDust.RunicRewardOrigins.Offerwall);
             ArtifactController.instance.Deserialize(new int[0], new int[0], new int[0], 10, null, new bool[0], new int[0], new bool[0]);
 
             tab.OnAddSlotButton();
 
-            Assert.Equal(UISimplePopup.PrefabScreenName, screens.GetActiveScreenName());
-            Assert.Equal(ScriptLocalization.Get("UI_POPUP/MAX_ARTIFACTS_REACHED_TITLE"), popup.titleText.text);
+            Assert.Equal(ScriptLocalization.Get("UI_POPUP/MAX_ARTIFACTS_REACHED_TITLE"), screens.GetActiveScreenComponent<UISimplePopup>().titleText.text);
             Assert.Equal(100000, RunicDust.GetCount());
         }
 
         [Fact]
         public void TheArtifactTabAppearsWithTheFirstArtifactAndStaysAfterwards()
         {
-            UIArtifactTab tab = ArtifactTab();
-            GameObject tabButton = Child(tab.gameObject, "ArtifactTabButton");
-            tab.tabController.tabTargetData = new[]
-            {
-                new UITabArrowIndicator.TabTargetData(),
-                new UITabArrowIndicator.TabTargetData(),
-                new UITabArrowIndicator.TabTargetData { moveTarget = tabButton.AddComponent<RectTransform>() }
-            };
+            UIArtifactTab tab = ProgressionTests.MenuTab<UIArtifactTab>();
+            GameObject tabButton = tab.tabController.tabTargetData[2].moveTarget.gameObject;
             tabButton.SetActive(false);
 
             Assert.False(tab.CheckFTEVisible());
@@ -123,24 +96,35 @@ namespace Game.Tests
             Assert.True(tab.CheckFTEVisible());
         }
 
-        UISocialTab SocialTab()
+        [Fact]
+        public void TrashAllConfirmedKeepsTheLockedAndEquippedAndAWidgetEquipsAndLocks()
         {
-            UISocialTab tab = Add<UISocialTab>();
-            GameObject go = tab.gameObject;
-            tab.SeasonalButton = Child(go, "Seasonal");
-            tab.DailyButton = Child(go, "Daily");
-            tab.seasonalIcons = new Image[0];
-            tab.seasonalButtonLabel = Child<Localize>(go, "SeasonalLabel");
-            tab.PlayerIDFieldToSet = Child<TextMeshProUGUI>(go, "PlayerID");
-            tab.PlayerIDGameObjectParent = Child(go, "PlayerIDRow");
-            return tab;
+            for (int i = 0; i < 3; i++)
+                ArtifactController.instance.AddNewArtifact(ArtifactController.instance.GenerateNewArtifact(2));
+            UIArtifactTab tab = ProgressionTests.MenuTab<UIArtifactTab>();
+            UIArtifactWidget[] widgets = tab.artifactLayout.GetComponentsInChildren<UIArtifactWidget>();
+            Assert.Equal(3, widgets.Length);
+            widgets[0].OnEquipButton();
+            Assert.Single(ArtifactController.instance.GetActiveArtifacts());
+            Assert.True(widgets[0].equippedMarker.activeSelf);
+            widgets[1].OnLockButton();
+            Assert.True(widgets[1].lockedMarker.activeSelf);
+
+            tab.WhenTrashAllButton();
+            screens.GetActiveScreenComponent<UISimplePopup>().OnCancel();
+            Assert.Equal(3, ArtifactController.instance.GetAllArtifacts().Count);
+            tab.WhenTrashAllButton();
+            screens.GetActiveScreenComponent<UISimplePopup>().OnOkay();
+            Assert.Equal(2, ArtifactController.instance.GetAllArtifacts().Count);
+            Assert.Equal(2, tab.artifactLayout.GetComponentsInChildren<UIArtifactWidget>().Length);
+            ArtifactController.instance.ResetAll();
+            ArtifactController.instance.RefreshAffectedStats(); // the equipped one's boosts go
         }
 
         [Fact]
         public void TheDailyRewardOpensOnlyOnceTheTutorialAllowsIt()
         {
-            UISocialTab tab = SocialTab();
-            Screen<UIDailyRewards>(UIDailyRewards.PrefabScreenName);
+            UISocialTab tab = ProgressionTests.MenuTab<UISocialTab>();
             int shown = ResourceManager.PopupViewController.ShownCount;
 
             tab.SetActiveState(true);
@@ -151,7 +135,7 @@ namespace Game.Tests
             tab.DailyAction();
             Assert.Equal(shown + 1, ResourceManager.PopupViewController.ShownCount);
             Assert.Equal(ScriptLocalization.Get("UI_POPUP/TUT_NO_DAILY_TITLE"), ResourceManager.PopupViewController.CurrentPopup.title);
-            Assert.Equal(UIScreenManager.RootScreenName, screens.GetActiveScreenName());
+            Assert.Equal("PlayerEquipMenu", screens.GetActiveScreenName());
 
             TutorialController.MarkTutorialComplete(TutorialType.FTE6_pickstore);
             GameData.playfabID = "ABC123";
@@ -205,19 +189,18 @@ namespace Game.Tests
         [Fact]
         public void TheShareCaptionAndTheShareCallbackPopups()
         {
-            UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
-            popup.titleText = Child<TextMeshProUGUI>(popup.gameObject, "Title");
-            popup.bodyText = Child<TextMeshProUGUI>(popup.gameObject, "Body");
             RecordsController.IncrementRecord(Record.LifetimePicks, 12345 - RecordsController.GetDoubleRecord(Record.LifetimePicks));
 
             string caption = SocialEvent.shareCaption();
             Assert.StartsWith("I have mined 12.3 K picks, equipped with the " + Localizer.GetLocalString(PickaxeController.ActivePickaxe) + "!", caption);
 
             SocialEvent.shareCallBackSuccess(SocialEvent.shareType.Facebook);
+            UISimplePopup popup = screens.GetActiveScreenComponent<UISimplePopup>();
             Assert.Equal(ScriptLocalization.Get("UI_POPUP/SHARE_THANKS"), popup.bodyText.text);
             popup.OnOkay();
 
             SocialEvent.shareCallBackSuccess(SocialEvent.shareType.Twitter);
+            popup = screens.GetActiveScreenComponent<UISimplePopup>();
             Assert.Equal(ScriptLocalization.Get("UI_POPUP/SHARE_PLATFORM_TITLE"), popup.titleText.text);
             Assert.Equal(ScriptLocalization.Get("UI_POPUP/SHARE_PLATFORM_BODY").Replace("{[" + Localizer.PLATFORM_KEY + "]}", "Twitter"), popup.bodyText.text);
         }

@@ -37,27 +37,20 @@ namespace Game.Tests
             foreach (string timer in new[] { "IdleIncome", "PickaxePower" }) TimerController.Stop(timer);
         }
 
-        static UISkillTab SkillTab()
+        /// <summary>The host scene's player menu, opened on the tab of that type.</summary>
+        internal static T MenuTab<T>() where T : UISubcanvas
         {
-            var tab = Add<UISkillTab>();
-            tab.ResetButtonRoot = new GameObject("Reset");
-            tab.SkillPointProgPercentRoot = new GameObject("Percent");
-            tab.unlockButtonCG = Part<CanvasGroup>(tab);
-            tab.SkillPointProgressBar = Part<UIBarFill>(tab);
-            tab.skillPointsCountPopAni = Part<UIPopColorAnimation>(tab);
-            tab.SkillPointCount = Part<TextMeshProUGUI>(tab);
-            tab.SkillPointCost = Part<TextMeshProUGUI>(tab);
-            tab.SkillPointProgPercent = Part<TextMeshProUGUI>(tab);
-            tab.trees = new[] { Part<UISkillTree>(tab) };
-            tab.SetActiveState(true);
-            return tab;
+            UIScreenManager.Instance.Show("PlayerEquipMenu");
+            UITabbedWindow menu = UIScreenManager.Instance.GetScreenComponent<UITabbedWindow>();
+            menu.ShowTabIndex(Array.FindIndex(menu.tabChildren, t => t.GetComponent<T>() != null));
+            return menu.GetComponentInChildren<T>();
         }
 
         [Fact]
-        public void BuyingASkillPointSpendsItsCostAndWithoutPicksNothing()
+        public void BuyingASkillPointSpendsItsCostAndWithoutPicksNothingThenItLevelsASkill()
         {
             StartMining();
-            var tab = SkillTab();
+            var tab = MenuTab<UISkillTab>();
             double cost = SkillController.Instance.NextSkillPointCost;
             Assert.False(tab.unlockButtonCG.gameObject.activeSelf);
 
@@ -74,14 +67,18 @@ namespace Game.Tests
             Assert.True(SkillController.Instance.NextSkillPointCost > cost);
             Assert.Equal("1", tab.SkillPointCount.text);
             Assert.False(tab.unlockButtonCG.gameObject.activeSelf);
+
+            tab.trees[0].OnSkillClicked(Array.IndexOf(tab.trees[0].skills, SkillType.BlockAdder));
+            Assert.Equal(1, (int)GameData.skillLevels[(int)SkillType.BlockAdder]);
+            Assert.Equal(0, (int)GameData.skillPointsPending);
+            Assert.Equal("1", tab.trees[0].levelTexts[Array.IndexOf(tab.trees[0].skills, SkillType.BlockAdder)].text);
         }
 
         [Fact]
         public void ResetWithNothingInvestedShowsTheFlybyEveryThirdPressElseOpensItsPopup()
         {
             StartMining();
-            var manager = Add<UIScreenManager>();
-            var tab = SkillTab();
+            var tab = MenuTab<UISkillTab>();
             int shown = ResourceManager.PopupViewController.ShownCount;
             tab.ResetButtonClicked();
             tab.ResetButtonClicked();
@@ -92,7 +89,7 @@ namespace Game.Tests
             GameData.skillPointsPending = 1;
             Assert.True(SkillController.Instance.UpgradeSkill(SkillType.BlockAdder));
             tab.ResetButtonClicked();
-            Assert.Equal("SkillTreeResetPopup", manager.GetActiveScreenName());
+            Assert.Equal("SkillTreeResetPopup", UIScreenManager.Instance.GetActiveScreenName());
             SkillController.Instance.ResetSkillTree();
             Assert.Equal(0, (int)GameData.skillLevels[(int)SkillType.BlockAdder]);
             Assert.Equal(1, (int)GameData.skillPointsPending);
@@ -188,10 +185,7 @@ namespace Game.Tests
         public void BiomeSelectListsMainBiomesPrestigeOnesAfterAPrestigeAndSwitches()
         {
             StartMining();
-            var screen = Add<UIBiomeSelectScreen>();
-            screen.buttonParent = screen.transform;
-            screen.buttons = new[] { Part<UIBiomeButton>(screen) };
-            screen.SetActiveState(true);
+            var screen = MenuTab<UIBiomeSelectScreen>();
             int main = screen.buttons.Count(b => b.gameObject.activeSelf);
             Assert.Equal(13, main);
             Assert.DoesNotContain(screen.buttons.Where(b => b.gameObject.activeSelf), b => b.biomeIndex == Biomes.Void);
@@ -250,30 +244,6 @@ namespace Game.Tests
         }
 
         // Prestige, quest, about and pip screens (issue 8)
-        static UIPrestigeTab PrestigeTab()
-        {
-            var tab = Add<UIPrestigeTab>();
-            tab.LowerUnavail = new GameObject("LowerUnavail");
-            tab.LowerAvail = new GameObject("LowerAvail");
-            tab.PickCostPercentRoot = new GameObject("PickCostPercentRoot");
-            tab.PicksProgressRoot = new GameObject("PicksProgressRoot");
-            tab.PicksCostCompleteRoot = new GameObject("PicksCostCompleteRoot");
-            tab.PrestigeCountLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
-            tab.PrestigeRequirementBiomeLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
-            tab.PrestigeInfoLocParam = Part<I2.Loc.LocalizationParamsManager>(tab);
-            tab.ReqTextLoc = Part<I2.Loc.Localize>(tab);
-            tab.PrestigeInfoLoc = Part<I2.Loc.Localize>(tab);
-            tab.mapButton = Part<UITriggerButton>(tab);
-            tab.EndFrameCorners = new[] { Part<Image>(tab) };
-            tab.EndFrameAnimtions = new[] { Resources.Load<Sprite>("EndFrame0"), Resources.Load<Sprite>("EndFrame1") };
-            tab.PickCostBar = Part<UIBarFill>(tab);
-            tab.EnderPearlCountText = Part<TextMeshProUGUI>(tab);
-            tab.PickCostText = Part<TextMeshProUGUI>(tab);
-            tab.PickCostPercent = Part<TextMeshProUGUI>(tab);
-            tab.PrestigeButtonOverlay = Part<CanvasGroup>(tab);
-            return tab;
-        }
-
         /// <summary>The error sounds still playing (the clip is given a length so they last).</summary>
         static int ErrorSoundsPlaying()
         {
@@ -284,9 +254,7 @@ namespace Game.Tests
         public void PrestigeTabShowsTheReasonAndProgressThenConfirmedPrestigeRuns()
         {
             StartMining();
-            Add<UIScreenManager>();
-            var tab = PrestigeTab();
-            tab.SetActiveState(true);
+            var tab = MenuTab<UIPrestigeTab>();
             Assert.Equal(PrestigeController.TermBiome, tab.ReqTextLoc.Term);
             Assert.True(tab.LowerUnavail.activeSelf);
             Assert.False(tab.LowerAvail.activeSelf);
@@ -314,7 +282,8 @@ namespace Game.Tests
                 GameData.ppsItemLevels["plainHelmet"] = 5;
                 IdleDamageController.RecalcIdleDamage();
                 Assert.True(IdleDamageController.currentIdleHitDamage > 0);
-                tab.PrestigeConfirmed();
+                tab.OnPrestigeClick();
+                UIScreenManager.Instance.GetActiveScreenComponent<UISimplePopup>().OnOkay();
                 StandInPlayer.Advance(0.6f);
                 Assert.True(UIScreenManager.Instance.ClickBlockerActive());
                 StandInPlayer.Advance(PickaxeScript.PrestigeSpinDuration + 2.5f);
@@ -335,12 +304,10 @@ namespace Game.Tests
         public void PrestigeWithoutEnoughPicksSoundsTheErrorFourTimesThenShowsTheFlyby()
         {
             StartMining();
-            Add<UIScreenManager>();
-            var tab = PrestigeTab();
             GameData.biomesUnlocked[(int)Biomes.TheEnd] = true;
             PickaxeController.UnlockPickaxe(Pickaxe.Endstone, true);
             GameData.currentPicks = PrestigeController.CurrentPrestigeCost / 10;
-            tab.SetActiveState(true);
+            var tab = MenuTab<UIPrestigeTab>();
             Resources.Load<AudioClip>("Audio/" + ResourceManager.AudioLabel.GenericError).length = 10f;
             int shown = ResourceManager.PopupViewController.ShownCount;
             for (int i = 1; i <= 4; i++)
@@ -460,15 +427,12 @@ namespace Game.Tests
         [Fact]
         public void AboutScreenShowsVersionAndYearAndOpensItsLinkAndSupport()
         {
-            Add<UIMainCanvas>();
-            var about = Add<UIAboutScreen>();
-            about.textAsset = new TextAsset("Version XversionstringX (XbuildstringX) XyearX <link=\"https://example.org/terms\">Terms</link>");
-            about.mainText = Part<TextMeshProUGUI>(about);
-            ((RectTransform)about.mainText.transform).sizeDelta = new Vector2(100f, 100f);
-            about.Show();
+            StartMining();
+            MenuTab<UISocialTab>().AboutAction();
+            var about = UIScreenManager.Instance.GetActiveScreenComponent<UIAboutScreen>();
             string year = Math.Max(2021, DateTime.UtcNow.Year).ToString();
             Assert.StartsWith("Version 5.11.09 (Build ", about.mainText.text);
-            Assert.Contains(") " + year + " <link", about.mainText.text);
+            Assert.Contains(year, about.mainText.text);
 
             Application.OpenedUrls.Clear();
             Input.SetMousePosition(new Vector3(500f, 500f, 0f));
@@ -476,10 +440,9 @@ namespace Game.Tests
             Assert.Empty(Application.OpenedUrls);
             Input.SetMousePosition(Vector3.zero);
             about.OnClick();
-            Assert.Equal(new[] { "https://example.org/terms" }, Application.OpenedUrls);
-
+            Assert.Equal(new[] { GameData.SupportURL() }, Application.OpenedUrls);
             about.ContantUsAction();
-            Assert.Equal(GameData.SupportURL(), Application.OpenedUrls.Last());
+            Assert.Equal(2, Application.OpenedUrls.Count(u => u == GameData.SupportURL()));
         }
 
         [Fact]

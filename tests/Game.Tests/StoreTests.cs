@@ -126,6 +126,7 @@ namespace Game.Tests
             RunicDust.Award(cost, RunicDust.RunicRewardOrigins.Offerwall);
             PickSyncController.ResetWithRunic();
             Assert.True(PickSyncController.IsPickStoreClosed());
+            popup = manager.GetActiveScreenComponent<UISpendRunicPopup>();
             popup.Accept();
             Assert.False(PickSyncController.IsPickStoreClosed());
         }
