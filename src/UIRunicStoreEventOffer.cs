@@ -9,4 +9,10 @@ public class UIRunicStoreEventOffer : UIRunicStoreButton
         offerData = data;
         name = "EventOffer_" + data.iap_id;
     }
+
+    /// <summary>The press: buys the offer's product from the app store; a paid offer is kept as purchased.</summary>
+    public void OnButtonPress()
+    {
+        IAPController.Purchase((IAP)System.Enum.Parse(typeof(IAP), offerData.iap_id), p => GameData.offersPurchased.Add(offerData.iap_id));
+    }
 }
