@@ -24,16 +24,6 @@ namespace Game.Tests
             StatController.RemoveAllStatModifiersForOrigin(StatAdderHelper.StatAdderHelperSources.Badge);
         }
 
-        static UIScreenManager ScreensWith<T>(string screenName) where T : Component
-        {
-            UIScreenManager screens = Add<UIScreenManager>();
-            GameObject screen = new GameObject(screenName);
-            screen.transform.SetParent(screens.transform);
-            screen.AddComponent<T>();
-            screen.SetActive(false);
-            return screens;
-        }
-
         [Fact]
         public void FoundChestsFillFreeSlotsAndAreRefusedWhenNoneIsFree()
         {
@@ -130,10 +120,9 @@ namespace Game.Tests
         [Fact]
         public void GrantedGiftPicksShowTheAwardScreenAndAPickaxeChestIsUpgradedOnceAllPickaxesAreUnlocked()
         {
-            ScreensWith<UIScreenAwardItem>("UIScreenAwardItem");
-            Add<ChestController>();
+            StartMining();
+            GameData.currentPicks = 0;
             PickCrafterInventoryHandler handler = Add<PickCrafterInventoryHandler>();
-            StandInPlayer.Tick(0.01f);
 
             var gift = new GiftPicksItem { itemId = "gift" };
             gift.data["picks"] = 500;

@@ -230,8 +230,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ABadgeCellShowsItsLevelsIconAndHidesLevelZero()
+        public void ABadgeCellShowsItsLevelsIconHidesLevelZeroAndFillsTheBadgeInfoPopup()
         {
+            StartMining();
             var cell = Add<SeasonalBadgeScrollItem>();
             cell.icon = Part<UnityEngine.UI.Image>(cell);
             cell.iconHider = Part<UnityEngine.UI.Image>(cell);
@@ -241,6 +242,9 @@ namespace Game.Tests
             Assert.Equal("Winter2", cell.icon.sprite.name);
             Assert.False(cell.iconHider.enabled);
             Assert.Equal("x3", cell.quantityText.text);
+            cell.OnClick();
+            var info = UIScreenManager.Instance.GetActiveScreenComponent<UISeasonalBadgeInfoPopup>();
+            Assert.Equal(new object[] { "Winter2", "EVENTS/Winter", "2" }, new object[] { info.icon.sprite.name, info.eventName.Term, info.levelText.text });
 
             // A level past the last shows the top icon; level 0 is hidden; one badge shows no count.
             cell.SetData(new UISeasonalBadgeStackWidget { specialEvent = SpecialEvent.Winter, level = 9, quantity = 1 });
@@ -248,6 +252,30 @@ namespace Game.Tests
             Assert.Equal("", cell.quantityText.text);
             cell.SetData(new UISeasonalBadgeStackWidget { specialEvent = SpecialEvent.Winter, level = 0, quantity = 1 });
             Assert.True(cell.iconHider.enabled);
+        }
+
+        [Fact]
+        public void TheEasterBunnyTappedDownShowsTheEggPopupAndNoMobComesUntilItIsClosed()
+        {
+            ResourceManager.PopupViewController = new PopupViewController(); // no flyby popup left from an earlier test
+            StartMining();
+            MobControllerNew.SummonMob(MobType.CreepBunny);
+            StandInPlayer.Advance(1f);
+            // Two waves of three taps, the second once it has come in.
+            for (int i = 0; i < 6; i++)
+            {
+                Program.TapOn(nameof(MobGameObject));
+                StandInPlayer.Advance(i == 2 ? 1.2f : 0.2f);
+            }
+            Assert.Equal(UIFestiveEggPopup.PrefabScreenName, UIScreenManager.Instance.GetActiveScreenName());
+
+            MobControllerNew.SummonMob(MobType.Creep);
+            StandInPlayer.Advance(1f);
+            Assert.False(MobControllerNew.IsMobActive());
+            UIScreenManager.Instance.GetActiveScreenComponent<UIFestiveEggPopup>().RemoveSelf();
+            MobControllerNew.SummonMob(MobType.Creep);
+            StandInPlayer.Advance(1f);
+            Assert.True(MobControllerNew.IsMobActive());
         }
     }
 }

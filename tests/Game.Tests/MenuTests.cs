@@ -168,21 +168,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSnowmonScreenOpensBlockSelectWhenReadyAndHintsOnEveryFifthFailedPress()
+        public void TheSnowmonScreenOpensBlockSelectOnlyAfterItsTimerWithTenBadgesAndHintsOnEveryFifthFailedPress()
         {
-            UISnowmonBuildScreen screen = Screen<UISnowmonBuildScreen>("SnowmonBuild");
-            GameObject go = screen.gameObject;
-            screen.buttonText = Child<TextMeshProUGUI>(go, "Button");
-            screen.timerText = Child<TextMeshProUGUI>(go, "Timer");
-            screen.returnTipText = Child<TextMeshProUGUI>(go, "Tip");
-            screen.badgeCountText = Child<TextMeshProUGUI>(go, "Badges");
-            screen.readyRoot = new[] { Child(go, "Ready") };
-            screen.notReadyRoot = new[] { Child(go, "NotReady") };
-            screen.loc = Child<Localize>(go, "Hint");
-            screen.timerLocParams = Child<LocalizationParamsManager>(go, "TimerParams");
-            screen.hintTextTerms = new[] { "SNOWMON/HINT" };
+            Unload();
+            StartMining();
+            UIScreenManager host = UIScreenManager.Instance;
+            GameData.snowmonVisitTimer = 0;
             GameData.activeBlockInventory[126] = 4;
-            screens.Show("SnowmonBuild");
+            host.Show("UISnowmonBuildScreen");
+            UISnowmonBuildScreen screen = host.GetActiveScreenComponent<UISnowmonBuildScreen>();
             Assert.Equal("4/10", screen.badgeCountText.text);
             int shown = ResourceManager.PopupViewController.ShownCount;
 
@@ -195,11 +189,17 @@ namespace Game.Tests
             Assert.Equal(Localizer.GetLocalString(BlockIndex.PapaKlawzBadge), hint.title);
             Assert.Equal(ScriptLocalization.Get(Localizer.GetTermKey(BlockIndex.PapaKlawzBadge) + "_DESC"), hint.body);
 
+            // Ten badges before the timer: still refused.
             GameData.activeBlockInventory[126] = 10;
+            GameData.snowmonVisitTimer = 60;
+            screen.OnButtonPress();
+            Assert.Equal("UISnowmonBuildScreen", host.GetActiveScreenName());
+
+            GameData.snowmonVisitTimer = 0;
             GameData.snowmonBlockList.Add(BlockIndex.PapaKlawzBadge);
             screen.OnButtonPress();
             Assert.Empty(GameData.snowmonBlockList);
-            Assert.Equal("SnoMonBlockSelect", screens.GetActiveScreenName());
+            Assert.Equal("SnoMonBlockSelect", host.GetActiveScreenName());
         }
 
         [Fact]

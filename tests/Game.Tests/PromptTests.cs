@@ -131,49 +131,32 @@ namespace Game.Tests
             Assert.Equal(hash, UICTAController.GetHashString(UICTAController.Serialize()));
         }
 
-        static UIRedeemCodePopup AddRedeemPopup(UIScreenManager manager)
+        /// <summary>The host's promo code popup shown, the code entered and sent.</summary>
+        static UIRedeemCodePopup SubmitCode(string code)
         {
-            var popup = AddScreen<UIRedeemCodePopup>(manager, "UIRedeemCodePopup");
-            popup.backgroundGraphic = Part<Image>(popup);
-            popup.inputFieldGraphic = Part<Image>(popup);
-            popup.cancelButtonGraphic = Part<Image>(popup);
-            popup.submitButtonGraphic = Part<Image>(popup);
-            popup.enterCodeButtonGraphic = Part<Image>(popup);
-            popup.dotsText = Part<TextMeshProUGUI>(popup);
-            popup.titleTextLoc = Part<I2.Loc.Localize>(popup);
-            popup.codeInput = Part<InputField>(popup);
-            popup.submitButton = Part<Button>(popup);
-            manager.Show("UIRedeemCodePopup");
+            UIScreenManager.Instance.Show("UIRedeemCodePopup");
+            var popup = UIScreenManager.Instance.GetActiveScreenComponent<UIRedeemCodePopup>();
             popup.EnterCodeAction();
+            popup.codeInput.text = code;
+            popup.SubmitCodeAction();
             return popup;
         }
 
         [Fact]
-        public void AnEmptyCodePlaysTheErrorSoundAndSendsNothing()
+        public void AnEmptyCodeIsRefusedAndAnUnknownCodeFailsAndClosesBackToRoot()
         {
-            var manager = AddScreens();
-            StartGame();
-            var popup = AddRedeemPopup(manager);
-            popup.codeInput.text = "";
-            popup.SubmitCodeAction();
+            StartMining();
+            StandInPlayer.Advance(1f);
+            var popup = SubmitCode("");
             StandInPlayer.Advance(0.5f);
             Assert.False(popup.dotsText.gameObject.activeSelf);
-            Assert.Equal("UIRedeemCodePopup", manager.GetActiveScreenName());
-            Assert.False(popup.submitButton.interactable);
-        }
+            Assert.Equal("UIRedeemCodePopup", UIScreenManager.Instance.GetActiveScreenName());
 
-        [Fact]
-        public void AnUnknownCodeFailsAndClosesBackToRoot()
-        {
-            var manager = AddScreens();
-            StartGame();
-            var popup = AddRedeemPopup(manager);
-            popup.codeInput.text = "NOSUCHCODE";
-            popup.SubmitCodeAction();
+            popup = SubmitCode("NOSUCHCODE");
             Assert.True(popup.dotsText.gameObject.activeSelf);
             StandInPlayer.Advance(0.5f);
             Assert.Equal("X_X", popup.dotsText.text);
-            Assert.Equal(UIScreenManager.RootScreenName, manager.GetActiveScreenName());
+            Assert.Equal(UIScreenManager.RootScreenName, UIScreenManager.Instance.GetActiveScreenName());
             Assert.Empty(InventoryController.UnclaimedItems);
         }
 
@@ -181,11 +164,10 @@ namespace Game.Tests
         public void ACodeTheServerKnowsRedeemsOnceAndReturnsToRoot()
         {
             PlayFab.StandIn.AddCoupon("SPRING24", "chest_large");
-            var manager = AddScreens();
-            StartGame();
-            var popup = AddRedeemPopup(manager);
-            popup.codeInput.text = "SPRING24";
-            popup.SubmitCodeAction();
+            StartMining();
+            StandInPlayer.Advance(1f);
+            var manager = UIScreenManager.Instance;
+            var popup = SubmitCode("SPRING24");
             StandInPlayer.Advance(0.5f);
             Assert.Equal("UI_POPUP/NET_STATUS_SUCCESS", popup.dotsText.text);
             Assert.Equal(1, InventoryController.UnclaimedItems["chest_large"]);

@@ -199,24 +199,13 @@ namespace Game.Tests
         [Fact]
         public void TheVipScreenShowsNoSubscriptionAndTheEliteCollectPaysOnlyASubscriber()
         {
-            var manager = Add<UIScreenManager>();
-            var vip = AddScreen<UIVIPScreen>(manager, "UIVIPScreen");
-            vip.loadingGroup = Part<CanvasGroup>(vip);
-            vip.mainGroup = Part<CanvasGroup>(vip);
-            vip.loadingText = Part<TextMeshProUGUI>(vip);
-            vip.loadingText.text = "";
-            vip.nextRunicText = Part<TextMeshProUGUI>(vip);
-            vip.runicCountText = Part<TextMeshProUGUI>(vip);
-            vip.eliteExpire = Part<Localize>(vip);
-            vip.eliteExpireParams = vip.eliteExpire.gameObject.AddComponent<LocalizationParamsManager>();
-            vip.runicBarFillImage = Part<Image>(vip);
-            vip.collectRunicButton = Part<Button>(vip);
-            var reward = AddScreen<UIRunicRewardAnimation>(manager, UIRunicRewardAnimation.PrefabScreenName);
-            reward.runicCountText = Part<TextMeshProUGUI>(reward);
-            StartGame();
+            StartMining();
+            StandInPlayer.Advance(1f);
+            var manager = UIScreenManager.Instance;
             int runic = RunicDust.GetCount();
 
             manager.Show("UIVIPScreen");
+            var vip = manager.GetActiveScreenComponent<UIVIPScreen>();
             StandInPlayer.Advance(0.5f);
             Assert.Equal("UI_POPUP/ELITE_EXPIRED", vip.eliteExpire.Term);
             Assert.Equal("x0", vip.runicCountText.text);
@@ -236,7 +225,7 @@ namespace Game.Tests
             vip.OnCollectRunicButton();
             vip.OnCollectRunicButton();
             Assert.Equal(runic + 20, RunicDust.GetCount());
-            Assert.Equal("+20", reward.runicCountText.text);
+            Assert.Equal("+20", manager.GetActiveScreenComponent<UIRunicRewardAnimation>().runicCountText.text);
         }
 
         [Fact]
@@ -252,12 +241,11 @@ namespace Game.Tests
         [Fact]
         public void TheAchievementsPromptRecordsTheAnswer()
         {
-            var manager = Add<UIScreenManager>();
-            var no = AddScreen<UIAchievePopup>(manager, "AchievePopupNo");
-            var yes = AddScreen<UIAchievePopup>(manager, "AchievePopupYes");
+            StartMining();
+            var manager = UIScreenManager.Instance;
             GameData.AchievementPopUpReply = false;
-            manager.Show("AchievePopupNo");
-
+            manager.Show("UIAchievePopup");
+            var no = manager.GetActiveScreenComponent<UIAchievePopup>();
             no.OnNo();
             StandInPlayer.Tick(0.1f);
             Assert.True(GameData.AchievementPopUpReply);
@@ -265,7 +253,8 @@ namespace Game.Tests
             Assert.False(no);
 
             GameData.AchievementPopUpReply = false;
-            manager.Show("AchievePopupYes");
+            manager.Show("UIAchievePopup");
+            var yes = manager.GetActiveScreenComponent<UIAchievePopup>();
             yes.OnYes();
             StandInPlayer.Tick(0.1f);
             Assert.True(GameData.AchievementPopUpReply);

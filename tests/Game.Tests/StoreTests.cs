@@ -153,65 +153,69 @@ namespace Game.Tests
             Assert.False(PickSyncController.IsPickStoreClosed());
             Assert.Equal(10, GameData.currentPicks, 6);
         }
-            [Fact]
-        public void StoreScreenKeepsOneButtonPerActiveOfferAndDropsEndedOnes()
-        {
-            var manager = Add<UIScreenManager>();
-            var screenObject = new GameObject("UIStoreScreen");
-            screenObject.transform.SetParent(manager.transform);
-            var store = screenObject.AddComponent<UIStoreScreen>();
-            var content = new GameObject("Content").AddComponent<RectTransform>();
-            content.transform.SetParent(screenObject.transform);
-            store.contentRootRect = content;
-            store.specialsHeader = new GameObject("Specials").AddComponent<UIRunicStoreHeader>();
-            store.specialsHeader.transform.SetParent(content.transform);
-            store.eventOfferPrefab = new GameObject("OfferPrefab").AddComponent<UIRunicStoreEventOffer>();
-            screenObject.SetActive(false);
 
-            // The server's offers, read with the events at the login.
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            PlayFab.StandIn.SetTitleData(SpecialOfferController.OffersTitleDataKey, Newtonsoft.Json.JsonConvert.SerializeObject(new[] {
-                new SpecialOfferData { iap_id = "spring", startTimeUnix = now - 60, endTimeUnix = now + 3600 },
-                new SpecialOfferData { iap_id = "summer", startTimeUnix = now - 60, endTimeUnix = now + 3600 },
-                new SpecialOfferData { iap_id = "winter", startTimeUnix = now - 7200, endTimeUnix = now - 60 } }));
+        /// <summary>The host's store screen shown, the server's offers (these, read with the events at the login) loaded.</summary>
+        static UIStoreScreen ShowStore(params SpecialOfferData[] offers)
+        {
+            PlayFab.StandIn.SetTitleData(SpecialOfferController.OffersTitleDataKey, Newtonsoft.Json.JsonConvert.SerializeObject(offers));
             StartGame();
             StandInPlayer.Advance(1f);
-            var offers = SpecialOfferController.instance;
-            Assert.Equal(3, offers.eventOffers.Count);
+            UIScreenManager.Instance.Show("UIStoreScreen");
+            StandInPlayer.Tick(0.01f);
+            return UIStoreScreen.Instance;
+        }
 
-            manager.Show("UIStoreScreen");
-            var buttons = screenObject.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
-            Assert.Equal(new[] { "summer", "spring" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
+        static SpecialOfferData Offer(string iap, long startFromNow, long endFromNow)
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return new SpecialOfferData { iap_id = iap, startTimeUnix = now + startFromNow, endTimeUnix = now + endFromNow };
+        }
+
+        [Fact]
+        public void TheStoreScreenKeepsOneButtonPerLiveOfferAndDropsEndedOnes()
+        {
+            UIStoreScreen store = ShowStore(Offer("WinterOfferSm", -60, 3600), Offer("WinterOfferLg", -60, 3600), Offer("HarvestOfferSm", -7200, -60));
+            var buttons = store.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
+            Assert.Equal(new[] { "WinterOfferLg", "WinterOfferSm" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
             Assert.All(buttons, b => Assert.True(b.IsActive));
             Assert.Equal(2, store.specialsHeader.eventButtons.Count);
 
-            // The spring offer ends: the next Show removes its button and keeps the other.
-            offers.eventOffers[0].endTimeUnix = now - 1;
-            manager.BackToRoot();
+            // The first offer ends: the next Show removes its button and keeps the other.
+            SpecialOfferController.instance.eventOffers[0].endTimeUnix = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1;
+            UIScreenManager.Instance.BackToRoot();
             Assert.All(buttons, b => Assert.False(b.IsActive));
-            manager.Show("UIStoreScreen");
+            UIScreenManager.Instance.Show("UIStoreScreen");
             StandInPlayer.Tick(0.01f);
-            buttons = screenObject.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
-            Assert.Equal(new[] { "summer" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
+            buttons = store.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
+            Assert.Equal(new[] { "WinterOfferLg" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
             Assert.Empty(store.specialsHeader.eventButtons);
         }
-    
 
         [Fact]
-        public void TheChestIapButtonOpensTheChestPopupAndGrantsNothingWhilePickaxePowerBlocksIt()
+        public void AnOffersPressBuysItsProductAndOnlyAPaidOfferIsKept()
         {
-            StartGame();
-            var manager = UIScreenManager.Instance;
-            var popup = AddScreen<UISimplePopup>(manager, UISimplePopup.PrefabScreenName);
-            popup.titleText = Part<TMPro.TextMeshProUGUI>(popup);
-            popup.bodyText = Part<TMPro.TextMeshProUGUI>(popup);
-            var chestPopup = AddScreen<UIChestInfoPopup>(manager, "ChestOpenPopup");
+            GameData.offersPurchased.Clear();
+            UnityEngine.Purchasing.UnityPurchasing.StandIn.Reset();
+            UIRunicStoreEventOffer offer = ShowStore(Offer("WinterOfferSm", -60, 3600)).GetComponentInChildren<UIRunicStoreEventOffer>();
+
+            offer.OnButtonPress();
+            StandInPlayer.Advance(0.2f);
+            Assert.Equal("UI_POPUP/IAP_FAILED_TITLE", UIScreenManager.Instance.GetActiveScreenComponent<UISimplePopup>().titleText.text);
+            Assert.Empty(GameData.offersPurchased);
+
+            UnityEngine.Purchasing.UnityPurchasing.StandIn.PayNextPurchase("WinterOfferSm");
+            offer.OnButtonPress();
+            StandInPlayer.Advance(0.2f);
+            Assert.Equal(new[] { "WinterOfferSm" }, GameData.offersPurchased);
+        }
+
+        [Fact]
+        public void TheStoresChestButtonOpensTheChestPopupAndGrantsNothingWhilePickaxePowerBlocksIt()
+        {
             PickaxePowerController.ResetProgressionAndPower();
+            UIChestIAPButton button = ShowStore().GetComponentInChildren<UIChestIAPButton>();
+            var manager = UIScreenManager.Instance;
             GameData.chestPendingOpenQueue.Clear();
-            UIChestIAPButton button = Add<UIChestIAPButton>();
-            button.chestSize = ChestSize.gold_premium;
-            button.costText = Part<TMPro.TextMeshProUGUI>(button);
-            StandInPlayer.Tick(0.01f);
             Assert.Equal(((int)GameBalance.gameBalance.GoldPremiumChestCost).ToString(), button.costText.text);
             int opened = GameData.chestsOpened[(int)ChestSize.gold_premium];
             int runic = RunicDust.GetCount();
@@ -221,14 +225,13 @@ namespace Game.Tests
             {
                 PickaxePowerController.SetState(PickaxePowerController.PowerState.Active);
                 button.OnIAPButton();
-                Assert.Equal(UISimplePopup.PrefabScreenName, manager.GetActiveScreenName());
-                Assert.Equal("UI_POPUP/PICKAXE_POWER_ACTIVE_TITLE", popup.titleText.text);
+                Assert.Equal("UI_POPUP/PICKAXE_POWER_ACTIVE_TITLE", manager.GetActiveScreenComponent<UISimplePopup>().titleText.text);
                 manager.BackToRoot();
                 PickaxePowerController.ResetProgressionAndPower();
 
                 button.OnIAPButton();
                 Assert.Equal("ChestOpenPopup", manager.GetActiveScreenName());
-                Assert.Equal(ChestSize.gold_premium, chestPopup.chestSize);
+                Assert.Equal(ChestSize.gold_premium, manager.GetActiveScreenComponent<UIChestInfoPopup>().chestSize);
                 StandInPlayer.Advance(0.5f);
 
                 // Opening the popup is no purchase: no chest, no runic, no paid purchase.
