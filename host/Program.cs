@@ -96,6 +96,7 @@ public static partial class Program
         BuildStatisticsTab();
         BuildPopupPrefabs();
         BuildPlayerMenu();
+        BuildStoreAndNamedScreens();
     }
 
     /// <summary>The mob's end effect (its mob data entry), spawned when it is tapped down: its prefab carries the script.</summary>

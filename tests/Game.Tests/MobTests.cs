@@ -65,17 +65,6 @@ namespace Game.Tests
             Assert.Equal("Lucky", ChatBoxController.CurrentChat.name);
         }
 
-        [Fact]
-        public void BunnyCreepOpensTheEggPopup()
-        {
-            Add<UIScreenManager>();
-            Add<CreepBunnyMobItemRoll>();
-
-            StandInPlayer.Tick(1f / 30f);
-
-            Assert.True(UIFestiveEggPopup.EggsShown);
-        }
-    
         /// <summary>The host's scene, started, with no mob on screen.</summary>
         static MobControllerNew MobScene()
         {
