@@ -202,11 +202,12 @@ public static partial class LeanTween
 
     sealed class Runner : MonoBehaviour
     {
-        void Update() { Step(); }
+        void LateUpdate() { Step(); }
     }
 
     /// <summary>
-    /// Steps every tween by the frame's (scaled) delta time. A tween is first stepped on the frame
+    /// Steps every tween by the frame's (scaled) delta time, after every behaviour's Update however late
+    /// the runner was made (a mob checks a press where the frame found it). A tween is first stepped on the frame
     /// after the one that started it.
     /// </summary>
     static void Step()

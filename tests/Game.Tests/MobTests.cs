@@ -295,6 +295,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TwoCreepsInOneRunAreEachTappedDownFromTheHost()
+        {
+            MobScene();
+            int defeated = RecordsController.GetIntRecord(Record.MobsDefeated);
+            for (int creep = 0; creep < 2; creep++)
+            {
+                MobControllerNew.SummonMob(MobType.Creep, 1, true);
+                StandInPlayer.Advance(0.2f);
+                // While it slides in, six hits and two presses lost while its first wave fades.
+                for (int i = 0; i < 8; i++)
+                {
+                    Program.TapOn(nameof(MobGameObject));
+                    StandInPlayer.Advance(0.2f);
+                }
+                StandInPlayer.Advance(3f);
+            }
+            Assert.Equal(defeated + 2, RecordsController.GetIntRecord(Record.MobsDefeated));
+        }
+
+        [Fact]
         public void OneTapIsNotEnoughForACreep()
         {
             MobScene();
