@@ -94,6 +94,7 @@ public static partial class Program
         BuildAbilityMenu();
         BuildStatisticsTab();
         BuildPopupPrefabs();
+        BuildHud();
     }
 
     /// <summary>The mob's end effect (its mob data entry), spawned when it is tapped down: its prefab carries the script.</summary>

@@ -39,7 +39,7 @@ public static class AdsController
     }
 
     /// <summary>
-    /// Shows a rewarded ad for the placement; with none ready (or no network) the player is told
+    /// Shows a rewarded ad for the placement; with none ready (or no network, or the runic machine's watches used up today) the player is told
     /// so and AdFailedEvent is raised.
     /// </summary>
     public static void ShowAdForPlacement(AdPlacements placement)
@@ -49,7 +49,7 @@ public static class AdsController
             Fail("UI_POPUP/ERROR_NET_TITLE", "UI_POPUP/AD_ERROR_NET");
             return;
         }
-        if (!IsAdReady(placement))
+        if (!IsAdReady(placement) || placement == AdPlacements.RunicMachine && !UIRunicMachineTab.IsMachineAvailable())
         {
             Fail("UI_POPUP/AD_UNAVAILABLE_TITLE", "UI_POPUP/AD_UNAVAILABLE_BODY");
             return;

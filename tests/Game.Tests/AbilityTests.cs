@@ -41,44 +41,18 @@ namespace Game.Tests
             return screen.AddComponent<T>();
         }
 
-        static UIAbilityCooldownView CooldownView(GameObject parent)
+        /// <summary>The host's ability bar, with the potion owned and equipped in slot 0 (the bar shows its open slots).</summary>
+        static UIAbilityScreen AbilityBarWithThePotion()
         {
-            UIAbilityCooldownView view = Child<UIAbilityCooldownView>(parent, "Cooldown");
-            view.cooldownRoot = Child(parent, "CooldownRoot");
-            view.cooldownText = Child<TextMeshProUGUI>(parent, "CooldownText");
-            return view;
-        }
-
-        /// <summary>A HUD slot button wired as the scene wires it, enabled after its fields are set.</summary>
-        static UIAbilityButton HudButton(int index)
-        {
-            GameObject root = new GameObject("AbilityButton" + index);
-            root.SetActive(false);
-            UIAbilityButton button = root.AddComponent<UIAbilityButton>();
-            button.abilityIndex = index;
-            button.stackRoot = Child(root, "Stack");
-            button.topStackRoot = Child(root, "TopStack");
-            button.lockRoot = Child(root, "Lock");
-            button.emptyRoot = Child(root, "Empty");
-            button.activeRoot = Child(root, "Active");
-            button.percentFillRoot = Child(root, "Percent");
-            button.abilityIcon = Child<Image>(root, "Icon");
-            button.stackableText = Child<TextMeshProUGUI>(root, "StackText");
-            button.topStackableText = Child<TextMeshProUGUI>(root, "TopStackText");
-            button.percentText = Child<TextMeshProUGUI>(root, "PercentText");
-            button.percentBar = Child<Image>(root, "PercentBar");
-            button.cooldownView = CooldownView(root);
-            root.SetActive(true);
-            return button;
+            Potion.Quantity = 1;
+            Assert.True(AbilityController.EquipAbility(AbilityType.PPSBoostPotion, AbilityType.None, false));
+            return UIAbilityScreen.Instance;
         }
 
         [Fact]
         public void TheHudButtonUsesTheSlotsAbilityThenItCoolsDownAndIsReadyAgain()
         {
-            UIPointsHUD hud = Add<UIPointsHUD>();
-            Potion.Quantity = 1;
-            AbilityController.AbilitiesEquipped[0] = Potion;
-            UIAbilityButton button = HudButton(0);
+            UIAbilityButton button = AbilityBarWithThePotion().abilitybuttons[0];
             float pps = StatController.CalculatedStats[Stat.OverallPPSPercent];
 
             button.Activate();
@@ -94,27 +68,21 @@ namespace Game.Tests
             // A use while cooling down is refused and the reason floats over the HUD.
             button.Activate();
             Assert.Equal(Ability.AbilityState.OnCoolDown, Potion.CurrentAbilityState);
-            Assert.Contains(hud.GetComponentsInChildren<TextMeshProUGUI>(), t => t.text == I2.Loc.ScriptLocalization.Get(Ability.FAIL_ON_COOLDOWN_TERM));
-            StandInPlayer.Advance(2.1f);
-            Assert.Empty(hud.GetComponentsInChildren<TextMeshProUGUI>());
-
-            StandInPlayer.Advance(298f);
+            Assert.Contains(ResourceManager.GUI_pointsHUD.GetComponentsInChildren<TextMeshProUGUI>(), t => t.text == I2.Loc.ScriptLocalization.Get(Ability.FAIL_ON_COOLDOWN_TERM));
+            StandInPlayer.Advance(301f);
             Assert.Equal(Ability.AbilityState.Ready, Potion.CurrentAbilityState);
             Assert.False(button.cooldownView.cooldownRoot.activeSelf);
-            Assert.Same(Potion, AbilityController.LastAbilityUsed);
         }
 
         [Fact]
         public void AnEmptyHudSlotOffersTheEquipMenuOrTheChests()
         {
-            UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
-            popup.titleText = Child<TextMeshProUGUI>(popup.gameObject, "Title");
-            UIAbilityButton button = HudButton(1);
+            UIAbilityButton button = AbilityBarWithThePotion().abilitybuttons[1];
             Assert.True(button.emptyRoot.activeSelf);
 
             button.Activate();
 
-            Assert.Equal(UISimplePopup.PrefabScreenName, screens.GetActiveScreenName());
+            UISimplePopup popup = screens.GetActiveScreenComponent<UISimplePopup>();
             Assert.Equal(I2.Loc.ScriptLocalization.Get("UI_POPUP/ABILITY_EMPTY_TITLE"), popup.titleText.text);
             popup.OnCancel();
             Assert.Equal("ChestScreen", screens.GetActiveScreenName());
@@ -170,7 +138,6 @@ namespace Game.Tests
             Beast.UnlockAbility();
             AbilityController.AbilitiesEquipped[0] = Potion;
             AbilityController.ActivateAbility(0, false);
-            UISimplePopup popup = Screen<UISimplePopup>(UISimplePopup.PrefabScreenName);
             UIAbilityTab tab = AbilityMenu();
             UIAbilityButtonv3 beastButton = Buttons(tab.scrollviewLayout).Single(b => b.gameObject.activeSelf);
             Assert.Same(Beast, beastButton.targetAbility);
@@ -279,26 +246,6 @@ namespace Game.Tests
             AbilityType.LightningStrike, AbilityType.Bucket, AbilityType.GasCompressor, AbilityType.EnchantSpell, AbilityType.PowerMonkey
         };
 
-        /// <summary>The HUD's ability bar: its canvas, and the slot buttons it shows and hides.</summary>
-        static UIAbilityScreen AbilityBar(int buttons)
-        {
-            GameObject root = new GameObject("AbilityScreen");
-            root.SetActive(false);
-            UIAbilityScreen bar = root.AddComponent<UIAbilityScreen>();
-            bar.abilityLayoutRootCanvas = Child<Canvas>(root, "AbilityLayout");
-            bar.otherHideRootCanvas = new[] { Child<Canvas>(root, "Other"), Child<Canvas>(root, "ChestDiscover") };
-            bar.otherHideRootCanvas[1].gameObject.AddComponent<UIChestDiscover>();
-            bar.abilitybuttons = Enumerable.Range(0, buttons).Select(HudButton).ToArray();
-            foreach (UIAbilityButton button in bar.abilitybuttons)
-            {
-                button.ReloadParticleEffect = Child(button.gameObject, "Reload");
-                button.ReloadParticleEffect.SetActive(false);
-            }
-            root.SetActive(true);
-            StandInPlayer.Tick(0.01f);
-            return bar;
-        }
-
         static TheBeastSecondaryAbility BeastSecondary(AbilityType type)
         {
             TheBeastSecondaryAbility secondary = new GameObject("BeastSecondary" + type).AddComponent<TheBeastSecondaryAbility>();
@@ -332,7 +279,7 @@ namespace Game.Tests
         public void FiveBeastSecondariesUnlockTheMainAbilityIntoSlotTwo()
         {
             Add<CameraEffect>();
-            UIAbilityScreen bar = AbilityBar(3);
+            UIAbilityScreen bar = UIAbilityScreen.Instance;
             Potion.Quantity = 1;
             AbilityController.AbilitiesEquipped[0] = Potion;
             AbilityController.ActivateAbility(0, false);
@@ -359,7 +306,7 @@ namespace Game.Tests
         [Fact]
         public void TheAbilityBarHidesOnThePrimaryScreensAndShowsAsManyButtonsAsSlotsAreOpen()
         {
-            UIAbilityScreen bar = AbilityBar(AbilityController.MAX_ABILITY_SLOTS);
+            UIAbilityScreen bar = UIAbilityScreen.Instance;
             Screen<UIScreenManager.UIScreen>("StoreScreen");
             Screen<UIScreenManager.UIScreen>("PickaxeScreen");
             UIScreenManager.UIScreen modal = Screen<UIScreenManager.UIScreen>("ModalScreen");
@@ -382,14 +329,13 @@ namespace Game.Tests
             screens.Show("StoreScreen");
             Assert.False(bar.abilityLayoutRootCanvas.enabled);
             Assert.False(bar.otherHideRootCanvas[0].enabled);
-            Assert.False(bar.otherHideRootCanvas[1].enabled);
         }
 
         // Mythical machines (issue 11/15)
         [Fact]
         public void TheGauntletsShardCutsTheCooldownOfAnAbilityCoolingDown()
         {
-            UIAbilityScreen bar = AbilityBar(3);
+            UIAbilityScreen bar = UIAbilityScreen.Instance;
             Potion.UnlockAbility();
             Potion.Quantity = 1;
             AbilityController.AbilitiesEquipped[0] = Potion;

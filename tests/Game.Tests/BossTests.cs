@@ -73,11 +73,6 @@ namespace Game.Tests
         public void BossBecomesReadyAfterTheBlocksAndTheTimerAndTheReadySummonStartsIt()
         {
             StartGame();
-            var indicatorTarget = new GameObject("ReadyPip");
-            var indicatorObject = new GameObject("ReadyIndicator");
-            indicatorObject.SetActive(false);
-            indicatorObject.AddComponent<UIBossReadyIndicator>().targetGameObject = indicatorTarget;
-            indicatorObject.SetActive(true);
             int readyEvents = 0;
             BossScript started = null;
             System.Action onReady = () => readyEvents++;
@@ -88,8 +83,6 @@ namespace Game.Tests
             {
                 BossControllerNew.blocksForSummon = GameBalance.gameBalance.BossBlockRequirement - 1;
                 BossControllerNew.SetTimer(2);
-                StandInPlayer.Tick(0.01f);
-                Assert.False(indicatorTarget.activeSelf);
 
                 BlockLevelManager.BreakBlocks(1, 0);
                 Assert.Equal(GameBalance.gameBalance.BossBlockRequirement, BossControllerNew.blocksForSummon);
@@ -98,7 +91,6 @@ namespace Game.Tests
                 StandInPlayer.Advance(2.1f);
                 Assert.Equal(0, BossControllerNew.bossSummonTimerRemaining);
                 Assert.Equal(1, readyEvents);
-                Assert.True(indicatorTarget.activeSelf);
 
                 BossControllerNew.SummonBoss(BossType.Meatloaf, true);
                 Assert.NotNull(started);
@@ -118,39 +110,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSummonButtonShowsWhileTheBossIsReadyAndItsPressStartsTheBoss()
+        public void TheHudsSummonButtonIsRefusedUntilTheBossIsReadyThenStartsItAndTheIndicatorFollows()
         {
-            StartGame();
-            var root = new GameObject("SummonRoot");
-            UIBossSummonButton button = Add<UIBossSummonButton>();
-            button.displayRoot = root;
-            BossScript started = null;
-            System.Action<BossScript> onStart = b => started = b;
-            BossControllerNew.OnBossStart += onStart;
-            try
-            {
-                StandInPlayer.Tick(0.01f);
-                Assert.False(root.activeSelf);
+            StartMining();
+            UIBossSummonButton button = Object.FindObjectOfType<UIBossSummonButton>();
+            GameObject indicator = Object.FindObjectOfType<UIBossReadyIndicator>().targetGameObject;
+            BossControllerNew.SetTimer(60);
+            Assert.False(button.displayRoot.activeSelf);
 
-                // Pressed before the boss is ready: nothing is summoned.
-                button.OnButtonPress();
-                Assert.Null(started);
-                Assert.False(BossControllerNew.BossActive);
+            // Pressed before the boss is ready: nothing is summoned.
+            button.OnButtonPress();
+            Assert.False(BossControllerNew.BossActive);
 
-                BossControllerNew.blocksForSummon = GameBalance.gameBalance.BossBlockRequirement;
-                BossControllerNew.SetTimer(0);
-                Assert.True(root.activeSelf);
+            BossControllerNew.blocksForSummon = GameBalance.gameBalance.BossBlockRequirement;
+            BossControllerNew.SetTimer(0);
+            Assert.True(button.displayRoot.activeSelf);
+            Assert.True(indicator.activeSelf);
 
-                button.OnButtonPress();
-                Assert.NotNull(started);
-                Assert.Equal(BossType.Meatloaf, started.BossDataObj.BossType);
-                Assert.Same(started, BossControllerNew.Instance.GetCurrentBoss());
-                Assert.False(root.activeSelf);
-            }
-            finally
-            {
-                BossControllerNew.OnBossStart -= onStart;
-            }
+            button.OnButtonPress();
+            Assert.Equal(BossType.Meatloaf, BossControllerNew.Instance.GetCurrentBoss().BossDataObj.BossType);
+            Assert.False(button.displayRoot.activeSelf);
         }
 
         [Fact]

@@ -27,29 +27,6 @@ namespace Game.Tests
             StandInPlayer.Advance(1f);
         }
 
-        /// <summary>The controller as the scene wires it: its background, root, line prefab and definitions.</summary>
-        static UICTAController WireCTAController(UIScreenManager manager)
-        {
-            var go = new GameObject("CTAController");
-            go.SetActive(false);
-            var controller = go.AddComponent<UICTAController>();
-            controller.ButtonBackground = Part<Image>(controller);
-            controller.RootTransform = new GameObject("Root", typeof(RectTransform)).GetComponent<RectTransform>();
-            var prefab = new GameObject("CTALine");
-            var line = prefab.AddComponent<UICTALine>();
-            line.icon = Part<Image>(line);
-            line.runicSpinRoot = new GameObject("Spin");
-            line.runicSpinRoot.transform.SetParent(prefab.transform);
-            prefab.SetActive(false);
-            controller.CTALinePrefab = prefab;
-            var definitions = new List<UICTAController.ConditionalCTADefinition>();
-            foreach (ConditionalCTA cta in System.Enum.GetValues(typeof(ConditionalCTA)))
-                definitions.Add(new UICTAController.ConditionalCTADefinition { ctaType = cta, popupTitleKey = "CTA/" + cta, popupBodyKey = "CTA/BODY" });
-            typeof(UICTAController).GetField("CTADefinitions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(controller, definitions);
-            go.SetActive(true);
-            return controller;
-        }
-
         static UIScreenManager AddScreens()
         {
             var manager = Add<UIScreenManager>();
@@ -64,9 +41,9 @@ namespace Game.Tests
         [Fact]
         public void TheTimerSpawnsAPromptWhoseGatePassesAndConfirmingCompletesIt()
         {
-            var manager = AddScreens();
-            StartGame();
-            var controller = WireCTAController(manager);
+            StartMining();
+            UIScreenManager manager = UIScreenManager.Instance;
+            UICTAController controller = UICTAController.Instance;
             GameData.biomesUnlocked[(int)Biomes.Desert] = true;
             RecordsController.SetRecord(Record.ChestsOpened, 15);
             int runic = RunicDust.GetCount();
@@ -98,9 +75,9 @@ namespace Game.Tests
         [Fact]
         public void NotNowSuspendsThePromptAndTheStateIsSavedAndLoaded()
         {
-            var manager = AddScreens();
-            StartGame();
-            var controller = WireCTAController(manager);
+            StartMining();
+            UIScreenManager manager = UIScreenManager.Instance;
+            UICTAController controller = UICTAController.Instance;
             GameData.biomesUnlocked[(int)Biomes.Desert] = true;
             GameData.biomesUnlocked[(int)Biomes.Snow] = true;
             RecordsController.SetRecord(Record.ChestsOpened, 30);

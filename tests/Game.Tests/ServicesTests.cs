@@ -17,6 +17,7 @@ namespace Game.Tests
             IronSource.StandIn.Reset();
             UnityPurchasing.StandIn.Reset();
             GameData.playfabID = "";
+            GameData.runicMachineWatchCount = 0;
         }
 
         /// <summary>The game's start, run until its login (and the store) answered.</summary>
@@ -274,19 +275,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRunicMachinePipShowsAvailableOnlyWithAReadyAdAndWatchesLeft()
+        public void TheRunicMachinesLastWatchOfTheDayPaysThenTheNextIsRefusedAndTheHudsPipShowsIt()
         {
-            var pip = Add<RunicMachineAvailablePip>();
-            pip.runicImagePip = pip.gameObject.AddComponent<UnityEngine.UI.Image>();
-            pip.availSprite = new UnityEngine.Sprite { name = "available" };
-            pip.unavailSprite = new UnityEngine.Sprite { name = "unavailable" };
-            GameData.AddBlockToInventory(BlockIndex.Dirt, 100);
-
-            pip.CheckForEnable();
-            Assert.Equal("unavailable", pip.runicImagePip.sprite.name);
+            StartMining();
+            RunicMachineAvailablePip pip = UnityEngine.Object.FindObjectOfType<RunicMachineAvailablePip>();
+            RecordsController.IncrementRecord(Record.LifetimeBlocks, 100d);
+            GameData.runicMachineWatchCount = GameBalance.gameBalance.RunicMachineWatchLimit - 1;
+            GameData.runicMachineLastDay = PFServerTime.CurrentEstimatedServerDateTime.DayOfYear;
             IronSource.StandIn.MakeRewardedVideoReady();
+            StandInPlayer.Tick(0.1f);
             pip.CheckForEnable();
-            Assert.Equal("available", pip.runicImagePip.sprite.name);
+            Assert.Same(pip.availSprite, pip.runicImagePip.sprite);
+            int runic = RunicDust.GetCount();
+            AdsController.ShowAdForPlacement(AdsController.AdPlacements.RunicMachine);
+            IronSource.StandIn.CompleteRewardedVideo();
+            StandInPlayer.Advance(0.5f);
+            Assert.Equal(runic + 1, RunicDust.GetCount());
+
+            IronSource.StandIn.MakeRewardedVideoReady();
+            StandInPlayer.Tick(0.1f);
+            pip.CheckForEnable();
+            Assert.Same(pip.unavailSprite, pip.runicImagePip.sprite);
+            AdsController.ShowAdForPlacement(AdsController.AdPlacements.RunicMachine);
+            Assert.False(IronSource.StandIn.IsRewardedVideoShowing);
+            Assert.Equal("UI_POPUP/AD_UNAVAILABLE_TITLE", UIScreenManager.Instance.GetActiveScreenComponent<UISimplePopup>().titleText.text);
         }
 
         [Theory]
