@@ -75,17 +75,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnEmptyHudSlotOffersTheEquipMenuOrTheChests()
+        public void AnEmptyHudSlotsPopupOpensThePlayerMenuOnItsFirstTab()
         {
             UIAbilityButton button = AbilityBarWithThePotion().abilitybuttons[1];
             Assert.True(button.emptyRoot.activeSelf);
+            screens.Show("PlayerEquipMenu");
+            screens.GetScreenComponent<UITabbedWindow>().ShowTabIndex(1);
+            screens.BackToRoot();
 
             button.Activate();
 
             UISimplePopup popup = screens.GetActiveScreenComponent<UISimplePopup>();
             Assert.Equal(I2.Loc.ScriptLocalization.Get("UI_POPUP/ABILITY_EMPTY_TITLE"), popup.titleText.text);
-            popup.OnCancel();
-            Assert.Equal("ChestScreen", screens.GetActiveScreenName());
+            popup.OnOkay();
+            Assert.Equal("PlayerEquipMenu", screens.GetActiveScreenName());
+            Assert.Equal(0, screens.GetScreenComponent<UITabbedWindow>().m_lastIndex);
         }
 
         /// <summary>The host scene's ability menu, opened.</summary>
