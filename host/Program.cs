@@ -97,6 +97,7 @@ public static partial class Program
         BuildPopupPrefabs();
         BuildPlayerMenu();
         BuildStoreAndNamedScreens();
+        BuildHud();
     }
 
     /// <summary>The mob's end effect (its mob data entry), spawned when it is tapped down: its prefab carries the script.</summary>
