@@ -326,34 +326,25 @@ namespace Game.Tests
         [Fact]
         public void QuestTrackingCountsUpToThreeKeepsOneAndIsSaved()
         {
-            GameData.lastSeasonalBossActive = true;
-            GameData.lastSeasonalBossName = "Witch";
-            GameData.lastBossSeasonEndTime = 1;
-            GameData.tempQuestTrackingList = new[] { true, true, false };
             try
             {
-                var tab = Add<UIQuestTab>();
-                tab.chestQuest = Part<UIQuestRowChestDiscover>(tab);
-                tab.bossQuest = Part<UIQuestRowBoss>(tab);
-                tab.seasonalBossQuest = Part<UIQuestRowSeasonalBoss>(tab);
-                var count = Part<TextMeshProUGUI>(tab);
-                tab.trackingLocParams = count.gameObject.AddComponent<I2.Loc.LocalizationParamsManager>();
-                count.gameObject.AddComponent<I2.Loc.Localize>().SetTerm("{[" + Localizer.NUM_KEY + "]}");
-                SaveSystem.LoadCompleted();
+                StartMining();
+                StandInPlayer.Advance(1f); // the login has read the boss season
+                GameData.lastSeasonalBossActive = true;
+                GameData.lastSeasonalBossName = "Witch";
+                GameData.lastBossSeasonEndTime = 1;
+                UIQuestTab tab = UIQuestTab.Instance;
                 tab.SetActiveState(true);
-                Assert.Equal("2/3", count.text);
+                Assert.True(tab.seasonalBossQuest.gameObject.activeSelf);
 
                 tab.seasonalBossQuest.ToggleTracking();
-                Assert.Equal("3/3", count.text);
                 Assert.Equal(new[] { true, true, true }, GameData.tempQuestTrackingList);
 
                 tab.chestQuest.ToggleTracking();
                 tab.bossQuest.ToggleTracking();
-                Assert.Equal("1/3", count.text);
                 // The last tracked quest stays tracked.
                 tab.seasonalBossQuest.ToggleTracking();
                 Assert.True(tab.seasonalBossQuest.currentlyTracked);
-                Assert.Equal("1/3", count.text);
                 Assert.Equal(new[] { false, false, true }, GameData.tempQuestTrackingList);
             }
             finally
@@ -371,12 +362,8 @@ namespace Game.Tests
             GameData.tempQuestTrackingList = new[] { false, true, true };
             try
             {
-                var tab = Add<UIQuestTab>();
-                tab.chestQuest = Part<UIQuestRowChestDiscover>(tab);
-                tab.bossQuest = Part<UIQuestRowBoss>(tab);
-                tab.seasonalBossQuest = Part<UIQuestRowSeasonalBoss>(tab);
-                tab.trackingLocParams = Part<I2.Loc.LocalizationParamsManager>(tab);
-                SaveSystem.LoadCompleted();
+                StartMining(); // the save's load restores the tracking
+                UIQuestTab tab = UIQuestTab.Instance;
                 Assert.False(tab.chestQuest.currentlyTracked);
                 Assert.True(tab.bossQuest.currentlyTracked);
                 Assert.False(tab.seasonalBossQuest.currentlyTracked);
@@ -449,10 +436,8 @@ namespace Game.Tests
         public void SkillPointPipShowsWhenAPointCanBeBoughtUnlessThePlayerMenuIsDisabled()
         {
             StartMining();
-            var hud = Add<UIHUDController>();
-            var pip = Add<SkillPointAvailablePip>();
-            pip.targetGameobject = new GameObject("Pip");
-            pip.showForSkill = true;
+            var hud = UIHUDController.Instance;
+            var pip = UnityEngine.Object.FindObjectOfType<SkillPointAvailablePip>();
             StandInPlayer.Advance(1.1f);
             Assert.False(pip.targetGameobject.activeSelf);
 

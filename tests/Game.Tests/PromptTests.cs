@@ -27,17 +27,6 @@ namespace Game.Tests
             StandInPlayer.Advance(1f);
         }
 
-        static UIScreenManager AddScreens()
-        {
-            var manager = Add<UIScreenManager>();
-            var popup = AddScreen<UISimplePopup>(manager, UISimplePopup.PrefabScreenName);
-            popup.titleText = Part<TextMeshProUGUI>(popup);
-            popup.bodyText = Part<TextMeshProUGUI>(popup);
-            popup.OkayButtonImage = Part<Image>(popup);
-            AddScreen<UIRunicRewardAnimation>(manager, UIRunicRewardAnimation.PrefabScreenName);
-            return manager;
-        }
-
         [Fact]
         public void TheTimerSpawnsAPromptWhoseGatePassesAndConfirmingCompletesIt()
         {

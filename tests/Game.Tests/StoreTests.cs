@@ -97,11 +97,7 @@ namespace Game.Tests
         public void RunicResetsAreFreeFirstThenAskForRunicOrToBuyMore()
         {
             StartGame();
-            var manager = Add<UIScreenManager>();
-            var popupObject = new GameObject(UISpendRunicPopup.PrefabScreenName);
-            popupObject.transform.SetParent(manager.transform);
-            var popup = popupObject.AddComponent<UISpendRunicPopup>();
-            popupObject.SetActive(false);
+            var manager = UIScreenManager.Instance;
 
             for (int i = 0; i < GameBalance.gameBalance.pickSinkFreeRefills; i++)
             {
@@ -119,8 +115,8 @@ namespace Game.Tests
 
             PickSyncController.ResetWithRunic();
             Assert.True(PickSyncController.IsPickStoreClosed());
-            Assert.True(popupObject.activeSelf);
-            Assert.Equal(cost.ToString(), popup.costText == null ? cost.ToString() : popup.costText.text);
+            var popup = manager.GetActiveScreenComponent<UISpendRunicPopup>();
+            Assert.Equal(cost.ToString(), popup.costText.text);
             popup.Decline();
 
             RunicDust.Award(cost, RunicDust.RunicRewardOrigins.Offerwall);
@@ -508,13 +504,8 @@ namespace Game.Tests
         {
             PPSItem helmet = PlainHelmet();
             BlockIndex block = PPSGear.GetCommonestBlock(Biomes.Plain);
-            GameData.GearStoreItemList = new System.Collections.Generic.List<GearStoreItem> { new GearStoreItem(Struts.ItemType.Equipment, helmet) };
-            var target = new GameObject("Pip");
-            var pip = Add<StoreItemAvailablePip>();
-            pip.gameObject.SetActive(false);
-            pip.useGearBuy = true;
-            pip.targetObject = target;
-            pip.gameObject.SetActive(true);
+            StartGame();
+            GameObject target = UnityEngine.Object.FindObjectOfType<StoreItemAvailablePip>().targetObject;
             Assert.False(target.activeSelf);
 
             GameData.AddBlockToInventory(block, helmet.blockCost);
@@ -523,7 +514,6 @@ namespace Game.Tests
             Assert.False(target.activeSelf);
 
             // A locked pickaxe sold for blocks the player has.
-            pip.usePickaxeBuy = true;
             Pickaxe clay = Pickaxe.Clay;
             Assert.True(PickaxeController.IsLocked(clay) && PickaxeController.IsPurchasable(clay));
             GameData.AddBlockToInventory(PickaxeController.GetPurchaseBlock(clay), PickaxeController.GetBlockCost(clay));
