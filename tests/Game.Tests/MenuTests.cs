@@ -29,14 +29,6 @@ namespace Game.Tests
             StatController.RemoveAllStatModifiersForOrigin(StatAdderHelper.StatAdderHelperSources.BuffStat);
         }
 
-        /// <summary>A screen of the manager made from a scene child of that name.</summary>
-        T Screen<T>(string name) where T : Component
-        {
-            GameObject screen = Child(screens.gameObject, name);
-            screen.SetActive(false);
-            return screen.AddComponent<T>();
-        }
-
         [Fact]
         public void BuyingAnArtifactSlotSpendsTheRunicAndAddsTheSlot()
         {

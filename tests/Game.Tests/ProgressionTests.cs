@@ -323,6 +323,15 @@ namespace Game.Tests
             Resources.Load<AudioClip>("Audio/" + ResourceManager.AudioLabel.GenericError).length = 0f;
         }
 
+        /// <summary>No seasonal boss, and the default tracking (chest and boss), as a new game has.</summary>
+        static void ForgetTheSeasonalBossAndTracking()
+        {
+            GameData.lastSeasonalBossActive = false;
+            GameData.lastSeasonalBossName = "";
+            GameData.lastBossSeasonEndTime = -1;
+            GameData.tempQuestTrackingList = new[] { true, true, false };
+        }
+
         [Fact]
         public void QuestTrackingCountsUpToThreeKeepsOneAndIsSaved()
         {
@@ -349,10 +358,7 @@ namespace Game.Tests
             }
             finally
             {
-                GameData.lastSeasonalBossActive = false;
-                GameData.lastSeasonalBossName = "";
-                GameData.lastBossSeasonEndTime = -1;
-                GameData.tempQuestTrackingList = new[] { true, true, false };
+                ForgetTheSeasonalBossAndTracking();
             }
         }
 
@@ -404,10 +410,7 @@ namespace Game.Tests
             }
             finally
             {
-                GameData.lastSeasonalBossActive = false;
-                GameData.lastSeasonalBossName = "";
-                GameData.lastBossSeasonEndTime = -1;
-                GameData.tempQuestTrackingList = new[] { true, true, false };
+                ForgetTheSeasonalBossAndTracking();
             }
         }
 

@@ -21,12 +21,6 @@ namespace Game.Tests
             InventoryController.UnclaimedItems.Clear();
         }
 
-        static void StartGame()
-        {
-            Add<GameLogic>();
-            StandInPlayer.Advance(1f);
-        }
-
         [Fact]
         public void TheTimerSpawnsAPromptWhoseGatePassesAndConfirmingCompletesIt()
         {
