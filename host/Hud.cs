@@ -1,4 +1,4 @@
-// The HUD (issue 32), as the scene holds it: built inactive, then woken with its fields set.
+// The HUD (issue 32), as the scene holds it: built inactive, then woken with its fields set once the save is loaded.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,6 +14,8 @@ public static partial class Program
     {
         GameObject hud = new GameObject("HUD", typeof(RectTransform));
         hud.SetActive(false);
+        // Woken once the game's data is loaded: in the first frame's starts, after GameLogic's (made before it), before its parts'.
+        new GameObject("HUDWaker").AddComponent<SceneWaker>().sleeping = hud;
         hud.AddComponent<UIHUDController>();
         Child(hud, "PointsHUD").AddComponent<UIPointsHUD>();
 
@@ -53,7 +55,17 @@ public static partial class Program
         SkillPointAvailablePip player = Child(hud, "PlayerMenuButton").AddComponent<SkillPointAvailablePip>();
         player.showForSkill = player.showForAbility = player.showForArtifact = true;
         player.targetGameobject = Child(player.gameObject, "Pip");
-        hud.SetActive(true);
+    }
+
+    /// <summary>Wakes a part of the scene at its start, so that its parts come up with the game the starts before it loaded.</summary>
+    class SceneWaker : MonoBehaviour
+    {
+        public GameObject sleeping;
+
+        void Start()
+        {
+            sleeping.SetActive(true);
+        }
     }
 
     /// <summary>A slot button of the ability bar: its icon, the lock, empty, stack and fill parts, its cooldown and reload effect.</summary>

@@ -17,4 +17,16 @@ public class SpecialOfferData
         long now = new DateTimeOffset(utcNow).ToUnixTimeSeconds();
         return now >= startTimeUnix && now < endTimeUnix;
     }
+
+    /// <summary>An offer read again is the same offer: offers are told apart by their product.</summary>
+    public override bool Equals(object obj)
+    {
+        SpecialOfferData other = obj as SpecialOfferData;
+        return other != null && other.iap_id == iap_id;
+    }
+
+    public override int GetHashCode()
+    {
+        return iap_id == null ? 0 : iap_id.GetHashCode();
+    }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -128,10 +129,12 @@ public class UIScreenManager : MonoBehaviour
             DestroyScreen(screenName);
     }
 
-    /// <summary>The component on the named screen's object, the screen made if it was not yet.</summary>
+    /// <summary>The component on a screen's object, the screens shown last asked first: a caller gets the screen it has just shown.</summary>
     public T GetScreenComponent<T>()
     {
-        foreach (GameObject screenObject in screens.Values)
+        var newestFirst = new List<string>(shown);
+        newestFirst.Reverse();
+        foreach (GameObject screenObject in newestFirst.ConvertAll(name => screens[name]).Concat(screens.Values))
         {
             T component = screenObject ? screenObject.GetComponent<T>() : default(T);
             if (component != null && !component.Equals(null))

@@ -30,8 +30,10 @@ namespace UnityEngine
         public static void Tick(float deltaTime)
         {
             Time.BeginFrame(deltaTime);
-            foreach (MonoBehaviour b in Live().Where(b => !b.started).ToList())
-                if (!b.started && b && b.isActiveAndEnabled) b.RunStart();
+            // A behaviour woken by another's start starts in the same frame, before the updates.
+            for (List<MonoBehaviour> starting; (starting = Live().Where(b => !b.started && b && b.isActiveAndEnabled).ToList()).Count > 0;)
+                foreach (MonoBehaviour b in starting)
+                    if (!b.started && b && b.isActiveAndEnabled) b.RunStart();
             foreach (MonoBehaviour b in Live().ToList())
                 if (b.started && b && b.isActiveAndEnabled) Lifecycle.Call(b, "Update");
             foreach (PendingInvoke i in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList())

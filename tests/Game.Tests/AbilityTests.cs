@@ -79,8 +79,9 @@ namespace Game.Tests
         {
             UIAbilityButton button = AbilityBarWithThePotion().abilitybuttons[1];
             Assert.True(button.emptyRoot.activeSelf);
+            UIHUDController.Instance.ToggleSettings(); // a tabbed window too, registered before the menu
             screens.Show("PlayerEquipMenu");
-            screens.GetScreenComponent<UITabbedWindow>().ShowTabIndex(1);
+            screens.GetActiveScreenComponent<UITabbedWindow>().ShowTabIndex(3);
             screens.BackToRoot();
 
             button.Activate();
@@ -89,7 +90,7 @@ namespace Game.Tests
             Assert.Equal(I2.Loc.ScriptLocalization.Get("UI_POPUP/ABILITY_EMPTY_TITLE"), popup.titleText.text);
             popup.OnOkay();
             Assert.Equal("PlayerEquipMenu", screens.GetActiveScreenName());
-            Assert.Equal(0, screens.GetScreenComponent<UITabbedWindow>().m_lastIndex);
+            Assert.Equal(0, screens.GetActiveScreenComponent<UITabbedWindow>().m_lastIndex);
         }
 
         /// <summary>The host scene's ability menu, opened.</summary>

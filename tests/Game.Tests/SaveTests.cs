@@ -90,6 +90,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AfterARestartTheHudComesUpWithTheLoadedGame()
+        {
+            StartMining();
+            AbilityController.AbilityCollection[AbilityType.PPSBoostPotion].UnlockAbility();
+            Assert.True(AbilityController.EquipAbility(AbilityType.PPSBoostPotion, AbilityType.None, false));
+            UIAbilityScreen.Instance.abilitybuttons[0].Activate();
+            AbilityController.EndAbilityDurations();
+            BossControllerNew.blocksForSummon = GameBalance.gameBalance.BossBlockRequirement;
+            BossControllerNew.SetTimer(0);
+            foreach (BlockIndex block in new[] { BlockIndex.Dirt, BlockIndex.Wood, BlockIndex.Clay })
+                GameData.AddBlockToInventory(block, 1000);
+            RecordsController.IncrementRecord(Record.LifetimeBlocks, 100d);
+            QuitAndForget();
+
+            StartMining();
+
+            // The potion cools: its slot follows it and a press is refused with the reason.
+            UIAbilityScreen.Instance.abilitybuttons[0].Activate();
+            Assert.NotNull(ResourceManager.GUI_pointsHUD.GetComponentInChildren<TextMeshProUGUI>());
+            Assert.True(UnityEngine.Object.FindObjectOfType<UIBossReadyIndicator>().targetGameObject.activeSelf);
+            Assert.True(UnityEngine.Object.FindObjectOfType<StoreItemAvailablePip>().targetObject.activeSelf);
+            RunicMachineAvailablePip runic = UnityEngine.Object.FindObjectOfType<RunicMachineAvailablePip>();
+            Assert.Same(runic.unavailSprite, runic.runicImagePip.sprite);
+        }
+
+        [Fact]
         public void ASaveChangedByHandIsRefusedAndNotOverwritten()
         {
             StartMining();

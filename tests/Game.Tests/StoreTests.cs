@@ -186,6 +186,15 @@ namespace Game.Tests
             buttons = store.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
             Assert.Equal(new[] { "WinterOfferLg" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
             Assert.Empty(store.specialsHeader.eventButtons);
+
+            // A new login reads the offers again (the first one live again): the kept offer keeps its one button.
+            UIScreenManager.Instance.BackToRoot();
+            PFAuthController.PlayFabAuth(true);
+            StandInPlayer.Advance(1f);
+            UIScreenManager.Instance.Show("UIStoreScreen");
+            StandInPlayer.Tick(0.01f);
+            buttons = store.GetComponentsInChildren<UIRunicStoreEventOffer>(true);
+            Assert.Equal(new[] { "WinterOfferSm", "WinterOfferLg" }, Array.ConvertAll(buttons, b => b.offerData.iap_id));
         }
 
         [Fact]
