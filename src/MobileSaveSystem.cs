@@ -123,6 +123,15 @@ public static class MobileSaveSystem
         ChestMemory.instance.counts = new int[ChestMemory.instance.counts.Length];
         ChestController.instance.RestoreSerializedData(null, null, null, 0, 0);
         ArtifactController.instance.ResetAll();
+        ChestDiscoverController.instance.wallBrokenProgress = 0;
+        BossControllerNew.blocksForSummon = BossControllerNew.bossSummonTimerRemaining = BossControllerNew.BossSummonIndex = 0;
+        PickSyncController.Reset();
+        PickaxePowerController.ResetAll();
+        if (BlockLevelManager.Instance != null)
+            BiomeController.SetBiome(Biomes.Plain);
+        if (MythicalBlockController.MythicalItemDefinitions != null)
+            MythicalBlockController.Reset();
+        GearStore.UpdateRows();
         GameData.updatePPS();
     }
 

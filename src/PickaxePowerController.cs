@@ -83,6 +83,15 @@ public static class PickaxePowerController
         ChargeProgress = 0;
     }
 
+    /// <summary>A new game's power: not running, not cooling, and charging from nothing.</summary>
+    public static void ResetAll()
+    {
+        ResetProgressionAndPower();
+        TimerController.Stop(TimerName);
+        CurrentCooldown = 0f;
+        CurrentPowerState = PowerState.Charging;
+    }
+
     static void Step()
     {
         if (IsActive)

@@ -364,11 +364,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ResetSkippingTheTutorialMarksItDone()
+        public void ResetSkippingTheTutorialMarksItDoneAndLeavesNoneOfTheOldGamesProgress()
         {
             BuildResetScene();
             StartMining();
             GameData.currentPicks = 500;
+            GameData.biomesUnlocked[(int)Biomes.Desert] = true;
+            BiomeController.SetBiome(Biomes.Desert);
+            BossControllerNew.blocksForSummon = GameBalance.gameBalance.BossBlockRequirement;
+            BossControllerNew.SetTimer(0);
+            ChestDiscoverController.instance.wallBrokenProgress = 3;
+            Assert.True(PickSyncController.BuyBlock(BlockIndex.Dirt));
+            PickaxePowerController.SetState(PickaxePowerController.PowerState.End);
+            MythicalBlockController.DeserializeMythicItems(new System.Collections.Generic.List<MythicalStruct> { new MythicalStruct { Type = MythicalPPSItemType.FabledGuantletOfFire, Level = 1 } });
 
             SaveSystem.DestructiveGameReset(true);
             StandInPlayer.Advance(3f);
@@ -377,6 +385,20 @@ namespace Game.Tests
             Assert.All(GameData.tutorialsCompleted, Assert.True);
             Assert.Null(FTETutorial_1.Current);
             Assert.True(GUITest.resetGameEnabled);
+            Assert.Equal(Biomes.Plain, BiomeController.CurrentBiome.biomeLocation);
+            Assert.False(BossControllerNew.BossIsReady());
+            Assert.Equal(0, ChestDiscoverController.instance.wallBrokenProgress);
+            Assert.Equal(0d, (double)PickSyncController.pickSyncBlocks);
+            Assert.Equal(0f, PickaxePowerController.CurrentCooldown);
+            Assert.Equal(0, GameData.ppsItemLevels["plainHelmet"]);
+            Assert.Equal(0, MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.FabledGuantletOfFire].playerData.Level);
+
+            // The save the reset wrote is a new game's: after a restart no boss is ready.
+            QuitAndForget();
+            StartMining();
+            Assert.False(BossControllerNew.BossIsReady());
+            Assert.False(UnityEngine.Object.FindObjectOfType<UIBossReadyIndicator>().targetGameObject.activeSelf);
+            Assert.Equal((double)GameBalance.gameBalance.pickSinkBlocksLeft, (double)PickSyncController.m_blocksLeft);
         }
 }
 }
