@@ -15,7 +15,7 @@ public class AssetManager : MonoBehaviour
         // because of ExecuteInEditMode.
         if(instance != null)
         {
-            Destroy(gameObject);
+            if (Application.isPlaying) Destroy(gameObject); else DestroyImmediate(gameObject);
             return;
         }
 

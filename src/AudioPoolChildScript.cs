@@ -21,6 +21,13 @@ public class AudioPoolChildScript : MonoBehaviour
         PickaxeController.PickaxeSwitched += CheckSpecialPickaxe;
     }
 
+    private void OnDestroy()
+    {
+        AudioManager.PitchChange -= UpdatePitch;
+        OceanEffectScript.OceanEffectStatus -= ShouldEnableOceanAudioFilters;
+        PickaxeController.PickaxeSwitched -= CheckSpecialPickaxe;
+    }
+
     private void OnEnable()
     {
         // Applies the current state on every enable; the first enable runs before Start subscribes

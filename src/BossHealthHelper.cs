@@ -94,9 +94,10 @@ public class BossHealthHelper : MonoBehaviour
         OnHitCallback.Invoke();
         BossScriptInstance._DebugTakeDamage();
         
-        // No death flag here, so each call at or below zero fires the death event again.
-        if (BossScriptInstance.CurrentBossHealth <= 0)
+        // The same flag as DecrementBossHealth, so the death event fires once whichever hit kills.
+        if (BossScriptInstance.CurrentBossHealth <= 0 && !HasDeathBeenCalled)
         {
+            HasDeathBeenCalled = true;
             DeathCallback.Invoke();
         }
         

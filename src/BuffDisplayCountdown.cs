@@ -17,6 +17,12 @@ public class BuffDisplayCountdown : MonoBehaviour
         UpdateDisplay();
     }
 
+    private void OnDestroy()
+    {
+        if (BuffEventController.instance != null)
+            BuffEventController.instance.OnBuffStateUpdated -= UpdateDisplay;
+    }
+
     private void UpdateDisplay()
     {
         if (BuffEventController.currentBuffStatusEffect != null)

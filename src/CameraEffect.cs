@@ -28,13 +28,14 @@ public class CameraEffect : MonoBehaviour
 	public static event Action RefreshCameraEffects;
 
 	private CameraEffect originalReference;
+	private Coroutine bwEffectRoutine;
 
 	/// <summary>
 	/// The newest enabled camera becomes Instance. The one it replaced is put back when this one is
 	/// destroyed.
 	/// </summary>
 	private void OnEnable() {
-		if (Instance != null) {
+		if (Instance != null && Instance != this) {
 			originalReference = Instance;
 		}
 		
@@ -97,12 +98,11 @@ public class CameraEffect : MonoBehaviour
 	}
 
     public void BlackAndWhite(float fadeinDuration, float duration, float fadeoutDuration, float effectTarget = 1f) {
-	    // Stopping by name does not stop a coroutine started from an IEnumerator, so an earlier
-	    // run of BWEffect may keep going.
-	    StopCoroutine("BWEffect");
+	    // An earlier run of BWEffect is stopped by its handle, so it cannot turn the shader off early.
+	    if (bwEffectRoutine != null) StopCoroutine(bwEffectRoutine);
         GrayScaleScript.enabled = true;
         GrayScaleScript.effectAmount = 1f;
-        StartCoroutine(BWEffect(fadeinDuration, duration, fadeoutDuration));
+        bwEffectRoutine = StartCoroutine(BWEffect(fadeinDuration, duration, fadeoutDuration));
     }
 
     public void FadeGrayScale(float originValue, float endValue, float duration, bool shouldDisableAtTheEnd) {

@@ -7,6 +7,8 @@ public class CameraEffectHelper : MonoBehaviour
 
     public void DoStaticEffect(float duration)
     {
+        // An earlier wait is stopped, so only the latest duration turns the effect off.
+        StopAllCoroutines();
         CameraEffect.Instance.SetVoidGlitchEffect(true);
         StartCoroutine(delayStartEffect(duration, () =>
         {

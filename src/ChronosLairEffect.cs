@@ -25,8 +25,8 @@ public class ChronosLairEffect : MonoBehaviour
 	private void OnDestroy()
 	{
 		PickaxePowerController.PickaxePowerEvent -= new System.Action<PickaxePowerController.PowerState>(CheckForPickaxePower);
-		// Reset only if the power wasn't instant or if pickaxe is not blacklisted
-		if (PickaxePowerController.BaseDuration > 0 || !pickaxePowerBlackList.Contains(PickaxeController.ActivePickaxe))
+		// Reset only if the power wasn't instant and the pickaxe is not blacklisted
+		if (PickaxePowerController.BaseDuration > 0 && !pickaxePowerBlackList.Contains(PickaxeController.ActivePickaxe))
 		{
 			TimeScaleController.ResetTimeScale();
 		}

@@ -65,8 +65,9 @@ public static class DeviceSync
         }
 
         InputController.StartActivityIndicatorWithTimeout(10);
-        // The flag and id change before the login answers, so a failed login still leaves them
-        // changed.
+        // The flag and id change before the login answers; a failed login puts them back.
+        bool wasSynced = GameData.accountSyncedFB;
+        string oldCustomID = GameData.CustomID;
         GameData.accountSyncedFB = false;
         GameData.CustomID = Guid.NewGuid().ToString();
         
@@ -97,7 +98,14 @@ public static class DeviceSync
                         UISimplePopup.CreatePopup("UI_POPUP/DELINK_FAILURE_TITLE", "UI_POPUP/DELINK_FAILURE_BODY");
                     }
                 },
-                delegate (PlayFabError e) { Analytics.LogPFError("DeLinking-LoginWCustom", e); }
+                delegate (PlayFabError e)
+                {
+                    InputController.StopActivityIndicator();
+                    GameData.accountSyncedFB = wasSynced;
+                    GameData.CustomID = oldCustomID;
+                    UISimplePopup.CreatePopup("UI_POPUP/DELINK_FAILURE_TITLE", "UI_POPUP/DELINK_FAILURE_BODY");
+                    Analytics.LogPFError("DeLinking-LoginWCustom", e);
+                }
         );
     }
 }

@@ -1146,11 +1146,9 @@ public class EncryptPrefs {
                 beforeHash += unixLastSelectedTeamTime;
                 goto case "7.9";
             case "7.9":
-                // This reads the buff that is currently live in the game, not the buffStatusEffect
-                // field. A 7.9+ save therefore matches only while the running game holds an equal
-                // buff.
-                if (BuffEventController.currentBuffStatusEffect != null) {
-                    beforeHash += BuffEventController.currentBuffStatusEffect.GetHashOfContents();
+                // The saved buff, which the capturing constructor takes from the live game.
+                if (buffStatusEffect != null) {
+                    beforeHash += buffStatusEffect.GetHashOfContents();
                 }
 
                 goto case "7.8";
@@ -1454,8 +1452,7 @@ public class EncryptPrefs {
     }
 
     public static byte[] GetSaveFileInBytes() {
-        // This builds an XML snapshot of the live state. It returns null on any exception and logs
-        // nothing.
+        // This builds an XML snapshot of the live state. It logs any exception and returns null.
         try {
             EncryptPrefs prefs = new EncryptPrefs(true);
             XmlSerializer formatter = new XmlSerializer(typeof(EncryptPrefs));
@@ -1466,7 +1463,8 @@ public class EncryptPrefs {
                 return stream.ToArray();
             }
         }
-        catch(Exception) {
+        catch(Exception e) {
+            Debug.LogException(e);
             return null;
         }
     }
@@ -1603,7 +1601,7 @@ public class EncryptPrefs {
     }
 
     public static bool IsOlderThanV75(string SaveVersion) {
-        return IsOlderThanV73(SaveVersion) || SaveVersion == "7.4";
+        return IsOlderThanV73(SaveVersion) || SaveVersion == "7.3" || SaveVersion == "7.4";
     }
 
     public static bool IsOlderThanV76(string SaveVersion) {
@@ -1619,7 +1617,7 @@ public class EncryptPrefs {
     }
 
     public static bool IsOlderThanV80(string SaveVersion) {
-        return IsOlderThanV78(SaveVersion) || SaveVersion == "7.9";
+        return IsOlderThanV78(SaveVersion) || SaveVersion == "7.8" || SaveVersion == "7.9";
     }
 
     /// <summary>

@@ -36,6 +36,11 @@ public class ExplodeBlocks : MonoBehaviour {
 		BlockLevelManager.Instance.OnBlockBreak -= TrackBlockBreaks;
 	}
 
+	private void OnDisable() {
+		// A break loop stopped by a disable or destroy leaves no handler behind.
+		if (BlockLevelManager.Instance != null) BlockLevelManager.Instance.OnBlockBreak -= TrackBlockBreaks;
+	}
+
 	private void TrackBlockBreaks(BlockIndex bIndex) {
 		// Each break counts 1 + BlockAdder, then is multiplied by BlockMultiplier when that is
 		// above 0. Example: adder 2 and multiplier 3 give 9.

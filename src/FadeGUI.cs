@@ -59,7 +59,7 @@ public class FadeGUI : MonoBehaviour
         m_Fading = true;
 
         // DEFAULT_FADE_TIME is the target alpha here (1.0, fully opaque), not a duration.
-        currentTweener = cGroup.DOFade(DEFAULT_FADE_TIME, duration).SetEase(Ease.InCubic);
+        currentTweener = cGroup.DOFade(DEFAULT_FADE_TIME, duration).SetEase(Ease.InCubic).OnComplete(() => { m_Fading = false; });
     }
 
     public static void FadeOut(float duration)
@@ -79,7 +79,7 @@ public class FadeGUI : MonoBehaviour
 
         m_Fading = true;
 
-        currentTweener = cGroup.DOFade(0.0f, duration).SetEase(Ease.InCubic).OnComplete(() => { cGroup.alpha = 0; });
+        currentTweener = cGroup.DOFade(0.0f, duration).SetEase(Ease.InCubic).OnComplete(() => { cGroup.alpha = 0; m_Fading = false; });
 
     }
 
@@ -111,8 +111,8 @@ public class FadeGUI : MonoBehaviour
         // lasts 2 × duration + durationToHold.
         currentTweener = cGroup.DOFade(DEFAULT_FADE_TIME, duration).SetEase(Ease.InCubic).OnComplete(() =>
         {
-            // This inner tween is not stored in currentTweener, so _resetFade cannot stop it.
-            cGroup.DOFade(0.0f, duration).SetEase(Ease.InCubic).SetDelay(durationToHold).OnComplete(() =>
+            // The fade out is stored in currentTweener too, so a newer fade completes it first.
+            currentTweener = cGroup.DOFade(0.0f, duration).SetEase(Ease.InCubic).SetDelay(durationToHold).OnComplete(() =>
             {
                 m_Fading = false;
                 ResetFade();

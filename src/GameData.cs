@@ -179,6 +179,7 @@ public static class GameData
     /// <summary>Works out what the owned equipment items and the biome items collected produce per second, and the prestige cost that follows it.</summary>
     public static void updatePPS()
     {
+        PickSyncController.ClearPPSCache();
         double pps = 0d;
         foreach (PPSEquipmentData equipment in Fentetix.ScriptableSingleton<PPSEquipmentManagerData>.Instance.ppsEquipmentDataCollection)
             foreach (PPSItem item in equipment.ppsEquipments)

@@ -63,8 +63,8 @@ public class GasCompressor : Ability
     public override bool ActivateAbility(bool force = false)
     {
         // The gas check comes before base.ActivateAbility, so a use with no gas raises a failure
-        // and returns false without reaching the base call. The force argument is not passed to
-        // the base call or used here, so it cannot bypass either check.
+        // and returns false without reaching the base call. Force is passed to the base call only,
+        // so it cannot bypass the gas check.
         if (GasController.instance.HasGasPresent() == false)
         {
             RaiseFailureEvent("ABILITY/NO_GAS_PRESENT");
@@ -73,7 +73,7 @@ public class GasCompressor : Ability
 
         // Fill and reward only change after the base call accepts the use. A rejected activation
         // leaves the tank untouched.
-        bool abilityActive = base.ActivateAbility();
+        bool abilityActive = base.ActivateAbility(force);
         if (!abilityActive)
             return false;
 

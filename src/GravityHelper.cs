@@ -13,8 +13,7 @@ public class GravityHelper : MonoBehaviour
 
     public void ResetGravity()
     {
-        // UpdateGravity isn't called here, so the reset value takes effect only on the next
-        // update.
         GameData.CurrentPickaxeGravity = 9.8f;
+        GameData.UpdateGravity();
     }
 }

@@ -137,8 +137,8 @@ public class LeaderboardHelper : MonoBehaviour
     {
         while (CurrentQueue.Count > 0)
         {
-            // This waits only one frame, then goes on even while a request is still open.
-            if (IsRequestInProgress)
+            // Waits frame by frame until the open request has answered.
+            while (IsRequestInProgress)
             {
                 yield return null;
             }

@@ -54,6 +54,12 @@ public class MaterialColorHelper : MonoBehaviour
         }
     }
 
+    private void OnDisable()
+    {
+        // A flash stopped by the disable must not block the flashes after it.
+        isChanging = false;
+    }
+
     public void ChangeColorForFrame()
     {
         // Skips the call while a flash is running so that flash still ends on DefaultColor.

@@ -63,7 +63,10 @@ public class MaterialTextureHelper : MonoBehaviour
     public void ChangeTextureOfMaterialForSecondsRandom(float seconds)
     {
         Texture randomTextureToUse = TexturesToUse[Random.Range(0, TexturesToUse.Count)];
-        StartCoroutine(delayChangeTexture(randomTextureToUse));
+        if (!isChanging)
+        {
+            StartCoroutine(delayChangeTexture(randomTextureToUse));
+        }
     }
 
     public void ChangeTextureOfMaterialRandom()

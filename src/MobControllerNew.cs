@@ -68,9 +68,9 @@ public class MobControllerNew : MonoBehaviour
     {
         UnityEngine.Vector3[] corners = new UnityEngine.Vector3[4];
         TapClickArea.rectTransform.GetWorldCorners(corners);
-        // The vertical offset adds the absolute value of the bottom corner to half the absolute
-        // value of the top corner, giving the half-height of the spawn band.
-        float yMobOffset = Mathf.Abs(corners[0].y) + Mathf.Abs(corners[1].y) / 2;
+        // The vertical offset is half the sum of the absolute bottom and top corners, the
+        // half-height of the spawn band.
+        float yMobOffset = (Mathf.Abs(corners[0].y) + Mathf.Abs(corners[1].y)) / 2;
         float xSideScreen = corners[0].x;
         // In landscape with a boss present the left spawn edge moves to the camera's left screen
         // edge instead of the tap area's edge.

@@ -42,8 +42,7 @@ public class MobDiscoveryAbility : Ability
 
     public override bool ActivateAbility(bool force = false)
     {
-        // The force argument is not passed on, so base activation always runs with its default.
-        bool toReturn = base.ActivateAbility();
+        bool toReturn = base.ActivateAbility(force);
         if(toReturn)
         {
             RollRandomMob();
@@ -77,6 +76,7 @@ public class MobDiscoveryAbility : Ability
         // roll drops to 1, so the second mob wins.
         for(int i = 0; i < 3; i++)
         {
+            _mobDataToSummon = null;
             roll = ResourceManager.rand.Next(0, (totalWeight));
             foreach (MobData currentMD in _mobsToCheck)
             {
@@ -92,8 +92,7 @@ public class MobDiscoveryAbility : Ability
                 }
             }
 
-            // _mobDataToSummon keeps the last pick, so a round that finds nothing removes the
-            // earlier pick again rather than skipping.
+            // A round that finds nothing removes nothing.
             if (_mobDataToSummon != null)
             {
                 _mobsToCheck.Remove(_mobDataToSummon);
@@ -101,8 +100,7 @@ public class MobDiscoveryAbility : Ability
             }
         }
         
-        // The AdditionalMob value for the current level is read here but the summon below uses a
-        // fixed quantity.
+        // Each drawn mob is summoned as many times as the AdditionalMob value of the current level.
         int currentLevel = GetCalculatedLevel();
         int additionalMobToCount = 0;
         foreach (KeyValuePair<AbilityStatType, float> pair in GetAbilityLevelStructForLevel(currentLevel).AbilityStat)
@@ -110,9 +108,7 @@ public class MobDiscoveryAbility : Ability
             if (pair.Key == AbilityStatType.AdditionalMob) additionalMobToCount = (int)pair.Value;
         }
 
-        // Only the first drawn type is summoned; this throws if no mob was drawn, such as when
-        // every weight is zero.
-        StartEffectForMob(_mobsToSummonTypes[0], 5);
+        foreach (MobType mobType in _mobsToSummonTypes) StartEffectForMob(mobType, additionalMobToCount);
         return;
 
     }

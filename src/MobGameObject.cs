@@ -413,13 +413,8 @@ public class MobGameObject : MonoBehaviour {
                             continue;
                         }
                     }
-                    // Zeroes the bonus for this and every later entry, since additionalDrop is not
-                    // restored.
-                    if (entry.SkipSnowballDropAdder)
-                        additionalDrop = 0;
-
-                    // random calcs
-                    int blocksToAward = UnityEngine.Random.Range(entry.NumberRange.Min, entry.NumberRange.Max) + additionalDrop;
+                    // random calcs; an entry that skips the bonus leaves it for the entries after it
+                    int blocksToAward = UnityEngine.Random.Range(entry.NumberRange.Min, entry.NumberRange.Max) + (entry.SkipSnowballDropAdder ? 0 : additionalDrop);
 
                     numberOfBlocks = MobControllerNew.AwardBlocksFromMob(entry.BlockIndexToUse, blocksToAward,entry.SkipMobDropAdder);
 

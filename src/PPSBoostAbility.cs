@@ -64,7 +64,7 @@ public class PPSBoostAbility : Ability
     public override bool ActivateAbility(bool force = false)
     {
 
-        bool toReturn = base.ActivateAbility();
+        bool toReturn = base.ActivateAbility(force);
         if(toReturn)
         {
             int currentLevel = GetCalculatedLevel();

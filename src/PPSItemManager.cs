@@ -136,8 +136,9 @@ public class PPSItemManager : M8.SingletonBehaviour<PPSItemManager> {
                 foreach (KeyValuePair<string, int> ppsItemPair in GameData.ppsItemLevels) {
                     PPSItem currentPPSItem = M8.SingletonBehaviour<PPSItemManager>.instance.GetPPSItemForId(ppsItemPair.Key);
 
-		    // Items with no biome data are skipped, so they never shape the granted level.
-		    if (currentPPSItem.biomeData != null && !currentPPSItem.biomeData.IsPrestigeBiome) {
+		    // Ids no longer in the catalog and items with no biome data are skipped, so they never
+		    // shape the granted level.
+		    if (currentPPSItem != null && currentPPSItem.biomeData != null && !currentPPSItem.biomeData.IsPrestigeBiome) {
 			if (currentPPSItem.isArmor || currentPPSItem.isWeapon) {
 			    if (!equipTable.ContainsKey(currentPPSItem.parentPPSEquipment.ppsEquipment)) {
 				equipTable[currentPPSItem.parentPPSEquipment.ppsEquipment] = ppsItemPair.Value;

@@ -79,8 +79,8 @@ public class PPSItemManagerData : ScriptableSingleton<PPSItemManagerData>
         foreach (PPSItem item in ppsItemCollection)
         {
             bool containsKey = allPPSItems.ContainsKey(item.itemId);
-            // Dictionary.Add throws on a duplicate itemId, so two assets sharing an id stop the
-            // rebuild partway through.
+            // A second asset with an id already listed is skipped, so the rebuild goes on.
+            if (containsKey) continue;
             allPPSItems.Add(item.itemId, item);
             
             // Items with a null or empty category are left out of the tag dictionary rather than

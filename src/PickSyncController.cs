@@ -267,6 +267,15 @@ public class PickSyncController
         return relCost;
     }
 
+    /// <summary>
+    /// Drops the cached PPS totals, so the next price follows the item levels as they are now.
+    /// </summary>
+    public static void ClearPPSCache()
+    {
+        PrestigePPSDict.Clear();
+        BiomePPSDict.Clear();
+    }
+
     public static double TotalPPSForPrestige(int prestigeLevel)
     {
         if (prestigeLevel == 0)
@@ -280,8 +289,8 @@ public class PickSyncController
                 PrestigePPSDict[1] = TotalAccumulatedPPSForBiome(Biomes.TheEnd);
             }
             // Each prestige level costs a multiple of the level 1 value. Level 1 is the full
-            // TheEnd total, so level 3 is three times it. Cached values are never cleared in this
-            // class, so later item level changes don't alter them.
+            // TheEnd total, so level 3 is three times it. The cache is cleared by ClearPPSCache
+            // whenever item levels change.
             PrestigePPSDict[prestigeLevel] = PrestigePPSDict[1] * prestigeLevel;
         }
         return PrestigePPSDict[prestigeLevel];
@@ -289,7 +298,7 @@ public class PickSyncController
 
     public static double TotalAccumulatedPPSForBiome(Biomes biome)
     {
-        // The result is cached per biome on first request and reused after that.
+        // The result is cached per biome until ClearPPSCache runs.
         if (!BiomePPSDict.ContainsKey(biome))
         {
             double num = 0;

@@ -56,6 +56,10 @@ public class PickaxeGlowScript : MonoBehaviour
 		colorGlow = PickaxeController.GetGlowColor(PickaxeController.ActivePickaxe);
 		SetTextureColorGlow(colorGlow);
 		glowEnabled = PickaxeController.HasGlow(PickaxeController.ActivePickaxe);
+		if (!glowEnabled)
+		{
+			SetTextureFloatStrength(0f);
+		}
 	}
 
 	private void Update()

@@ -73,6 +73,7 @@ public static class SocialEvent
         screenshot.Apply();
 
         yield return new UnityEngine.WaitForEndOfFrame();
+        UnityEngine.Object.Destroy(screenshot);
     }
 
     public static string shareCaption()
@@ -91,8 +92,8 @@ public static class SocialEvent
         {
             URLController.OpenURL(Address
                                     + "?text=" + UnityEngine.WWW.EscapeURL(shareCaption())
-                                    + "&amp;related=" + UnityEngine.WWW.EscapeURL("ExampleGameAccount")
-                                    + "&amp;lang=" + UnityEngine.WWW.EscapeURL("en"));
+                                    + "&related=" + UnityEngine.WWW.EscapeURL("ExampleGameAccount")
+                                    + "&lang=" + UnityEngine.WWW.EscapeURL("en"));
         }
         else if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
         {

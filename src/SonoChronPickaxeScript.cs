@@ -27,7 +27,7 @@ public class SonoChronPickaxeScript : MonoBehaviour
             if (BossControllerNew.bossSummonTimerRemaining > 0)
             {
                 UIChestDiscover.Instance.Show();
-                BossControllerNew.SetTimer(BossControllerNew.bossSummonTimerRemaining - 3600);
+                BossControllerNew.SetTimer(BossControllerNew.bossSummonTimerRemaining - SecondsToReduceBossTimer);
                 if(UIChestDiscover.Instance.reloadEffect != null)
                 {
                     // Turning the effect off first makes the following SetActive(true) re-enable

@@ -11,7 +11,6 @@ public static class TextController {
 	
 	public static byte[] GetBytes(string givenString)
 	{
-		// Characters outside ASCII become '?', so this does not round-trip with GetUTF8String.
-		return Encoding.ASCII.GetBytes(givenString);
+		return Encoding.UTF8.GetBytes(givenString);
 	}
 }

@@ -147,6 +147,11 @@ public class UIAbilityScreen : UIScreenManager.UIScreen
     {
         base.OnDestroy();
         UIScreenManager.Instance.OnScreenChange -= OnScreenChange;
+        AbilityController.OnAbilitySlotChange -= AbilityController_OnAbilitySlotChange;
+        AbilityController.OnAbilityChange -= AbilityController_OnAbilityChange;
+        AbilityController.OnAbilityControllerDeserialize -= AbilityControllerDeserialize;
+        SaveSystem.LoadCompletedEvent -= CheckAbilityUnlock;
+        GUIextensions.ScreenRescaled -= OnScreenRescale;
 
         s_instances.Remove( this );
 

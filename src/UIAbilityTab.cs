@@ -34,9 +34,9 @@ public class UIAbilityTab : UISubcanvas
     {
         base.FirstActivate();
 
-		// The pool is sized to the total number of abilities, since each one appears in the
-		// equipped row or in the scroll view.
-		int abilityButtonMaxPoolCount = AbilityController.AbilityCollection.Values.Count;
+		// The pool holds a button per slot and one per ability, since an ability not in a slot
+		// appears in the scroll view and a slot may be empty or locked.
+		int abilityButtonMaxPoolCount = AbilityController.AbilityCollection.Values.Count + AbilityController.AbilitiesEquipped.Length;
 		M8.PoolController.CreatePool("UIAbilityButton").AddType(abilityButtonPrototype.transform, abilityButtonMaxPoolCount, abilityButtonMaxPoolCount);
 		
         // One button per equipped slot, locked or not; UpdateView later hides the buttons for
@@ -242,7 +242,7 @@ public class UIAbilityTab : UISubcanvas
         {
             foreach (var button in m_equippedButtons)
             {
-                if ( button.targetAbility == null )
+                if ( button.targetAbility == null && m_equippedButtons.IndexOf( button ) < AbilityController.CurrentAbilitySlotsUnlocked )
                 {
                     return button;
                 }

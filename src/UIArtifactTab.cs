@@ -36,8 +36,8 @@ public class UIArtifactTab : UISubcanvas
         if ( !m_init )
 		{
 			var pool = M8.PoolController.CreatePool("ArtifactWidget");
-			// The pool holds 20 widgets, while the list keeps spawning one per artifact.
-			pool.AddType(widgetPrototype.transform, 20, 20); //this is pretty arbitrary... Hopefully we don't hit 20
+			// The pool starts with 20 widgets and grows to one per artifact a player can own.
+			pool.AddType(widgetPrototype.transform, 20, ArtifactController.MAX_ARTIFACT_COUNT);
 			m_init = true;
 		}
 

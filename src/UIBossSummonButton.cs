@@ -18,9 +18,8 @@ public class UIBossSummonButton : MonoBehaviour
     {
         BossControllerNew.OnBossReady += BossControllerNew_OnBossReady;
         BossControllerNew.OnBossStart += BossControllerNew_OnBossStart;
-        // The load-completed event reuses the boss-ready handler, so the button is forced visible
-        // after every load without checking BossIsReady().
-        SaveSystem.LoadCompletedEvent += BossControllerNew_OnBossReady;
+        // After every load the button follows BossIsReady() again.
+        SaveSystem.LoadCompletedEvent += UpdateView;
         UpdateView();
     }
 
@@ -37,7 +36,7 @@ public class UIBossSummonButton : MonoBehaviour
     {
         BossControllerNew.OnBossReady -= BossControllerNew_OnBossReady;
         BossControllerNew.OnBossStart -= BossControllerNew_OnBossStart;
-        SaveSystem.LoadCompletedEvent -= BossControllerNew_OnBossReady;
+        SaveSystem.LoadCompletedEvent -= UpdateView;
     }
 
     public void UpdateView()

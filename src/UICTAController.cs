@@ -119,6 +119,7 @@ public class UICTAController : MonoBehaviour
     private void OnDestroy()
     {
         TimerController.StopAndUnsubscribe(CTATIMERNAME, CheckForCTAs);
+        GUIextensions.ScreenRescaled -= FixCTAParent;
     }
     
     private void FixCTAParent()
@@ -294,9 +295,8 @@ public class UICTAController : MonoBehaviour
                     ? GameBalance.gameBalance.CTASuspendMap[CTAData[cta].currentSnoozeMapIndex]
                     : GameBalance.gameBalance.CTASuspendMap[0];
 
-                // Use "|dayOfTheYear - snoozeOffsetDay|" so it works when we are on a day of year
-                // less than the snooze instance, such as 01/01 compared to 12/12
-                if (Mathf.Abs(UnbiasedTime.Instance.UtcNow().DayOfYear - CTAData[cta].lastSnoozeDayOfTheYear) < suspendMapOffset)
+                // Days since the snooze wrap at the year's end, so 01/01 is 20 days after 12/12
+                if ((UnbiasedTime.Instance.UtcNow().DayOfYear - CTAData[cta].lastSnoozeDayOfTheYear + 365) % 365 < suspendMapOffset)
                 {
                     snoozePeriodEnded = false;
                 }

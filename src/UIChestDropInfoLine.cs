@@ -167,7 +167,7 @@ public class UIChestDropInfoLine : MonoBehaviour {
     }
     private void SetForRange(int min, int max, string predicate = "") {
         //check for 0
-        bool isHidden = (min == 0 && max == 0) || min == max;
+        bool isHidden = (min == 0 && max == 0) || (min == max && max < 0);
         if (!isHidden != gameObject.activeSelf) {
             gameObject.SetActive(!isHidden);
         }
@@ -195,6 +195,7 @@ public class UIChestDropInfoLine : MonoBehaviour {
             DisableView();
             return;
         }
+        gameObject.SetActive(true);
 
         string chanceColor = string.Empty;
         switch (chance) {

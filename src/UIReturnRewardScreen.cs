@@ -102,6 +102,9 @@ public class UIReturnRewardScreen : MonoBehaviour
     void OnDestroy()
     {
         RewardGUIActive = false;
+        AdsController.AdCompletedEvent -= OnAdSuccess;
+        AdsController.AdFailedEvent -= OnAdFail;
+        AdsController.AdClosedEvent -= KillClickBlock;
     }
 
     private void SetReward(int seconds, Biomes idleRewardBiome)
@@ -121,7 +124,7 @@ public class UIReturnRewardScreen : MonoBehaviour
         //Start Spin Delay (when applicable)
         if (GameData.accountSyncedFB && !PFCloudSave.PFLoadSkipped)
         {
-            GameLogic.Instance.StartCoroutine(SpinDelayForCloudLoading());
+            CloudSpinRoutine = StartCoroutine(SpinDelayForCloudLoading());
         }
         //Skip Delay
         else
@@ -405,6 +408,7 @@ public class UIReturnRewardScreen : MonoBehaviour
 
         //Tween root content in
         ContentRootCG.alpha = 1;
+        adButton.SetActive(true);
         // A subscription doubles the reward by itself and hides the ad button.
         if (SubscriptionIAPController.IsSubscribed || SubscriptionIAPController.LastSaveSubscribed)
         {

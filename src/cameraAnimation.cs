@@ -137,7 +137,7 @@ public class cameraAnimation : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        camTransform.rotation = new Quaternion(0, 0, 0, 0);
+        camTransform.rotation = Quaternion.identity;
     }
 
     private void UpdateMainCamera()

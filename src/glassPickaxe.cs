@@ -50,8 +50,8 @@ public class glassPickaxe : MonoBehaviour
         mainmodule.gravityModifierMultiplier = GameData.CurrentGravity / 9.8f;
 
         // Captured before the swap on every Active event so that restorePickaxeTexture can put it
-        // back.
-        defaultGlassTexture = defaultGlassMaterial.mainTexture;
+        // back; the broken texture still shown from the last power is not taken as the default.
+        if (defaultGlassMaterial.mainTexture != glassBreakTexture) defaultGlassTexture = defaultGlassMaterial.mainTexture;
         AudioManager.Play(rumbleAudio);
 
         // Timeline: the rumble starts at 0 s, the shake at 0.5 s and the glass breaks at 2.0 s.

@@ -117,6 +117,8 @@ namespace Game.Tests
             GameObject indicator = Object.FindObjectOfType<UIBossReadyIndicator>().targetGameObject;
             BossControllerNew.SetTimer(60);
             Assert.False(button.displayRoot.activeSelf);
+            SaveSystem.LoadCompleted(); // a load finishing while no boss is ready
+            Assert.False(button.displayRoot.activeSelf);
 
             // Pressed before the boss is ready: nothing is summoned.
             button.OnButtonPress();
@@ -193,6 +195,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "first", "half" }, fired);
             health.DecrementBossHealth(80);
             health.DecrementBossHealth(10);
+            health.HitBossThruInvuln(10);
             StandInPlayer.Tick(0.01f);
             ChestController.OnChestOpened -= onOpened;
 

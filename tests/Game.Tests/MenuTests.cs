@@ -91,11 +91,12 @@ namespace Game.Tests
         [Fact]
         public void TrashAllConfirmedKeepsTheLockedAndEquippedAndAWidgetEquipsAndLocks()
         {
-            for (int i = 0; i < 3; i++)
+            // More than twenty, each with its widget.
+            for (int i = 0; i < 23; i++)
                 ArtifactController.instance.AddNewArtifact(ArtifactController.instance.GenerateNewArtifact(2));
             UIArtifactTab tab = ProgressionTests.MenuTab<UIArtifactTab>();
             UIArtifactWidget[] widgets = tab.artifactLayout.GetComponentsInChildren<UIArtifactWidget>();
-            Assert.Equal(3, widgets.Length);
+            Assert.Equal(23, widgets.Length);
             widgets[0].OnEquipButton();
             Assert.Single(ArtifactController.instance.GetActiveArtifacts());
             Assert.True(widgets[0].equippedMarker.activeSelf);
@@ -104,7 +105,7 @@ namespace Game.Tests
 
             tab.WhenTrashAllButton();
             screens.GetActiveScreenComponent<UISimplePopup>().OnCancel();
-            Assert.Equal(3, ArtifactController.instance.GetAllArtifacts().Count);
+            Assert.Equal(23, ArtifactController.instance.GetAllArtifacts().Count);
             tab.WhenTrashAllButton();
             screens.GetActiveScreenComponent<UISimplePopup>().OnOkay();
             Assert.Equal(2, ArtifactController.instance.GetAllArtifacts().Count);

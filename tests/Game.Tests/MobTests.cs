@@ -408,20 +408,33 @@ namespace Game.Tests
             List<MobType> summoned = new List<MobType>();
             System.Action<GameObject> onSummoned = mob => summoned.Add(mob.GetComponent<MobGameObject>().MobDataToUse.MobType);
             MobControllerNew.OnMobSummoned += onSummoned;
+            var weights = MobControllerNew.GetAllMobData().Values.ToDictionary(d => d, d => (d.BaseMobWeight, d.BaseMobLuckWeight));
             try
             {
                 Assert.True(discovery.ActivateAbility());
                 StandInPlayer.Advance(2f);
+
+                // Level 1 summons one of each of the three drawn mobs, and a drawn mob always has weight.
+                Assert.Equal(3, summoned.Distinct().Count());
+                Assert.Equal(3, summoned.Count);
+                Assert.All(summoned, type => Assert.True(MobControllerNew.GetMobData(type).CurrentMobWeight > 0));
+
+                // With one mob weighted, the rounds after its draw find nothing.
+                UIScreenManager.Instance.BackToRoot(); // the first sightings' screen closed
+                MobControllerNew.ClearAllMobs();
+                MobType only = summoned[0];
+                foreach (MobData data in weights.Keys.Where(d => d.MobType != only))
+                    (data.BaseMobWeight, data.BaseMobLuckWeight) = (0, 0f);
+                summoned.Clear();
+                Assert.True(discovery.ActivateAbility());
+                StandInPlayer.Advance(2f);
+                Assert.Equal(new[] { only }, summoned);
             }
             finally
             {
                 MobControllerNew.OnMobSummoned -= onSummoned;
+                foreach (var weight in weights) (weight.Key.BaseMobWeight, weight.Key.BaseMobLuckWeight) = weight.Value;
             }
-
-            // Five of the one drawn mob, and a drawn mob always has weight.
-            Assert.Equal(5, summoned.Count);
-            Assert.Single(summoned.Distinct());
-            Assert.True(MobControllerNew.GetMobData(summoned[0]).CurrentMobWeight > 0);
         }
 
         [Fact]
