@@ -11,6 +11,7 @@ public class ItemCost
     public int baseCost;
     public int cost;
     public bool useScaledCurve;
+    private Action discountHandler;
 
     public ItemCost() { }
     public ItemCost(BlockIndex block, int newCost, bool useStoreDiscount = false, bool scaledCurve = true)
@@ -26,12 +27,12 @@ public class ItemCost
         cost = baseCost = newCost;
     }
     /// <summary>
-    /// The discount subscription is undone only here, and the static event keeps a reference to
-    /// this object while it is subscribed.
+    /// The discount subscription is undone only here; the static event holds this object only
+    /// weakly, so a cost no one keeps is collected and this runs.
     /// </summary>
     ~ItemCost()
     {
-        StatController.StoreDiscountUpdated -= UpdateCostWithDiscount;
+        StatController.StoreDiscountUpdated -= discountHandler;
     }
 
     /// <summary>
@@ -69,7 +70,9 @@ public class ItemCost
     {
         baseCost = newCost;
         UpdateCostWithDiscount();
-        StatController.StoreDiscountUpdated += UpdateCostWithDiscount;
+        WeakReference<ItemCost> self = new WeakReference<ItemCost>(this);
+        discountHandler = () => { ItemCost kept; if (self.TryGetTarget(out kept)) kept.UpdateCostWithDiscount(); };
+        StatController.StoreDiscountUpdated += discountHandler;
     }
 
     void UpdateCostWithDiscount()

@@ -81,13 +81,8 @@ public static class MobileSaveSystem
         }
 
         EncryptPrefs prefs = EncryptPrefs.CreateFromBytes(File.ReadAllBytes(file));
-        // From 7.9 the hash covers the live buff, so the saved buff is put in place before the check.
-        BuffStatusEffect liveBuff = BuffEventController.currentBuffStatusEffect;
-        if (prefs != null)
-            BuffEventController.currentBuffStatusEffect = prefs.buffStatusEffect;
         if (prefs == null || !EncryptPrefs.checkHash(prefs))
         {
-            BuffEventController.currentBuffStatusEffect = liveBuff;
             Debug.LogError("Save refused: " + (prefs == null ? "the file could not be read." : "its hash does not match."));
             Analytics.LogEvent(AnalyticsEvent.Error, new Dictionary<string, object>
             {
@@ -99,6 +94,7 @@ public static class MobileSaveSystem
             return;
         }
 
+        BuffEventController.currentBuffStatusEffect = prefs.buffStatusEffect;
         Apply(prefs);
         GameData.loadSucceeded = true;
     }

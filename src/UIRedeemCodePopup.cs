@@ -223,8 +223,8 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
 	{
 		m_serverCallOver = true;
 		
-		// On success the popup returns to root after 2.25 s; on failure after "X_X" has shown for
-		// 1.2 s.
+		// On success the popup returns to root after 2.25 s; on failure only "X_X" shows and the
+		// popup stays open.
 		if(success)
 		{
 			dotsText.text = ScriptLocalization.Get("UI_POPUP/NET_STATUS_SUCCESS");
@@ -235,7 +235,6 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
 		{
 			dotsText.text = "X_X";
 			yield return new WaitForSeconds(1.2f);
-			UIScreenManager.Instance.BackToRoot();
 		}
         
     }

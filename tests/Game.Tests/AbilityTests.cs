@@ -334,6 +334,12 @@ namespace Game.Tests
             screens.Show("StoreScreen");
             Assert.False(bar.abilityLayoutRootCanvas.enabled);
             Assert.False(bar.otherHideRootCanvas[0].enabled);
+
+            // A destroyed bar follows the slots no more.
+            Object.Destroy(bar.gameObject);
+            StandInPlayer.Tick(0.01f);
+            AbilityController.AddAbilitySlot(AbilityController.OriginSlot.RunicSubscription);
+            Assert.Equal(new[] { true, true, true, true, false }, bar.abilitybuttons.Select(b => b.gameObject.activeSelf));
         }
 
         // Mythical machines (issue 11/15)

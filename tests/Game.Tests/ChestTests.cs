@@ -176,12 +176,10 @@ namespace Game.Tests
             Assert.Equal(new[] { ChestDrops.DropType.Block, ChestDrops.DropType.RareBlock, ChestDrops.DropType.Ability, ChestDrops.DropType.Runic },
                 lines.Where(l => l.Value.gameObject.activeSelf).Select(l => l.Key));
 
-            // The iron chest drops pickaxes, and no runic as it is not free.
+            // The iron chest drops pickaxes (the row hidden for the free chest shows again), and no
+            // runic as it is not free.
             foreach (UIChestDropInfoLine line in lines.Values)
-            {
-                line.gameObject.SetActive(true);
                 line.UpdateView(ChestSize.iron);
-            }
             Assert.Equal(Chance(ResourceManager.chanceLow, UIDropChance.Low), lines[ChestDrops.DropType.Pickaxe].textComponent.text);
             Assert.Equal(new[] { ChestDrops.DropType.Block, ChestDrops.DropType.RareBlock, ChestDrops.DropType.Ability, ChestDrops.DropType.Pickaxe },
                 lines.Where(l => l.Value.gameObject.activeSelf).Select(l => l.Key));
@@ -192,6 +190,21 @@ namespace Game.Tests
             guarantee.UpdateView(ChestSize.iron);
             lines[ChestDrops.DropType.Pickaxe].UpdateMaybeViewBasedOnGuarantee(ChestSize.iron, guarantee);
             Assert.False(lines[ChestDrops.DropType.Pickaxe].gameObject.activeSelf);
+
+            // A size whose drops and rare blocks are fixed still shows its one quantity.
+            ChestDropData free = GameBalance.gameBalance.ChestDef.ChestDropsBySize[ChestSize.free];
+            (int drops, int rare) = (free.BLOCK_DROP_MAX, free.BLOCK_RARE_MAX);
+            (free.BLOCK_DROP_MAX, free.BLOCK_RARE_MAX) = (free.BLOCK_DROP_MIN, free.BLOCK_RARE_MIN);
+            try
+            {
+                lines[ChestDrops.DropType.RareBlock].UpdateView(ChestSize.free);
+                Assert.True(lines[ChestDrops.DropType.RareBlock].gameObject.activeSelf);
+                Assert.StartsWith("2-2 <color=#", lines[ChestDrops.DropType.RareBlock].textComponent.text);
+            }
+            finally
+            {
+                (free.BLOCK_DROP_MAX, free.BLOCK_RARE_MAX) = (drops, rare);
+            }
         }
 
         [Fact]

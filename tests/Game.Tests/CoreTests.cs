@@ -54,6 +54,27 @@ namespace Game.Tests
             Assert.Equal(200, new ItemCost(BlockIndex.Gold, 200).cost);
             StatController.RemoveStatModifier(Stat.StoreDiscount, StatAdderHelper.StatAdderHelperSources.Source1);
             Assert.Equal(200, cost.cost);
+
+            // Discounted costs no one keeps are let go.
+            int followers = DiscountFollowers();
+            ForgetDiscountedCosts(100);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.True(DiscountFollowers() < followers + 100);
+            GC.KeepAlive(cost);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static void ForgetDiscountedCosts(int count)
+        {
+            for (int i = 0; i < count; i++)
+                new ItemCost(BlockIndex.Gold, 200, true);
+        }
+
+        static int DiscountFollowers()
+        {
+            var handlers = (Delegate)typeof(StatController).GetField("StoreDiscountUpdated", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            return handlers == null ? 0 : handlers.GetInvocationList().Length;
         }
 
         [Fact]

@@ -180,6 +180,64 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MaterialTextureHelperPutsTheOriginalBackAfterTwoQuickRandomSwaps()
+        {
+            var helper = Add<MaterialTextureHelper>();
+            Texture original = new Texture2D(1, 1);
+            helper.MaterialToChangeTexture = new Material((Shader)null) { mainTexture = original };
+            helper.TexturesToUse.Add(new Texture2D(1, 1));
+            helper.TexturesToUse.Add(new Texture2D(1, 1));
+            helper.DelayInSeconds = 1f;
+            StandInPlayer.Tick(0.1f);
+
+            helper.ChangeTextureOfMaterialForSecondsRandom(1f);
+            Assert.NotSame(original, helper.MaterialToChangeTexture.mainTexture);
+            StandInPlayer.Advance(0.5f);
+            helper.ChangeTextureOfMaterialForSecondsRandom(1f);
+            StandInPlayer.Advance(1.5f);
+            Assert.Same(original, helper.MaterialToChangeTexture.mainTexture);
+        }
+
+        [Fact]
+        public void PickaxeGlowFollowsTheActivePickaxeAndStopsForOneWithoutGlow()
+        {
+            StartMining();
+            var levels = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt[])GameData.pickaxeLevels.Clone();
+            var unlocked = (CodeStage.AntiCheat.ObscuredTypes.ObscuredBool[])GameData.pickaxesUnlocked.Clone();
+            try
+            {
+                PickaxeController.UnlockPickaxe(Pickaxe.Stone, true);
+                GameData.pickaxeLevels[(int)Pickaxe.Wood] = PickaxeController.GlowLevels + 1;
+                PickaxeController.SwitchPickaxe(Pickaxe.Wood);
+                var glow = Add<PickaxeGlowScript>();
+                var renderer = glow.gameObject.AddComponent<MeshRenderer>();
+                renderer.sharedMaterial = new Material((Shader)null);
+                typeof(PickaxeGlowScript).GetField("baseRenderers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(glow, new Renderer[] { renderer });
+                StandInPlayer.Advance(0.5f);
+                Assert.True(renderer.sharedMaterial.GetFloat("_MKGlowTexStrength") > 0f);
+
+                PickaxeController.SwitchPickaxe(Pickaxe.Stone);
+                StandInPlayer.Advance(0.5f);
+                Assert.Equal(0f, renderer.sharedMaterial.GetFloat("_MKGlowTexStrength"));
+            }
+            finally
+            {
+                (GameData.pickaxeLevels, GameData.pickaxesUnlocked) = (levels, unlocked);
+                PickaxeController.SwitchPickaxe(Pickaxe.Wood);
+            }
+        }
+
+        [Fact]
+        public void GravityHelperSetsThePickaxeGravityAndItsResetTakesEffectAtOnce()
+        {
+            var helper = Add<GravityHelper>();
+            helper.SetGravity(4.9f);
+            Assert.Equal(GameData.CurrentBiomeGravity / 2f, GameData.CurrentGravity);
+            helper.ResetGravity();
+            Assert.Equal(GameData.CurrentBiomeGravity, GameData.CurrentGravity);
+        }
+
+        [Fact]
         public void InputMouseHelperAnswersTheKeyOnlyWhenAskedTo()
         {
             var helper = Add<InputMouseHelper>();

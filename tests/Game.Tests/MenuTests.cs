@@ -235,6 +235,13 @@ namespace Game.Tests
             StandInPlayer.Advance(1.05f);
             Assert.Null(BuffEventController.currentBuffStatusEffect);
             Assert.Equal("", countdown.timerCountdownText.text);
+
+            // A destroyed countdown hears no more of the buffs.
+            Object.Destroy(countdownObject);
+            StandInPlayer.Tick(0.01f);
+            EventController.ACTIVE_SEASON = SpecialEvent.Buff;
+            BuffEventController.instance.SetBuffEffect(luck);
+            Assert.Equal("", countdown.timerCountdownText.text);
         }
     }
 }

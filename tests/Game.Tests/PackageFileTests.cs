@@ -347,10 +347,22 @@ namespace Game.Tests
             CameraEffect.Instance.SetPaperEffect(true);
             Assert.False(main.PaperCameraScript.enabled);
 
+            // Turned off and on again, the overlay still hands back to the main camera.
+            overlay.gameObject.SetActive(false);
+            overlay.gameObject.SetActive(true);
             Object.Destroy(overlay.gameObject);
             StandInPlayer.Tick(0.1f);
             Assert.Same(main, CameraEffect.Instance);
             Assert.True(main.PaperCameraScript.enabled);
+
+            // Black and white asked again while it runs: the first run no longer turns it off early.
+            main.BlackAndWhite(0.1f, 1f, 0.1f);
+            StandInPlayer.Advance(0.6f);
+            main.BlackAndWhite(0.1f, 1f, 0.1f);
+            StandInPlayer.Advance(0.9f);
+            Assert.True(main.GrayScaleScript.enabled);
+            StandInPlayer.Advance(0.5f);
+            Assert.False(main.GrayScaleScript.enabled);
         }
 
         [Fact]
@@ -395,6 +407,12 @@ namespace Game.Tests
                 StandInPlayer.Advance(0.6f);
                 Assert.Equal(0f, fade.cGroup.alpha);
                 Assert.False(fade.loadingTextCanvas.gameObject.activeSelf);
+
+                // The fades are over: a second load animates again.
+                fade.LoadWithAnimation(() => runs++);
+                Assert.Equal(1, runs);
+                StandInPlayer.Advance(0.6f);
+                Assert.Equal(2, runs);
             }
             finally
             {

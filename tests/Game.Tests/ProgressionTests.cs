@@ -182,6 +182,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FromPrestigeFiveAPrestigeBiomesFirstUnlockPassesOverGearNoLongerSold()
+        {
+            StartMining();
+            PrestigeController.Level = 5;
+            for (Biomes biome = Biomes.Desert; biome <= Biomes.TheEnd; biome++) GameData.biomesUnlocked[(int)biome] = true;
+            GameData.ppsItemLevels["retiredHelmet"] = 4;
+
+            Assert.True(BiomeController.UnlockBiome(Biomes.Void));
+            Assert.True(GameData.ppsItemLevels.ContainsKey("voidHelmet"));
+        }
+
+        [Fact]
         public void BiomeSelectListsMainBiomesPrestigeOnesAfterAPrestigeAndSwitches()
         {
             StartMining();

@@ -170,6 +170,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASaveWrittenDuringABuffLoadsOnceTheBuffHasEnded()
+        {
+            StartMining();
+            try
+            {
+                EventController.ACTIVE_SEASON = SpecialEvent.Buff;
+                BuffEventController.instance.SetBuffEffect(BuffEventControllerData.Instance.weightedStatusEffects[1]);
+                GameData.currentPicks = 77;
+                QuitAndForget();
+                EventController.ACTIVE_SEASON = SpecialEvent.None;
+                BuffEventController.currentBuffStatusEffect = null;
+
+                StartMining();
+                Assert.True(GameData.loadSucceeded);
+                Assert.Equal(77, GameData.currentPicks);
+            }
+            finally
+            {
+                EventController.ACTIVE_SEASON = SpecialEvent.None;
+                BuffEventController.currentBuffStatusEffect = null;
+                StatController.RemoveAllStatModifiersForOrigin(StatAdderHelper.StatAdderHelperSources.BuffStat);
+            }
+        }
+
+        [Fact]
         public void JsonRoundTripGivesTheSameValuesAndBadBytesGiveNull()
         {
             StartMining();
@@ -257,6 +282,25 @@ namespace Game.Tests
             int seconds = (int)Math.Round(picks / GameData.rawPPS);
             Assert.InRange(seconds, 3600, 3602);
             AssertBlocksFor(seconds, 1, blocksAdded);
+        }
+
+        [Fact]
+        public void ComingBackWithoutASubscriptionTheAdButtonShowsAndItsAdDoublesTheReward()
+        {
+            PlayAndLeave(3600, false);
+            StartMining();
+            TimerController.Stop("IdleIncome");
+            IronSource.StandIn.MakeRewardedVideoReady();
+            double picksBefore = GameData.currentPicks;
+            StandInPlayer.Advance(3f);
+            UIReturnRewardScreen screen = UnityEngine.Object.FindObjectOfType<UIReturnRewardScreen>();
+            Assert.True(screen.adButton.activeSelf);
+
+            screen.OnAdButtonClick();
+            IronSource.StandIn.CompleteRewardedVideo();
+            StandInPlayer.Advance(3f);
+            Assert.False(UIReturnRewardScreen.RewardGUIActive);
+            Assert.InRange((int)Math.Round((GameData.currentPicks - picksBefore) / GameData.rawPPS), 7200, 7204);
         }
 
         [Fact]

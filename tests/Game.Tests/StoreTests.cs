@@ -84,6 +84,11 @@ namespace Game.Tests
             Assert.True(biomePPS > 0);
             Assert.Equal(biomePPS * 86000d / 2880d, PickSyncController.GetBlockCost(), 6);
             Assert.Equal((int)GameBalance.gameBalance.pickSyncBlocksPerChest, PickSyncController.GetPickSinkBlocksForChest());
+
+            // A level of the biome's gear raises the price in the same session.
+            double price = PickSyncController.GetBlockCost();
+            PPSItemManager.IncrementItem("desertHelmet");
+            Assert.True(PickSyncController.GetBlockCost() > price);
         }
 
         static void EmptyTheStore()

@@ -275,6 +275,12 @@ namespace Game.Tests
 
             PickaxeGO_Controller.setActivePickaxe(Pickaxe.Retro, true, false, false);
             Assert.True(crusher.enabled);
+
+            // A destroyed child hears no more of the pitch.
+            Object.Destroy(child);
+            StandInPlayer.Tick(0.01f);
+            AudioManager.SetPitch(0.8f);
+            Assert.Equal(0.5f, source.pitch);
         }
 
         [Fact]
