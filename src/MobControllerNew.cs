@@ -165,8 +165,8 @@ public class MobControllerNew : MonoBehaviour
         bool chestClosed = false;
         foreach (var chest in M8.SingletonBehaviour<ChestController>.instance.chests)
         {
-            // A chest only counts towards allChestsOpened when it is not closed; any closed chest
-            // makes that flag false.
+            // A closed slot holds no chest (its chest was opened); any slot still holding a chest
+            // makes allChestsOpened false.
             if (chest.chestState == ChestState.closed) chestClosed = true;
             else if (chest.chestState != ChestState.closed) { allChestsOpened = false; }
         }
@@ -175,9 +175,7 @@ public class MobControllerNew : MonoBehaviour
         if (!chestClosed) return false; //don't summon mob
 
         double chestMobRollChance = GameBalance.gameBalance.chestMobChance + (StatController.CalculatedStats[Stat.ChestMobSpawn] / 100);
-        // The chance is multiplied by 6 when every chest is open, which in this loop can only hold
-        // alongside a closed chest if the collection is empty, where the earlier return already
-        // applies.
+        // The chance is multiplied by 6 when every slot is closed, no chest waiting in any.
         if (allChestsOpened) chestMobRollChance *= 6;
         if (ResourceManager.rand.NextDouble() <= chestMobRollChance)
         {
