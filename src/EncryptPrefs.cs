@@ -1521,7 +1521,7 @@ public class EncryptPrefs {
     }
 
     public static bool IsOlderThanV34(string SaveVersion) {
-        return IsOlderThanV3(SaveVersion) || SaveVersion == "3.0" || SaveVersion == "3.1";
+        return IsOlderThanV3(SaveVersion) || SaveVersion == "3.0" || SaveVersion == "3.1" || SaveVersion == "3.2" || SaveVersion == "3.3";
     }
 
     public static bool IsOlderThanV35(string SaveVersion) {
