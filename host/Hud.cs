@@ -1,4 +1,4 @@
-// The HUD (issue 32), as the scene holds it: built inactive, then woken with its fields set once the save is loaded.
+// The HUD, as the scene holds it: built inactive, then woken with its fields set once the save is loaded.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The player menu (issue 31): the PlayerEquipMenu window with its tabs, and the settings window.
+// The player menu: the PlayerEquipMenu window with its tabs, and the settings window.
 using UnityEngine;
 
 public static partial class Program

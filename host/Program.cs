@@ -61,7 +61,7 @@ public static partial class Program
         new GameObject("GasController").AddComponent<GasController>();
         new GameObject("TeamManager").AddComponent<TeamManager>();
         new GameObject("UIImagePulse").AddComponent<UIImagePulse>().pulseImage = new GameObject("Pulse").AddComponent<UnityEngine.UI.Image>();
-        // Mobs (issue 10): the main HUD, the flying block icons and the canvas register themselves; the mob controller is a scene object.
+        // Mobs: the main HUD, the flying block icons and the canvas register themselves; the mob controller is a scene object.
         new GameObject("mainGUI").AddComponent<mainGUI>();
         new GameObject("UIInventoryPop", typeof(RectTransform)).AddComponent<UIInventoryPop>();
         UIMainCanvas canvas = new GameObject("UIMainCanvas", typeof(RectTransform)).AddComponent<UIMainCanvas>();

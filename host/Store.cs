@@ -1,4 +1,4 @@
-// The store screen and the screens and popups the game shows by name (issue 33), as their assets hold them.
+// The store screen and the screens and popups the game shows by name, as their assets hold them.
 using I2.Loc;
 using TMPro;
 using UnityEngine;

@@ -476,11 +476,11 @@ public class Ability
         return new AbilityLevelStruct(stats, row.AmountToUpgrade);
     }
 
-    // Gas compressor (issue 15)
+    // Gas compressor
     /// <summary>The gas block a progress-bar ability's tank is being filled with.</summary>
     public BlockIndex currentBlockFilledWith;
 
-    // save (issue 16)
+    // save
     /// <summary>True while a gas compressor's tank holds compressed gas (saved).</summary>
     public bool HasGasCompressed;
 }

@@ -60,12 +60,12 @@ public static class AbilityController
         beast.HideInUIUntilOwned = true;
         abilities.Add(beast.CurrentAbility, beast);
         // The anvil (lightning strike), bucket and gas compressor abilities: the save keeps their
-        // stack level, bucket state and tank (issue 16). Their level tables come with their own
-        // issues; until then they have no cooldown and stay hidden until owned.
+        // stack level, bucket state and tank. They have no level tables, so they have no cooldown and
+        // stay hidden until owned.
         Ability lightning = new Ability(0, AbilityType.LightningStrike);
         Ability bucket = new BucketAbility(0, AbilityType.Bucket);
         Ability gas = new GasCompressor(0, AbilityType.GasCompressor);
-        // The legendary mob discovery ability (issue 10).
+        // The legendary mob discovery ability.
         Ability mobDiscovery = new MobDiscoveryAbility(0, AbilityType.MobDiscovery);
         // The enchant spell: the broken blocks' pieces read whether it is in use (BlockBreakEffect).
         Ability enchant = new EnchantSpell(0, AbilityType.EnchantSpell);
@@ -269,7 +269,7 @@ public static class AbilityController
         return true;
     }
 
-    // Mythical machines (issue 15)
+    // Mythical machines
     /// <summary>True when an equipped ability in an unlocked slot is cooling down.</summary>
     public static bool AnyAbilityOnCooldown()
     {
@@ -294,7 +294,7 @@ public static class AbilityController
         return slots;
     }
 
-    // save (issue 16)
+    // save
     /// <summary>
     /// The saved abilities' progress, special slots, bucket state and artifact slots as one string,
     /// for the save hash.

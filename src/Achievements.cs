@@ -34,7 +34,7 @@ public static class Achievements
         }
     }
 
-    // Mobs (issue 10)
+    // Mobs
     /// <summary>Achievements that unlock when a count reaches their goal.</summary>
     public enum SpecialAchievementEvent
     {
@@ -53,7 +53,7 @@ public static class Achievements
         Debug.Log("Achievements: " + achievement + " at " + count);
     }
 
-    // World effects (issue 5)
+    // World effects
     /// <summary>Achievements that are unlocked once, by their own event.</summary>
     public enum AcIds
     {

@@ -68,7 +68,7 @@ public static class AudioManager
         return pool.AddComponent<AudioSource>();
     }
 
-    // Audio pool (issue 17)
+    // Audio pool
     /// <summary>Raised with the pitch every game sound takes from now on.</summary>
     public static event System.Action<float> PitchChange;
 

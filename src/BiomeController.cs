@@ -140,7 +140,7 @@ public class BiomeController : M8.SingletonBehaviour<BiomeController>
         return ScriptableSingleton<BiomeManagerData>.Instance.allBiomeDictionary.TryGetValue(biome, out data) ? data : null;
     }
 
-    // Prestige requirement (issue 8)
+    // Prestige requirement
 
     /// <summary>
     /// The biome a prestige asks to have reached: the furthest prestige biome the prestige level
@@ -160,7 +160,7 @@ public class BiomeController : M8.SingletonBehaviour<BiomeController>
         return theEnd;
     }
 
-    // save (issue 16)
+    // save
     /// <summary>The running biome timers (seconds left on a timed biome), saved with the game.</summary>
     public static List<BiomeTimer> biomeTimers = new List<BiomeTimer>();
 

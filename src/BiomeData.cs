@@ -10,7 +10,7 @@ public class BiomeData : ScriptableObject
     public bool IsPrestigeBiome;
     public int PrestigeRequiredToUnlock;
 
-    // Biome select and prestige (issue 8)
+    // Biome select and prestige
     /// <summary>Left out of the biome list, unless it is shown as coming soon.</summary>
     public bool IsBiomeDisabled;
     public bool IsComingSoon;

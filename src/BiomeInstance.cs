@@ -75,7 +75,7 @@ public class BiomeInstance
         return list[list.Count - 1];
     }
 
-    // Return reward (issue 16)
+    // Return reward
     /// <summary>
     /// The blocks the idle damage breaks in this biome in the given seconds: seconds × idle hit
     /// damage ÷ the average block health blocks, shared out by the blocks' weights (whole blocks

@@ -144,7 +144,7 @@ public class BlockLevelManager
             BlockChange();
     }
 
-    // Block tracker (issue 5)
+    // Block tracker
     /// <summary>
     /// Takes up to that many of a block of the biome out of the inventory (a scene tracker that
     /// counts those blocks off). A block that the biome does not have is left alone.

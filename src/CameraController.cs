@@ -30,7 +30,7 @@ public static class CameraController
         return camera;
     }
 
-    // Scene helpers (issue 17)
+    // Scene helpers
     /// <summary>Switches the camera of that role on or off.</summary>
     public static void SetCameraState(CameraType type, bool state)
     {

@@ -357,7 +357,7 @@ public class ChestController : M8.SingletonBehaviour<ChestController>
             OnChestsChanged();
     }
 
-    // save (issue 16)
+    // save
     /// <summary>
     /// Puts the saved slots back (GetSerializedTimerData and GetSerializedChestSize: a size of -1
     /// is an empty slot, a chest with time left is locked, one without is unlocked), the free

@@ -23,7 +23,7 @@ public static class EnderPearls
         hash = SecurityController.SHAEncrypt(typeof(EnderPearls).Name + count);
     }
 
-    // save (issue 16)
+    // save
     /// <summary>
     /// Takes back a saved count when its hash (from GetCountAndHash) matches it; an edited count
     /// is refused and the count becomes 0. False when refused.

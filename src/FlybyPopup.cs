@@ -14,7 +14,7 @@ public class FlybyPopup
         this.duration = duration;
     }
 
-    // Menus (issue 8, 14)
+    // Menus
     /// <summary>How long a popup stays when its caller gives no duration.</summary>
     public const float DefaultDuration = 2.5f;
 

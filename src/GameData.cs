@@ -208,7 +208,7 @@ public static class GameData
         currentPicks -= picks;
     }
 
-    // ---- Accounts, services and the subscriber's state (the services issue) ----
+    // ---- Accounts, services and the subscriber's state ----
 
     const string CustomIDKey = "CustomID";
 
@@ -242,7 +242,7 @@ public static class GameData
 
     /// <summary>True when the game's server no longer accepts this app version.</summary>
     public static bool updateRequired;
-    // ---- Progression: skills, prestige, quests (issue 8) ----
+    // ---- Progression: skills, prestige, quests ----
 
     /// <summary>Skill points bought and not yet spent on a skill.</summary>
     public static ObscuredInt skillPointsPending;
@@ -263,7 +263,7 @@ public static class GameData
         return "https://helpdesk.example/support";
     }
 
-    // Store, gear and the pick store (issue 13)
+    // Store, gear and the pick store
 
     /// <summary>The picks per second the player earns: the rate updatePPS worked out.</summary>
     public static double picksPS
@@ -274,7 +274,7 @@ public static class GameData
     /// <summary>Completed tutorials, by TutorialType value.</summary>
     public static bool[] tutorialsCompleted = new bool[Enum.GetValues(typeof(TutorialType)).Length];
 
-    // Furnace, fishing, snowmon (issue 15)
+    // Furnace, fishing, snowmon
     /// <summary>The fishing rod's part levels, by AquaticController.FishRodPart value.</summary>
     public static int[] fishRodLevelArray = new int[Enum.GetValues(typeof(AquaticController.FishRodPart)).Length];
     /// <summary>Seconds until the snowmon can be built again; 0 or less when it is ready.</summary>
@@ -282,7 +282,7 @@ public static class GameData
     /// <summary>The blocks chosen for the snowmon being built.</summary>
     public static List<BlockIndex> snowmonBlockList = new List<BlockIndex>();
 
-    // Chests (issue 12)
+    // Chests
 
     /// <summary>Chests opened, by ChestSize.</summary>
     public static int[] chestsOpened = new int[Enum.GetValues(typeof(ChestSize)).Length];
@@ -301,7 +301,7 @@ public static class GameData
         ChestController.instance.StartChestOpen(chestPendingOpenQueue.Dequeue(), false, false);
     }
 
-    // Call-to-action prompts and promo codes (issue 14)
+    // Call-to-action prompts and promo codes
 
     /// <summary>The unique ids of the seasonal offers the player was already prompted for.</summary>
     public static List<string> CTAEventIdsSeen = new List<string>();
@@ -314,12 +314,12 @@ public static class GameData
         PickaxeController.SwitchPickaxe(pickaxe);
     }
 
-    // Mobs (issue 10)
+    // Mobs
     /// <summary>Whether the device vibrates when a creep appears.</summary>
     public static bool vibrateCreepEnabled = true;
     /// <summary>Mobs of each season defeated, indexed by the SpecialEvent's value.</summary>
     public static int[] eventMobsDefeated = new int[System.Enum.GetValues(typeof(SpecialEvent)).Length];
-    // save (issue 16)
+    // save
     /// <summary>Set once a save has been loaded in this session; cleared by a game reset.</summary>
     public static bool loadSucceeded;
     /// <summary>When the player first started the game (UTC).</summary>
@@ -443,7 +443,7 @@ public static class GameData
         return seconds > 0 ? rawPPS * seconds : 0d;
     }
 
-    // store (issue 13)
+    // store
     /// <summary>The store's rows, as the store screen built them; the store pip reads them.</summary>
     public static List<GearStoreItem> GearStoreItemList = new List<GearStoreItem>();
 }

@@ -106,7 +106,7 @@ public class GameLogic : MonoBehaviour
         PlayerPrefs.Save();
     }
 
-    // ---- Services: the app store and the login to the game's server (the services issue) ----
+    // ---- Services: the app store and the login to the game's server ----
 
     /// <summary>
     /// Starts the app store and logs in to the game's server. A device that has no custom ID yet
@@ -151,7 +151,7 @@ public class GameLogic : MonoBehaviour
         Debug.LogWarning("Login failed: the game goes on offline.");
     }
 
-    // Seasonal events and buffs (issue 14)
+    // Seasonal events and buffs
 
     /// <summary>
     /// Reads the server's event data at every login and checks the season each minute; the buff
@@ -170,7 +170,7 @@ public class GameLogic : MonoBehaviour
         EventController.LoadServerEvents();
     }
 
-    // Save and load (issue 16)
+    // Save and load
     static bool s_saveSystemInitialized;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Items granted to the player that wait to be claimed, by item id. (Only what the team event
-/// calls; the granted-items issue owns the rest of this class.)
+/// calls.)
 /// </summary>
 public static class InventoryController
 {
@@ -15,7 +15,7 @@ public static class InventoryController
         UnclaimedItems.TryGetValue(itemId, out held);
         UnclaimedItems[itemId] = held + amount;
     }
-    // save (issue 16)
+    // save
     /// <summary>The items waiting to be claimed as "itemId:amount" strings, for the save.</summary>
     public static List<string> GetUnclaimedItemsString()
     {

@@ -5,7 +5,7 @@ public class Item
 {
     public string itemName;
 
-    // Reward display (issue 16): RewardData shows an item reward by these two.
+    // Reward display: RewardData shows an item reward by these two.
     /// <summary>The localization term of the item's name.</summary>
     public string NameKey;
 

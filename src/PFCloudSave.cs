@@ -34,7 +34,7 @@ public static class PFCloudSave
         });
     }
 
-    // Return reward (issue 16)
+    // Return reward
     /// <summary>
     /// True once the start has decided not to load the save from the cloud (the device's save was
     /// loaded); screens that wait for a cloud load stop waiting then.

@@ -64,7 +64,7 @@ public static class PFNewsController
         }
         NewsMessages = current.OrderByDescending(m => m.dateOfNewsItem).ToList();
     }
-    // save (issue 16)
+    // save
     /// <summary>When the player last read the news (UTC); saved.</summary>
     public static DateTime lastReadTime = DateTime.MinValue;
 }

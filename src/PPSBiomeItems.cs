@@ -30,7 +30,7 @@ public static class PPSBiomeItems
         return (float)(rate * count);
     }
 
-    // store (issue 13)
+    // store
     /// <summary>What the first relic of a biome costs in its commonest block, before the cost curve.</summary>
     const int RelicBaseCost = 100;
     static readonly string relicTexPath = "Textures/Items/Relics/";

@@ -7,7 +7,7 @@ public class PPSEquipmentData : ScriptableObject
     public PPSEquipment ppsEquipment;
     public List<PPSItem> ppsEquipments = new List<PPSItem>();
 
-    // store (issue 13)
+    // store
     /// <summary>
     /// The item of the chain the store sells next: the first one, in chain order, whose biome is
     /// unlocked and that has a level left; null when there is none.

@@ -7,7 +7,7 @@ public static class PPSGear
         return item.basePPS * level;
     }
 
-    // store (issue 13)
+    // store
     /// <summary>Where the treasure and power-up icons are, followed by their name.</summary>
     public static string treasureTexPath = "Textures/Items/Treasures/";
     /// <summary>Where the companion icons are, followed by their name.</summary>

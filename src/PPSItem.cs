@@ -28,11 +28,11 @@ public class PPSItem : ScriptableObject
         return GameData.ppsItemLevels.TryGetValue(itemId, out level) ? level : 0;
     }
 
-    // save (issue 16)
+    // save
     /// <summary>The old SeasonalTreasure value of a seasonal item (when hasOldSeasonalTreasureEnum).</summary>
     public SeasonalTreasure seasonalTreasure;
 
-    // store (issue 13)
+    // store
     /// <summary>The localisation term of the item's kind, shown before its name in the store.</summary>
     public string gearTierTerm;
     /// <summary>A seasonal treasure's price: its block and amount (0 when it is not sold); equipment scales blockCost per level.</summary>

@@ -117,7 +117,7 @@ public static class PickaxeController
         Damage.UpdateCurrentStats();
     }
 
-    // Pickaxe looks (issue 5): the model's level textures repeat every GlowLevels levels; from the
+    // Pickaxe looks: the model's level textures repeat every GlowLevels levels; from the
     // second round on the pickaxe glows in the colour of its round's tier.
     public const int GlowLevels = 5;
 
@@ -144,7 +144,7 @@ public static class PickaxeController
         return Resources.Load<Texture2D>("Model/Pickaxes/" + pickaxe);
     }
 
-    // Chests (issue 12)
+    // Chests
 
     /// <summary>True once every pickaxe that chests can drop is unlocked.</summary>
     public static bool AllDroppablePickaxesUnlocked()
@@ -155,14 +155,14 @@ public static class PickaxeController
         return true;
     }
 
-    // Menus (issue 14)
+    // Menus
     /// <summary>The pickaxe's name in the player's language.</summary>
     public static string GetName(Pickaxe pickaxe)
     {
         return Localizer.GetLocalString(pickaxe);
     }
 
-    // save (issue 16)
+    // save
     /// <summary>The pickaxes the player marked as favourites (the key set is what is saved).</summary>
     public static Dictionary<Pickaxe, bool> PickaxesFavorited = new Dictionary<Pickaxe, bool>();
 
@@ -180,7 +180,7 @@ public static class PickaxeController
         return Resources.Load<Sprite>(path);
     }
 
-    // store pip (issue 13)
+    // store pip
     /// <summary>The pickaxes in the order the store shows them: their order of progression.</summary>
     public static readonly Pickaxe[] PickaxeRenderOrder = (Pickaxe[])Enum.GetValues(typeof(Pickaxe));
 

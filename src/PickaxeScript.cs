@@ -41,7 +41,7 @@ public class PickaxeScript : MonoBehaviour
             TextureUpdateEvent();
     }
 
-    // Prestige (issue 8)
+    // Prestige
     const string PrestigeSpinAnimation = "PickaxePrestigeSpin";
 
     /// <summary>How long the prestige spin lasts, in seconds.</summary>

@@ -20,7 +20,7 @@ public static class PlatformController
         return SteamWrapper.Instance.steamID;
     }
 
-    // About screen (issue 8)
+    // About screen
     /// <summary>The app's build number as the platform gives it (the application version here).</summary>
     public static string GetAppBuildNumber()
     {

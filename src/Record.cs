@@ -30,7 +30,7 @@ public enum Record
     AquaticRodPartsUpgraded,
     ArtifactTrashDupes,
     GiftOfConquerorCollects,
-    // Bosses (issue 11)
+    // Bosses
     MeatloafBossWins,
     WitchBossWins,
     DoggoBossWins

@@ -55,7 +55,7 @@ public static class RecordsController
             + ";" + string.Join(",", strings.Select(r => r.record + ":" + r.value));
     }
 
-    // save (issue 16)
+    // save
     /// <summary>Puts the saved records back (replacing the current ones).</summary>
     public static void LoadSerializedLists(List<RecordIntData> ints, List<RecordDoubleData> doubles, List<RecordStringData> strings)
     {

@@ -39,23 +39,23 @@ public static class ResourceManager
         return rand.NextDouble() < chance;
     }
 
-    // Ability HUD (issue 7)
+    // Ability HUD
     /// <summary>The HUD's floating texts (the scene's UIPointsHUD).</summary>
     public static UIPointsHUD GUI_pointsHUD { get; set; }
-    // Popups (issue 8)
+    // Popups
     /// <summary>Shows the flyby popups.</summary>
     public static PopupViewController PopupViewController = new PopupViewController();
-    // Furnace (issue 15)
+    // Furnace
     /// <summary>The colour of a discounted cost.</summary>
     public static Color skillBlue = new Color(0.2f, 0.6f, 1f);
     /// <summary>The colour of a cost the player cannot pay.</summary>
     public static Color darkred = new Color(0.6f, 0f, 0f);
-    // Mobs (issue 10)
+    // Mobs
     /// <summary>The main HUD, registered by itself.</summary>
     public static mainGUI mainGUI { get; set; }
     /// <summary>The flying block icons, registered by itself.</summary>
     public static UIInventoryPop inventoryPop { get; set; }
-    // Menus: rarity and chance colours (issue 8, 12, 14)
+    // Menus: rarity and chance colours
     /// <summary>The orange of skill and prestige highlights, as put into a &lt;color=...&gt; tag.</summary>
     public static string skillOrangeHex = "#FF9A1F";
     /// <summary>The colours of a chest drop's chance label, from the lowest chance to the highest (rich-text form).</summary>
@@ -83,7 +83,7 @@ public static class ResourceManager
         }
     }
 
-    // World effects (issue 5)
+    // World effects
     /// <summary>The ocean biome's effect once made; it is made only once and then reused.</summary>
     public static GameObject OceanBiomeEffect { get; set; }
     /// <summary>The block break effects that have finished and wait to be used again.</summary>

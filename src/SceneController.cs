@@ -9,7 +9,7 @@ public static class SceneController
         return GameLogic.Instance != null;
     }
 
-    // Mythical machines (issue 15)
+    // Mythical machines
     /// <summary>Raised once the main scene has started (GameLogic's start has run).</summary>
     public static event System.Action OnMainSceneStart;
 

@@ -71,7 +71,7 @@ public static class StatusEffectController
         }
     }
 
-    // save (issue 16)
+    // save
     /// <summary>One saved status effect: its source, the seconds it has left and whether they count down.</summary>
     [System.Serializable]
     public class StatusEffectData

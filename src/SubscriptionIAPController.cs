@@ -72,7 +72,7 @@ public static class SubscriptionIAPController
             Application.OpenURL(link);
         return link;
     }
-    // save (issue 16)
+    // save
     static bool previousSubscriber;
 
     /// <summary>Whether the player has ever been a subscriber (kept in the save).</summary>

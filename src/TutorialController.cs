@@ -9,7 +9,7 @@ public class TutorialController
         return !GameData.tutorialsCompleted[(int)tutorial];
     }
 
-    // Menus (issue 8)
+    // Menus
     /// <summary>Marks the tutorial completed, so it no longer runs.</summary>
     public static void MarkTutorialComplete(TutorialType tutorial)
     {
@@ -25,7 +25,7 @@ public class TutorialController
         return !IsTutorialEnabled(TutorialType.FTE6_pickstore);
     }
 
-    // save (issue 16)
+    // save
     /// <summary>The scene's tutorial controller (what a reset that skips the tutorial calls).</summary>
     public static readonly TutorialController Instance = new TutorialController();
 
@@ -36,7 +36,7 @@ public class TutorialController
             GameData.tutorialsCompleted[i] = true;
     }
 
-    // Mobs (issue 10): the features the first-time tutorial unlocks step by step. The tutorial
+    // Mobs: the features the first-time tutorial unlocks step by step. The tutorial
     // here has no steps before them, so they are open from the start.
     public static bool ChestDiscoveryEnabled()
     {
@@ -48,7 +48,7 @@ public class TutorialController
         return true;
     }
 
-    // Abilities (issue 7): like the features above, the boss is open from the start, as the
+    // Abilities: like the features above, the boss is open from the start, as the
     // tutorial here has no step before it.
     /// <summary>True once the tutorial lets the boss (and the canvases that go with it) show.</summary>
     public static bool BossEnabled()

@@ -33,7 +33,7 @@ public class UIImagePulse : MonoBehaviour
         pulseImage.gameObject.SetActive(false);
     }
 
-    // store (issue 13)
+    // store
     /// <summary>Shows the texture as the pulsing icon.</summary>
     public void showIndicator(Texture2D texture)
     {

@@ -37,7 +37,7 @@ public class UIInventoryPop : MonoBehaviour
         });
     }
 
-    // World effects (issue 5)
+    // World effects
     /// <summary>How long a kill-feed line stays before it goes.</summary>
     const float KillFeedSeconds = 3f;
     /// <summary>The size of a popped icon.</summary>

@@ -44,7 +44,7 @@ public class UISimplePopup : UIScreenManager.UIScreen
             closed();
     }
 
-    // Two-button and parameter popups (issue 14)
+    // Two-button and parameter popups
 
     public Image IconImage;
     public TextMeshProUGUI okButtonText;

@@ -35,7 +35,7 @@ public class UITabArrowIndicator : MonoBehaviour
             arrow.position = new Vector3(tabTargetData[index].moveTarget.position.x, arrow.position.y, arrow.position.z);
     }
 
-    // Menus (issue 8)
+    // Menus
     /// <summary>Shows the tab's button (its move target), hidden until the tab is unlocked.</summary>
     public void EnableButton(int index)
     {

@@ -35,7 +35,7 @@ public class mainGUI : MonoBehaviour
         return statesOn.Count == 0;
     }
 
-    // Pickaxe glow (issue 5)
+    // Pickaxe glow
     /// <summary>
     /// The strength of the glowing pickaxes, pulsing between 0 and 1 once a second so that every
     /// glowing surface pulses in step.

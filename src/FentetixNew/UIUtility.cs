@@ -31,7 +31,7 @@ namespace FentetixNew
             return string.Join(" ", parts);
         }
 
-        // Scene helpers (issue 17)
+        // Scene helpers
         /// <summary>
         /// True while the UI takes the input: a screen other than the main one is open or a click
         /// blocker is up.

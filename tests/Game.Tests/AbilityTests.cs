@@ -245,7 +245,7 @@ namespace Game.Tests
             Assert.False(StatusEffectController.IsStatusEffectActive(StatusSource.OcelotCritBuff));
         }
     
-        // Beast and the ability bar (issue 7)
+        // Beast and the ability bar
         static readonly AbilityType[] BeastTypes =
         {
             AbilityType.LightningStrike, AbilityType.Bucket, AbilityType.GasCompressor, AbilityType.EnchantSpell, AbilityType.PowerMonkey
@@ -342,7 +342,7 @@ namespace Game.Tests
             Assert.Equal(new[] { true, true, true, true, false }, bar.abilitybuttons.Select(b => b.gameObject.activeSelf));
         }
 
-        // Mythical machines (issue 11/15)
+        // Mythical machines
         [Fact]
         public void TheGauntletsShardCutsTheCooldownOfAnAbilityCoolingDown()
         {

@@ -143,7 +143,7 @@ namespace Game.Tests
             Assert.Equal(0, GameData.chestsOpened[(int)ChestSize.pickaxechest]);
         }
     
-        // Chest contents view (issue 12)
+        // Chest contents view
         static UIChestDropInfoLine DropLine(ChestDrops.DropType dropType)
         {
             UIChestDropInfoLine line = Add<UIChestDropInfoLine>("DropLine" + dropType);
@@ -226,7 +226,7 @@ namespace Game.Tests
             Assert.Equal(Chance(ResourceManager.chanceLow, UIDropChance.Low), ability.textComponent.text);
         }
 
-        // Rewards and mailbox (issue 12)
+        // Rewards and mailbox
         [Fact]
         public void CollectingEachRewardTypeGivesItAndTheMailboxKeepsIt()
         {
@@ -258,7 +258,7 @@ namespace Game.Tests
             Assert.Equal(2, GameData.chestPendingOpenQueue.Count);
         }
 
-        // Block inventory view (issue 12)
+        // Block inventory view
         [Fact]
         public void TheBlockInventoryTabListsAHeaderPerUnlockedBiomeAndRowsOfItsOwnedBlocksForOpenGroups()
         {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Furnace, fishing, overheat and the block enchant (issue 15).</summary>
+    /// <summary>Furnace, fishing, overheat and the block enchant.</summary>
     public class CraftingTests : SceneTest
     {
         public CraftingTests()
@@ -253,7 +253,7 @@ namespace Game.Tests
             Assert.Equal(1, spot.childCount);
         }
 
-        // Block discovery (issue 15)
+        // Block discovery
         [Fact]
         public void ChoosingABlockInTheDiscoveryPopupDiscoversItOnceAndClosesThePopup()
         {

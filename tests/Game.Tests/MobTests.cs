@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Mobs (issue 10): the roll, taps, defeat and failure, the Iron chain, the abilities and the chats.</summary>
+    /// <summary>Mobs: the roll, taps, defeat and failure, the Iron chain, the abilities and the chats.</summary>
     public class MobTests : SceneTest, System.IDisposable
     {
         enum TestOrigin { Test }

@@ -255,7 +255,7 @@ namespace Game.Tests
             Assert.Equal((blocks + 3).ToString("0"), value("Lifetime blocks"));
         }
 
-        // Prestige, quest, about and pip screens (issue 8)
+        // Prestige, quest, about and pip screens
         /// <summary>The error sounds still playing (the clip is given a length so they last).</summary>
         static int ErrorSoundsPlaying()
         {

@@ -292,7 +292,7 @@ namespace Game.Tests
             Assert.Equal(opened + 1, GameData.chestsOpened[(int)ChestSize.pickaxechest]);
         }
 
-        // Store rows, seasonal treasures and the store pip (issue 13)
+        // Store rows, seasonal treasures and the store pip
 
         static PPSItem PlainHelmet()
         {
