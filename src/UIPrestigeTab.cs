@@ -22,11 +22,11 @@ public class UIPrestigeTab : UISubcanvas
 	protected override void Activate()
 	{
 		base.Activate();
-		string text;
-		bool flag = PrestigeController.CanPrestige(out text);
-		this.LowerUnavail.SetActive(!flag);
-		this.LowerAvail.SetActive(flag);
-		this.ReqTextLoc.SetTerm(text);
+		string unavailableReason;
+		bool canPrestige = PrestigeController.CanPrestige(out unavailableReason);
+		this.LowerUnavail.SetActive(!canPrestige);
+		this.LowerAvail.SetActive(canPrestige);
+		this.ReqTextLoc.SetTerm(unavailableReason);
 		BiomeData prestigeRequirement = BiomeController.GetPrestigeRequirement();
 		this.PrestigeRequirementBiomeLocParam.SetParameterValue("NAME", Localizer.GetLocalString(prestigeRequirement.biomeType), true);
 		// A prestige biome with no real pickaxe requirement (Cardboard) and any other biome both
@@ -46,18 +46,18 @@ public class UIPrestigeTab : UISubcanvas
 			this.PrestigeInfoLocParam.SetParameterValue("NAME", parameterValue, true);
 		}
 		this.ToggleConqAreas(false);
-		int num = 0;
+		int contraptionLevel = 0;
 		// The definitions map may be null or lack the entry. The bonus then stays 0 and the pearl
 		// text keeps its default.
 		if (MythicalBlockController.MythicalItemDefinitions != null && MythicalBlockController.MythicalItemDefinitions.ContainsKey(MythicalPPSItemType.LegendaryContraptionOfTheEnd))
 		{
-			num = MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.LegendaryContraptionOfTheEnd].playerData.Level;
+			contraptionLevel = MythicalBlockController.MythicalItemDefinitions[MythicalPPSItemType.LegendaryContraptionOfTheEnd].playerData.Level;
 		}
-		if (num > 0)
+		if (contraptionLevel > 0)
 		{
-			((TMP_Text)this.EnderPearlCountText).text = "3<color=#00FFFF>+" + num.ToString() + "</color>";
+			((TMP_Text)this.EnderPearlCountText).text = "3<color=#00FFFF>+" + contraptionLevel.ToString() + "</color>";
 		}
-		if (flag)
+		if (canPrestige)
 		{
 			this.PicksProgressRoot.SetActive(true);
 			this.PicksCostCompleteRoot.SetActive(false);
@@ -69,7 +69,7 @@ public class UIPrestigeTab : UISubcanvas
 		}
 		// Corners are reset to the empty sprite only when an animation was running and prestige is
 		// no longer possible.
-		if (this.m_Animating && !flag)
+		if (this.m_Animating && !canPrestige)
 		{
 			this.m_Animating = false;
 			foreach (Image image in this.EndFrameCorners)
@@ -77,7 +77,7 @@ public class UIPrestigeTab : UISubcanvas
 				image.sprite = this.EndFrameEmpty;
 			}
 		}
-		else if (flag)
+		else if (canPrestige)
 		{
 			this.m_Animating = true;
 			// This repeats every 0.15 s and also drives the cost progress refresh. Deactivate must
@@ -87,9 +87,9 @@ public class UIPrestigeTab : UISubcanvas
 		this.UpdateTitle();
 		if (this.prestigeReqHelpers != null && this.prestigeReqHelpers.Length > 0)
 		{
-			foreach (UIPrestigeRequirementColorHelper uiprestigeRequirementColorHelper in this.prestigeReqHelpers)
+			foreach (UIPrestigeRequirementColorHelper reqHelper in this.prestigeReqHelpers)
 			{
-				uiprestigeRequirementColorHelper.OnEnable();
+				reqHelper.OnEnable();
 			}
 		}
 	}
@@ -143,20 +143,20 @@ public class UIPrestigeTab : UISubcanvas
 		{
 			// The bar never shows below 3% so it stays visible. For example, 2 of 1000 picks still
 			// draws a 3% fill.
-			double num = GameData.currentPicks / PrestigeController.CurrentPrestigeCost;
-			this.PickCostBar.SetBarFillPercent(Mathf.Max(0.03f, (float)num));
+			double picksPercent = GameData.currentPicks / PrestigeController.CurrentPrestigeCost;
+			this.PickCostBar.SetBarFillPercent(Mathf.Max(0.03f, (float)picksPercent));
 			// Stops rounding from showing 100% before the cost is met. 0.996 would round to 1.00,
 			// but it is held at 99%.
-			if (num > 0.99 && num < 1.0)
+			if (picksPercent > 0.99 && picksPercent < 1.0)
 			{
-				num = 0.99;
+				picksPercent = 0.99;
 			}
 			// The label shows at least 1%. Text is only rebuilt when the rounded value changes,
 			// for example 0.004 gives 1%.
-			double num2 = Math.Max(0.01, Math.Round(num, 2));
-			if (num2 != this.picksPercentDub)
+			double roundedValue = Math.Max(0.01, Math.Round(picksPercent, 2));
+			if (roundedValue != this.picksPercentDub)
 			{
-				this.picksPercentDub = num2;
+				this.picksPercentDub = roundedValue;
 				((TMP_Text)this.PickCostPercent).text = string.Format("{0:#0%}", this.picksPercentDub);
 			}
 			if (!this.PickCostPercentRoot.activeSelf)
@@ -208,9 +208,9 @@ public class UIPrestigeTab : UISubcanvas
 		{
 			return;
 		}
-		string arg = "<color=" + ResourceManager.skillOrangeHex + ">" + UIPickCount.CreateShortPicksString(PrestigeController.CurrentPrestigeCost) + "</color>";
+		string coloredCost = "<color=" + ResourceManager.skillOrangeHex + ">" + UIPickCount.CreateShortPicksString(PrestigeController.CurrentPrestigeCost) + "</color>";
 		this.isInPrestigeConfirmation = true;
-		UISimplePopup.CreatePopup_TwoButton("UI_POPUP/PRESTIGE_READY_TITLE", "UI_POPUP/PRESTIGE_READY_BODY", false, new Action(this.PrestigeConfirmed), new Action(this.PrestigeCancelled), "", "", false, false, Localizer.NUM_KEY, arg, null);
+		UISimplePopup.CreatePopup_TwoButton("UI_POPUP/PRESTIGE_READY_TITLE", "UI_POPUP/PRESTIGE_READY_BODY", false, new Action(this.PrestigeConfirmed), new Action(this.PrestigeCancelled), "", "", false, false, Localizer.NUM_KEY, coloredCost, null);
 	}
 
 	private void PrestigeCancelled()
@@ -260,10 +260,10 @@ public class UIPrestigeTab : UISubcanvas
 
 	private void PickaxeAnimationComplete()
 	{
-		PrestigeEffectScript component = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Biomes/PrestigeEffect") as GameObject).GetComponent<PrestigeEffectScript>();
-		if (component != null)
+		PrestigeEffectScript prestigeEffect = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Biomes/PrestigeEffect") as GameObject).GetComponent<PrestigeEffectScript>();
+		if (prestigeEffect != null)
 		{
-			component.callback = new Action(this.PrestigeAnimationsComplete);
+			prestigeEffect.callback = new Action(this.PrestigeAnimationsComplete);
 			return;
 		}
 		// If the effect prefab has no script, prestige still runs after a fixed 2 s, so the click
@@ -286,16 +286,16 @@ public class UIPrestigeTab : UISubcanvas
 	{
 		if (this.DisableRootsForConq != null)
 		{
-			foreach (GameObject gameObject in this.DisableRootsForConq)
+			foreach (GameObject root in this.DisableRootsForConq)
 			{
-				gameObject.SetActive(!setOn);
+				root.SetActive(!setOn);
 			}
 		}
 		if (this.EnableRootsForConq != null)
 		{
-			foreach (GameObject gameObject2 in this.EnableRootsForConq)
+			foreach (GameObject root in this.EnableRootsForConq)
 			{
-				gameObject2.SetActive(setOn);
+				root.SetActive(setOn);
 			}
 		}
 	}
