@@ -55,13 +55,13 @@ public class UIPrestigeTab : UISubcanvas
 		}
 		if (contraptionLevel > 0)
 		{
-			((TMP_Text)this.EnderPearlCountText).text = "3<color=#00FFFF>+" + contraptionLevel.ToString() + "</color>";
+			this.EnderPearlCountText.text = "3<color=#00FFFF>+" + contraptionLevel.ToString() + "</color>";
 		}
 		if (canPrestige)
 		{
 			this.PicksProgressRoot.SetActive(true);
 			this.PicksCostCompleteRoot.SetActive(false);
-			((TMP_Text)this.PickCostText).text = PrestigeController.CurrentPrestigeCostText;
+			this.PickCostText.text = PrestigeController.CurrentPrestigeCostText;
 			// Clearing the flag makes the progress bar recompute from scratch each time the tab
 			// opens, even if the cost was met before.
 			this.enoughPicks = false;
@@ -157,7 +157,7 @@ public class UIPrestigeTab : UISubcanvas
 			if (roundedValue != this.picksPercentDub)
 			{
 				this.picksPercentDub = roundedValue;
-				((TMP_Text)this.PickCostPercent).text = string.Format("{0:#0%}", this.picksPercentDub);
+				this.PickCostPercent.text = string.Format("{0:#0%}", this.picksPercentDub);
 			}
 			if (!this.PickCostPercentRoot.activeSelf)
 			{
