@@ -99,13 +99,13 @@ public class BlockInventoryScrollController : MonoBehaviour, IEnhancedScrollerDe
             rowView.name = "[NormalItem] Index: " + dataIndex.ToString();
 
 
-            // num counts the banners that come before this index, but it is not used afterwards.
-            var num = 0;
+            // bannersBefore counts the banners that come before this index, but it is not used afterwards.
+            var bannersBefore = 0;
             for (var i = 0; i < indexBanners.Count; i++)
             {
                 if(dataIndex > indexBanners[i])
                 {
-                    num += 1;
+                    bannersBefore += 1;
                 }
             }
             rowView.SetData(ref _data, dataIndex, _sectionData[dataIndex], this);

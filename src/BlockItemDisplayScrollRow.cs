@@ -16,20 +16,20 @@ public class BlockItemDisplayScrollRow : BlockItemDisplayScrollBase
     {
         for (int i = 0; i < itemDisplays.Count; ++i)
         {
-            BlockCellData temp = null;
+            BlockCellData blockCell = null;
             // An index of 0 means an empty slot, so the item at position 0 in the list can never
             // be shown in a row. Slots past the index count, or slots that are not block cells,
             // are hidden.
             if (i < itemContents.itemIndexes.Count && itemContents.itemIndexes[i] != 0)
-                temp = items[itemContents.itemIndexes[i]] as BlockCellData;
+                blockCell = items[itemContents.itemIndexes[i]] as BlockCellData;
 
-            if (temp != null)
+            if (blockCell != null)
             {
                 // Every widget is set either active or inactive on each call, so a recycled row
                 // never keeps blocks from an earlier cell.
                 itemDisplays[i].gameObject.SetActive(true);
 
-                 itemDisplays[i].SetBlock(temp.blockDefinition);
+                 itemDisplays[i].SetBlock(blockCell.blockDefinition);
 
             }
             else

@@ -28,9 +28,9 @@ public class BlockQuantityDisplay : MonoBehaviour
         OnBlockSpentEvent -= updateBlockQuantity;
     }
 
-    private void checkBlockQuantity(BlockIndex b, int blockCount)
+    private void checkBlockQuantity(BlockIndex block, int blockCount)
     {
-        if(b == blockToTrack)
+        if(block == blockToTrack)
         {
             updateBlockQuantity();
         }

@@ -10,23 +10,23 @@ public class CTAConditional : MonoBehaviour
 
 	private void Awake()
 	{
-		var flag = false;
+		var show = false;
 		// A type missing from CTAData counts as not completed, so the target is shown only when
 		// invert is set.
 		if (UICTAController.CTAData.ContainsKey(ctaType))
 		{
-			bool val = UICTAController.CTAData[ctaType].completed;
-			flag = invert ? !val : val;
+			bool completed = UICTAController.CTAData[ctaType].completed;
+			show = invert ? !completed : completed;
 		}
 		else
 		{
-			flag = invert;
+			show = invert;
 		}
 
 		// The state is set once in Awake and isn't updated if completion changes later.
 		if (null != target)
 		{
-            target.SetActive(flag);
+            target.SetActive(show);
         }
 	}
 }

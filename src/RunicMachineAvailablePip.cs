@@ -25,11 +25,11 @@ public class RunicMachineAvailablePip : MonoBehaviour
 
         bool noNetwork = Application.internetReachability == NetworkReachability.NotReachable;
         bool hasAd = AdsController.IsAdReady(AdsController.AdPlacements.RunicMachine);
-        bool len = UIRunicMachineTab.IsMachineAvailable();
+        bool machineAvailable = UIRunicMachineTab.IsMachineAvailable();
 
         // All three conditions must hold for the available sprite. Any other combination shows the
         // unavailable one.
-        if (!noNetwork && hasAd && len)
+        if (!noNetwork && hasAd && machineAvailable)
         {
             runicImagePip.sprite = availSprite;
         }

@@ -26,11 +26,11 @@ public class SeasonalBadgeScrollItem : EnhancedScrollerCellView
 
         // level is 1-based, so level 1 maps to entry 0. Level 0 gives -1, which enables the hider
         // over the icon.
-        int point = Mathf.Min((int)saveData.level - 1, goalData.badgeLevelData.Length);
-        var data = goalData.GetLevelData(point);
+        int levelIndex = Mathf.Min((int)saveData.level - 1, goalData.badgeLevelData.Length);
+        var data = goalData.GetLevelData(levelIndex);
 
         icon.sprite = data.badgeIcon;
-        iconHider.enabled = point < 0;
+        iconHider.enabled = levelIndex < 0;
 
         // A count is shown only for stacks of two or more. A single badge shows no text.
         if (saveData.quantity > 1)

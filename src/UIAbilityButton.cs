@@ -432,10 +432,10 @@ public class UIAbilityButton : MonoBehaviour
 		ResourceManager.GUI_pointsHUD.displayPickPlus("-" + reduceSeconds.ToString() + "s", false, false, p, 2f);
     }
 
-	private void Ability_OnAbilityActivateFail(string obj)
+	private void Ability_OnAbilityActivateFail(string reason)
 	{
 		// An empty reason shows nothing. Otherwise the reason is used as a localization key.
-		if(!string.IsNullOrEmpty(obj))
+		if(!string.IsNullOrEmpty(reason))
 		{
 			Vector2 p = RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
 			// Failure text is centered horizontally in portrait and placed at 65% of the width in
@@ -449,7 +449,7 @@ public class UIAbilityButton : MonoBehaviour
 				p.x = Screen.width * 0.65f;
 			}
 			p.y = Screen.height - p.y;
-			var message = I2.Loc.ScriptLocalization.Get(obj);
+			var message = I2.Loc.ScriptLocalization.Get(reason);
 			ResourceManager.GUI_pointsHUD.displayPickPlus(message, false, false, p, 2f);
 		}
 	}

@@ -43,8 +43,8 @@ public class UIAboutScreen : UIScreenManager.UIScreen
     {
         const int fontSize = 14;
         
-        string text = textAsset.text;
-        text = text.Replace("XversionstringX", "5.11.09");
+        string aboutText = textAsset.text;
+        aboutText = aboutText.Replace("XversionstringX", "5.11.09");
         
         // Falls back to the platform app build number when the build data has none.
         string buildString = "Build " +
@@ -70,7 +70,7 @@ public class UIAboutScreen : UIScreenManager.UIScreen
         }
 
 
-        text = text.Replace( "XbuildstringX", buildString );
+        aboutText = aboutText.Replace( "XbuildstringX", buildString );
 
         // The year never goes below 2021; server time is preferred over the device clock when it
         // has been initialized.
@@ -83,18 +83,18 @@ public class UIAboutScreen : UIScreenManager.UIScreen
         {
             currentYear = Math.Max( currentYear, DateTime.UtcNow.Year );
         }
-        text = text.Replace("XyearX", currentYear.ToString());
+        aboutText = aboutText.Replace("XyearX", currentYear.ToString());
 
         mainText.fontSize = fontSize;
-        mainText.text = text;
+        mainText.text = aboutText;
     }
     
     public void OnClick()
     {
-	    Vector3 v = Input.mousePosition;
+	    Vector3 mousePosition = Input.mousePosition;
 	    // Finds the TMP link under the pointer, using the UI camera to map screen to text
 	    // coordinates, and opens its link ID as a URL.
-	    int linkIndex = TMP_TextUtilities.FindIntersectingLink( mainText, v, UIMainCanvas.instance.uiCamera );
+	    int linkIndex = TMP_TextUtilities.FindIntersectingLink( mainText, mousePosition, UIMainCanvas.instance.uiCamera );
 	    if ( linkIndex != -1 )
 	    {
 		    var linkInfos = mainText.textInfo.linkInfo;

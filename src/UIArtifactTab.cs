@@ -134,8 +134,8 @@ public class UIArtifactTab : UISubcanvas
 		addSlotButtonTransform.SetAsFirstSibling();
 
 		// Hides the add button from 10 slots up.
-		bool trashAtMax = ArtifactController.instance.numArtifactSlots >= 10;
-		addSlotButtonTransform.gameObject.SetActive( !trashAtMax );
+		bool slotsAtMax = ArtifactController.instance.numArtifactSlots >= 10;
+		addSlotButtonTransform.gameObject.SetActive( !slotsAtMax );
 	}
 
 	public void OnAddSlotButton()

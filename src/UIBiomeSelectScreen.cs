@@ -53,14 +53,14 @@ public class UIBiomeSelectScreen : UISubcanvas
 		{
 			// Made once: the first button in the scene is the template, and copies make the total
 			// equal to the number of main regions, so extra shown regions always have a button.
-			UIBiomeButton[] m_newBtns = new UIBiomeButton[ Fentetix.ScriptableSingleton<BiomeManagerData>.Instance.mainBiomeIndexDictionary.Count ];
-			m_newBtns[ 0 ] = buttons[ 0 ];
+			UIBiomeButton[] newButtons = new UIBiomeButton[ Fentetix.ScriptableSingleton<BiomeManagerData>.Instance.mainBiomeIndexDictionary.Count ];
+			newButtons[ 0 ] = buttons[ 0 ];
 
-			for( int i = 1; i < m_newBtns.Length; ++i ) {
-				m_newBtns[ i ] = Instantiate(buttons[0], buttonParent).GetComponent<UIBiomeButton>();
+			for( int i = 1; i < newButtons.Length; ++i ) {
+				newButtons[ i ] = Instantiate(buttons[0], buttonParent).GetComponent<UIBiomeButton>();
 			}
 
-			buttons = m_newBtns;
+			buttons = newButtons;
 
 			m_buttonInit = true;
         }

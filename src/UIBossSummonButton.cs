@@ -27,7 +27,7 @@ public class UIBossSummonButton : MonoBehaviour
     /// After a boss starts, BossIsReady() is re-read, which hides the button once the boss is no
     /// longer ready.
     /// </summary>
-    private void BossControllerNew_OnBossStart(BossScript obj)
+    private void BossControllerNew_OnBossStart(BossScript boss)
     {
         UpdateView();
     }

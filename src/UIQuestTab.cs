@@ -74,22 +74,22 @@ public class UIQuestTab : UISubcanvas
 
 	private int TrackedQuestCount()
 	{
-		int num = 0;
+		int trackedCount = 0;
 		// The chest row counts only while its object is active. Boss rows count on their flag
 		// alone.
 		if (this.chestQuest.currentlyTracked && this.chestQuest.gameObject.activeSelf)
 		{
-			num++;
+			trackedCount++;
 		}
 		if (this.bossQuest.currentlyTracked)
 		{
-			num++;
+			trackedCount++;
 		}
 		if (this.seasonalBossQuest.currentlyTracked)
 		{
-			num++;
+			trackedCount++;
 		}
-		return num;
+		return trackedCount;
 	}
 
 	private void LoadCompleted()

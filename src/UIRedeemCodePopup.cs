@@ -187,7 +187,7 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
 
 	IEnumerator AnimateDots()
 	{
-		WaitForSeconds waitFrame = new WaitForSeconds(.5f);
+		WaitForSeconds waitHalfSecond = new WaitForSeconds(.5f);
 
 		while (!m_serverCallOver)
 		{
@@ -203,7 +203,7 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
 
 			// The loop ends only when ShowResult sets m_serverCallOver; the failure callback never
 			// sets it.
-			yield return waitFrame;
+			yield return waitHalfSecond;
 		}
 	}
 
