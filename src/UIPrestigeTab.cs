@@ -82,7 +82,7 @@ public class UIPrestigeTab : UISubcanvas
 			this.m_Animating = true;
 			// This repeats every 0.15 s and also drives the cost progress refresh. Deactivate must
 			// stop it under the same timer name.
-			TimerController.AddStartTimer("EndFrameAnimation", 0f, 0.15f, true, new Action(this.PrestigeMenuAnimations));
+			TimerController.AddStartTimer(aniTimerName, 0f, 0.15f, true, new Action(this.PrestigeMenuAnimations));
 		}
 		this.UpdateTitle();
 		if (this.prestigeReqHelpers != null && this.prestigeReqHelpers.Length > 0)
@@ -107,7 +107,7 @@ public class UIPrestigeTab : UISubcanvas
 	protected override void Deactivate()
 	{
 		base.Deactivate();
-		TimerController.StopAndUnsubscribe("EndFrameAnimation", new Action(this.PrestigeMenuAnimations));
+		TimerController.StopAndUnsubscribe(aniTimerName, new Action(this.PrestigeMenuAnimations));
 	}
 
 	/// <summary>
