@@ -93,7 +93,7 @@ public class UIArtifactTab : UISubcanvas
         if( ArtifactController.instance.GetAllArtifacts().Count >= 25 )
         {
             numArtifactTextRow.SetActive( true );
-            numArtifactTextParam.SetParameterValue( Localizer.NUM_KEY, ArtifactController.instance.GetAllArtifacts().Count + " / " + 100, true );
+            numArtifactTextParam.SetParameterValue( Localizer.NUM_KEY, ArtifactController.instance.GetAllArtifacts().Count + " / " + ArtifactController.MAX_ARTIFACT_COUNT, true );
         }
         else
         {
@@ -134,7 +134,7 @@ public class UIArtifactTab : UISubcanvas
 		addSlotButtonTransform.SetAsFirstSibling();
 
 		// Hides the add button from 10 slots up.
-		bool slotsAtMax = ArtifactController.instance.numArtifactSlots >= 10;
+		bool slotsAtMax = ArtifactController.instance.numArtifactSlots >= ArtifactController.MAX_NUM_SLOTS;
 		addSlotButtonTransform.gameObject.SetActive( !slotsAtMax );
 	}
 

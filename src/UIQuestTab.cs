@@ -55,7 +55,7 @@ public class UIQuestTab : UISubcanvas
 
 	public void UpdateTrackingQuests()
 	{
-		this.trackingLocParams.SetParameterValue(Localizer.NUM_KEY, this.TrackedQuestCount().ToString() + "/" + 3.ToString(), true);
+		this.trackingLocParams.SetParameterValue(Localizer.NUM_KEY, this.TrackedQuestCount().ToString() + "/" + QUEST_TRACK_MAX.ToString(), true);
 		// Mirrors row tracking into the save list by fixed index: 0 chest, 1 boss, 2 seasonal. A
 		// shorter array is left untouched.
 		if (GameData.tempQuestTrackingList.Length >= 3)

@@ -37,7 +37,7 @@ public class UISnowmonBuildScreen : UIScreenManager.UIScreen {
 
     // Inventory slot 126 holds the badge count; 10 are needed, and any count of 10 or more
     // displays as a plain white "10".
-    int count = (int) GameData.activeBlockInventory[126];
+    int count = (int) GameData.activeBlockInventory[(int)BlockIndex.PapaKlawzBadge];
     bool MaxedOut = count >= 10;
     string countString = count.ToString();
     if (!MaxedOut) {
@@ -90,7 +90,7 @@ public class UISnowmonBuildScreen : UIScreenManager.UIScreen {
 
   public void OnButtonPress () {
     // Needs the same two conditions the view shows: timer expired and at least 10 badges.
-    if((int)GameData.snowmonVisitTimer <= 0 && (int)GameData.activeBlockInventory[126] >= 10) {
+    if((int)GameData.snowmonVisitTimer <= 0 && (int)GameData.activeBlockInventory[(int)BlockIndex.PapaKlawzBadge] >= 10) {
       GameData.snowmonBlockList.Clear();
       UIScreenManager.Instance.BackToRoot();
       UIScreenManager.Instance.Show("SnoMonBlockSelect");
