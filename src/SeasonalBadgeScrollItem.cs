@@ -26,7 +26,7 @@ public class SeasonalBadgeScrollItem : EnhancedScrollerCellView
 
         // level is 1-based, so level 1 maps to entry 0. Level 0 gives -1, which enables the hider
         // over the icon.
-        int levelIndex = Mathf.Min((int)saveData.level - 1, goalData.badgeLevelData.Length);
+        int levelIndex = Mathf.Min(saveData.level - 1, goalData.badgeLevelData.Length);
         var data = goalData.GetLevelData(levelIndex);
 
         icon.sprite = data.badgeIcon;
