@@ -58,27 +58,25 @@ public class PickSyncController
         return m_pickStoreClosed;
     }
 
-    public static bool BuyBlock(BlockIndex bi)
+    public static bool BuyBlock(BlockIndex blockIndex)
     {
-        double num = 0.0;
-        double num2 = 0.0;
-        num = PicksSpent();
-        num2 = BuyableBlocks();
-        if (num2 <= 0.0)
+        double picksToSpend = PicksSpent();
+        double blocksToBuy = BuyableBlocks();
+        if (blocksToBuy <= 0.0)
         {
             return false;
         }
         // The whole batch must fit in the remaining stock. If fewer blocks remain than the batch
         // size, that spend rate cannot buy.
-        if (GameData.currentPicks >= num && m_blocksLeft >= num2)
+        if (GameData.currentPicks >= picksToSpend && m_blocksLeft >= blocksToBuy)
         {
-            GameData.SpendPicks(num);
-            GameData.AddBlockToInventory(bi, (int)num2, false, 1, false);
+            GameData.SpendPicks(picksToSpend);
+            GameData.AddBlockToInventory(blockIndex, (int)blocksToBuy, false, 1, false);
             if (BiomeController.CurrentBiome.biomeLocation == BiomeController.TopBiomeUnlocked())
             {
                 // Chest progress only counts in the top unlocked biome and is capped at the chest
                 // size. The sum passes through float.
-                pickSyncBlocks = (double)Mathf.Clamp((float)(num2 + (double)pickSyncBlocks), 0f, (float)GetPickSinkBlocksForChest());
+                pickSyncBlocks = (double)Mathf.Clamp((float)(blocksToBuy + (double)pickSyncBlocks), 0f, (float)GetPickSinkBlocksForChest());
                 if (pickSyncBlocks >= GetPickSinkBlocksForChest())
                 {
                     GivePickSinkChest();
@@ -90,7 +88,7 @@ public class PickSyncController
             }
             // Stock is reduced after OnBlockBuyEvent fires, so listeners still see the stock from
             // before this buy.
-            m_blocksLeft -= num2;
+            m_blocksLeft -= blocksToBuy;
             if (m_blocksLeft <= 0)
             {
                 ClosePickStore();
@@ -182,14 +180,14 @@ public class PickSyncController
 
     public static double GetPickResetCost()
     {
-        double c = GetPickResetCost(BiomeController.TopBiomeUnlocked(), PrestigeController.Level);
+        double fullResetCost = GetPickResetCost(BiomeController.TopBiomeUnlocked(), PrestigeController.Level);
         // The full reset cost is scaled by the fraction of refill time still left. Half the wait
-        // remaining costs half of c.
-        double d = (m_LastBlockEmpty.AddSeconds((double)GameBalance.gameBalance.pickSinkRefillTime) - UnbiasedTime.Instance.UtcNow()).TotalSeconds / (double)GameBalance.gameBalance.pickSinkRefillTime * c;
+        // remaining costs half of fullResetCost.
+        double scaledResetCost = (m_LastBlockEmpty.AddSeconds(GameBalance.gameBalance.pickSinkRefillTime) - UnbiasedTime.Instance.UtcNow()).TotalSeconds / GameBalance.gameBalance.pickSinkRefillTime * fullResetCost;
 
         // The price never drops below one hour of current picks per second, even when the timer
         // has nearly run out.
-        return Math.Max(3600 * GameData.picksPS, d);
+        return Math.Max(3600 * GameData.picksPS, scaledResetCost);
     }
 
     public static bool ResetWithPicks()
@@ -243,28 +241,27 @@ public class PickSyncController
         }
     }
 
-    private static double GetBlockCost(Biomes b, int prestigeLevel)
+    private static double GetBlockCost(Biomes biome, int prestigeLevel)
     {
         // The Plain at prestige 0 uses the fixed tutorial price instead of the PPS formula.
-        if (b == Biomes.Plain && prestigeLevel == 0)
+        if (biome == Biomes.Plain && prestigeLevel == 0)
         {
             return GameBalance.gameBalance.tutPickCountBuyBlock;
         }
         double purePPSValue = TotalPPSForPrestige(prestigeLevel);
-        double relicPPSValue = TotalAccumulatedPPSForBiome(b);
+        double relicPPSValue = TotalAccumulatedPPSForBiome(biome);
         // The cost is (prestige PPS + biome PPS) * 86000 / 2880, which is about 29.86 times the
         // combined PPS. For example, a combined PPS of 10 gives about 298.6 picks per block.
         return (((purePPSValue + relicPPSValue) * COST_MULT_A) / (COST_DIVISOR * PRESTIGE_SCALING_FACTOR));
     }
 
-    private static double GetPickResetCost(Biomes b, int prestigeLevel)
+    private static double GetPickResetCost(Biomes biome, int prestigeLevel)
     {
         double purePPSValue = TotalPPSForPrestige(prestigeLevel);
-        double relicPPSValue = TotalAccumulatedPPSForBiome(b);
+        double relicPPSValue = TotalAccumulatedPPSForBiome(biome);
         // With a divisor of 2 this comes to 43000 times the combined PPS before the time-left
         // scaling.
-        double relCost = (((purePPSValue + relicPPSValue) * COST_MULT_A) / (RESET_COST_DIVISOR * PRESTIGE_SCALING_FACTOR));
-        return relCost;
+        return (((purePPSValue + relicPPSValue) * COST_MULT_A) / (RESET_COST_DIVISOR * PRESTIGE_SCALING_FACTOR));
     }
 
     /// <summary>
@@ -301,14 +298,14 @@ public class PickSyncController
         // The result is cached per biome until ClearPPSCache runs.
         if (!BiomePPSDict.ContainsKey(biome))
         {
-            double num = 0;
-            foreach (PPSEquipmentData ppsequipmentData in Fentetix.ScriptableSingleton<PPSEquipmentManagerData>.Instance.ppsEquipmentDataCollection)
+            double totalPPS = 0;
+            foreach (PPSEquipmentData ppsEquipmentData in Fentetix.ScriptableSingleton<PPSEquipmentManagerData>.Instance.ppsEquipmentDataCollection)
             {
-                foreach (PPSItem ppsitem in ppsequipmentData.ppsEquipments)
+                foreach (PPSItem ppsItem in ppsEquipmentData.ppsEquipments)
                 {
-                    if (ppsitem.biomeData.biomeType == biome && GameData.ppsItemLevels.ContainsKey(ppsitem.itemId))
+                    if (ppsItem.biomeData.biomeType == biome && GameData.ppsItemLevels.ContainsKey(ppsItem.itemId))
                     {
-                        num += PPSGear.GetPPSrateForItem(ppsitem, GameData.ppsItemLevels[ppsitem.itemId]);
+                        totalPPS += PPSGear.GetPPSrateForItem(ppsItem, GameData.ppsItemLevels[ppsItem.itemId]);
                     }
                 }
             }
@@ -318,14 +315,14 @@ public class PickSyncController
             {
                 int[] intIndexesForBiome = PPSBiomeItems.GetIntIndexesForBiome((Biomes)i);
                 int j = 0;
-                int num2 = intIndexesForBiome.Length;
-                while (j < num2)
+                int itemCount = intIndexesForBiome.Length;
+                while (j < itemCount)
                 {
-                    num += PPSBiomeItems.GetPPSrateForItem((BiomeItem)intIndexesForBiome[j], 1);
+                    totalPPS += PPSBiomeItems.GetPPSrateForItem((BiomeItem)intIndexesForBiome[j], 1);
                     j++;
                 }
             }
-            BiomePPSDict[biome] = num;
+            BiomePPSDict[biome] = totalPPS;
         }
         return BiomePPSDict[biome];
     }
