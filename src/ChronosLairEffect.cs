@@ -12,8 +12,8 @@ public class ChronosLairEffect : MonoBehaviour
 	private void Start()
 	{
 		// Removing first keeps the handler registered at most once.
-		PickaxePowerController.PickaxePowerEvent -= new System.Action<PickaxePowerController.PowerState>(CheckForPickaxePower);
-		PickaxePowerController.PickaxePowerEvent += new System.Action<PickaxePowerController.PowerState>(CheckForPickaxePower);
+		PickaxePowerController.PickaxePowerEvent -= CheckForPickaxePower;
+		PickaxePowerController.PickaxePowerEvent += CheckForPickaxePower;
 		// A power already running when this effect is added has already raised its start event, so
 		// apply it now.
 		if (PickaxePowerController.IsActive)
@@ -24,7 +24,7 @@ public class ChronosLairEffect : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		PickaxePowerController.PickaxePowerEvent -= new System.Action<PickaxePowerController.PowerState>(CheckForPickaxePower);
+		PickaxePowerController.PickaxePowerEvent -= CheckForPickaxePower;
 		// Reset only if the power wasn't instant and the pickaxe is not blacklisted
 		if (PickaxePowerController.BaseDuration > 0 && !pickaxePowerBlackList.Contains(PickaxeController.ActivePickaxe))
 		{

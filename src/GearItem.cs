@@ -204,10 +204,10 @@ public class GearItem
                 }
 
                 //for now event treasures are all hidden after being won/lost
-                if ((int)itemIndex == (int)Struts.ChestTreasure.Gifts) { skipped = true; }
+                if (itemIndex == (int)Struts.ChestTreasure.Gifts) { skipped = true; }
 
                 // Runs after the Gifts rule so an unlocked green gem is shown again.
-                if ((int)itemIndex == (int)Struts.ChestTreasure.GreenGem && unlocked) //ready to show green gem, so unskip and unhide it
+                if (itemIndex == (int)Struts.ChestTreasure.GreenGem && unlocked) //ready to show green gem, so unskip and unhide it
                 {
                     hidden = false;
                     skipped = false;

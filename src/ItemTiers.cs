@@ -36,7 +36,7 @@ public static class ItemTiers
     public static Color GetTierColor(int tierLevel)
     {
         // Tiers outside 0 to MaxLevel fall back to white.
-        if (tierLevel >= 0 && tierLevel <= (int)PrestigeController.MaxLevel)
+        if (tierLevel >= 0 && tierLevel <= PrestigeController.MaxLevel)
         {
             if (!TierColorCache.ContainsKey(tierLevel))
             {

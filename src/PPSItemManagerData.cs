@@ -78,9 +78,8 @@ public class PPSItemManagerData : ScriptableSingleton<PPSItemManagerData>
         // Build and populate all dictionaries
         foreach (PPSItem item in ppsItemCollection)
         {
-            bool containsKey = allPPSItems.ContainsKey(item.itemId);
             // A second asset with an id already listed is skipped, so the rebuild goes on.
-            if (containsKey) continue;
+            if (allPPSItems.ContainsKey(item.itemId)) continue;
             allPPSItems.Add(item.itemId, item);
             
             // Items with a null or empty category are left out of the tag dictionary rather than
