@@ -71,21 +71,21 @@ public class AquaticController : M8.SingletonBehaviour<AquaticController>
      */
     public FishReward GetRandomFishReward(Record recordToIncrement)
     {
-        List <AquaticData.FishDropRequirement> fishDropDict = new List<AquaticData.FishDropRequirement>();
+        List <AquaticData.FishDropRequirement> droppableFish = new List<AquaticData.FishDropRequirement>();
 
         foreach(AquaticData.FishDropRequirement fishDropReq in aquaticDataToUse.FishDropRequirements)
         {
             if (fishDropReq.CanDrop())
             {
-                fishDropDict.Add(fishDropReq);
+                droppableFish.Add(fishDropReq);
             }
         }
 
         //Select their choice of fish type in the bundle (special)
-        int randomNumber = UnityEngine.Random.Range(0, fishDropDict.Count);
+        int randomNumber = UnityEngine.Random.Range(0, droppableFish.Count);
 
         FishReward fishReward = new FishReward();
-        fishReward.fishBlock = fishDropDict[randomNumber].fishBlock;
+        fishReward.fishBlock = droppableFish[randomNumber].fishBlock;
         fishReward.FishExpEarned = GetFishExpForRodLevel();
 
         // The record is incremented each time a fish is picked.
@@ -119,7 +119,7 @@ public class AquaticController : M8.SingletonBehaviour<AquaticController>
     {
         // Index 3 is the Speed slot in FishRodPart order, so each Speed level takes one second
         // off. The result never drops below 1.
-        int waitTime = GameBalance.gameBalance.baseWaitTimeFishRod-GameData.fishRodLevelArray[3]; //delta time
+        int waitTime = GameBalance.gameBalance.baseWaitTimeFishRod-GameData.fishRodLevelArray[(int)FishRodPart.Speed]; //delta time
 
         if (waitTime <= 0)
         {
