@@ -2491,10 +2491,10 @@ public class GameBalance {
 		// The salt is the full serialized balance plus a fixed suffix, so every serialized field
 		// takes part in the hash. Renaming a JsonProperty, adding a field or changing a converter
 		// changes the hash of existing files, and IsValid then rejects them.
-		string colorStr = SerializeGameBalanceToString(this) + "BALANCE_SALT_PLACEHOLDER";
+		string saltText = SerializeGameBalanceToString(this) + "BALANCE_SALT_PLACEHOLDER";
 		// Base64 of the UTF-8 bytes keeps the input to the hash function ASCII, whatever
 		// characters the JSON holds.
-		return Convert.ToBase64String(Encoding.UTF8.GetBytes(colorStr));
+		return Convert.ToBase64String(Encoding.UTF8.GetBytes(saltText));
 	}
 
 	//Validates gamebalance for corrupted data, currently only checking some fields

@@ -12,10 +12,10 @@ public class PPSEquipmentManagerData : ScriptableSingleton<PPSEquipmentManagerDa
     protected override void OnInit() {
         base.OnInit();
 
-	PopulateBlockData();
+	PopulatePPSEquipmentData();
     }
 
-    private void PopulateBlockData() {
+    private void PopulatePPSEquipmentData() {
   	allPPSEquipmentData.Clear();
 
 	foreach (var data in ppsEquipmentDataCollection) {

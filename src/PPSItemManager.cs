@@ -101,13 +101,13 @@ public class PPSItemManager : M8.SingletonBehaviour<PPSItemManager> {
     /// the result.
     /// </summary>
     public static string GetHashedContent(EncryptPrefs encPrefs) {
-	var ppsItemArray = SerializeData(encPrefs);
-	var hashingPPSItemDataArray = "";
-	foreach (var ppsItemData in ppsItemArray) {
-	    hashingPPSItemDataArray = hashingPPSItemDataArray + ppsItemData.GetStringContent();
+	var ppsItems = SerializeData(encPrefs);
+	var hashedContent = "";
+	foreach (var ppsItemData in ppsItems) {
+	    hashedContent = hashedContent + ppsItemData.GetStringContent();
 	}
 
-	return hashingPPSItemDataArray;
+	return hashedContent;
     }
     #endregion
 

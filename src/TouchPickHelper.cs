@@ -29,7 +29,7 @@ public class TouchPickHelper : MonoBehaviour
         StopListening();
     }
 
-    private void OnTouchSwingAction(double d, string s, bool b, double dummy)
+    private void OnTouchSwingAction(double picks, string picksStr, bool critical, double blkDmg)
     {
         OnTouchSwingHit.Invoke();
     }

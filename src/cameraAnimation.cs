@@ -99,12 +99,12 @@ public class cameraAnimation : MonoBehaviour
         StartCoroutine(endQuake(0.2f, 0.2f));
     }
 
-    public void TNTQuake(float duration, float aTime)
+    public void TNTQuake(float duration, float easeBackTime)
     {
         if (!quakeOn)
         {
             quakeOn = true;
-            StartCoroutine(endQuake(duration, aTime));
+            StartCoroutine(endQuake(duration, easeBackTime));
         }
     }
 
@@ -115,9 +115,9 @@ public class cameraAnimation : MonoBehaviour
         transform.position = new Vector3(GUIextensions.CamXOffsets[GUIextensions.CurrentAspectRatio], transform.position.y, transform.position.z);
     }
 
-    private IEnumerator endQuake(float secTillEnd, float aTime = 0.2f)
+    private IEnumerator endQuake(float secTillEnd, float easeBackTime = 0.2f)
     {
-        Vector3 v = new Vector3(0, 0, 0);
+        Vector3 easedAngles = new Vector3(0, 0, 0);
 
         yield return new WaitForSeconds(secTillEnd);
         // Cleared before easing back so that Update stops adding rotation during the lerp.
@@ -127,13 +127,13 @@ public class cameraAnimation : MonoBehaviour
 
         float zLerp = camTransform.localEulerAngles.z;
         
-        // t grows by deltaTime / aTime, so easing back takes about aTime seconds; for example, 0.2
-        // gives about 0.2 s.
-        for (float t = 0; t < 1; t += Time.deltaTime / aTime)
+        // t grows by deltaTime / easeBackTime, so easing back takes about easeBackTime seconds;
+        // for example, 0.2 gives about 0.2 s.
+        for (float t = 0; t < 1; t += Time.deltaTime / easeBackTime)
         {
             // Reset z axis to rotate back to straight up
-            v.z = Mathf.LerpAngle(zLerp, 0, t);
-            camTransform.localEulerAngles = v;
+            easedAngles.z = Mathf.LerpAngle(zLerp, 0, t);
+            camTransform.localEulerAngles = easedAngles;
             yield return new WaitForEndOfFrame();
         }
 
