@@ -26,19 +26,19 @@ public class ItemCostHelper : MonoBehaviour
     void OnEnable()
     {
         UpdateBlockCost();
-        GameData.BlockAddedEvent -= blockBreakEvent;
-        GameData.BlockAddedEvent += blockBreakEvent;
+        GameData.BlockAddedEvent -= blockAddedEvent;
+        GameData.BlockAddedEvent += blockAddedEvent;
     }
 
     private void OnDestroy()
     {
-        GameData.BlockAddedEvent -= blockBreakEvent;
+        GameData.BlockAddedEvent -= blockAddedEvent;
     }
 
     /// <summary>
     /// Any block added to inventory refreshes the display, whatever the block type.
     /// </summary>
-    private void blockBreakEvent(BlockIndex blockIndex, int quantity)
+    private void blockAddedEvent(BlockIndex blockIndex, int quantity)
     {
         UpdateBlockCost();
 
