@@ -40,9 +40,9 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
     public bool hasNewArtifact { get; private set; }
 
     /// <summary>
-    /// The literal 3 matches DEFAULT_NUM_SLOTS. Only special slots with a true value count.
+    /// Only special slots with a true value count.
     /// </summary>
-    public int numArtifactSlots => 3 + artifactSlotsUnlocked + GetNumSpecialSlotsUnlocked();
+    public int numArtifactSlots => DEFAULT_NUM_SLOTS + artifactSlotsUnlocked + GetNumSpecialSlotsUnlocked();
 
     public event System.Action OnArtifactChange;
 
@@ -73,9 +73,8 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
 
     public void AddNewArtifact(ArtifactData p_data)
     {
-        // Artifacts beyond 100 are silently dropped; the cap is a literal that matches
-        // MAX_ARTIFACT_COUNT.
-        if (m_artifacts.Count >= 100)
+        // Artifacts beyond MAX_ARTIFACT_COUNT are silently dropped.
+        if (m_artifacts.Count >= MAX_ARTIFACT_COUNT)
         {
             return;
         }
@@ -87,13 +86,13 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
     public void CheckForNewStatus()
     {
         // The event fires only when the flag changes, never on every call.
-        bool flag = hasNewArtifact;
+        bool hadNewArtifact = hasNewArtifact;
         for (int i = 0; i < m_artifacts.Count; i++)
         {
             if (m_artifacts[i].isNew)
             {
                 hasNewArtifact = true;
-                if (!flag && this.OnArtifactNewChange != null)
+                if (!hadNewArtifact && this.OnArtifactNewChange != null)
                 {
                     this.OnArtifactNewChange();
                 }
@@ -103,7 +102,7 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
         }
 
         hasNewArtifact = false;
-        if (hasNewArtifact != flag && this.OnArtifactNewChange != null)
+        if (hasNewArtifact != hadNewArtifact && this.OnArtifactNewChange != null)
         {
             this.OnArtifactNewChange();
         }
@@ -121,11 +120,11 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
         // earlier list order, so the later item comes first.
         m_artifacts.Sort((ArtifactData x, ArtifactData y) =>
         {
-            bool flag = x.currState == 1;
-            bool flag2 = y.currState == 1;
-            if (flag != flag2)
+            bool xEquipped = x.currState == ArtifactData.STATE_EQUIPPED;
+            bool yEquipped = y.currState == ArtifactData.STATE_EQUIPPED;
+            if (xEquipped != yEquipped)
             {
-                if (!flag2)
+                if (!yEquipped)
                 {
                     return -1;
                 }
@@ -169,12 +168,12 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
 
     public List<ArtifactData> GetActiveArtifacts()
     {
-        return m_artifacts.Where((ArtifactData artifact) => artifact.currState == 1).ToList();
+        return m_artifacts.Where((ArtifactData artifact) => artifact.currState == ArtifactData.STATE_EQUIPPED).ToList();
     }
 
     public List<ArtifactData> GetInactiveArtifacts()
     {
-        return m_artifacts.Where((ArtifactData artifact) => artifact.currState == 0).ToList();
+        return m_artifacts.Where((ArtifactData artifact) => artifact.currState == ArtifactData.STATE_UNEQUIPPED).ToList();
     }
 
     /// <summary>
@@ -182,14 +181,14 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
     /// </summary>
     public bool EquipArtifact(ArtifactData p_data)
     {
-        if (p_data.currState == 1)
+        if (p_data.currState == ArtifactData.STATE_EQUIPPED)
         {
             return false;
         }
 
         if (GetActiveArtifacts().Count < numArtifactSlots)
         {
-            p_data.currState = 1;
+            p_data.currState = ArtifactData.STATE_EQUIPPED;
             if (OnArtifactChange != null)
             {
                 OnArtifactChange();
@@ -203,12 +202,12 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
 
     public bool UnequipArtifact(ArtifactData p_data)
     {
-        if (p_data.currState == 0)
+        if (p_data.currState == ArtifactData.STATE_UNEQUIPPED)
         {
             return false;
         }
 
-        p_data.currState = 0;
+        p_data.currState = ArtifactData.STATE_UNEQUIPPED;
         if (OnArtifactChange != null)
         {
             OnArtifactChange();
@@ -235,8 +234,8 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
             if (StatController.CalculatedStats[Stat.ArtifactTrashDupeChance] > 0.0)
             {
                 // The stat is a percentage; 25 gives a 0.25 chance of double dust.
-                double num = StatController.CalculatedStats[Stat.ArtifactTrashDupeChance] / 100.0;
-                if (ResourceManager.rand.NextDouble() <= num)
+                double dupeChance = StatController.CalculatedStats[Stat.ArtifactTrashDupeChance] / 100.0;
+                if (ResourceManager.rand.NextDouble() <= dupeChance)
                 {
                     isDuped = true;
                 }
@@ -269,7 +268,7 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
         List<ArtifactData> list = new List<ArtifactData>();
         for (int i = 0; i < m_artifacts.Count; i++)
         {
-            if (!m_artifacts[i].isLocked && m_artifacts[i].currState != 1)
+            if (!m_artifacts[i].isLocked && m_artifacts[i].currState != ArtifactData.STATE_EQUIPPED)
             {
                 list.Add(m_artifacts[i]);
             }
@@ -306,61 +305,61 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
 
         StatController.RemoveAllStatModifiersForOrigin(ArtifactStatSource.Artifact);
         // Nothing fills this dictionary, so the stat loop below applies no modifiers.
-        Dictionary<Stat, int> dictionary = new Dictionary<Stat, int>();
-        Dictionary<AbilityType, int> dictionary2 = new Dictionary<AbilityType, int>();
-        Dictionary<SkillType, int> dictionary3 = new Dictionary<SkillType, int>();
-        int num2 = 0;
+        Dictionary<Stat, int> statBoosts = new Dictionary<Stat, int>();
+        Dictionary<AbilityType, int> abilityBoosts = new Dictionary<AbilityType, int>();
+        Dictionary<SkillType, int> skillBoosts = new Dictionary<SkillType, int>();
+        int totalPowerLevel = 0;
         for (int k = 0; k < m_artifacts.Count; k++)
         {
             ArtifactData artifactData = m_artifacts[k];
-            if (artifactData.currState == 1)
+            if (artifactData.currState == ArtifactData.STATE_EQUIPPED)
             {
-                AggregateDict(dictionary2, artifactData.abilityBoost);
-                AggregateDict(dictionary3, artifactData.skillBoostDict);
-                num2 += artifactData.basePowerLevel;
+                AggregateDict(abilityBoosts, artifactData.abilityBoost);
+                AggregateDict(skillBoosts, artifactData.skillBoostDict);
+                totalPowerLevel += artifactData.basePowerLevel;
             }
         }
 
         // Total of all skill and ability boosts across equipped artifacts; it may not exceed their
         // summed base power level. Two equipped artifacts of power 3 and 4 allow at most 7 boost
         // points.
-        int num4 = 0;
-        foreach (SkillType key2 in dictionary3.Keys)
+        int totalBoost = 0;
+        foreach (SkillType skillType in skillBoosts.Keys)
         {
-            num4 += dictionary3[key2];
+            totalBoost += skillBoosts[skillType];
         }
 
-        foreach (AbilityType key4 in dictionary2.Keys)
+        foreach (AbilityType abilityType in abilityBoosts.Keys)
         {
-            num4 += dictionary2[key4];
+            totalBoost += abilityBoosts[abilityType];
         }
 
         // Returning here leaves every boost at the zero set above, so no equipped artifact has any
         // effect.
-        if (num4 > num2)
+        if (totalBoost > totalPowerLevel)
         {
             FentetixCheatCore.OnHackingDetected("");
             return;
         }
 
-        foreach (KeyValuePair<SkillType, int> item2 in dictionary3)
+        foreach (KeyValuePair<SkillType, int> skillBoost in skillBoosts)
         {
-            SkillController.Instance.ModifySkillBoost(item2.Key, item2.Value);
+            SkillController.Instance.ModifySkillBoost(skillBoost.Key, skillBoost.Value);
         }
 
         // Skill boosts are applied first and the skills refreshed before stats and abilities are
         // set.
         SkillController.Instance.FullSkillRefresh();
-        foreach (KeyValuePair<Stat, int> item4 in dictionary)
+        foreach (KeyValuePair<Stat, int> statBoost in statBoosts)
         {
-            StatController.UpdatePlayerStat(item4.Key, ArtifactStatSource.Artifact, item4.Value);
+            StatController.UpdatePlayerStat(statBoost.Key, ArtifactStatSource.Artifact, statBoost.Value);
         }
 
-        foreach (KeyValuePair<AbilityType, int> item5 in dictionary2)
+        foreach (KeyValuePair<AbilityType, int> abilityBoost in abilityBoosts)
         {
-            if (AbilityController.AbilityCollection.ContainsKey(item5.Key))
+            if (AbilityController.AbilityCollection.ContainsKey(abilityBoost.Key))
             {
-                AbilityController.AbilityCollection[item5.Key].BoostedLevel = item5.Value;
+                AbilityController.AbilityCollection[abilityBoost.Key].BoostedLevel = abilityBoost.Value;
             }
         }
 
@@ -400,16 +399,16 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
 
     public int GetNumSpecialSlotsUnlocked()
     {
-        int num = 0;
+        int count = 0;
         foreach (bool value in AdditionalSlotsUnlocked.Values)
         {
             if (value)
             {
-                num++;
+                count++;
             }
         }
 
-        return num;
+        return count;
     }
 
     public void ResetAll()
@@ -423,8 +422,7 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
     {
         // At most 7 bought slots, so with 3 default slots the total stays at 10 before special
         // slots.
-        int num = Mathf.Min(numSlots, 7);
-        artifactSlotsUnlocked = num;
+        artifactSlotsUnlocked = Mathf.Min(numSlots, 7);
     }
 
     /// <summary>
@@ -519,7 +517,7 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
         // artifacts; missing entries fall back to power 1, unequipped, creation version 7, a fresh
         // random seed, not new and not locked. For example, 5 powers and 3 seeds give 5 artifacts,
         // the last two with newly rolled stats.
-        int num3 = (new List<int>
+        int artifactCount = (new List<int>
         {
             powers.Length,
             states.Length,
@@ -529,12 +527,12 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
             lockedArr.Length
         }).Max();
         m_artifacts.Clear();
-        for (int j = 0; j < num3; j++)
+        for (int j = 0; j < artifactCount; j++)
         {
             ArtifactData artifactData = new ArtifactData();
             artifactData.SetBasePowerLevel((j < powers.Length) ? powers[j] : 1);
             artifactData.currState = ((j < states.Length) ? states[j] : 0);
-            artifactData.SetCreationVersion((j < createVersions.Length) ? createVersions[j] : 7);
+            artifactData.SetCreationVersion((j < createVersions.Length) ? createVersions[j] : ArtifactData.CURRENT_ROLL_VERSION);
             // Stats come only from the seed, so the creation version must be set before rolling
             // for a saved seed to reproduce the same artifact.
             artifactData.RollArtifactStats((j < seeds.Length) ? seeds[j] : Random.Range(0, int.MaxValue));
@@ -613,8 +611,7 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
         {
             if (p_base.ContainsKey(item.Key))
             {
-                int num = p_base[item.Key];
-                p_base[item.Key] = num + item.Value;
+                p_base[item.Key] += item.Value;
             }
             else
             {
@@ -627,7 +624,7 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
     {
         // Waits one frame at a time, first for the skill controller and then for the main scene,
         // plus one extra frame before applying boosts.
-        while ((Object)null == (Object)SkillController.Instance)
+        while (SkillController.Instance == null)
         {
             yield return null;
         }
