@@ -31,12 +31,12 @@ public class BossInvulnerableHelper : MonoBehaviour
     /// <summary>
     /// The parameter is passed straight into IsInvulnerable, so true means invulnerable.
     /// </summary>
-    public void SetInvulnerableState(bool isVulnerable)
+    public void SetInvulnerableState(bool isInvulnerable)
     {
-        BossHealthInstance.IsInvulnerable = isVulnerable;
+        BossHealthInstance.IsInvulnerable = isInvulnerable;
         
         //if they make it vulnerable, let's run the callback
-        if (!isVulnerable)
+        if (!isInvulnerable)
         {
             OnVulnerableCallback.Invoke();
         }
