@@ -108,7 +108,7 @@ public class GasCompressor : Ability
             // The drop animation and the inventory add get the same block and amount. If one
             // changes, the other should change with it, or the animation will not match what the
             // player receives.
-            MobControllerNew.BlockDropAnimation(currentBlockFilledWith, blockAmount, (Vector2)new Vector3(0, 0, 2));
+            MobControllerNew.BlockDropAnimation(currentBlockFilledWith, blockAmount, new Vector3(0, 0, 2));
             GameData.AddBlockToInventory(currentBlockFilledWith, blockAmount, false, 1, false);
             // After a payout the icon returns to the empty-tank sprite. It is set after the gas
             // icon above, so the empty sprite is what the full use ends with.

@@ -20,14 +20,14 @@ public static class IdleDamageController
     /// </summary>
     static IdleDamageController()
     {
-        foreach (Biomes b in Enum.GetValues(typeof(Biomes)))
+        foreach (Biomes biome in Enum.GetValues(typeof(Biomes)))
         {
             // let's skip all the special biomes
-            if (BiomeController.IsBiomeSpecialNonCannon(b))
+            if (BiomeController.IsBiomeSpecialNonCannon(biome))
                 continue;
 
-            double corePPS = CorePPSForBiome(b, false);
-            if (corePPS > 0) BiomePPSCalculatedCaps.Add(b, corePPS);
+            double corePPS = CorePPSForBiome(biome, false);
+            if (corePPS > 0) BiomePPSCalculatedCaps.Add(biome, corePPS);
         }
         // Prestige and biome changes both alter the reference production, so damage is recomputed
         // on each.

@@ -33,8 +33,8 @@ public class MachineOfFrostSpawner : MonoBehaviour
         Vector3[] corners = new Vector3[4];
         TapClickArea.rectTransform.GetWorldCorners(corners);
 
-        GameObject gobj = Instantiate(shardChildObject, new Vector3(Random.Range(corners[0].x, corners[2].x), corners[1].y, shardChildObject.transform.position.z), Quaternion.identity);
-        gobj.GetComponentInChildren<HealthHelper>().DeathCallback.AddListener(onDestroyChildCallback);
+        GameObject shard = Instantiate(shardChildObject, new Vector3(Random.Range(corners[0].x, corners[2].x), corners[1].y, shardChildObject.transform.position.z), Quaternion.identity);
+        shard.GetComponentInChildren<HealthHelper>().DeathCallback.AddListener(onDestroyChildCallback);
 
         shardCount++;
     }

@@ -86,7 +86,7 @@ public class MobGameObject : MonoBehaviour {
             registerHitInProgress = true;
             // Over UI with no boss active, the tap is swallowed; the latch stays set until
             // release.
-            if (IsPointerOverUIObject() && (bool)!BossControllerNew.Instance.GetCurrentBoss())
+            if (IsPointerOverUIObject() && !BossControllerNew.Instance.GetCurrentBoss())
                 return;
 
             // Ignores presses within 0.1 seconds of the last processed one.
@@ -391,25 +391,25 @@ public class MobGameObject : MonoBehaviour {
                 }
                 // If every entry is always-drop the total is 0 and Next(0, 0) returns 0, so no
                 // weighted entry is chosen.
-                int num = ResourceManager.rand.Next(0, blockSummary);
-                bool trufax = false;
+                int roll = ResourceManager.rand.Next(0, blockSummary);
+                bool weightedEntryPicked = false;
                 foreach (var entry in weightedRewards)
                 {
                     if (!entry.ShouldAlwaysDrop)
                     {
                         // After one weighted entry wins, later weighted entries are skipped but
                         // always-drop ones still award.
-                        if (trufax)
+                        if (weightedEntryPicked)
                             continue;
-                        // Cumulative weight pick; e.g. weights 3 and 5 with num 4 skips the first
+                        // Cumulative weight pick; e.g. weights 3 and 5 with roll 4 skips the first
                         // (4-3=1) and picks the second.
-                        if (num < entry.Weight)
+                        if (roll < entry.Weight)
                         {
-                            trufax = true;
+                            weightedEntryPicked = true;
                         }
                         else
                         {
-                            num -= entry.Weight;
+                            roll -= entry.Weight;
                             continue;
                         }
                     }
