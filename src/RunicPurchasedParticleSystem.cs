@@ -34,7 +34,7 @@ public class RunicPurchasedParticleSystem : MonoBehaviour
         runicParticleSystem.Play();
     }
 
-    private void OnParticleCollision(GameObject obj)
+    private void OnParticleCollision(GameObject other)
     {
         // Throttles the sound: all collisions within the same 0.1 s window produce one runic add
         // sound.

@@ -162,9 +162,9 @@ public class TeamManager : MonoBehaviour
 		
 		// Only the first 5 entries of the team leaderboard are cached.
 		PFLeaderboard.GetLeaderboard(ScriptableSingleton<EventTeamConfigScriptableObject>.Instance.LeaderboardIDForTeams, 0, 5, false,
-			delegate(GetLeaderboardResult GetLeaderboardResult)
+			delegate(GetLeaderboardResult leaderboardResult)
 			{
-				lastResultForTeams = GetLeaderboardResult;
+				lastResultForTeams = leaderboardResult;
 				lastCheckedTimeForLeaderboards = DateTime.UtcNow;
 				if (callback != null)
 					callback();
@@ -176,9 +176,9 @@ public class TeamManager : MonoBehaviour
 		GetLeaderboardRequest teamLeaderboardRequest = new GetLeaderboardRequest();
 		// The season is read from the leaderboard version, and the pick is tracked only when that
 		// request answers; the local save and the stat update below run first.
-		PFLeaderboard.GetLeaderboard("teamContributions", 0, 1, false, delegate(GetLeaderboardResult GetLeaderboardResult)
+		PFLeaderboard.GetLeaderboard("teamContributions", 0, 1, false, delegate(GetLeaderboardResult leaderboardResult)
 		{
-			int leaderboardVersion = GetLeaderboardResult.Version;
+			int leaderboardVersion = leaderboardResult.Version;
 			AddTeamTracked(new TeamTrackSaveData() {teamID = teamId, leaderboardVersion = leaderboardVersion});
 		});
 		TeamSelectedSaveData = new TeamSaveData()
