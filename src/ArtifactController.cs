@@ -265,18 +265,18 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
     {
         // Candidates are gathered first because TrashArtifact removes from the list being scanned.
         // Locked and equipped artifacts are kept.
-        List<ArtifactData> list = new List<ArtifactData>();
+        List<ArtifactData> toTrash = new List<ArtifactData>();
         for (int i = 0; i < m_artifacts.Count; i++)
         {
             if (!m_artifacts[i].isLocked && m_artifacts[i].currState != ArtifactData.STATE_EQUIPPED)
             {
-                list.Add(m_artifacts[i]);
+                toTrash.Add(m_artifacts[i]);
             }
         }
 
-        foreach (ArtifactData item in list)
+        foreach (ArtifactData artifact in toTrash)
         {
-            TrashArtifact(item, supressCallback: true);
+            TrashArtifact(artifact, supressCallback: true);
         }
 
         CheckForNewStatus();
@@ -431,72 +431,68 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
     /// </summary>
     public int[] SerializeArtifactSeeds()
     {
-        List<int> list = new List<int>();
+        List<int> seeds = new List<int>();
         for (int i = 0; i < m_artifacts.Count; i++)
         {
-            ArtifactData artifactData = m_artifacts[i];
-            list.Add(artifactData.randomSeedValue);
+            seeds.Add(m_artifacts[i].randomSeedValue);
         }
 
-        return list.ToArray();
+        return seeds.ToArray();
     }
 
     public int[] SerializeArtifactStates()
     {
-        List<int> list = new List<int>();
+        List<int> states = new List<int>();
         for (int i = 0; i < m_artifacts.Count; i++)
         {
-            ArtifactData artifactData = m_artifacts[i];
-            list.Add(artifactData.currState);
+            states.Add(m_artifacts[i].currState);
         }
 
-        return list.ToArray();
+        return states.ToArray();
     }
 
     public int[] SerializeArtifactPowerLevels()
     {
-        List<int> list = new List<int>();
+        List<int> powerLevels = new List<int>();
         for (int i = 0; i < m_artifacts.Count; i++)
         {
-            ArtifactData artifactData = m_artifacts[i];
-            list.Add(artifactData.basePowerLevel);
+            powerLevels.Add(m_artifacts[i].basePowerLevel);
         }
 
-        return list.ToArray();
+        return powerLevels.ToArray();
     }
 
     public int[] SerializeArtifactRollVersions()
     {
-        List<int> list = new List<int>();
+        List<int> rollVersions = new List<int>();
         for (int i = 0; i < m_artifacts.Count; i++)
         {
-            ArtifactData artifactData = m_artifacts[i];
-            list.Add(artifactData.creationVersion);
+            rollVersions.Add(m_artifacts[i].creationVersion);
         }
 
-        return list.ToArray();
+        return rollVersions.ToArray();
     }
 
     public bool[] SerializeArtifactNew()
     {
-        bool[] array = new bool[m_artifacts.Count];
+        bool[] newFlags = new bool[m_artifacts.Count];
         for (int i = 0; i < m_artifacts.Count; i++)
         {
-            array[i] = m_artifacts[i].isNew;
+            newFlags[i] = m_artifacts[i].isNew;
         }
 
-        return array;
+        return newFlags;
     }
 
     public bool[] SerializeArtifactLocked()
     {
-        bool[] array = new bool[m_artifacts.Count];
+        bool[] lockedFlags = new bool[m_artifacts.Count];
         for (int i = 0; i < m_artifacts.Count; i++)
         {
-            array[i] = m_artifacts[i].isLocked;
+            lockedFlags[i] = m_artifacts[i].isLocked;
         }
 
-        return array;
+        return lockedFlags;
     }
 
     public void Deserialize(int[] powers, int[] states, int[] seeds, int numSlots, List<AbilitySlotStruct> additionalSlots, bool[] newArr, int[] createVersions, bool[] lockedArr)
@@ -548,16 +544,16 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
 
     public List<AbilitySlotStruct> SerializeArtifactSlots()
     {
-        List<AbilitySlotStruct> list = new List<AbilitySlotStruct>();
-        foreach (KeyValuePair<AbilityController.OriginSlot, bool> val in AdditionalSlotsUnlocked)
+        List<AbilitySlotStruct> slots = new List<AbilitySlotStruct>();
+        foreach (KeyValuePair<AbilityController.OriginSlot, bool> slot in AdditionalSlotsUnlocked)
         {
             AbilitySlotStruct abilitySlotStruct = new AbilitySlotStruct();
-            abilitySlotStruct.originSlot = val.Key;
-            abilitySlotStruct.IsUnlocked = val.Value;
-            list.Add(abilitySlotStruct);
+            abilitySlotStruct.originSlot = slot.Key;
+            abilitySlotStruct.IsUnlocked = slot.Value;
+            slots.Add(abilitySlotStruct);
         }
 
-        return list;
+        return slots;
     }
 
     public int GetRerollDustCost(int level)
