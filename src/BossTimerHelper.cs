@@ -25,7 +25,7 @@ public class BossTimerHelper : MonoBehaviour
 
     public void CheckTimerValue()
     {
-        float timerPercentage = (float)BossScriptInstance.CurrentBossTimer / BossScriptInstance.TotalBossTimer;
+        float timerPercentage = BossScriptInstance.CurrentBossTimer / BossScriptInstance.TotalBossTimer;
         foreach (var timerEvent in TimerEvents)
         {
             if (Mathf.Approximately(timerEvent.percent, timerPercentage) ||
