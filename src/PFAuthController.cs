@@ -11,7 +11,7 @@ public static class PFAuthController
 
 	public static void PlayFabAuth(bool forcedLogin = false, Action successCallback = null, Action failCallback = null)
 	{
-		string text = PlatformController.DeviceID();
+		string deviceId = PlatformController.DeviceID();
 		if (PlayFabClientAPI.IsClientLoggedIn() && !forcedLogin)
 		{
 			if (successCallback != null)
@@ -41,14 +41,14 @@ public static class PFAuthController
 				Analytics.LogPFError("Auth-CustomID", e, null);
 			}, null, null);
 		}
-		else if (!string.IsNullOrEmpty(text) && !Fentetix.Common.IsAllZeros(text))
+		else if (!string.IsNullOrEmpty(deviceId) && !Fentetix.Common.IsAllZeros(deviceId))
 		{
-			string s = SteamWrapper.Instance.authTicket;
+			string steamTicket = SteamWrapper.Instance.authTicket;
 			PlayFabClientAPI.LoginWithSteam(new LoginWithSteamRequest
 			{
 				TitleId = PlayFabSettings.TitleId,
 				CreateAccount = true,
-				SteamTicket = s
+				SteamTicket = steamTicket
 			}, delegate(LoginResult lr)
 			{
 				OnLoginCallback(lr, successCallback, LoginPlatform.Steam);
