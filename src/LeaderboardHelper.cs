@@ -22,11 +22,11 @@ public class LeaderboardHelper : MonoBehaviour
 
     void Start()
     {
-        foreach (UILeaderboardHolder UILeaderboardHolder in LeaderboardHolders)
+        foreach (UILeaderboardHolder leaderboardHolder in LeaderboardHolders)
         {
-            if (UILeaderboardHolder.TeamProgressBars != null)
+            if (leaderboardHolder.TeamProgressBars != null)
             {
-                foreach (TeamProgressBar teamProgressBar in UILeaderboardHolder.TeamProgressBars)
+                foreach (TeamProgressBar teamProgressBar in leaderboardHolder.TeamProgressBars)
                 {
                     teamProgressBar.TeamStar.gameObject.SetActive(false);
                 }
@@ -44,13 +44,13 @@ public class LeaderboardHelper : MonoBehaviour
         // Both caches must be set first.
         if (((DateTime.UtcNow - lastCheckedTime).TotalSeconds <= 30) && (lastResultProgressBarData != null) && (lastResultPersonalData != null))
         {
-            foreach (UILeaderboardHolder UILeaderboardHolder in LeaderboardHolders)
+            foreach (UILeaderboardHolder leaderboardHolder in LeaderboardHolders)
             {
-                if (UILeaderboardHolder.LeaderboardRequestType == LeaderboardRequestType.GetLeaderboard)
+                if (leaderboardHolder.LeaderboardRequestType == LeaderboardRequestType.GetLeaderboard)
                 {
-                    UpdateProgressBarLeaderboardEntriesWithResult(lastResultProgressBarData, UILeaderboardHolder);
+                    UpdateProgressBarLeaderboardEntriesWithResult(lastResultProgressBarData, leaderboardHolder);
                 } else {
-                    UpdatePersonalRankWithResult(lastResultPersonalData, UILeaderboardHolder);
+                    UpdatePersonalRankWithResult(lastResultPersonalData, leaderboardHolder);
                 }
             }
         } else {
@@ -61,22 +61,22 @@ public class LeaderboardHelper : MonoBehaviour
         }
     }
 
-    public void UpdatePersonalRankWithResult(GetLeaderboardAroundPlayerResult GetLeaderboardAroundPlayerResult, UILeaderboardHolder leaderboardHolder)
+    public void UpdatePersonalRankWithResult(GetLeaderboardAroundPlayerResult aroundPlayerResult, UILeaderboardHolder leaderboardHolder)
     {
-        if ((GetLeaderboardAroundPlayerResult != null) && (GetLeaderboardAroundPlayerResult.Leaderboard != null) && (GetLeaderboardAroundPlayerResult.Leaderboard.Count > 0))
+        if ((aroundPlayerResult != null) && (aroundPlayerResult.Leaderboard != null) && (aroundPlayerResult.Leaderboard.Count > 0))
         {
             // An entry at position 0 with value 0 counts as no ranking, and the texts are left as
             // they are.
-            if (!((GetLeaderboardAroundPlayerResult.Leaderboard[0].Position == 0) && (GetLeaderboardAroundPlayerResult.Leaderboard[0].StatValue == 0)))
+            if (!((aroundPlayerResult.Leaderboard[0].Position == 0) && (aroundPlayerResult.Leaderboard[0].StatValue == 0)))
             {
                 if (leaderboardHolder.RankText != null)
                 {
                     // Position is zero-based; displays as rank position + 1.
-                    leaderboardHolder.RankText.text = (GetLeaderboardAroundPlayerResult.Leaderboard[0].Position + 1).ToString();
+                    leaderboardHolder.RankText.text = (aroundPlayerResult.Leaderboard[0].Position + 1).ToString();
                 }
                 if (leaderboardHolder.ValueText != null)
                 {
-                    leaderboardHolder.ValueText.text = GetLeaderboardAroundPlayerResult.Leaderboard[0].StatValue.ToString();
+                    leaderboardHolder.ValueText.text = aroundPlayerResult.Leaderboard[0].StatValue.ToString();
                 }
             }
         }
@@ -84,13 +84,13 @@ public class LeaderboardHelper : MonoBehaviour
         // This runs even when the result is null.
         if (leaderboardHolder.TimeRemainingComponent != null)
         {
-            leaderboardHolder.TimeRemainingComponent.SetTimeRemaining(GetLeaderboardAroundPlayerResult.NextReset);
+            leaderboardHolder.TimeRemainingComponent.SetTimeRemaining(aroundPlayerResult.NextReset);
         }
     }
 
-    public void UpdateProgressBarLeaderboardEntriesWithResult(GetLeaderboardResult GetLeaderboardResult, UILeaderboardHolder leaderboardHolder)
+    public void UpdateProgressBarLeaderboardEntriesWithResult(GetLeaderboardResult leaderboardResult, UILeaderboardHolder leaderboardHolder)
     {
-        if ((GetLeaderboardResult != null) && (GetLeaderboardResult.Leaderboard != null) && (GetLeaderboardResult.Leaderboard.Count > 0))
+        if ((leaderboardResult != null) && (leaderboardResult.Leaderboard != null) && (leaderboardResult.Leaderboard.Count > 0))
         {
             if ((leaderboardHolder.TeamProgressBars != null) && (leaderboardHolder.TeamProgressBars.Count > 0))
             {
@@ -102,7 +102,7 @@ public class LeaderboardHelper : MonoBehaviour
                 foreach (var item in leaderboardHolder.TeamProgressBars)
                 {
                     TeamDefinition teamDef = Fentetix.ScriptableSingleton<EventTeamConfigScriptableObject>.Instance.GetTeamForID(item.TeamID);
-                    foreach (PlayerLeaderboardEntry playerLeaderboardEntry in GetLeaderboardResult.Leaderboard)
+                    foreach (PlayerLeaderboardEntry playerLeaderboardEntry in leaderboardResult.Leaderboard)
                     {
                         if (playerLeaderboardEntry.PlayFabId == teamDef.GetPlayerIDForEnvironment())
                         {
@@ -128,7 +128,7 @@ public class LeaderboardHelper : MonoBehaviour
 
             if (leaderboardHolder.TimeRemainingComponent != null)
             {
-                leaderboardHolder.TimeRemainingComponent.SetTimeRemaining(GetLeaderboardResult.NextReset);
+                leaderboardHolder.TimeRemainingComponent.SetTimeRemaining(leaderboardResult.NextReset);
             }
         }
     }
@@ -156,20 +156,20 @@ public class LeaderboardHelper : MonoBehaviour
             if (leaderboardHolder.LeaderboardRequestType == LeaderboardRequestType.GetLeaderboardAroundPlayer)
             {
                 // Fetches only the player's own entry (1 result).
-                PFLeaderboard.GetLeaderboardAroundPlayer(leaderboardHolder.LeaderboardID, 1, false, delegate (GetLeaderboardAroundPlayerResult GetLeaderboardAroundPlayerResult)
+                PFLeaderboard.GetLeaderboardAroundPlayer(leaderboardHolder.LeaderboardID, 1, false, delegate (GetLeaderboardAroundPlayerResult aroundPlayerResult)
                 {
-                    lastResultPersonalData = GetLeaderboardAroundPlayerResult;
-                    UpdatePersonalRankWithResult(GetLeaderboardAroundPlayerResult, leaderboardHolder);
+                    lastResultPersonalData = aroundPlayerResult;
+                    UpdatePersonalRankWithResult(aroundPlayerResult, leaderboardHolder);
                     IsRequestInProgress = false;
                 });
             }
             else if (leaderboardHolder.LeaderboardRequestType == LeaderboardRequestType.GetLeaderboard)
             {
                 // Requests the top 10 entries from position 0.
-                PFLeaderboard.GetLeaderboard(leaderboardHolder.LeaderboardID, 0, 10, false, delegate (GetLeaderboardResult GetLeaderboardResult)
+                PFLeaderboard.GetLeaderboard(leaderboardHolder.LeaderboardID, 0, 10, false, delegate (GetLeaderboardResult leaderboardResult)
                 {
-                    lastResultProgressBarData = GetLeaderboardResult;
-                    UpdateProgressBarLeaderboardEntriesWithResult(GetLeaderboardResult, leaderboardHolder);
+                    lastResultProgressBarData = leaderboardResult;
+                    UpdateProgressBarLeaderboardEntriesWithResult(leaderboardResult, leaderboardHolder);
                     IsRequestInProgress = false;
                 });
             }
