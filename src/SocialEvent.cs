@@ -107,17 +107,17 @@ public static class SocialEvent
         });
     }
 
-    private static string TruncateDoubleForShare(double num)
+    private static string TruncateDoubleForShare(double value)
     {
 
         // Values below 1, including negatives, show as "0", which keeps Log10 from seeing values
         // of zero or less.
-        if (num < 1)
+        if (value < 1)
             return "0";
 
         // Magnitude is the digit count minus one, for example 12345 gives 4 and displays as "12.3
         // K", and 2500000 displays as "2.5 Mil".
-        int magnitude = (int)System.Math.Floor(System.Math.Log10(System.Math.Abs(num)));
+        int magnitude = (int)System.Math.Floor(System.Math.Log10(System.Math.Abs(value)));
 
         switch (magnitude)
         {
@@ -125,29 +125,29 @@ public static class SocialEvent
             case 1:
             case 2:
             case 3: //flat values between 0 - 4 digits
-                num = (int)num;
-                return num.ToString();
+                value = (int)value;
+                return value.ToString();
 
             case 4:
             case 5: //Truncate flat values to Thousands for 5 - 6 digits
-                num = System.Math.Round((num / 1000), 1);
-                return num.ToString() + " K";
+                value = System.Math.Round((value / 1000), 1);
+                return value.ToString() + " K";
 
             case 6:
             case 7:
             case 8:
-                num = System.Math.Round((num / 1000000), 1);
-                return num.ToString() + " Mil";
+                value = System.Math.Round((value / 1000000), 1);
+                return value.ToString() + " Mil";
 
             case 9:
             case 10:
             case 11:
-                num = System.Math.Round((num / 1000000000), 1);
-                return num.ToString() + " Bil";
+                value = System.Math.Round((value / 1000000000), 1);
+                return value.ToString() + " Bil";
 
             default:
-                num = System.Math.Round((num / 1000000000000), 1);
-                return num.ToString() + " Tril";
+                value = System.Math.Round((value / 1000000000000), 1);
+                return value.ToString() + " Tril";
         }
     }
 }

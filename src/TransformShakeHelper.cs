@@ -17,7 +17,7 @@ public class TransformShakeHelper : MonoBehaviour
         Vector3 newPositionOffsetVector = new Vector3();
 
         // Captured once, so each frame offsets from the same base instead of drifting.
-        Vector3 newVector = TransformToShake.localPosition;
+        Vector3 startPosition = TransformToShake.localPosition;
         LeanTween.value(0f, 1f, 0.2f)
             .setOnUpdate((float value) =>
             {
@@ -27,7 +27,7 @@ public class TransformShakeHelper : MonoBehaviour
                     newPositionOffsetVector.x = Random.Range(-1f, 1f)* force;
                     newPositionOffsetVector.y = Random.Range(-1f, 1f)* force;
 
-                    this.TransformToShake.localPosition = newVector + newPositionOffsetVector;
+                    this.TransformToShake.localPosition = startPosition + newPositionOffsetVector;
                 }
             })
             .setOnComplete(() => {
@@ -44,7 +44,7 @@ public class TransformShakeHelper : MonoBehaviour
     {
         Vector3 newPositionOffsetVector = new Vector3();
 
-        Vector3 newVector = TransformToShake.localPosition;
+        Vector3 startPosition = TransformToShake.localPosition;
         LeanTween.value(0f, 0f, 0.2f)
             .setOnUpdate((float value) =>
             {
@@ -52,7 +52,7 @@ public class TransformShakeHelper : MonoBehaviour
                 {
                     newPositionOffsetVector.x = (UnityEngine.Random.insideUnitCircle * force).x;
 
-                    this.TransformToShake.localPosition = newVector + newPositionOffsetVector;
+                    this.TransformToShake.localPosition = startPosition + newPositionOffsetVector;
                 }
             })
             .setOnComplete(() => {
@@ -75,7 +75,7 @@ public class TransformShakeHelper : MonoBehaviour
     /// </summary>
     public void StartContinousShake(float durationToShake)
     {
-        Vector3 newVector = TransformToShake.localPosition;
+        Vector3 startPosition = TransformToShake.localPosition;
         Vector3 newPositionOffsetVector = new Vector3();
 
         continuousShakeTweenID = LeanTween.value(0f, 0f, durationToShake)
@@ -87,7 +87,7 @@ public class TransformShakeHelper : MonoBehaviour
 
                 if (this.TransformToShake != null)
                 {
-                    this.TransformToShake.localPosition = newVector + newPositionOffsetVector;
+                    this.TransformToShake.localPosition = startPosition + newPositionOffsetVector;
                 }
             })
             .uniqueId;
