@@ -30,8 +30,7 @@ public class AssetManager : MonoBehaviour
 
     public void GetAsync<T>(DelayedAsset asset, Action<T> resourceCallback) where T: UnityEngine.Object
     {
-        DelayedAsset.AsyncLoadRequest request = null;
-        request = asset.LoadAsync();
+        DelayedAsset.AsyncLoadRequest request = asset.LoadAsync();
 
         // With no request, the callback is never invoked.
         if (request == null) { return; }

@@ -48,7 +48,7 @@ public class RandomEventHelper : MonoBehaviour
     {
         // Picks a value in [0, TotalWeight) and walks the list subtracting weights; with weights
         // 10 and 20, a roll of 15 selects the second event.
-        int weightedRandom = (int)ResourceManager.rand.Next(0, TotalWeight);
+        int weightedRandom = ResourceManager.rand.Next(0, TotalWeight);
         UnityEngine.Events.UnityEvent selectedEvent = null;
 
         foreach (WeightedEvent weightedEvent in WeightedEvents)
