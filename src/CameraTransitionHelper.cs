@@ -10,7 +10,7 @@ public class CameraTransitionHelper : MonoBehaviour
     private Camera MainCamera;
 
     /// <summary>
-    /// These depths are stored but never restored in the code shown.
+    /// These depths are stored but never restored.
     /// </summary>
     private float OriginalMainCameraDepth;
     private float OriginalTransitionCameraDepth;
