@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Applies a per-platform camera field of view; only the Steam flag is read in the code shown, the
+/// Applies a per-platform camera field of view; only the Steam flag is read, the
 /// others have no effect.
 /// </summary>
 public class ChangeSettingPerPlatform : MonoBehaviour

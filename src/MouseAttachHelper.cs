@@ -5,7 +5,7 @@ public class MouseAttachHelper : MonoBehaviour
     public float zDistance;
     public GameObject gameObjectToAttach;
     /// <summary>
-    /// Once following starts it never stops in the code shown.
+    /// Once following starts it never stops.
     /// </summary>
     private bool shouldFollow;
 
