@@ -1,31 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
-
-public class DestroyHelper : MonoBehaviour
-{
-    public void DelayDestroy(float secondsDelay)
-    {
-        // Looked up by name, so renaming DestroyImmediately silently breaks the delayed destroy.
-        Invoke("DestroyImmediately", secondsDelay);
-    }
-
-    public void DestroyImmediately()
-    {
-        Destroy(gameObject);
-    }
-}
-
-public class OnMouseDownHelper : MonoBehaviour
-{
-    public UnityEvent CallbackHit;
-    /// <summary>
-    /// Unity only calls this on objects with a collider.
-    /// </summary>
-    public void OnMouseDown()
-    {
-        CallbackHit.Invoke();
-    }
-}
 
 public class LightHelper : MonoBehaviour
 {

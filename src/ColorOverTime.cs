@@ -14,13 +14,3 @@ public class ColorOverTime : MonoBehaviour
         textComponent.color = Color.Lerp(startColor, endColor, Mathf.PingPong(Time.time, rate));
     }
 }
-    
-public class MoveOverTime : MonoBehaviour
-{
-    public Vector3 MoveSpeed;
-
-    void Update()
-    {
-        transform.Translate(MoveSpeed.x * Time.deltaTime, MoveSpeed.y * Time.deltaTime, MoveSpeed.z * Time.deltaTime);
-    }
-}
