@@ -82,7 +82,7 @@ public class UIPrestigeTab : UISubcanvas
 			this.m_Animating = true;
 			// This repeats every 0.15 s and also drives the cost progress refresh. Deactivate must
 			// stop it under the same timer name.
-			TimerController.AddStartTimer(aniTimerName, 0f, 0.15f, true, new Action(this.PrestigeMenuAnimations));
+			TimerController.AddStartTimer(aniTimerName, 0f, 0.15f, true, this.PrestigeMenuAnimations);
 		}
 		this.UpdateTitle();
 		if (this.prestigeReqHelpers != null && this.prestigeReqHelpers.Length > 0)
@@ -107,7 +107,7 @@ public class UIPrestigeTab : UISubcanvas
 	protected override void Deactivate()
 	{
 		base.Deactivate();
-		TimerController.StopAndUnsubscribe(aniTimerName, new Action(this.PrestigeMenuAnimations));
+		TimerController.StopAndUnsubscribe(aniTimerName, this.PrestigeMenuAnimations);
 	}
 
 	/// <summary>
@@ -210,7 +210,7 @@ public class UIPrestigeTab : UISubcanvas
 		}
 		string coloredCost = "<color=" + ResourceManager.skillOrangeHex + ">" + UIPickCount.CreateShortPicksString(PrestigeController.CurrentPrestigeCost) + "</color>";
 		this.isInPrestigeConfirmation = true;
-		UISimplePopup.CreatePopup_TwoButton("UI_POPUP/PRESTIGE_READY_TITLE", "UI_POPUP/PRESTIGE_READY_BODY", false, new Action(this.PrestigeConfirmed), new Action(this.PrestigeCancelled), "", "", false, false, Localizer.NUM_KEY, coloredCost, null);
+		UISimplePopup.CreatePopup_TwoButton("UI_POPUP/PRESTIGE_READY_TITLE", "UI_POPUP/PRESTIGE_READY_BODY", false, this.PrestigeConfirmed, this.PrestigeCancelled, "", "", false, false, Localizer.NUM_KEY, coloredCost, null);
 	}
 
 	private void PrestigeCancelled()
@@ -254,7 +254,7 @@ public class UIPrestigeTab : UISubcanvas
 		UIScreenManager.Instance.RegisterClickBlockSource("prestige");
 		this.mapButton.TriggerInvoke();
 		UIScreenManager.Instance.BackToRoot();
-		PickaxeScript.Instance.PrestigeSpin(new Action(this.PickaxeAnimationComplete));
+		PickaxeScript.Instance.PrestigeSpin(this.PickaxeAnimationComplete);
 		yield break;
 	}
 
@@ -263,7 +263,7 @@ public class UIPrestigeTab : UISubcanvas
 		PrestigeEffectScript prestigeEffect = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Biomes/PrestigeEffect") as GameObject).GetComponent<PrestigeEffectScript>();
 		if (prestigeEffect != null)
 		{
-			prestigeEffect.callback = new Action(this.PrestigeAnimationsComplete);
+			prestigeEffect.callback = this.PrestigeAnimationsComplete;
 			return;
 		}
 		// If the effect prefab has no script, prestige still runs after a fixed 2 s, so the click
