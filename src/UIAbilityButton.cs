@@ -39,7 +39,7 @@ public class UIAbilityButton : MonoBehaviour
         // The equipped ability may be null for an empty slot. Subscribing is skipped for null.
         var curAbility = AbilityController.AbilitiesEquipped[abilityIndex];
 
-        AbilityController.OnAbilityChange += PlayerController_OnAbilityChange;
+        AbilityController.OnAbilityChange += AbilityController_OnAbilityChange;
 
         SubscribeAbilityEvents(curAbility);
 
@@ -65,7 +65,7 @@ public class UIAbilityButton : MonoBehaviour
         // slot now.
         var curAbility = AbilityController.AbilitiesEquipped[abilityIndex];
 
-        AbilityController.OnAbilityChange -= PlayerController_OnAbilityChange;
+        AbilityController.OnAbilityChange -= AbilityController_OnAbilityChange;
 
         UnsubscribeAbilityEvents(curAbility);
     }
@@ -109,7 +109,7 @@ public class UIAbilityButton : MonoBehaviour
     /// The event is raised for every slot. Only the slot whose equipped ability now equals
     /// newAbility rebinds its subscriptions.
     /// </summary>
-    void PlayerController_OnAbilityChange(Ability oldAbility, Ability newAbility)
+    void AbilityController_OnAbilityChange(Ability oldAbility, Ability newAbility)
     {
         var curAbility = AbilityController.AbilitiesEquipped[abilityIndex];
 
@@ -350,8 +350,8 @@ public class UIAbilityButton : MonoBehaviour
         bool showStack = curAbility.IsStackableAbility && curAbility.StackableUsageLevel > 0 && curAbility.IsUnlocked();
         bool showTopLevelStack = curAbility.IsStackableAbility && curAbility.StackableUsageLevel > 99 && curAbility.IsUnlocked();
 
-        string stackTest = showStack && !showTopLevelStack ? "+" + curAbility.StackableUsageLevel.ToString() : "";
-        string topStackTest = showStack && showTopLevelStack ? "+" + curAbility.StackableUsageLevel.ToString() : "";
+        string stackString = showStack && !showTopLevelStack ? "+" + curAbility.StackableUsageLevel.ToString() : "";
+        string topStackString = showStack && showTopLevelStack ? "+" + curAbility.StackableUsageLevel.ToString() : "";
 
         if(null != stackableText)
         {
@@ -362,7 +362,7 @@ public class UIAbilityButton : MonoBehaviour
                 stackRoot.SetActive(doShowStackRoot);
             }
 
-            stackableText.text = stackTest;
+            stackableText.text = stackString;
         }
 
         if(null != topStackableText)
@@ -372,7 +372,7 @@ public class UIAbilityButton : MonoBehaviour
                 topStackRoot.SetActive(showTopLevelStack);
             }
 
-            topStackableText.text = topStackTest;
+            topStackableText.text = topStackString;
         }
     }
 
@@ -392,11 +392,11 @@ public class UIAbilityButton : MonoBehaviour
 
         percentFillRoot.SetActive(showPercent);
 
-        string pTest = showPercent ? (curAbility.FillPercentLevel * 100f).ToString() + "%" : "";
+        string percentString = showPercent ? (curAbility.FillPercentLevel * 100f).ToString() + "%" : "";
 
         if (null != percentText)
         {
-            percentText.text = pTest;
+            percentText.text = percentString;
             percentBar.fillAmount = curAbility.FillPercentLevel;
         }
     }
@@ -425,11 +425,11 @@ public class UIAbilityButton : MonoBehaviour
 
     private void Ability_OnAbilityCooldownReduced(int reduceSeconds)
     {
-        Vector2 p = RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
+        Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
 		// Converts the screen point from bottom-left origin to top-left origin for the points
 		// display.
-		p.y = Screen.height - p.y;
-		ResourceManager.GUI_pointsHUD.displayPickPlus("-" + reduceSeconds.ToString() + "s", false, false, p, 2f);
+		screenPoint.y = Screen.height - screenPoint.y;
+		ResourceManager.GUI_pointsHUD.displayPickPlus("-" + reduceSeconds.ToString() + "s", false, false, screenPoint, 2f);
     }
 
 	private void Ability_OnAbilityActivateFail(string reason)
@@ -437,20 +437,20 @@ public class UIAbilityButton : MonoBehaviour
 		// An empty reason shows nothing. Otherwise the reason is used as a localization key.
 		if(!string.IsNullOrEmpty(reason))
 		{
-			Vector2 p = RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
+			Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
 			// Failure text is centered horizontally in portrait and placed at 65% of the width in
 			// landscape.
 			if (!GUIextensions.IsLandscape)
 			{
-				p.x = Screen.width * 0.5f;
+				screenPoint.x = Screen.width * 0.5f;
 			}
 			else
 			{
-				p.x = Screen.width * 0.65f;
+				screenPoint.x = Screen.width * 0.65f;
 			}
-			p.y = Screen.height - p.y;
+			screenPoint.y = Screen.height - screenPoint.y;
 			var message = I2.Loc.ScriptLocalization.Get(reason);
-			ResourceManager.GUI_pointsHUD.displayPickPlus(message, false, false, p, 2f);
+			ResourceManager.GUI_pointsHUD.displayPickPlus(message, false, false, screenPoint, 2f);
 		}
 	}
 }
