@@ -50,7 +50,6 @@ public class HoverOver : MonoBehaviour
         updateHoverOverPosition();
         
         //check if the position of the textbox is within the screen when its trying to set its position
-        Rect rect = new Rect(0, 0, Screen.width, Screen.height);
         
         // Corners 0 and 2 are bottom-left and top-right in world space; their x distance is the
         // box width.
@@ -79,7 +78,6 @@ public class HoverOver : MonoBehaviour
 
     private void updateHoverOverPosition()
     {
-        Vector3 mousePosition = Input.mousePosition;
         Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
 
         if (transform != null && Camera.main != null)

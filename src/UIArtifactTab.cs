@@ -69,7 +69,6 @@ public class UIArtifactTab : UISubcanvas
             return true;
         }
 
-        int artifactCount = ArtifactController.instance.GetAllArtifacts().Count;
         if( ArtifactController.instance.GetAllArtifacts().Count > 0 || PrestigeController.Level > 0 )
         {
             tabController.EnableButton( 2 );

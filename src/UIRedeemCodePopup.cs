@@ -101,7 +101,6 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
         LeanTween.scale(m_dict[backgroundGraphic], new Vector2(m_dict[backgroundGraphic].width, modHeight), aniSpeed).setEase(LeanTweenType.easeOutCubic);
 		
 		//Fade InputField and Submit
-		RectTransform submitRect = submitButtonGraphic.rectTransform;
         LeanTween.alpha(m_dict[submitButtonGraphic], 1, aniSpeed).setEase(LeanTweenType.easeOutCubic);
         LeanTween.alpha(m_dict[inputFieldGraphic], 1, aniSpeed).setEase(LeanTweenType.easeOutCubic);
 
