@@ -51,7 +51,7 @@ public class UIStatisticsTab : UISubcanvas
 
         for (int i = 0; i < m_GUIStatScreen.statLines.Count; i++)
         {
-            StatsLineView statLineView = (M8.PoolController.Spawn("UIStats", statLineTemplate.name, statLineTemplate.name, layout.transform) as Component).GetComponent<StatsLineView>();
+            StatsLineView statLineView = M8.PoolController.Spawn("UIStats", statLineTemplate.name, statLineTemplate.name, layout.transform).GetComponent<StatsLineView>();
             if (null != statLineView)
             {
                 statLineView.statLine = m_GUIStatScreen.statLines[i];
