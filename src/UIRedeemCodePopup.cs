@@ -32,18 +32,18 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
 	/// Tween proxies keyed by graphic; UpdateAnims copies their height and alpha back onto the real
 	/// RectTransforms each frame.
 	/// </summary>
-	private Dictionary<Graphic, LTRect> m_dict = new Dictionary<Graphic, LTRect>();
+	private Dictionary<Graphic, LTRect> m_tweenRects = new Dictionary<Graphic, LTRect>();
 
 	void Start()
 	{
-		InitDict();
+		InitTweenRects();
 	}
 
 	public override void Show()
 	{
 		base.Show();
 
-		InitDict();
+		InitTweenRects();
 		titleTextLoc.SetTerm("UI_POPUP/AMP_ENTER_TITLE");
 
 		//Set state
@@ -55,27 +55,27 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
 		dotsText.gameObject.SetActive(false);
 	}
 
-	private void InitDict()
+	private void InitTweenRects()
 	{
 		// Cleared first because Start and Show both rebuild it, and Add would throw on a duplicate
 		// key.
-		m_dict.Clear();
+		m_tweenRects.Clear();
 
 		LTRect bgRect = UGUItoLeanTween.RectTransformToLTRect(backgroundGraphic.rectTransform);
 		// Width and height here store anchor values rather than pixel sizes; EnterCodeAction keeps
 		// this width and tweens only the height.
 		bgRect.width = backgroundGraphic.rectTransform.anchorMin.x;
 		bgRect.height = backgroundGraphic.rectTransform.anchorMax.y;
-		m_dict.Add(backgroundGraphic, bgRect);
+		m_tweenRects.Add(backgroundGraphic, bgRect);
 
-        m_dict.Add(inputFieldGraphic, UGUItoLeanTween.RectTransformToLTRect(inputFieldGraphic.rectTransform));
-		m_dict.Add(cancelButtonGraphic, UGUItoLeanTween.RectTransformToLTRect(cancelButtonGraphic.rectTransform));
+        m_tweenRects.Add(inputFieldGraphic, UGUItoLeanTween.RectTransformToLTRect(inputFieldGraphic.rectTransform));
+		m_tweenRects.Add(cancelButtonGraphic, UGUItoLeanTween.RectTransformToLTRect(cancelButtonGraphic.rectTransform));
 		
 		LTRect submitRect = UGUItoLeanTween.RectTransformToLTRect(submitButtonGraphic.rectTransform);
 		// Submit starts at zero alpha in the proxy so the fade-in tween runs from transparent.
 		submitRect.alpha = 0;
-		m_dict.Add(submitButtonGraphic, submitRect);
-		m_dict.Add(enterCodeButtonGraphic, UGUItoLeanTween.RectTransformToLTRect(enterCodeButtonGraphic.rectTransform));
+		m_tweenRects.Add(submitButtonGraphic, submitRect);
+		m_tweenRects.Add(enterCodeButtonGraphic, UGUItoLeanTween.RectTransformToLTRect(enterCodeButtonGraphic.rectTransform));
 	}
 
 	public void EnterCodeAction()
@@ -98,11 +98,11 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
         rt.sizeDelta = Vector2.zero;
 
         //Scale Background
-        LeanTween.scale(m_dict[backgroundGraphic], new Vector2(m_dict[backgroundGraphic].width, modHeight), aniSpeed).setEase(LeanTweenType.easeOutCubic);
+        LeanTween.scale(m_tweenRects[backgroundGraphic], new Vector2(m_tweenRects[backgroundGraphic].width, modHeight), aniSpeed).setEase(LeanTweenType.easeOutCubic);
 		
 		//Fade InputField and Submit
-        LeanTween.alpha(m_dict[submitButtonGraphic], 1, aniSpeed).setEase(LeanTweenType.easeOutCubic);
-        LeanTween.alpha(m_dict[inputFieldGraphic], 1, aniSpeed).setEase(LeanTweenType.easeOutCubic);
+        LeanTween.alpha(m_tweenRects[submitButtonGraphic], 1, aniSpeed).setEase(LeanTweenType.easeOutCubic);
+        LeanTween.alpha(m_tweenRects[inputFieldGraphic], 1, aniSpeed).setEase(LeanTweenType.easeOutCubic);
 
         // Submit stays disabled until the field has text, since Show does not clear it.
         submitButton.interactable = codeInput.text.Length > 0;
@@ -167,7 +167,7 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
 			float endYBoxOffset = backgroundGraphic.rectTransform.offsetMin.y + remainingHeight;
 			// The box collapses to its top part so only the title and dots stay visible while
 			// waiting.
-			LeanTween.scale(m_dict[backgroundGraphic], new Vector2(0, -endYBoxOffset), aniSpeed);
+			LeanTween.scale(m_tweenRects[backgroundGraphic], new Vector2(0, -endYBoxOffset), aniSpeed);
 			StartCoroutine(UpdateAnims());
 
 			//Toggle content
@@ -246,10 +246,10 @@ public class UIRedeemCodePopup : UIScreenManager.UIScreen
         // 0.6 s window; tweens that run longer would stop being applied.
         while (Time.time - startTime < .6f)
         {
-            foreach (Graphic g in m_dict.Keys)
+            foreach (Graphic g in m_tweenRects.Keys)
             {
                 RectTransform rt = g.rectTransform;
-                LTRect r = m_dict[g];
+                LTRect r = m_tweenRects[g];
                 
                 if(g == backgroundGraphic)
                 {
