@@ -320,7 +320,7 @@ public class UIAbilityButtonv3 : MonoBehaviour
     {
         StartCoroutine(CoroutineUtility.SimpleTimer(
             p_delay,
-            delegate() { UpdateView(); }));
+            UpdateView));
     }
 
     private void InvokeTrigger(EventTrigger.TriggerEvent trigger)
