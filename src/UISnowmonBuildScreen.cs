@@ -107,20 +107,20 @@ public class UISnowmonBuildScreen : UIScreenManager.UIScreen {
 
   private string GetTimeCountdownString()
   {
-    DateTime d = new DateTime();
+    DateTime countdownTime = new DateTime();
     
     // Elapsed seconds are the cooldown minus the timer; subtracting them from the cooldown leaves
     // the timer value again, formatted as HH:mm:ss. E.g. cooldown 3600 and timer 90 give 00:01:30.
     TimeSpan timeRemaining = new TimeSpan(0, 0, GameBalance.gameBalance.papaKlausVisitCooldown - (int)GameData.snowmonVisitTimer);
-    d = d.AddSeconds(GameBalance.gameBalance.papaKlausVisitCooldown);
+    countdownTime = countdownTime.AddSeconds(GameBalance.gameBalance.papaKlausVisitCooldown);
 
     // Skips the subtraction when elapsed exceeds the cooldown, since DateTime cannot go below its
     // minimum value.
-    if(timeRemaining.Ticks <= d.Ticks)
+    if(timeRemaining.Ticks <= countdownTime.Ticks)
     {
-      d = d.Subtract(timeRemaining);
+      countdownTime = countdownTime.Subtract(timeRemaining);
     }
-    string dateString = d.ToString("HH:mm:ss");
+    string dateString = countdownTime.ToString("HH:mm:ss");
 
     return dateString;
   }
