@@ -426,15 +426,15 @@ public class UICTAController : MonoBehaviour
     /// </summary>
     public static string GetHashString(List<ConditionalCTAData> cList)
     {
-        string s = "";
+        string hashString = "";
         if (cList != null && cList.Count > 0)
         {
             foreach (var cData in cList)
             {
-                s += cData.ctaType.ToString() + cData.completed.ToString();
+                hashString += cData.ctaType.ToString() + cData.completed.ToString();
             }
         }
-        return s;
+        return hashString;
     }
     
     /// <summary>
