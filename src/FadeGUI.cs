@@ -10,7 +10,7 @@ public class FadeGUI : MonoBehaviour
     public CanvasGroup loadingTextCanvas;
     public Image FadeImage;
 
-    const float DEFAULT_FADE_TIME = 1.0f;
+    const float FULL_ALPHA = 1.0f;
 
     public Tweener currentTweener;
 
@@ -58,8 +58,8 @@ public class FadeGUI : MonoBehaviour
 
         m_Fading = true;
 
-        // DEFAULT_FADE_TIME is the target alpha here (1.0, fully opaque), not a duration.
-        currentTweener = cGroup.DOFade(DEFAULT_FADE_TIME, duration).SetEase(Ease.InCubic).OnComplete(() => { m_Fading = false; });
+        // FULL_ALPHA is the target alpha here (1.0, fully opaque), not a duration.
+        currentTweener = cGroup.DOFade(FULL_ALPHA, duration).SetEase(Ease.InCubic).OnComplete(() => { m_Fading = false; });
     }
 
     public static void FadeOut(float duration)
@@ -109,7 +109,7 @@ public class FadeGUI : MonoBehaviour
 
         // Fades in, waits durationToHold, then fades out over the same duration; the whole cycle
         // lasts 2 × duration + durationToHold.
-        currentTweener = cGroup.DOFade(DEFAULT_FADE_TIME, duration).SetEase(Ease.InCubic).OnComplete(() =>
+        currentTweener = cGroup.DOFade(FULL_ALPHA, duration).SetEase(Ease.InCubic).OnComplete(() =>
         {
             // The fade out is stored in currentTweener too, so a newer fade completes it first.
             currentTweener = cGroup.DOFade(0.0f, duration).SetEase(Ease.InCubic).SetDelay(durationToHold).OnComplete(() =>
@@ -152,7 +152,7 @@ public class FadeGUI : MonoBehaviour
         FadeIn(0.5f);
         loadingTextCanvas.gameObject.SetActive(true);
         // The callback runs only after the loading text has finished its 0.5 s fade in.
-        loadingTextCanvas.DOFade(DEFAULT_FADE_TIME, 0.5f).SetEase(Ease.InCubic).OnComplete(() =>
+        loadingTextCanvas.DOFade(FULL_ALPHA, 0.5f).SetEase(Ease.InCubic).OnComplete(() =>
         {
             try
             {
