@@ -68,13 +68,13 @@ public class TeamRandomHelper: MonoBehaviour{
 
 	public void StartRoullette()
 	{
-		StartCoroutine(starRandomRoulette());
+		StartCoroutine(startRandomRoulette());
 	}
 
 	/// <summary>
 	/// Unscaled time keeps the roulette running while the game is paused.
 	/// </summary>
-	System.Collections.IEnumerator starRandomRoulette()
+	System.Collections.IEnumerator startRandomRoulette()
 	{
 		float startTime = Time.unscaledTime;
 		float timeDiff = Time.unscaledTime - startTime;

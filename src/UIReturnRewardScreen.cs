@@ -79,10 +79,10 @@ public class UIReturnRewardScreen : MonoBehaviour
             Object prefab = Resources.Load(prefabName);
             if (prefab && UIScreenManager.Instance.overLayer != null)
             {
-                GameObject reconGo = Instantiate(prefab, UIScreenManager.Instance.overLayerMax) as GameObject;
-                if (reconGo)
+                GameObject rewardScreenObject = Instantiate(prefab, UIScreenManager.Instance.overLayerMax) as GameObject;
+                if (rewardScreenObject)
                 {
-                    reconGo.GetComponent<UIReturnRewardScreen>().SetReward(IdleSeconds, IdleRewardBiome);
+                    rewardScreenObject.GetComponent<UIReturnRewardScreen>().SetReward(IdleSeconds, IdleRewardBiome);
                     // Set only after a successful instantiate, so a missing prefab or overlay lets
                     // a later call try again.
                     RewardGUIActive = true;
