@@ -7,8 +7,8 @@ public class BlockEnchantHelper : MonoBehaviour
     public void WhenActivated()
     {
         // Loads and spawns a new effect on every call, passing Source1 and the block count.
-        GameObject prefab = Instantiate(Resources.Load("Abilities/EnchantSpell/EnchantEffect")) as GameObject;
-        EnchantSpellInit init = prefab.GetComponent<EnchantSpellInit>();
+        GameObject enchantEffect = Instantiate(Resources.Load("Abilities/EnchantSpell/EnchantEffect")) as GameObject;
+        EnchantSpellInit init = enchantEffect.GetComponent<EnchantSpellInit>();
         init.SetData(StatAdderHelper.StatAdderHelperSources.Source1, amountOfBlocksToAdd);
     }
 }

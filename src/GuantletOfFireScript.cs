@@ -39,8 +39,8 @@ public class GuantletOfFireScript : MonoBehaviour
 
         // Spawns at a random x across the tap area and at its top edge. Corners run bottom-left,
         // top-left, top-right, bottom-right, and z comes from the prefab.
-        GameObject gobj = Instantiate(shardChildObject, new Vector3(Random.Range(corners[0].x, corners[2].x), corners[1].y, shardChildObject.transform.position.z), Quaternion.identity);
-        gobj.GetComponentInChildren<HealthHelper>().DeathCallback.AddListener(onDestroyChildCallback);
+        GameObject shardObject = Instantiate(shardChildObject, new Vector3(Random.Range(corners[0].x, corners[2].x), corners[1].y, shardChildObject.transform.position.z), Quaternion.identity);
+        shardObject.GetComponentInChildren<HealthHelper>().DeathCallback.AddListener(onDestroyChildCallback);
 
         shardCount++;
     }

@@ -27,8 +27,8 @@ public class PPSEquipmentManagerData : ScriptableSingleton<PPSEquipmentManagerDa
     }
 
     public void PopulatePPSEquipmentDataEditor() {
-	var prevPPSEquipmentData = Resources.LoadAll<PPSEquipmentData>("ScriptableObjects/PPSEquipmentData");
-	this.ppsEquipmentDataCollection = new List<PPSEquipmentData>(prevPPSEquipmentData);
+	var loadedPPSEquipmentData = Resources.LoadAll<PPSEquipmentData>("ScriptableObjects/PPSEquipmentData");
+	this.ppsEquipmentDataCollection = new List<PPSEquipmentData>(loadedPPSEquipmentData);
 
         // Sorted by the enum value so the list order stays stable for the editor and the prestige
         // loop.
