@@ -132,13 +132,13 @@ public class PPSItemManagerData : ScriptableSingleton<PPSItemManagerData>
         // Sorted by itemId so the serialized list has a stable order between editor runs.
         ppsItemCollection = ppsItemCollection.OrderBy(o => o.itemId).ToList();
 
-        foreach (PPSItem treasure in allResourcePPSItems)
+        foreach (PPSItem ppsItem in allResourcePPSItems)
         {
             // Backslashes in name terms are turned into forward slashes so every term uses one
             // separator.
-            if(treasure.nameTerm.Contains("\\"))
+            if(ppsItem.nameTerm.Contains("\\"))
             {
-                treasure.nameTerm = treasure.nameTerm.Replace("\\", "/");
+                ppsItem.nameTerm = ppsItem.nameTerm.Replace("\\", "/");
             }
         }
     }
