@@ -10,13 +10,13 @@ public class CameraEffectHelper : MonoBehaviour
         // An earlier wait is stopped, so only the latest duration turns the effect off.
         StopAllCoroutines();
         CameraEffect.Instance.SetVoidGlitchEffect(true);
-        StartCoroutine(delayStartEffect(duration, () =>
+        StartCoroutine(delayEndEffect(duration, () =>
         {
             CameraEffect.Instance.SetVoidGlitchEffect(false);
         }));
     }
 
-    System.Collections.IEnumerator delayStartEffect(float seconds, System.Action callback)
+    System.Collections.IEnumerator delayEndEffect(float seconds, System.Action callback)
     {
         // Only the latest callback is held; a second call replaces it.
         pendingAction = callback;
