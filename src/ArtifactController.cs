@@ -58,8 +58,7 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
 
     public void _debugAddArtifact()
     {
-        ArtifactData p_data = GenerateNewArtifact(1);
-        AddNewArtifact(p_data);
+        AddNewArtifact(GenerateNewArtifact(1));
     }
 
     public ArtifactData GenerateNewArtifact(int p_powerlevel)
@@ -527,7 +526,7 @@ public class ArtifactController : M8.SingletonBehaviour<ArtifactController>
         {
             ArtifactData artifactData = new ArtifactData();
             artifactData.SetBasePowerLevel((j < powers.Length) ? powers[j] : 1);
-            artifactData.currState = ((j < states.Length) ? states[j] : 0);
+            artifactData.currState = ((j < states.Length) ? states[j] : ArtifactData.STATE_UNEQUIPPED);
             artifactData.SetCreationVersion((j < createVersions.Length) ? createVersions[j] : ArtifactData.CURRENT_ROLL_VERSION);
             // Stats come only from the seed, so the creation version must be set before rolling
             // for a saved seed to reproduce the same artifact.
