@@ -158,8 +158,6 @@ public class TeamManager : MonoBehaviour
 
 	private void CacheTeamLeaderboards(Action callback)
 	{
-		GetLeaderboardRequest teamLeaderboardRequest = new GetLeaderboardRequest();
-		
 		// Only the first 5 entries of the team leaderboard are cached.
 		PFLeaderboard.GetLeaderboard(ScriptableSingleton<EventTeamConfigScriptableObject>.Instance.LeaderboardIDForTeams, 0, 5, false,
 			delegate(GetLeaderboardResult leaderboardResult)
@@ -173,7 +171,6 @@ public class TeamManager : MonoBehaviour
 
 	public void SetTeam(int teamId)
 	{
-		GetLeaderboardRequest teamLeaderboardRequest = new GetLeaderboardRequest();
 		// The season is read from the leaderboard version, and the pick is tracked only when that
 		// request answers; the local save and the stat update below run first.
 		PFLeaderboard.GetLeaderboard("teamContributions", 0, 1, false, delegate(GetLeaderboardResult leaderboardResult)

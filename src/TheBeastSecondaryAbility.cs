@@ -53,9 +53,6 @@ public class TheBeastSecondaryAbility : MonoBehaviour
         {
             AbilityController.EndAbilityDurations();
             AbilityController.RefreshAllCooldowns();
-            List<Ability> 
-                tempAbilityList = new List<Ability>(AbilityController.AbilitiesEquipped);
-
             AbilityController.AbilityCollection[AbilityType.TheBeastMainAbility].UnlockAbility();
 
             for (int i = 0; i < AbilityController.AbilitiesEquipped.Length; i++)
