@@ -280,13 +280,13 @@ public class MobGameObject : MonoBehaviour {
 
     private void ShakeTransform() {
         Vector3 newPositionOffsetVector = new Vector3();
-        Vector3 newVector = transform.localPosition;
+        Vector3 startPosition = transform.localPosition;
 
         LeanTween.value(0.0f, 0.0f, 0.2f).setOnUpdate((float value) => {
             if (this != null && transform != null) {
                 newPositionOffsetVector.x = UnityEngine.Random.insideUnitCircle.x * 0.03f;
                 newPositionOffsetVector.y = UnityEngine.Random.insideUnitCircle.y * 0.03f;
-                transform.localPosition = newVector + newPositionOffsetVector;
+                transform.localPosition = startPosition + newPositionOffsetVector;
             }
         });
     }
