@@ -97,32 +97,32 @@ public class LeaderboardHelper : MonoBehaviour
                 float totalScore = 0;
 
                 // Add throws when two leaderboard entries match the same team's player ID.
-                var insertionDic = new Dictionary<TeamProgressBar, int>();
+                var teamScores = new Dictionary<TeamProgressBar, int>();
 
-                foreach (var item in leaderboardHolder.TeamProgressBars)
+                foreach (var teamProgressBar in leaderboardHolder.TeamProgressBars)
                 {
-                    TeamDefinition teamDef = Fentetix.ScriptableSingleton<EventTeamConfigScriptableObject>.Instance.GetTeamForID(item.TeamID);
+                    TeamDefinition teamDef = Fentetix.ScriptableSingleton<EventTeamConfigScriptableObject>.Instance.GetTeamForID(teamProgressBar.TeamID);
                     foreach (PlayerLeaderboardEntry playerLeaderboardEntry in leaderboardResult.Leaderboard)
                     {
                         if (playerLeaderboardEntry.PlayFabId == teamDef.GetPlayerIDForEnvironment())
                         {
                             totalScore += playerLeaderboardEntry.StatValue;
-                            insertionDic.Add(item, playerLeaderboardEntry.StatValue);
+                            teamScores.Add(teamProgressBar, playerLeaderboardEntry.StatValue);
                             // The star shows only on the team the player last chose.
-                            item.TeamStar.gameObject.SetActive(TeamManager.TeamSelectedSaveData.lastTeamSelected == item.TeamID);
+                            teamProgressBar.TeamStar.gameObject.SetActive(TeamManager.TeamSelectedSaveData.lastTeamSelected == teamProgressBar.TeamID);
                         }
                     }
                 }
 
                 // Teams are reordered by score, highest first, and each bar gets its share of the
                 // total. With scores 30 and 10 the bars show 0.75 and 0.25.
-                var orderedDic = from entry in insertionDic orderby entry.Value descending select entry;
+                var teamsByScore = from entry in teamScores orderby entry.Value descending select entry;
                 int count = 0;
-                foreach (var item in orderedDic)
+                foreach (var teamScore in teamsByScore)
                 {
-                    item.Key.transform.SetSiblingIndex(count++);
+                    teamScore.Key.transform.SetSiblingIndex(count++);
                     // When every matched score is 0, totalScore is 0 and the share is NaN.
-                    item.Key.UpdateProgress(item.Value / totalScore);
+                    teamScore.Key.UpdateProgress(teamScore.Value / totalScore);
                 }
             }
 
