@@ -19,12 +19,12 @@ public class BossDataStructVO
         var results = Json.Deserialize(json) as Dictionary<string, System.Object > ;
         if(results.ContainsKey("BossSeason"))
         {
-            var BossJsonStructList = results["BossSeason"] as List<System.Object>;
+            var seasonList = results["BossSeason"] as List<System.Object>;
             BossSeason = new List<BossSeasonDataVO>();
-            for(int boss = 0; boss < BossJsonStructList.Count; boss++)
+            for(int boss = 0; boss < seasonList.Count; boss++)
             {
                 var bossObject = new BossSeasonDataVO();
-                bossObject.DeserializeFromJSON(BossJsonStructList[boss]);
+                bossObject.DeserializeFromJSON(seasonList[boss]);
                 (this.BossSeason).Add(bossObject);
             }
         }

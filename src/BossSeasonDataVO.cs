@@ -29,12 +29,12 @@ public class BossSeasonDataVO
         }
         if(results.ContainsKey("BossList"))
         {
-            var BossSeasonJsonStruct = results["BossList"] as List<System.Object>;
+            var bossList = results["BossList"] as List<System.Object>;
 			// Order of BossList is kept, so index i of BossRotation is the i-th listed boss.
-			BossRotation = new string[BossSeasonJsonStruct.Count];
-			for(int boss = 0; boss < BossSeasonJsonStruct.Count; boss++)
+			BossRotation = new string[bossList.Count];
+			for(int boss = 0; boss < bossList.Count; boss++)
             {
-				string bossID = BossSeasonJsonStruct[boss].ToString();
+				string bossID = bossList[boss].ToString();
 				BossRotation[boss] = bossID;
             }
         }
